@@ -1,0 +1,48 @@
+using Obnero.Ortak;
+using Newtonsoft.Json;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+
+namespace Is3;
+/// <summary>
+/// Opt-in, so only gruppa and Adi are serialized, never the group list.
+/// </summary>
+[JsonObject(MemberSerialization.OptIn)]
+
+public class AraPar_Depder : AraPar_Temel
+{
+    private List<string> _sluj_lst_gruplar;
+
+    [JsonProperty]
+    public string gruppa
+    {
+        get { return _gruppa; }
+        set { _gruppa = value; OnPropertyChanged(); }
+    } private string _gruppa = OrtElz.BOSH;
+
+    [JsonProperty]
+    public string Adi
+    {
+        get { return _Adi; }
+        set { _Adi = value; OnPropertyChanged(); }
+    } private string _Adi = OrtElz.BOSH;
+
+    public List<string> sluj_lst_gruplar
+    {
+        get
+        {
+            // Loaded on first read, then kept; a null result is retried on the next read.
+            if (_sluj_lst_gruplar == null) _sluj_lst_gruplar = Islemler.Kesh.Get.fnGetGroupsOf_Depder();
+            return _sluj_lst_gruplar;
+        }
+    }
+
+    /// <summary>
+    /// A single group leaves nothing to pick, so the picker stays hidden.
+    /// </summary>
+    public bool sluj_isvisible_gruplar => sluj_lst_gruplar.isVarElemanBunda() && sluj_lst_gruplar.Count > 1;
+
+    public AraPar_Depder()
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace Is3
+{
+
+	public class AraPar_KimlikSablonUrun : AraPar_JenerikStringAdi
+	{
+
+		public AraPar_KimlikSablonUrun() : base() {
+		}
+	}
+}

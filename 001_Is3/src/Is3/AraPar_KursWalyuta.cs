@@ -1,0 +1,11 @@
+namespace Is3 {
+	public class AraPar_KursWalyuta : AraPar_Temel {
+
+
+		public AraPar_KursWalyuta() : base() {
+		}
+
+
+	}
+
+}

@@ -1,0 +1,8 @@
+using System.Text.Json;
+
+
+
+
+namespace Is3.Tipler
+{
+}

@@ -1,0 +1,85 @@
+using Is3.Islemler;
+using Obnero.Ortak;
+using Obnero.Ortak.Uzantilar;
+using Newtonsoft.Json;
+using System;
+using System.Threading.Tasks;
+
+#region 'using' DC/DTA/ANA/ARA/RAP/PAR/REKUR...
+#endregion
+
+namespace Is3.VMler;
+
+/// <summary>
+/// Only members marked JsonProperty are serialized, so a new parameter without that attribute is
+/// not saved or restored with the report settings.
+/// </summary>
+[JsonObject(MemberSerialization.OptIn)]
+public class vmRapor_TEK_Par_GelirGider_GaytarylanSatyslar : vmRapor_Base
+{
+    #region TekParametre >>> Yalnız sadece bir TEK Parametrenin olduğu Rapor sayfasının Modelidir.
+    /// <summary>
+    /// Plain auto-properties raise no change notice, so a date changed in code is not pushed to a
+    /// bound view.
+    /// </summary>
+    [JsonProperty] public DateTime TarihBas { get; set; }
+    [JsonProperty] public DateTime TarihSon { get; set; }
+    #endregion
+
+    #region Dizyonlar, Listeler
+
+    Bulunanlar<AraPar_Urun> _Urunler;
+    [JsonProperty] public Bulunanlar<AraPar_Urun> Urunler
+    {
+        get { return _Urunler; }
+        set { _Urunler = value; OnPropertyChanged(); }
+    }
+    Bulunanlar<AraPar_Depder> _Defterler;
+    [JsonProperty] public Bulunanlar<AraPar_Depder> Defterler
+    {
+        get { return _Defterler; }
+        set { _Defterler = value; OnPropertyChanged(); }
+    }
+    Bulunanlar<AraPar_Ambar> _Ambarlar;
+    [JsonProperty] public Bulunanlar<AraPar_Ambar> Ambarlar
+    {
+        get { return _Ambarlar; }
+        set { _Ambarlar = value; OnPropertyChanged(); }
+    }
+
+    #endregion
+
+    #region Ek Parametreler, CheckBox, RadioButton vs.
+
+    /// <summary>
+    /// Starts checked, while the Top10 report's flag of the same name starts unchecked.
+    /// </summary>
+    bool _fSenaGaramazdan = true;
+    [JsonProperty] public bool fSenaGaramazdan
+    {
+        get { return _fSenaGaramazdan; }
+        set { _fSenaGaramazdan = value; OnPropertyChanged(); }
+    }
+    #endregion
+
+    public vmRapor_TEK_Par_GelirGider_GaytarylanSatyslar() :base()
+    {
+        TarihBas = DateTime.Today; TarihSon = DateTime.Today;
+    }
+
+    /// <summary>
+    /// Only the product search is handled; any other command does nothing here.
+    /// </summary>
+    public override async Task I_KomutIslet_Islet(enKomutIslet hangiKomut)
+    {
+        if (hangiKomut == enKomutIslet.Ara_Urun)
+            await OrtElz.NetijeyleDo(Helper_Arama.fnBasitAramaYap(neAraniyor.Urun, true), gzl => { Urunler = (Bulunanlar<AraPar_Urun>)gzl; });
+    }
+    /// <summary>
+    /// Accepts any input, including an empty product list and a start date after the end date.
+    /// </summary>
+    public override _IslemSonucu fnIsHesaplanabilir()
+    {
+        return _IslemSonucu.verOlumluCevap();
+    }
+}

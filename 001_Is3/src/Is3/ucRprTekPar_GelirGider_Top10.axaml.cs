@@ -1,0 +1,23 @@
+using Avalonia.Controls;
+using static Is3.Ortak;
+using static Is3.Ortak2;
+using static Is3.McpServer.McpToolCatalog;
+using Serilog;
+using Is3.Islemler;
+using Is3.Kasa;
+using Is3.Modeller;
+namespace Is3
+{
+    public partial class ucRprTekPar_GelirGider_Top10 : UserControl
+    {
+
+        /// <summary>
+        /// Holds no state of its own; every filter binds through GecerliKomutHedefi in the XAML.
+        /// </summary>
+        public ucRprTekPar_GelirGider_Top10()
+        {
+            // Must run first, so the XAML-declared child controls and their bindings exist.
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,35 @@
+using Avalonia;
+using Avalonia.Controls;
+using Avalonia.Data;
+using Avalonia.Interactivity;
+using System.Net.WebSockets;
+using System.Web;
+using static Is3.Islemler;
+using static Is3.GenelIslemler;
+using Avalonia.Controls;
+using Avalonia.Controls.Primitives;
+using static Is3.UserControls.Raporlar.ParUcler.ucRprBakiyeDoku;
+using static Is3.Edefter.EX_DigitalOkuyucu;
+using Avalonia.Media.Imaging;
+using Avalonia.Media;
+using Is3.Edefter;
+using System.IO.Compression;
+
+namespace Is3
+{
+    public partial class ucRprTekPar_Pul_WalyutuKursTarihi : UserControl
+    {
+        /// <summary>
+        /// The control keeps no state of its own; the picked currency id lives on the
+        /// GecerliKomutHedefi of the inherited DataContext, so the same selection persists across
+        /// any screen bound to that object.
+        /// </summary>
+        public ucRprTekPar_Pul_WalyutuKursTarihi()
+        {
+            InitializeComponent();
+        }
+
+    }
+
+
+}

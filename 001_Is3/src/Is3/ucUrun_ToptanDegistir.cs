@@ -1,0 +1,4 @@
+using Avalonia.Controls;
+using Avalonia.Input;
+
+namespace Is3;
