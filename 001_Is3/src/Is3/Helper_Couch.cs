@@ -6,7 +6,6 @@ using MyCouch;
 using MyCouch.Net;
 using MyCouch.Requests;
 using MyCouch.Responses;
-using MyCouch.Responses.Bases;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Linq;

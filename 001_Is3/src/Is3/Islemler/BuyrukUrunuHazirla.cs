@@ -4,7 +4,6 @@ using System;
 using System.Runtime.Serialization;
 using Is3.Dil;
 using Obnero.Ortak;
-using MyCouch.Entities;
 using Newtonsoft.Json;
 
 namespace Is3.Islemler

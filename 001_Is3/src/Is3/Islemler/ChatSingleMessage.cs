@@ -4,7 +4,6 @@ using System;
 using System.Runtime.Serialization;
 using Is3.Tipler;
 using Obnero.Ortak;
-using MyCouch.Entities;
 using Newtonsoft.Json;
 
 namespace Is3.Islemler

@@ -3,7 +3,6 @@
 using System.Runtime.Serialization;
 using Is3.Dil;
 using Obnero.Ortak;
-using MyCouch.Entities;
 using Newtonsoft.Json;
 
 

@@ -8,7 +8,6 @@ using Is3.Dil;
 using Is3.Tipler;
 using Obnero.Ortak;
 using Obnero.Ortak.Uzantilar;
-using MyCouch.Entities;
 using Newtonsoft.Json;
 
 namespace Is3.Islemler

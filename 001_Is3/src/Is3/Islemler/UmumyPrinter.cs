@@ -7,7 +7,6 @@ using Is3.POS;
 using Is3.Tipler;
 using Obnero.Ortak;
 using Obnero.Ortak.Uzantilar;
-using MyCouch.Entities;
 using Newtonsoft.Json;
 
 namespace Is3.Islemler

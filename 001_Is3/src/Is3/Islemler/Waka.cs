@@ -2,7 +2,6 @@
 
 using Is3.Dil;
 using Obnero.Ortak;
-using MyCouch.Entities;
 using Newtonsoft.Json;
 using System.Runtime.Serialization;
 using Is3.Tipler;
