@@ -3,8 +3,6 @@ using Is3.Tipler;
 using Is3.VMler;
 using Obnero.Ortak;
 using Syncfusion.XlsIO;
-using Syncfusion.XlsIO.Implementation.XmlSerialization;
-using Syncfusion.XlsIO.Parser.Biff_Records;
 using System;
 using System.Collections.Generic;
 using System.Net.Cache;

@@ -9,8 +9,6 @@ using Is3.VMler;
 using Obnero.Ortak;
 using SkiaSharp;
 using Syncfusion.XlsIO;
-using Syncfusion.XlsIO.Implementation;
-using Syncfusion.XlsIO.Interfaces;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -2,8 +2,6 @@ using System.Data;
 using System.Text.Json.Serialization;
 using System.Threading.Tasks;
 using FlexCel.Core;
-using FlexCel.Pdf;
-using FlexCel.Render;
 using FlexCel.Report;
 using FlexCel.XlsAdapter;
 using Is3.Desc;

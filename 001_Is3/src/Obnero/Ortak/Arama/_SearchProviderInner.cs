@@ -14,7 +14,6 @@ using Is2.wHelpers;
 using Avalonia;
 using SQLite;
 using System.Threading.Channels;
-using FlexCel.Render;
 using static Is3.MyIslem;
 using ZalsafenCode.oranlarım._ortak_gezim;
 namespace Obnero.Ortak.Arama
