@@ -145,7 +145,7 @@ public partial class bskWnd_AylikLisans : MyDialogPresenter
     {
         var f = await Helper_Excel.VerDosyaAdini_OpenIcin_Resim();
         if (f == null) { return; }
-        var qr = new BarcodeReader<SixLabors.ImageSharp.PixelFormats.Rgba32>();
+        var qr = new ZXing.ImageSharp.BarcodeReader<SixLabors.ImageSharp.PixelFormats.Rgba32>();
         try
         {
             var readableStream = await f.OpenReadAsync();
