@@ -145,18 +145,20 @@ namespace MyCouch.Local
             }
         }
 
+        static (string user, string password) Credentials(HttpListenerRequest request)
+        {
+            var header = request.Headers["Authorization"];
+            if (header == null || !header.StartsWith("Basic ", StringComparison.OrdinalIgnoreCase))
+                return (null, null);
+            var pair = Encoding.UTF8.GetString(Convert.FromBase64String(header.Substring(6).Trim()));
+            var colon = pair.IndexOf(':');
+            return colon < 0 ? (pair, string.Empty) : (pair.Substring(0, colon), pair.Substring(colon + 1));
+        }
+
         bool IsAuthorized(HttpListenerRequest request, List<string> parts)
         {
             var admins = config["admins"] as JObject;
-            var header = request.Headers["Authorization"];
-            string user = null, password = null;
-            if (header != null && header.StartsWith("Basic ", StringComparison.OrdinalIgnoreCase))
-            {
-                var pair = Encoding.UTF8.GetString(Convert.FromBase64String(header.Substring(6).Trim()));
-                var colon = pair.IndexOf(':');
-                user = colon < 0 ? pair : pair.Substring(0, colon);
-                password = colon < 0 ? string.Empty : pair.Substring(colon + 1);
-            }
+            var (user, password) = Credentials(request);
             bool validUser = user != null && admins != null && (string)admins[user] == password;
             bool requireValidUser = (string)config["chttpd"]?["require_valid_user"] == "true"
                 || (string)config["couch_httpd_auth"]?["require_valid_user"] == "true";
@@ -178,7 +180,7 @@ namespace MyCouch.Local
             if (parts[0] == "_config" || parts[0] == "_node")
             {
                 var rest = parts[0] == "_config" ? parts.Skip(1).ToList() : parts.Skip(3).ToList();
-                await Config(response, method, rest, body).ConfigureAwait(false);
+                await Config(response, method, rest, body, Credentials(context.Request)).ConfigureAwait(false);
                 return;
             }
             if (parts[0] == "_all_dbs")
@@ -312,7 +314,12 @@ namespace MyCouch.Local
             await Send(response, 405, Error("method_not_allowed", "Only GET,HEAD,PUT,DELETE allowed")).ConfigureAwait(false);
         }
 
-        async Task Config(HttpListenerResponse response, string method, List<string> rest, string body)
+        /// <summary>
+        /// Values are kept as text. A store has no admin until one is set; when require_valid_user
+        /// is turned on with credentials while there is none, those credentials become the admin,
+        /// as a CouchDB install sets its admin up, so the account that secured the server can go on.
+        /// </summary>
+        async Task Config(HttpListenerResponse response, string method, List<string> rest, string body, (string user, string password) credentials)
         {
             JToken result;
             lock (gate)
@@ -330,6 +337,9 @@ namespace MyCouch.Local
                         if (section == null)
                             config[rest[0]] = section = new JObject();
                         section[rest[1]] = JToken.Parse(body).ToString();
+                        var admins = config["admins"] as JObject;
+                        if (rest[1] == "require_valid_user" && (string)section[rest[1]] == "true" && credentials.user != null && (admins == null || !admins.HasValues))
+                            config["admins"] = new JObject { [credentials.user] = credentials.password };
                         File.WriteAllText(Path.Combine(folder, "_config.json"), config.ToString());
                         result = old ?? string.Empty;
                     }
