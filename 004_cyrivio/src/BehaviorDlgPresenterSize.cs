@@ -5,8 +5,6 @@ using Avalonia.Controls;
 using Avalonia.Input;
 using Avalonia.Interactivity;
 using Avalonia.Threading;
-using OrtakKeyboard;
-using UtilsMisc;
 
 namespace cyrivio
 {

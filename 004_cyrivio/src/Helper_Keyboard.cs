@@ -1,6 +1,6 @@
 using Avalonia.Input;
 using Avalonia.Interactivity;
-using aish_keyboard;
+using Is3.Input;
 
 namespace cyrivio;
 
@@ -17,23 +17,23 @@ public static class Helper_Keyboard
     ///  - The names of each, and the values of each in both enum types are the same.
     /// This is a bit risky. In addition, we don't check for parse errors.
     /// </summary>
-    public static aish_keyboard.Key toKey(this Avalonia.Input.Key key)
+    public static Is3.Input.Key toKey(this Avalonia.Input.Key key)
     {
         // The mapping goes by enum member name, so the value of the result depends only on the
-        // name matching in aish_keyboard.Key. A name with no match there makes Enum.Parse throw.
-        return System.Enum.Parse<aish_keyboard.Key>(key.ToString());        
+        // name matching in Is3.Input.Key. A name with no match there makes Enum.Parse throw.
+        return System.Enum.Parse<Is3.Input.Key>(key.ToString());        
     }
 
-    public static aish_keyboard.KeyModifiers toModifier(this Avalonia.Input.KeyModifiers modifier)
+    public static Is3.Input.KeyModifiers toModifier(this Avalonia.Input.KeyModifiers modifier)
     {
         // A combined modifier set is rendered as a comma-separated list such as "Control, Shift",
         // which Enum.Parse accepts only when the target enum has matching flag names.
-        return System.Enum.Parse<aish_keyboard.KeyModifiers>(modifier.ToString());
+        return System.Enum.Parse<Is3.Input.KeyModifiers>(modifier.ToString());
     }
 
-    public static aish_keyboard.KeyEventArgs toEvent(this Avalonia.Input.KeyEventArgs e)
+    public static Is3.Input.KeyEventArgs toEvent(this Avalonia.Input.KeyEventArgs e)
     {
-        var result = new aish_keyboard.KeyEventArgs() 
+        var result = new Is3.Input.KeyEventArgs() 
         {
             Key = e.Key.toKey(),
             KeyModifiers = e.KeyModifiers.toModifier(),

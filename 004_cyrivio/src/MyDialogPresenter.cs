@@ -54,9 +54,23 @@ public partial class MyDialogPresenter : ContentControl
 
 	Grid _gridRightCommandButtons = null;
 
+	Button closeButton;
+
+	Button hamburgerMenuButton;
+
+	/// <summary>
+	/// Static, so it is shared by all dialogs; kept in DlgUtils, where the library's own dialogs
+	/// read it.
+	/// </summary>
+	public static PointerPoint? LastPointerReleasedCoordinates
+	{
+		get => DlgUtils.LastPointerReleasedCoordinates;
+		set => DlgUtils.LastPointerReleasedCoordinates = value;
+	}
+
 	IInputElement elementFocusedBeforeDlgBox;
 
-	public Action<zalsafen_keyboard.KeyEventArgs> OnKeyboardPreview { get; set; }
+	public Action<Is3.Input.KeyEventArgs> OnKeyboardPreview { get; set; }
 
 	public Func<Point?> DesiredStartupLocation { get; set; }
 
@@ -127,7 +141,7 @@ public partial class MyDialogPresenter : ContentControl
 	/// The preview hook runs first and can mark the event handled to stop the built-in handling
 	/// below.
 	/// </summary>
-	public void Oldu_PreviewEvent_KeyDown(zalsafen_keyboard.KeyEventArgs e)
+	public void Oldu_PreviewEvent_KeyDown(Is3.Input.KeyEventArgs e)
 	{
 		OnKeyboardPreview?.Invoke(e);
 
@@ -136,7 +150,7 @@ public partial class MyDialogPresenter : ContentControl
 
 		// Escape or Cancel closes only when DoCloseOnEscape is set; otherwise the key falls
 		// through.
-		if (e.Key == zalsafen_keyboard.Key.Escape || e.Key == zalsafen_keyboard.Key.Cancel)
+		if (e.Key == Is3.Input.Key.Escape || e.Key == Is3.Input.Key.Cancel)
 		{
 			if (DoCloseOnEscape)
 			{
@@ -148,7 +162,7 @@ public partial class MyDialogPresenter : ContentControl
 
 		// Enter or Space raises Click on the focused element only if it is a Button, and then
 		// marks the key handled.
-		if (e.Key == zalsafen_keyboard.Key.Enter || e.Key == zalsafen_keyboard.Key.Space)
+		if (e.Key == Is3.Input.Key.Enter || e.Key == Is3.Input.Key.Space)
 		{
 			IInputElement focused = TopLevel.GetTopLevel(this)?.FocusManager?.GetFocusedElement();
 			if (focused != null && focused is Button)
@@ -196,8 +210,8 @@ public partial class MyDialogPresenter : ContentControl
 
 		IFocusManager focmgr = TopLevel.GetTopLevel(this)?.FocusManager;
 		elementFocusedBeforeDlgBox = focmgr?.GetFocusedElement();
-		focmgr?.Focus(null);
-		focmgr?.Focus(this);
+		focmgr?.ClearFocus();
+		Focus();
 
 		tcs = new TaskCompletionSource<object>();
 
@@ -297,6 +311,15 @@ public partial class MyDialogPresenter : ContentControl
 				).ToList();
 			if (my_dlgs != null && my_dlgs.Count > 0) {
 				isAnyDlgModal = true;
+
+				// With two or more such dialogs the page under them is hidden, and so is every
+				// one of them except the last two.
+				var page = DlgUtils.GetTopMostAppPartsHolder?.Invoke();
+				for (int i = 0; i < my_dlgs.Count; i++) {
+					if (page != null)
+						page.IsVisible = my_dlgs.Count < 2;
+					my_dlgs[i].IsVisible = my_dlgs.Count < 2 || i >= my_dlgs.Count - 2;
+				}
 			}
 		}
 		DlgUtils.Instance.IsNoDlgOverBase = !isAnyDlgModal;

@@ -7,7 +7,6 @@ using Avalonia.Media;
 
 using cyrivio.Helpers;
 
-using AvaCommon.Helpers;
 
 namespace cyrivio;
 

@@ -965,7 +965,7 @@ public static partial class ExtensionsTorrizo
     public static string toReadableMBsize(this long numberOfBytes)
     {
         var bytes = ByteSizeLib.ByteSize.FromBytes(numberOfBytes);
-        return bytes.ToString(bytes.LargestWholeNumberSymbol);
+        return bytes.ToString(bytes.LargestWholeNumberBinarySymbol);
     }
 
 
@@ -1297,7 +1297,7 @@ public static partial class ExtensionsTorrizo
 
     public static string BytesToBase58(this byte[] dizi)
     {
-        return Base58.Encode(dizi);
+        return SimpleBase.Base58.Bitcoin.Encode(dizi);
     }
 
 

@@ -68,6 +68,9 @@ public class DlgBrushes : BaseNotifyChanged
     public IBrush BrWarning_Safety { get => fnGetVal(nameof(BrWarning_Safety), Brushes.GreenYellow); set { var key = nameof(BrWarning_Safety); fnSetVal(key, value); OnPropertyChanged(nameof(BrWarning_Safety)); } }
     public IBrush BrWarning_Soft { get => fnGetVal(nameof(BrWarning_Soft), Brushes.LightGoldenrodYellow); set { var key = nameof(BrWarning_Soft); fnSetVal(key, value); OnPropertyChanged(nameof(BrWarning_Soft)); } }
 
+    public IBrush BorderBrush { get => fnGetVal(nameof(BorderBrush), Brushes.Orchid); set { var key = nameof(BorderBrush); fnSetVal(key, value); OnPropertyChanged(nameof(BorderBrush)); } }
+    public IBrush SeparatorBrush { get => fnGetVal(nameof(SeparatorBrush), Brushes.Plum); set { var key = nameof(SeparatorBrush); fnSetVal(key, value); OnPropertyChanged(nameof(SeparatorBrush)); } }
+
     public IBrush OverlayBrush { get => fnGetVal(nameof(OverlayBrush), Brushes.Pink); set { var key = nameof(OverlayBrush); fnSetVal(key, value); OnPropertyChanged(nameof(OverlayBrush)); } }
     public IBrush TitleBackgroundBrush { get => fnGetVal(nameof(TitleBackgroundBrush), Brushes.DeepPink); set { var key = nameof(TitleBackgroundBrush); fnSetVal(key, value); OnPropertyChanged(nameof(TitleBackgroundBrush)); } }
     /// <summary>

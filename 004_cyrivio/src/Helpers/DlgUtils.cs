@@ -19,7 +19,7 @@ public class DlgUtils : BaseNotifyChanged
 {
     // Events, functions
 
-    public static DlgUtils Instance { get; private set; }
+    public static DlgUtils Instance { get; private set; } = new DlgUtils();
 
     /// <summary>
     /// During creation of MyDialogPresenter_Inner, this property will be set by the constructor of MyDialogPresenter_Inner, allowing certain kinds of logics

@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json;
 using System.Text.Json.Serialization;
+using Path = Avalonia.Controls.Shapes.Path;
 
 namespace AvaCommon.SVG;
 

@@ -6,7 +6,6 @@ namespace AvaCommon.SVG
     using System.Diagnostics.CodeAnalysis;
     using System.Text.Json;
     using System.Text.Json.Serialization;
-    using System.Text.Json.Serialization.Converters;
     using System.Text.Json.Serialization.Metadata;
 
     [JsonSourceGenerationOptions(WriteIndented = false)]

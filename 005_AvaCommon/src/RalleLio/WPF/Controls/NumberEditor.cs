@@ -121,7 +121,7 @@ namespace RalleLio.WPF.Controls
             };
         }
 
-        protected override void OnLostFocus(FocusChangedEventArgs e)
+        protected override void OnLostFocus(RoutedEventArgs e)
         {
             // The Value setter never stores an out-of-range number, so this only fires when
             // Minimum or Maximum was moved past the stored value afterwards.
