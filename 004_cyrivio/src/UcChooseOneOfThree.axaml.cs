@@ -134,7 +134,7 @@ namespace cyrivio
                 }
                 else
                 {
-                    x.lb_secenekler.ItemsPanel = new FuncTemplate<Panel?>(() => new TorrizoHorizontalGrid());
+                    x.lb_secenekler.ItemsPanel = new FuncTemplate<Panel?>(() => new Is3.TorrizoHorizontalGrid());
                 }
 
 

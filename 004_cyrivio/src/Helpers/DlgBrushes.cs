@@ -71,6 +71,10 @@ public class DlgBrushes : BaseNotifyChanged
     public IBrush BorderBrush { get => fnGetVal(nameof(BorderBrush), Brushes.Orchid); set { var key = nameof(BorderBrush); fnSetVal(key, value); OnPropertyChanged(nameof(BorderBrush)); } }
     public IBrush SeparatorBrush { get => fnGetVal(nameof(SeparatorBrush), Brushes.Plum); set { var key = nameof(SeparatorBrush); fnSetVal(key, value); OnPropertyChanged(nameof(SeparatorBrush)); } }
 
+    public IBrush OptionsBackgroundBrush { get => fnGetVal(nameof(OptionsBackgroundBrush), Brushes.Thistle); set { var key = nameof(OptionsBackgroundBrush); fnSetVal(key, value); OnPropertyChanged(nameof(OptionsBackgroundBrush)); } }
+    public IBrush SelectedBrush { get => fnGetVal(nameof(SelectedBrush), Brushes.MediumOrchid); set { var key = nameof(SelectedBrush); fnSetVal(key, value); OnPropertyChanged(nameof(SelectedBrush)); } }
+    public IBrush SelectedForegroundBrush { get => fnGetVal(nameof(SelectedForegroundBrush), Brushes.Lavender); set { var key = nameof(SelectedForegroundBrush); fnSetVal(key, value); OnPropertyChanged(nameof(SelectedForegroundBrush)); } }
+
     public IBrush OverlayBrush { get => fnGetVal(nameof(OverlayBrush), Brushes.Pink); set { var key = nameof(OverlayBrush); fnSetVal(key, value); OnPropertyChanged(nameof(OverlayBrush)); } }
     public IBrush TitleBackgroundBrush { get => fnGetVal(nameof(TitleBackgroundBrush), Brushes.DeepPink); set { var key = nameof(TitleBackgroundBrush); fnSetVal(key, value); OnPropertyChanged(nameof(TitleBackgroundBrush)); } }
     /// <summary>
