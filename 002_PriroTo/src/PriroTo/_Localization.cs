@@ -7,6 +7,7 @@ using System.Text;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 using Is3;
+using Evletec;
 using Obnero.Ortak;
 using UtilsTorrizo;
 

@@ -9,21 +9,6 @@ namespace Obnero.Ortak
 
 
 
-    /// <summary>
-    /// Language codes as fixed strings; they match the names of the language lists in
-    /// TranslationEntry.
-    /// </summary>
-    public static class KnownLang
-    {
-        //--------------------
-        public static string EN { get { return "EN"; } }
-        public static string RU { get { return "RU"; } }
-        public static string TM { get { return "TM"; } }
-        public static string TR { get { return "TR"; } }
-        public static string UZ { get { return "UZ"; } }
-        //--------------------
-
-    }
 
 
 
