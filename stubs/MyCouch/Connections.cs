@@ -1,5 +1,5 @@
 // Stand-in for MyCouch: connection settings, the two clients and their HTTP connection. A
-// connection to an address on this machine (localhost, 127.x, ::1) starts the local store of
+// connection to an address on this machine (localhost or 127.0.0.1) starts the local store of
 // MyCouch.Local on that port when nothing answers there yet.
 using System.Net.Http.Headers;
 using System.Text;

@@ -1,6 +1,6 @@
 // Stand-in for the CouchDB server that MyCouch talks to (CouchDB is not packaged here): a small
 // CouchDB-like store served over HTTP on this machine (HttpListener on 127.0.0.1), started by a
-// MyCouch connection to a loopback address when nothing answers on that port. It keeps its
+// MyCouch connection to localhost or 127.0.0.1 when nothing answers on that port. It keeps its
 // databases and documents for real: each database is an append-only file of JSON lines under
 // $COUCHLITE_DATA (else the user's local application data folder, couchlite/<port>), replayed at
 // start. It serves the calls the program makes: server info, _config, databases, documents
@@ -35,7 +35,7 @@ namespace MyCouch.Local
         /// </summary>
         public static void EnsureRunningFor(Uri address)
         {
-            if (address == null || !address.IsLoopback || address.Scheme != Uri.UriSchemeHttp)
+            if (address == null || !(address.Host == "127.0.0.1" || address.Host == "localhost") || address.Scheme != Uri.UriSchemeHttp)
                 return;
             lock (running)
             {
