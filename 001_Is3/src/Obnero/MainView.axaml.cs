@@ -1,0 +1,55 @@
+using System.IO;
+using Avalonia.Controls;
+using Is3.Islemler;
+using LANTAFEN;
+using Obnero.Ortak;
+
+namespace Obnero;
+
+/// <summary>
+/// The window's content: the main menu of the app parts in the pane, the open parts as tabs beside
+/// it, and the topmost grid dialogs are laid over. It registers these with UiUtils.
+/// </summary>
+public partial class MainView : UserControl
+{
+    public MainView()
+    {
+        InitializeComponent();
+
+        UiUtils.fnGet_TopmostGrid = () => grdTopmost;
+        UiUtils.fnGet_TopmostTabControl = () => tabParts;
+        UiUtils.fnGet_TopmostAppPartHolder = () => grdAppPartHolder;
+        UiUtils.DoOpenMainMenu = () => splitAnaMenu.IsPaneOpen = !splitAnaMenu.IsPaneOpen;
+
+        tabParts.ItemsSource = UiUtils.TabsOfTheApp;
+        tabParts.SelectionChanged += (s, e) => AppParts.fnReactToCurrentItemChanging();
+
+        fnAnaMenuyuOlustur();
+
+        this.Loaded += async (s, e) => await UiUtils.fnAfterUiFirstLoaded(this);
+    }
+
+    /// <summary>
+    /// Builds the menu from the tree of app parts (enAppPart through descParcaProgramin); only the
+    /// parts the current terminal may open are shown.
+    /// </summary>
+    public void fnAnaMenuyuOlustur()
+    {
+        if (BazDbInfo.descParcaProgramin.HiyerarshiUstNode == null)
+            BazDbInfo.descParcaProgramin.fnReInitializeAppParts();
+
+        var kok = new Helper_AnaMenu.ItemTek();
+        Helper_AnaMenu._MenuListesiniOlustur(BazDbInfo.descParcaProgramin.HiyerarshiUstNode.lstCocuklari, kok);
+        Helper_AnaMenu.ItemTek.fnTraverseAddBackButtonsAndHints(kok.lstCocuklari);
+        ucAnaMenu.DataContext = new Helper_AnaMenu.vmContextMenu(kok.lstCocuklari, null);
+    }
+
+    /// <summary>
+    /// An offline start needs the local copy of that database, kept under its fingerprint.
+    /// </summary>
+    public static bool canAppStartOffline(string dbFingerPrint)
+    {
+        if (dbFingerPrint.isBosh()) return false;
+        return File.Exists(YerliDb.Misc.getDbFullPath(dbFingerPrint));
+    }
+}
