@@ -7,7 +7,7 @@ using Avalonia.Media;
 using Obnero.Ortak;
 using Is3.Islemler;
 
-namespace Is3
+namespace Is3.Converters
 {
     public class RenkCevirici : MarkupExtension, IValueConverter
     {

@@ -3,7 +3,7 @@ using Avalonia.Data.Converters;
 using Avalonia.Markup.Xaml;
 using System.Globalization;
 
-namespace Is3
+namespace Is3.Converters
 {
     public class SayiGenelCevirici : MarkupExtension, IValueConverter
     {

@@ -5,7 +5,6 @@ using Avalonia.Controls.Notifications;
 using Avalonia.Input; // PointerPressedEventArgs için
 using Avalonia.Interactivity; // RoutingStrategies için
 using Is3;
-using Is3.Baska;
 using Is3.Dil;
 using Is3.Islemler;
 using Is3.VMler;

@@ -11,7 +11,6 @@ using Avalonia.Media.TextFormatting;
 using Avalonia.Styling;
 using Obnero.ExternalReporting.FlatFileExport;
 using Obnero.Ortak;
-using Obnero.SurumAlt;
 using System;
 using System.Threading.Tasks;
 using LANTAFEN;

@@ -40,7 +40,7 @@ public static class Helper_AnaMenu
             this.FontIkonAilesi = IkonFont.FONT_AWESOME;
             this.renkIkonun = Brushes.Black;
         }
-        public ItemTek fnSetIconColor(Tipler.enRenk renk)
+        public ItemTek fnSetIconColor(Is3.Tipler.enRenk renk)
         {
             renkIkonun = new SolidColorBrush((Color)OrtElz.OnZalsafenPlatform.ToPlatformColor(renk));
             return this;

@@ -1,8 +1,6 @@
 using Newtonsoft.Json;
 using SixLabors.ImageSharp.Processing.Processors.Convolution;
 
-using Tiger;
-using TigerDB;
 using Avalonia.Controls;
 using Avalonia.Threading;
 using LANTAFEN;

@@ -127,7 +127,7 @@ namespace Obnero.Ortak
 
         object DataContext { get; set; }
 
-        Is3.VMler.vmTekIcerik modelBu { get; }
+        Evletec.VMler.vmTekIcerik modelBu { get; }
     }
 }
 

@@ -1,7 +1,6 @@
 using Is3.Dil;
 using Is3.Islemler;
 using Is3.Tipler;
-using static Obnero.Ortak.Uzantilar_Numeric;
 using static Obnero.Ortak.Uzantilar_String;
 
 namespace Is3.Desc

@@ -3,7 +3,6 @@ using Is3.Tipler;
 using Obnero.Ortak;
 using System.Collections.ObjectModel;
 using Is3.Dil;
-using Is3.Gui.Base;
 
 namespace Is3.Desc
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using Is3.Islemler;
 using Obnero.Ortak;
-using MOK = Is3.Modeller_ORM_ve_Kayitlar;
 using Is3.Dil;
 using Is3.Tipler;
 

@@ -6,7 +6,6 @@ using Is3.Dil;
 using Is3.Islemler;
 using Is3.Tipler;
 using Obnero.Ortak;
-using static Obnero.Ortak.Uzantilar_Numeric;
 
 namespace Is3.Desc
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 using Obnero.Ortak;
-using Obnero.Ortak.Bases;
 using static Obnero.Ortak.OrtElz;
 
 namespace Is3.Dil;

@@ -1,7 +1,6 @@
 using Is3.Islemler;
 using Is3.Tipler;
 using Obnero.Ortak;
-using Obnero.Ortak.Bases;
 using System;
 using System.Linq;
 using ErStr = Obnero.Ortak.OrtElz;

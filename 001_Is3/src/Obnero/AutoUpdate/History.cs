@@ -1,6 +1,6 @@
 using Evletec;
-using Evletec.Dil;
-using Evletec.Islemler;
+using Is3.Dil;
+using Is3.Islemler;
 using Obnero.Ortak;
 using Newtonsoft.Json;
 using System;

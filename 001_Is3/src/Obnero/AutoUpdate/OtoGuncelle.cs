@@ -1,5 +1,5 @@
 using Evletec;
-using Evletec.Islemler;
+using Is3.Islemler;
 using LANTAFEN;
 using Obnero.Ortak;
 using System;
@@ -9,8 +9,8 @@ using System.Threading.Tasks;
 using Avalonia.Controls;
 using System.IO;
 using System.Management;
-using Evletec.Dil;
-using Evletec.Tipler;
+using Is3.Dil;
+using Is3.Tipler;
 
 namespace Obnero.AutoUpdate
 {

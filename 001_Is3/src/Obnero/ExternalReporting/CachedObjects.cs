@@ -1,6 +1,5 @@
 using System;
 using Obnero.Ortak;
-using Obnero.Ortak.Pasaw;
 using SQLite;
 
 namespace Obnero.ExternalReporting

@@ -1,4 +1,3 @@
-using Chrome;
 using Is3;
 using Is3.Dil;
 using Is3.Islemler;
@@ -8,10 +7,8 @@ using System;
 using System.Security.Cryptography;
 using System.Xml.XPath;
 
-using Tiger;
 
 
-using TigerDB;
 using SQLite;
 
 namespace Obnero.ExternalReporting

@@ -1,8 +1,5 @@
-using Is3.Anlar;
-using Is3.Klas;
 using Is3.Islemler;
 using Is3.Desc;
-using Booma;
 using Is3;
 
 

@@ -1,11 +1,8 @@
 using System.Linq;
 using System.Collections.Generic;
-using Is3.Anlar;
 using Is3.Islemler;
-using Booma;
 using Is3;
 using Ord = Obnero.Ortak.OrtElz;
-using Is3.Klas;
 using Is3.Desc;
 using System.Linq.Expressions;
 

@@ -3,7 +3,7 @@ using Avalonia.Input.Platform;
 using Is3;
 using Is3.Dil;
 using Is3.Islemler;
-using Is3.Islemler.YerliAyar;
+using static Is3.Islemler.YerliAyar;
 using Is3.Lisans;
 using Is3.Tipler;
 using Is3.VMler;
@@ -11,7 +11,7 @@ using static Is3.Lisans.Utils;
 
 namespace Obnero.Ortak;
 
-public class Platform_Aish : I_PlatformAish
+public class Platform_Aish : I_PlatformZalsafen
 {
     public async Task<_IslemSonucu> AnahtarKontrolu_HDD2016()
     {

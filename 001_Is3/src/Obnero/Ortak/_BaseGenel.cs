@@ -2,7 +2,6 @@ using System.Resources;
 using System.Net.Mail;
 using System.Xml.Serialization;
 using Obnero.Ortak;
-using Obnero.Ortak.Yardimci;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Data.Common;

@@ -6,11 +6,8 @@ using Is3;
 using Is3.Desc;
 using Is3.Dil;
 using Is3.Islemler;
-using Is3.VMler.VTPI.Fiscal;
-using Obnero.ExternalReporting.Utils;
+using static Obnero.ExternalReporting.Utils;
 using Obnero.Ortak;
-using HereketTipleri = Is3.Tipler.enHereketTipi;
-using StokOtoTipleri = Obnero.Ortak.StokOtomasyon_Secenek;
 
 namespace Obnero.toHTTPendpoint
 {

@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using System.Linq;
 using Is3;
 using Is3.Islemler;
-using Is3.Izinler;
-using Obnero.ExternalReporting.Utils;
+using Evletec.Izinler;
+using static Obnero.ExternalReporting.Utils;
 using Obnero.Ortak;
 
 namespace Obnero.toHTTPendpoint

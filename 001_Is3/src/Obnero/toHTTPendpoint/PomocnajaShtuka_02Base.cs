@@ -3,8 +3,7 @@ using Newtonsoft.Json.Linq;
 using Is3;
 using Is3.Dil;
 using Is3.Islemler;
-using Obnero.ExternalReporting.ReportsData;
-using Obnero.ExternalReporting.Utils;
+using static Obnero.ExternalReporting.Utils;
 using Obnero.Ortak;
 using ChangeStatukTipleri = Obnero.ExternalReporting.Utils.SttsChangeDirection;
 

@@ -4,11 +4,9 @@ using System.Linq;
 using Is3;
 using Is3.Dil;
 using Is3.Islemler;
-using Is3.Izinler;
-using Is3.Laboratory;
+using Evletec.Izinler;
 using Is3.VMler;
-using Obnero.ExternalReporting.Utils;
-using Obnero.ExternalReporting.Utils.tools;
+using static Obnero.ExternalReporting.Utils;
 using ChangeStatukTipleri = Obnero.ExternalReporting.Utils.SttsChangeDirection;
 using Obnero.Ortak;
 

@@ -4,12 +4,9 @@ using System.Linq;
 using Newtonsoft.Json.Linq;
 using Is3;
 using Is3.Islemler;
-using Is3.Raporlar;
 using Is3.Tipler;
-using Is3.Yetkiler;
-using Obnero.ExternalReporting.Utils;
+using static Obnero.ExternalReporting.Utils;
 using Obnero.Ortak;
-using Obnero.Raporlar;
 
 namespace Obnero.toHTTPendpoint;
 

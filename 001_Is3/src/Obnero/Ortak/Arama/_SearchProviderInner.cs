@@ -10,13 +10,9 @@ using System.Security.Policy;
 using Flurl.Http;
 using Newtonsoft.Json.Linq;
 using System.Xml.Linq;
-using Is2.wHelpers;
 using Avalonia;
 using SQLite;
 using System.Threading.Channels;
-using FlexCel.Render;
-using static Is3.MyIslem;
-using ZalsafenCode.oranlarım._ortak_gezim;
 namespace Obnero.Ortak.Arama
 {
     /// <summary>

@@ -5,8 +5,6 @@ using System.Linq;
 
 using SQLite;
 using Is3;
-using Is3.Ortak;
-using ZalsafenCode.oranlarım._ortak_gezim;
 namespace Obnero.Ortak.Arama
 {
 
