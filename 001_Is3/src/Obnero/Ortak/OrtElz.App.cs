@@ -1,0 +1,128 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using Is3;
+using Is3.Dil;
+using Is3.Islemler;
+using Is3.Tipler;
+
+namespace Obnero.Ortak;
+
+/// <summary>
+/// The state of the running app: the platform services, the logged-in terminal and its session,
+/// the mode flags and the current permissions.
+/// </summary>
+public static partial class OrtElz
+{
+    /// <summary>The platform services (dialogs, sounds, clipboard, dispatch); the desktop one by default.</summary>
+    public static I_PlatformZalsafen OnZalsafenPlatform { get; set; } = new Platform_Aish();
+
+    /// <summary>The same services under the name the older parts use.</summary>
+    public static I_PlatformZalsafen OnAishPlatform => OnZalsafenPlatform;
+
+    /// <summary>The host's own services (printing, SMS, audio); set by the host that has them.</summary>
+    public static I_MyGlobalFns GlobalFns { get; set; }
+
+    /// <summary>Held while this copy of the app runs, so a second copy can tell.</summary>
+    public static Mutex mutex { get; set; }
+
+    public static Terminal terminalCur { get; set; }
+    public static SessiyaAcykYapykTerminalin sessionCur { get; set; }
+    public static bool wasLoggedInSuccessfully { get; set; }
+
+    public static Izin_Ana izAna => terminalCur?.izinler_Genel;
+    public static Izin_Fatura izFat => terminalCur?.izinler_Fatura;
+    public static Izin_Kasa izKasa => terminalCur?.izinler_Kasa;
+
+    /// <summary>Full mode keeps every part; draft mode keeps only the invoices.</summary>
+    public static bool IsAppMode_Full { get; set; } = true;
+    public static bool IsAppMode_Draft => !IsAppMode_Full;
+
+    /// <summary>Set when the user starts on the local copy of the database.</summary>
+    public static bool isAppRun_Offline { get; set; }
+    public static bool isAppRun_Connected => wasLoggedInSuccessfully && !isAppRun_Offline;
+
+    public static string Id_Sentetik { get; set; } = "";
+
+    /// <summary>Set when something stops the program from going on; read by the start.</summary>
+    public static _IslemSonucu GlobalHaltProgramError { get; set; }
+    /// <summary>The state of the database's change feed; null while it runs.</summary>
+    public static _IslemSonucu _ChangeFeedStatusu { get; set; }
+
+    public static long _ProgramVersionNo { get; } = typeof(OrtElz).Assembly.GetName().Version?.Major ?? 0;
+    public static string DerlenmeTarihi => System.IO.File.GetLastWriteTime(typeof(OrtElz).Assembly.Location).ToString("yyyy-MM-dd");
+
+    /// <summary>The name of the main currency, from the cache once it is loaded.</summary>
+    public static string paraAdi => Kesh.sluj_WasCacheInitialized ? Kesh.Get.Tek<Walyuta>(IdSluj.Walyuta)?.Adi.SafeString() : BOSH;
+
+    public static bool hasPromoDepo => Kesh.sluj_WasCacheInitialized && notNoId(Kesh.AyarBu.promoAmbaryId);
+
+    /// <summary>The view models of the invoice parts, kept while the app runs so a reopened tab gets the same one.</summary>
+    public static class VmlerGecerli
+    {
+        public static object fatNormalVm { get; set; }
+        public static object fatPhoneVm { get; set; }
+        public static object fatTouchVm { get; set; }
+
+        public static void AfterAppParcasi_Ekleme(object dataContext) { }
+
+        /// <summary>A closed invoice part lets its view model go, so the next opening starts fresh.</summary>
+        public static void AfterAppParcasi_Ayirma(object dataContext)
+        {
+            if (ReferenceEquals(dataContext, fatNormalVm)) fatNormalVm = null;
+            if (ReferenceEquals(dataContext, fatPhoneVm)) fatPhoneVm = null;
+            if (ReferenceEquals(dataContext, fatTouchVm)) fatTouchVm = null;
+        }
+    }
+
+    public static _IslemSonucu fnCiktiHata(enYazilar mesaj) => _IslemSonucu.fnCiktiHata(mesaj);
+
+    public static bool isEkleDegistir(enDbIslemi islemTipi) => islemTipi == enDbIslemi.Ekle || islemTipi == enDbIslemi.Degistir;
+    public static bool isSilDegistir(enDbIslemi islemTipi) => islemTipi == enDbIslemi.Sil || islemTipi == enDbIslemi.Degistir;
+
+    /// <summary>Runs bunu on the result when the search gave one; a cancelled search does nothing.</summary>
+    public static async Task NetijeyleDo<T>(Task<T> arama, Action<T> bunu) where T : class
+    {
+        var netije = await arama;
+        if (netije != null) bunu(netije);
+    }
+
+    /// <summary>
+    /// Puts the two dates in order (the earlier first); with vsSaatDahilMi the end takes the whole
+    /// of its day. Null when either date is missing.
+    /// </summary>
+    public static Tuple<DateTime, DateTime> TarihleriSirala(DateTime? bas, DateTime? son, bool vsSaatDahilMi = false)
+    {
+        if (bas == null || son == null) return null;
+        var b = bas.Value <= son.Value ? bas.Value : son.Value;
+        var s = bas.Value <= son.Value ? son.Value : bas.Value;
+        if (vsSaatDahilMi) { b = b.toTarihBas(); s = s.toTarihSon(); }
+        return Tuple.Create(b, s);
+    }
+
+    /// <summary>
+    /// The ids a search parameter's choice holds; with hepsiIseNull a choice of "all" gives null,
+    /// so the caller filters nothing.
+    /// </summary>
+    public static List<string> verSonucListesini<T>(Bulunanlar<T> bulunanlar, bool hepsiIseNull = true) where T : class
+    {
+        if (bulunanlar == null) return null;
+        if (bulunanlar.sonucTipi == enAramaSonucu.hepsiSecildi)
+            return hepsiIseNull ? null : bulunanlar.GenelSonucListesi;
+        return bulunanlar.lstSonuc;
+    }
+
+    /// <summary>Gives a view model its preview flag and, when one is given, its title.</summary>
+    public static void fnSetIsPreviewModeAndTitle(object dataContext, bool isPreviewMode, string title, enAppPart parca)
+    {
+        if (dataContext is Is3.VMler.vmBase vm)
+        {
+            vm.isPreviewMode = isPreviewMode;
+            if (title != null) vm.TitleGecerli = title;
+        }
+    }
+
+    public static void fnOutputToHataBelirsiz(Exception ex) => HataBelirsiz.fnMesajEkle(ex?.ToString());
+}
