@@ -2,7 +2,7 @@ using Avalonia;
 using Avalonia.Controls;
 using System.Linq;
 
-namespace Evletec.Filtre
+namespace Is3.Filtre
 {
     /// <summary>
     /// These are the available attached properties for the filtre extensions for DataGrids
@@ -11,7 +11,7 @@ namespace Evletec.Filtre
     {
         //indicates whether filtering should be enabled for a particular datagrids columns or not
         public static readonly AttachedProperty<bool> AllowFilterProperty;
-        public static readonly AttachedProperty<Evletec.Islemler.neAraniyor> AllowFilterSearchWindowProperty;
+        public static readonly AttachedProperty<Is3.Islemler.neAraniyor> AllowFilterSearchWindowProperty;
 
         //indicates whether sorting should be enabled for a particular datagrids columns or not
         public static readonly AttachedProperty<bool> AllowSortProperty;

@@ -1,8 +1,7 @@
-using Evletec.Export;
 using Obnero.Ortak;
 using Newtonsoft.Json;
 
-namespace Evletec.POS
+namespace Is3.POS
 {
     public class AyarPOS_Base:_TemelObje
     {

@@ -1,6 +1,6 @@
 using Obnero.Ortak;
 
-namespace Evletec.POS
+namespace Is3.POS
 {
     public class Ayar_CashDrawer : AyarPOS_Base
     {

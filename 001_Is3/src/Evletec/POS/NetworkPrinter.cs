@@ -1,11 +1,11 @@
 using System;
 using System.Net.Sockets;
 using System.Text;
-using Evletec.Dil;
-using Evletec.Islemler;
+using Is3.Dil;
+using Is3.Islemler;
 using Obnero.Ortak;
 
-namespace Evletec.POS
+namespace Is3.POS
 {
     public static class NetworkPrinter
     {

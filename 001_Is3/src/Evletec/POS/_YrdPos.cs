@@ -1,4 +1,3 @@
-using Evletec.VeriKatmani;
 using Obnero.Ortak;
 using System.CodeDom;
 using System.Data.Common;
@@ -7,7 +6,7 @@ using System.Management;
 using System.Net.Http;
 using System.Net.Sockets;
 
-namespace Evletec.POS
+namespace Is3.POS
 {
     /// <summary>
     /// Each property getter rereads its settings file on every access and refreshes the cached
@@ -31,7 +30,7 @@ namespace Evletec.POS
                     return _nfo_CashDrawer;
                 }
 
-                _nfo_CashDrawer = Obnero.Ortak.HelperYAX.DeSerialize<Ayar_CashDrawer>(Evletec.Islemler.Helper_File.fnReadAllText(Yollar.yol_POS_CashDrawer));
+                _nfo_CashDrawer = Obnero.Ortak.HelperYAX.DeSerialize<Ayar_CashDrawer>(Is3.Islemler.Helper_File.fnReadAllText(Yollar.yol_POS_CashDrawer));
 
                 return _nfo_CashDrawer;
             }
@@ -67,7 +66,7 @@ namespace Evletec.POS
                     _nfo_PoleDisplay = new Ayar_PoleDisplay();
                     return _nfo_PoleDisplay;
                 }
-                _nfo_PoleDisplay = Obnero.Ortak.HelperYAX.DeSerialize<Ayar_PoleDisplay>(Evletec.Islemler.Helper_File.fnReadAllText(Yollar.yol_POS_PoleDisplay));
+                _nfo_PoleDisplay = Obnero.Ortak.HelperYAX.DeSerialize<Ayar_PoleDisplay>(Is3.Islemler.Helper_File.fnReadAllText(Yollar.yol_POS_PoleDisplay));
                 return _nfo_PoleDisplay;
             }
             set
@@ -99,7 +98,7 @@ namespace Evletec.POS
                     return _nfo_ReceiptPrinter;
                 }
                 
-                _nfo_ReceiptPrinter = Obnero.Ortak.HelperYAX.DeSerialize<Ayar_ReceiptPrinter>(Evletec.Islemler.Helper_File.fnReadAllText(Yollar.yol_POS_ReceiptPrinter));
+                _nfo_ReceiptPrinter = Obnero.Ortak.HelperYAX.DeSerialize<Ayar_ReceiptPrinter>(Is3.Islemler.Helper_File.fnReadAllText(Yollar.yol_POS_ReceiptPrinter));
 
                 return _nfo_ReceiptPrinter;
             }

@@ -1,4 +1,3 @@
-using Is3.Struct;
 using System;
 using System.Collections;
 using System.Reflection;

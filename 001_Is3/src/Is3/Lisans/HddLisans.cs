@@ -4,7 +4,6 @@ using Serilog;
 using System.Drawing.Imaging;
 using System.Security.Cryptography;
 using System.Xml.Serialization;
-using YAXLib;
 
 namespace Is3.Lisans;
 

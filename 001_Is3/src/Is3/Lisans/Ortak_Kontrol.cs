@@ -5,7 +5,6 @@ using Serilog;
 using System.Diagnostics.CodeAnalysis;
 using System.Security.Cryptography;
 using static Is3.Lisans._bilgiLisans;
-using Is3.Abstractions.Helper;
 
 namespace Is3.Lisans;
 

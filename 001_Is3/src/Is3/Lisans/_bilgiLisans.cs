@@ -6,7 +6,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Drawing.Imaging;
 using System.Security.Cryptography;
 using System.Xml.Serialization;
-using YAXLib;
 
 namespace Is3.Lisans;
 

@@ -2,10 +2,7 @@ using System;
 using System.IO;
 using System.Xml;
 
-using Is3.Localization;
 
-using Is3.Utilities.shrMethods;
-using Is3.Commons;
 
 namespace Is3.Xml
 {
