@@ -8,7 +8,6 @@ using Is3.Dil;
 using Is3.Tipler;
 using Obnero.Ortak;
 using Is3.Islemler;
-using Obnero.Ortak.Non;
 using Newtonsoft.Json.Linq;
 using static Is3.Islemler.YerliAyar;
 using static Obnero.Ortak.OrtElz;
@@ -317,7 +316,7 @@ public class ServerSqlite : I_DbServer
 
 	public async Task<_IslemSonucu> BulkUpdate(string hata_bulkInsert, bool doInsert, params string[] bunlari)
 	{
-		return await YerliServer.Write.tryWriteDocs(buBag.dbSqliteServerName, bunlari, doInsert: doInsert);
+		return await YerliServer.Write.tryWriteDocs(buBag.dbSqliteServerName, bunlari, new_edits: doInsert);
 	}
 
 	public async Task<_IslemSonucu> other_tryGetLastChangeSequence()
@@ -380,7 +379,7 @@ public class ServerSqlite : I_DbServer
 
 	public async Task<_IslemSonucu> tryGetChanges(string since, int batch_size, bool applyFilterIfNotFullMode = false)
 	{
-		var response_with_files = await YerliServer.Read.tryGetChanges(dbName: buBag.dbSqliteServerName, since: since, limit: batch_size);
+		var response_with_files = await YerliServer.Read.tryGetChanges(buBag.dbSqliteServerName, since, batch_size);
 		if (response_with_files.IsFailure) return _IslemSonucu.fnCiktiHata(Anx_NL(dbDenOkunamadi(common_dataInformation_generally)) + response_with_files.fnVerHataMesajini());
 
 		var changesResponse = response_with_files.fnGetTag<MyCouch.Responses.ChangesResponse>();

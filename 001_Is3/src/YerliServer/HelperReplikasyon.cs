@@ -204,7 +204,7 @@ namespace YerliServer
     {
       // new_edits false stores the given revisions as they are instead of creating new ones, which
       // replication needs so that revision ids stay the same on both sides.
-      var yyyu_bulk = await LantafenServer.getServerBu(target).BulkUpdate(id: OrtElz.BOSH, new_edits: false, docs: lst_docs.ToArray());
+      var yyyu_bulk = await LantafenServer.getServerBu(target).BulkUpdate(OrtElz.BOSH, false, lst_docs.ToArray());
 
       return yyyu_bulk;
     }

@@ -3,8 +3,7 @@ using SQLite;
 using Is3;
 using Is3.Islemler;
 using Obnero.Ortak;
-using Obnero.Ortak.ForCouchDb;
-using Obnero.Ortak.Json;
+using static Obnero.Ortak.ForCouchDb;
 using MyCouch.Requests;
 using MyCouch.Responses;
 using Newtonsoft.Json.Linq;
@@ -119,7 +118,7 @@ namespace YerliServer
 					{
 						try
 						{
-							BagVirtual bv = BagVirtual.fnGetSingleBagWithConnections(ish.dbname, isReadOnly:true);
+							BagVirtual bv = BagVirtual.fnGetSingleBagWithConnections(ish.dbname, true);
 							SQLiteConnection dCon = bv.slujReadConnection;
 							// A transaction left open on the shared read connection by an earlier
 							// job is rolled back so this job sees current data.

@@ -122,6 +122,12 @@ namespace YerliServer
                                 YerliServer.lstBaglarYerliServer = null;
                             }
                             else
+                            if (itteration.isSpecialCommand_CompactDatabase)
+                            {
+                                var bagVar = BagVirtual.fnGetSingleBagWithConnections(itteration.dbname, true);
+                                bagVar?.slujWriteConnection.Execute("VACUUM");
+                            }
+                            else
                             if (itteration.isSpecialCommand_DeleteDatabase)
                             {
                                 var bagVar = BagVirtual.fnGetSingleBagWithConnections(itteration.dbname, false);

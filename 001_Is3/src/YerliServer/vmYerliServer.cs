@@ -3,9 +3,6 @@ using Is3;
 using Is3.Dil;
 using Is3.VMler;
 using Obnero.Ortak;
-using Obnero.Ortak.MyDocGetAll;
-using Obnero.Ortak.MyDocGetAll.Objects;
-using Obnero.Ortak.Olduru;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
@@ -66,9 +63,9 @@ namespace YerliServer {
         return _IslemSonucu.fnCiktiHata_OzelDurumDevamEdilmesin();
       }
 
-      // Compaction is sent through the database delete call, so the prompt the user sees is the
-      // compact one even though the delete path runs.
-      var temp = await Write.tryDbDelete(bunu.dbAdi);
+      // Compaction goes through its own write job (it was sent as a delete, which removed the
+      // database the user asked to compact).
+      var temp = await Write.tryDbCompact(bunu.dbAdi);
 
       return temp;
     }

@@ -1,36 +1,13 @@
 using System;
 using System.Collections.Generic;
 
-using static Obnero.Entities.Kutuphaneler.Lib_DbMetaData;
-using Obnero.Entities.Kutuphaneler.Kutuphaneler_Ortak;
-using Obnero.Entities.Kutuphaneler;
-using Obnero.Diziler.Ekstra;
 
-using static Obnero.Entities.Enumlar_Ortak;
-using Obnero.Entities.Tipler;
-using Obnero.Entities.Objects;
-using Obnero.Localization;
-using Obnero.Entities.Haganelar.Renders.Renderlar;
-using Obnero.Entities.Arabirimler.ReduVer;
-using Is2.Haganelar.BicmeBicmeSec;
-using Obnero.Entities.QrCodes;
-using Obnero.Entities.Enumlar;
-using Obnero.Zenity;
 using Obnero;
-using Obnero.Sorgu_Operatörleri.Enumlar;
-using Obnero.Listeler;
-using Obnero.ModelKatmani;
-using Obnero.Entities.Arabirimler;
 
-using Obnero.Periyotlar;
-using Obnero.Entities.Dokumlar;
-using Obnero.Tipler;
 using System.Linq;
 using Is3;
 using System.Security.Cryptography.X509Certificates;
-using Obnero.Diziler;
 using EllipticCurve;
-using Obnero.Entities.Tipler.ReportFields;
 using Obnero.Ortak;
 using static Obnero.Ortak.UzantilarOrtak;
 using static Obnero.Ortak.Uzantilar_String;

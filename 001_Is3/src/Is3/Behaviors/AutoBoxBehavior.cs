@@ -1,7 +1,7 @@
 using Avalonia.Controls;
 using Is3.Dil;
 using Is3.Islemler;
-using Is3.Islemler.YerliDb;
+using static Is3.Islemler.YerliDb;
 using Is3.Tipler;
 using System.Collections.ObjectModel;
 using Is3.VMler;

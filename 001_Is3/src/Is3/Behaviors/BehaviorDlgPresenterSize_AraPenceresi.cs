@@ -1,7 +1,7 @@
 using Avalonia.Controls;
 
 using Is3.Islemler;
-using Is3.Islemler.YerliAyar;
+using static Is3.Islemler.YerliAyar;
 
 using Obnero.Ortak;
 

@@ -1,5 +1,5 @@
 using Is3.Islemler;
-using Is3.Islemler.YerliAyar;
+using static Is3.Islemler.YerliAyar;
 
 using Avalonia.Controls;
 

@@ -1,7 +1,6 @@
 using Obnero.Ortak;
 using YerliServer.HistoryOfReplication;
 using YerliServer.Objeler;
-using YerliServer.Sunucular;
 
 using _IntBool = Obnero.Ortak.Ikili<int, bool>;
 using _LongBool = Obnero.Ortak.Ikili<long, bool>;

@@ -1,5 +1,5 @@
 using Is3.Islemler;
-using Is3.Islemler.YerliAyar;
+using static Is3.Islemler.YerliAyar;
 using Obnero;
 using Obnero.Ortak;
 using Newtonsoft.Json;

@@ -1,15 +1,11 @@
 using Obnero.Ortak;
-using Obnero.Ortak.ForCouchDb;
+using static Obnero.Ortak.ForCouchDb;
 using YerliServer.Objeler;
-using YerliServer.WebSocketManager;
 using SQLite;
 using System.Runtime.Intrinsics.X86;
 using Newtonsoft.Json.Linq;
 using YerliServer.HelperDocs;
-using UI_Araclari;
 using YerliServer.HistoryOfReplication;
-using YerliServer.Reports;
-using Kutuphane;
 using Serilog;
 using Microsoft.VisualBasic;
 using System.Reactive.Disposables;

@@ -1,7 +1,5 @@
-using Obnero.Ortak.ForCouchDb;
+using static Obnero.Ortak.ForCouchDb;
 using Obnero.Ortak;
-using Obnero.Grafik;
-using Obnero.Migrations;
 using Microsoft.VisualBasic;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -9,17 +7,12 @@ using SQLite;
 using SQLitePCL;
 using System.Collections.Generic;
 using System.Collections.Concurrent;
-using Obnero.Fatura;
 using Microsoft.VisualBasic.FileIO;
 using System.Transactions;
-using YerliServer.Reports;
-using UI_Araclari;
 using YerliServer.HistoryOfReplication;
 using YerliServer.HelperDocs;
 using System;
 using System.Windows.Input;
-using Obnero.Plan;
-using YerliServer.WebSocketManager;
 using _StrBool = Obnero.Ortak.Ikili<string, bool>;
 using Serilog;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Is3.Dil;
-using Is3.Helpers;
 using Obnero.Ortak;
 using ZXing;
 using static Obnero.Ortak.Uzantilar_String;

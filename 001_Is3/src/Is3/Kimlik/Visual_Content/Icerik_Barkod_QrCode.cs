@@ -1,7 +1,6 @@
 using Obnero.Ortak;
 using Is3.Dil;
 using static Obnero.Ortak.YrdAraclar;
-using Is3.Helpers;
 using ZXing;
 
 

@@ -12,7 +12,6 @@ using Avalonia.Layout;
 using Avalonia.Media;
 using Avalonia.Media.Imaging;
 using Avalonia.Controls;
-using YrdStrFormat = Is2.Sistem.YrdStrFormat;
 using Is3.VMler;
 
 namespace Is3.Kimlik.Visual_Content
