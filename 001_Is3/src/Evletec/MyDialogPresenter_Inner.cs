@@ -14,7 +14,7 @@ using Avalonia.Animation.Easings;
 using System.Runtime.CompilerServices;
 
 
-namespace Is3
+namespace Evletec
 {
     /// <summary>
     /// Hosts a MyDialogPresenter as its Content and places it through KoordinatSol/KoordinatUst.

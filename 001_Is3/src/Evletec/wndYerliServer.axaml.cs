@@ -2,10 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Obnero.Ortak;
+using cyrivio;
 using YerliServer;
 using static YerliServer.Ayar;
 
-namespace Evletec
+namespace Is3
 {
     public  partial class wndYerliServer : MyDialogPresenter
     {

@@ -1,4 +1,5 @@
 using Avalonia.Controls;
+using cyrivio;
 
 using Is3.Islemler;
 using static Is3.Islemler.YerliAyar;

@@ -2,6 +2,7 @@ using Is3.Islemler;
 using static Is3.Islemler.YerliAyar;
 
 using Avalonia.Controls;
+using cyrivio;
 
 using Obnero.Ortak;
 
