@@ -1,7 +1,8 @@
 using Avalonia.Controls;
+using cyrivio;
 
 using Is3.Islemler;
-using Is3.Islemler.YerliAyar;
+using static Is3.Islemler.YerliAyar;
 
 using Obnero.Ortak;
 
