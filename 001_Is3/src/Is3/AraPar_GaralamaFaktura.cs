@@ -1,5 +1,4 @@
 using System;
-using Is3.Sorgu;
 using Obnero.Ortak;
 using Is3.Tipler;
 

@@ -1,4 +1,3 @@
-using Is3.Sorgu;
 using Obnero.Ortak;
 
 namespace Is3

@@ -3,8 +3,6 @@ using Is3.Dil;
 using Is3.Islemler;
 using Is3.Tipler;
 using Obnero.Ortak;
-using Obnero.Ortak.CslPlatform.Zalsafen.QueryablePlatform.QueryMaking;
-using Obnero.Ortak.CslPlatform.Zalsafen.QueryablePlatform.QueryMaking.Mof;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

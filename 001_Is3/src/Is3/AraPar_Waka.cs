@@ -1,10 +1,9 @@
 using Is3.Islemler;
-using Is3.Islemler.YerliDb;
+using static Is3.Islemler.YerliDb;
 using Is3.Tipler;
 using Obnero.Ortak;
 using Obnero.Ortak.Arama;
 using Obnero.Ortak.OrtElz;
-using Obnero.Ortak.OrtMod;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

@@ -4,9 +4,23 @@ using Newtonsoft.Json;
 using Obnero.Ortak;
 using Is3.AramaIslemleri;
 using Is3.Islemler;
+using Is3.Tipler;
 
 namespace Is3
 {
+	/// <summary>
+	/// A search result of any parameter type: what was chosen and the ids it stands for.
+	/// </summary>
+	public interface I_Bulunanlar
+	{
+		enAramaSonucu sonucTipi { get; set; }
+		List<string> lstSonuc { get; set; }
+		string TekSonuc_Yen { get; }
+		object verParamsArama();
+		HashSet<string> CachedGenelSonucListesi { get; }
+		List<string> GenelSonucListesi { get; }
+	}
+
 	/// <summary>
 	/// Opt-in serialization: only the type, the id list and the search parameters are saved, never
 	/// the cache.
@@ -190,4 +204,12 @@ namespace Is3
 		}
 	}
 
+}
+
+namespace Is3.Tipler
+{
+	/// <summary>
+	/// What a search returned: one row, several marked rows, or everything the search finds.
+	/// </summary>
+	public enum enAramaSonucu : long { tekSecildi = 1, cokluSecildi = 2, hepsiSecildi = 3 }
 }

@@ -1,7 +1,3 @@
-using Is3.Kernel.FaturaProcessHelper;
-using Is3.Kernel.Tax.Base;
-using Is3.Kernel.Tax.Putevoy;
-using Is3.Utilities.shrMethods;
 using Is3.Xml.SifreTanimlama;
 
 namespace Is3

@@ -1,7 +1,6 @@
 using AvnD;
 using Avalonia.Controls;
 using Is3.Islemler;
-using Is3.Extention;
 using System.Linq;
 using System;
 using System.Collections.Generic;

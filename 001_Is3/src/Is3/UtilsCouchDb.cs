@@ -1,7 +1,7 @@
 using LorvoZo;
 using Is3.Dil;
 using Is3.Islemler;
-using Is3.Islemler.YerliAyar;
+using static Is3.Islemler.YerliAyar;
 using Obnero.Ortak;
 using MyCouch;
 using MyCouch.Requests;

@@ -1,5 +1,3 @@
-using Is3.Parcalar.Bsn;
-using Is3.Parcalar.DAL;
 using Is3.POS;
 
 namespace Is3;

@@ -1,6 +1,6 @@
 using Is3.Dil;
 using Is3.Islemler;
-using Is3.Islemler.YerliAyar;
+using static Is3.Islemler.YerliAyar;
 using Obnero.Ortak;
 using Newtonsoft.Json.Linq;
 using System;

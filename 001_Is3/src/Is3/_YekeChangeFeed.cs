@@ -7,7 +7,7 @@ using static Obnero.Ortak.Uzantilar_String;
 using static Obnero.Ortak.OrtElz;
 using MyCouch.Responses;
 using System;
-using Is3.Islemler.YerliDb;
+using static Is3.Islemler.YerliDb;
 using static Is3.Islemler.BazDbInfo;
 
 namespace Is3

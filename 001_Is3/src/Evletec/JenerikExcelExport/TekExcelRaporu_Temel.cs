@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Tipler = Is3.Tipler;
 
 namespace Evletec.JenerikExcelExport
 {

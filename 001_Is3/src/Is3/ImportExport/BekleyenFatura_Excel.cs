@@ -1,6 +1,7 @@
 using Is3.Dil;
 using Is3.Islemler;
 using Is3.JenerikExcelExport;
+using Evletec.JenerikExcelExport;
 using Is3.Tipler;
 using Obnero.Ortak;
 using Syncfusion.XlsIO;

@@ -4,10 +4,8 @@ namespace Is3.Islemler
     using System.Reflection;
     using System.Reflection.Metadata.Ecma335;
     using Dil; //klYazi
-    using Network;
     using Obnero.Ortak;
     using static Obnero.Ortak.OrtElz;
-    using RF = Obnero.Ortak._RaporForms;
 
     public static partial class BazDbInfo
     {

@@ -1,12 +1,7 @@
-using Is3.BazaDb;
 using Is3.Dil;
 using Is3.Tipler;
 using Is3.VMler;
-using Obnero.App;
-using Obnero.Core;
 using Obnero.Ortak;
-using Obnero.Ortak.View;
-using Obnero.UI;
 using System.Data;
 
 namespace Is3.Islemler;

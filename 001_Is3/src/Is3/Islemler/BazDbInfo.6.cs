@@ -1,11 +1,9 @@
-using Is3.GenEntity;
 using Is3.Islemler;
 using Is3.VMler;
 using Is3.Dil;
 using Is3.Tipler;
 using Obnero.Ortak;
 using Obnero.Ortak.Arama;
-using Obnero.Ortak.Cokokuyor;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -4,13 +4,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using Is_4_Son;
 using Is3.Dil;
 using Is3.Islemler;
 using Is3.POS;
 using Is3.Tipler;
-using Is3.Izinler;
-using Kesh = Is3.Kesh.Ress;
+using Evletec.Izinler;
 
 
 namespace Is3.Islemler

@@ -3,14 +3,11 @@ namespace Is3.Islemler
     using Obnero.Ortak;
     using Newtonsoft.Json;
     using Islemler;
-    using Haryana;
     using System;
     using Is3.Tipler;
 
-    using Is3.Kesh;
-    using Is3.Izinler;
-    using YordamTextBox;
-    using Obnero.Ortak.IslKunye_Args;
+    using static Is3.Islemler.Kesh;
+    using Evletec.Izinler;
 
 
     #region 1-[ U m u m y S k i d k a ]

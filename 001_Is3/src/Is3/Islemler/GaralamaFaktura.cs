@@ -1,10 +1,7 @@
-using YerliDb;
-using Yerli;
-using Is3.Yardimci;
+using static Is3.Islemler.YerliDb;
 using Is3.Tipler;
 using Obnero.Ortak;
 using Is3.Islemler;
-using Is3.CouchDbBuz;
 using Is3.Dil;
 using Obnero;
 

@@ -6,12 +6,7 @@ using Is3.Dil;
 using Obnero.Ortak;
 using Is3.Tipler;
 using Is3.Desc;
-using Obnero.Dls.ClassPaylasim;
 using Serilog;
-using Is3.CouchDbBuz;
-using YerliLib;
-using YerliLib.Takvim;
-using Is3.Yardimci;
 
 namespace Is3.Islemler {
 	/// <summary>

@@ -4,7 +4,6 @@ using Obnero;
 using Obnero.Ortak;
 using static Obnero.Helper_AnaMenu;
 using Is3.Dil;
-using Obnero.Ortak_Database;
 using static Obnero.Ortak.OrtElz;
 using Flurl;
 

@@ -1,11 +1,9 @@
 using System.Threading.Tasks;
-using YerliAyar;
+using static Is3.Islemler.YerliAyar;
 using Is3.VMler;
-using static YerliAyar.YerliKonfig;
 using Obnero.Ortak;
 using Is3.Dil;
 using static Obnero.Ortak.OrtElz;
-using Is3.Tek.Div;
 using LorvoZo;
 
 namespace Is3.Islemler

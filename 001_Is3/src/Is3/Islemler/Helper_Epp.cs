@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Syncfusion.XlsIO;
-using Is3.Ortaq;
 using Is3.Tipler;
 using Obnero.Ortak;
 using Is3.JenerikExcelExport;

@@ -4,6 +4,7 @@ using Is3.Dil;
 using Is3.EkObjeler;
 using Is3.Islemler.Raporlar;
 using Is3.JenerikExcelExport;
+using Evletec.JenerikExcelExport;
 using Is3.Tipler;
 using Is3.VMler;
 using Obnero.Ortak;

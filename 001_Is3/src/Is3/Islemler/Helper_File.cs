@@ -1,7 +1,6 @@
 using System.Text;
 using Flurl;
 using Flurl.Http;
-using HelperDataGrid;
 using Is3.Dil;
 using Obnero.Ortak;
 using static Obnero.Ortak.OrtElz;

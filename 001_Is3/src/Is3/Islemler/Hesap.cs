@@ -4,7 +4,6 @@ using Newtonsoft.Json;
 
 
 using Obnero.Ortak;
-using Obnero.Ortak.Elemanlar;
 using Is3.Tipler;
 
 

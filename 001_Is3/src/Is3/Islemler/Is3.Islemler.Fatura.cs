@@ -1,10 +1,3 @@
-using Is3.Modullerim.Bazlar;
-using Is3.Modullerim.Desc;
-using Is3.Modullerim.Enumlar;
-using Is3.Modullerim.Veri.LocDB;
-using Is3.Modullerim.Veri.SmartHash;
-using Is3.Modullerim.Veri;
-using Is3.Modullerim.Araclar;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,8 +9,6 @@ using System.Collections.ObjectModel;
 using Newtonsoft.Json;
 using Is3.Tipler;
 using Obnero.Ortak;
-using Is3.Modullerim.Bazdakiler;
-using U10;
 using System.Resources;
 
 namespace Is3.Islemler

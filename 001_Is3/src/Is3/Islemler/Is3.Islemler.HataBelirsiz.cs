@@ -1,7 +1,6 @@
 using Obnero.Ortak;
 using System.Data.Common;
 using Is3.Tipler;
-using Is3.Ekranlar.Ortak;
 using Is3.Dil;
 using Is3.EkObjeler;
 using System;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Is3.Dil;
 using Obnero.Ortak;
-using Is3.Veri;
 using Is3.POS;
 
 namespace Is3.Islemler

@@ -1,4 +1,3 @@
-using Is3.Veri;
 using Is3.Dil;
 using Obnero.Ortak;
 using System.Text.RegularExpressions;

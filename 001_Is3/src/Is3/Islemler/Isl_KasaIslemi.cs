@@ -1,18 +1,14 @@
-using Kesh;
+using static Is3.Islemler.Kesh;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using Is3.Dil;
-using Obnero.Ortak.HermesEntegrasyon;
 using Obnero.Ortak.Uzantilar;
 using Is3.Tipler;
 using Is3.Desc;
-using Obnero.Ortak.IO.VeriTabanlari;
 using Obnero.Ortak;
 using System.Threading.Tasks;
-using Obnero.Ortak.Uzantilar.Xamarin_Droid;
-using Hermes.UyariTepkisi;
-using LorvoZo.Cmds;
+using static LorvoZo.Cmds;
 using Obnero.Ortak.Uzantilar_String;
 
 namespace Is3.Islemler

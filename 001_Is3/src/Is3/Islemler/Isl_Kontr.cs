@@ -2,11 +2,9 @@ using Is3.Dil;
 using Is3.Desc;
 using Is3.Tipler;
 using Obnero.Ortak;
-using Obnero.Ortak.AyarEntegrasyon;
-using Obnero.Ortak.HermesEntegrasyon;
 using Obnero.Ortak.Uzantilar;
 using Obnero.Ortak.Uzantilar_String;
-using Kesh;
+using static Is3.Islemler.Kesh;
 using System;
 using System.Linq;
 

@@ -11,9 +11,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Threading.Tasks;
-using YerliAyar;
-using YerliDb;
-using LorvoZo.Cmds;
+using static Is3.Islemler.YerliAyar;
+using static Is3.Islemler.YerliDb;
+using static LorvoZo.Cmds;
 
 namespace Is3.Islemler
 {

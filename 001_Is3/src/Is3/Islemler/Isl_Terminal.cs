@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Is3.Veri;
 using Obnero.Ortak;
 using Is3.POS;
 using Is3.Islemler;

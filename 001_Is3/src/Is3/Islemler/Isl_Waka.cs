@@ -1,7 +1,5 @@
 using Obnero.Ortak;
-using Is3.Tag;
 using Is3.Tipler;
-using Is3_Ifofofonly;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;

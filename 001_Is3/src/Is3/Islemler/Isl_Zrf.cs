@@ -1,8 +1,7 @@
-using LorvoZo.Cmds;
+using static LorvoZo.Cmds;
 using Is3.Desc;
 using Is3.Dil;
 using Is3.Islemler;
-using Is3.Ortaklar;
 using Is3.Tipler;
 using Obnero.Ortak;
 using SQLite;
@@ -13,8 +12,6 @@ using static Obnero.Ortak.Uzantilar_Biznes;
 using static Obnero.Ortak.Uzantilar_String;
 using static Obnero.Ortak.OrtElz;
 using static Is3.Tipler.enKasIslTipi;
-using static Is3.Tipler.enParaBirimi;
-using static Obnero.Ortak.Ortak_DbCommand;
 
 namespace Is3.Islemler
 {

@@ -1,13 +1,7 @@
 using System.ComponentModel;
-using Obnero.Lisanslama;
 using Is3.Tipler;
-using Is3.Connect.CrudArguments.AraParamlar;
 using Obnero.Ortak;
 using Is3.Dil;
-using Is3.Logger;
-using Is5.Serializables.JsonExtensions;
-using Is3.GUI_Yarimcy.Forms;
-using Is3.Yardimcy;
 using Newtonsoft.Json;
 
 namespace Is3.Islemler

@@ -1,15 +1,12 @@
 using System;
 using System.Collections.ObjectModel;
 using Is3.Dil;
-using Is3.EkGetirijiler;
 using Is3.EkObjeler;
-using Is3.EkRepository;
 using Is3.Islemler.Raporlar;
 using Is3.Ortak;
 using Is3.Tipler;
-using Is3.plug._thirdParty;
 using Obnero.Ortak;
-using Kesh;
+using static Is3.Islemler.Kesh;
 using Newtonsoft.Json;
 
 namespace Is3.Islemler

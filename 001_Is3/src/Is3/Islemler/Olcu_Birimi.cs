@@ -1,5 +1,4 @@
 using Is3;
-using Is3.Arac;
 using Is3.Tipler;
 using Obnero.Ortak;
 using Newtonsoft.Json;

@@ -1,6 +1,4 @@
 using Is3.Dil;
-using Is2;
-using Obnero.Genel;
 using Obnero.Ortak;
 using System;
 using System.IO;

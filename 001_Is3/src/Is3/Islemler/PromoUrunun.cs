@@ -1,14 +1,11 @@
 using System;
 
-using Is2;
-using Is2.Islemler;
 
 using Obnero.Ortak;
 
 namespace Is3.Islemler
 {
     using System;
-    using Is2;
     using Newtonsoft.Json;
     using Is3.Tipler;
     using Obnero.Ortak;

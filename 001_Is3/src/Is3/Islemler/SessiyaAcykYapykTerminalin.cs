@@ -1,4 +1,4 @@
-using YerliDb;
+using static Is3.Islemler.YerliDb;
 using Obnero.Ortak;
 
 namespace Is3.Islemler {

@@ -1,8 +1,7 @@
 using System;
 using Is3.Tipler;
 using Obnero.Ortak;
-using YerliDb;
-using Obnero.Net;
+using static Is3.Islemler.YerliDb;
 using Obnero;
 
 namespace Is3.Islemler {

@@ -6,17 +6,14 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Reflection.Emit;
 
-using Is2;
-using Is2.Islemler;
-using Izin = Is3.Izinler.clYasakli_ve_Izinli<long>;
-using Izin_String = Is3.Izinler.clYasakli_ve_Izinli<string>;
+using Izin = Evletec.Izinler.clYasakli_ve_Izinli<long>;
+using Izin_String = Evletec.Izinler.clYasakli_ve_Izinli<string>;
 
-using Is3.Izinler;
+using Evletec.Izinler;
 using Obnero.Ortak;
 using Is3.Tipler;
 using Newtonsoft.Json;
 
-using Obnero.Ortak.Cekirdek_SAFE;
 
 namespace Is3.Islemler
 {

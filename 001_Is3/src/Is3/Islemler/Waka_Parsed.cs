@@ -3,8 +3,6 @@ using Is3.Dil;
 using Obnero.Ortak;
 using Is3.Tipler;
 using Is3.Islemler;
-using Is3.CouchDbBuz;
-using Is3.CouchDbBuz.ClpInterface;
 
 namespace Is3.Islemler {
 	/// <summary>

@@ -1,5 +1,4 @@
 using System;
-using Is3.Veri;
 using Obnero.Ortak;
 using Is3.Dil;
 using Newtonsoft.Json;

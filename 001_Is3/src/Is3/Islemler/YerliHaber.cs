@@ -2,8 +2,6 @@
 
 using System;
 using System.IO;
-using Is3.Entegrasyon.SZTCK;
-using Obnero.Entegrasyon;
 using Obnero.Ortak;
 using Obnero.Ortak.Uzantilar;
 using MyCouch;

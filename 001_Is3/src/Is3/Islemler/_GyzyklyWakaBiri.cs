@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 using Is3.Tipler;
-using static Is3.Islemler.FarkWakanin;
+using Is3.Islemler.FarkWakanin;
 
 namespace Is3.Islemler
 {

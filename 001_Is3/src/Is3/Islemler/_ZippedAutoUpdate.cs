@@ -1,12 +1,5 @@
-using Is3.CouchDbBuz;
-using Is3.Yardimci;
-using Obnero.Bas;
-using Obnero.Dls.ClassPaylasim;
-using Obnero.Net;
 using Obnero.Ortak;
 using static Obnero.Ortak.OrtElz;
-using Kesh = Is3.CouchDbBuz.Kesh;
-using Yerli;
 
 namespace Is3.Islemler {
 	[Newtonsoft.Json.JsonObjectAttribute(Newtonsoft.Json.MemberSerialization.OptIn)]

@@ -1,5 +1,4 @@
 using Is3.Tipler;
-using Obnero.Desktop;
 using Obnero.Ortak;
 
 namespace Is3.Islemler

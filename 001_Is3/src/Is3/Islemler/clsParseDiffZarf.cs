@@ -1,7 +1,6 @@
 using Is3.Desc;
 using Is3.Dil;
 using Is3.Tipler;
-using Obnero.Desktop;
 using Obnero.Ortak;
 
 namespace Is3.Islemler

@@ -3,17 +3,14 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Is3.Desc;
-using LorvoZo.Cmds;
+using static LorvoZo.Cmds;
 using Is3.Islemler.ZrfCalc;
 using Is3.Islemler.Raporlar;
 using Is3.VMler;
-using Kesh_zalsafen.KeshManAyar;
 using Is3.Dil;
 using Obnero.Ortak;
 using Newtonsoft.Json;
-using Obnero.Ortak.Exm;
 using Is3.Tipler;
-using SharpKml.Dom;
 
 
 namespace Is3.Islemler

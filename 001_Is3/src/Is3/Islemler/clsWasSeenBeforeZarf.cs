@@ -1,8 +1,6 @@
 using Obnero.Ortak;
-using Obnero.Ortak.AyarEntegrasyon;
-using Obnero.Ortak.HermesEntegrasyon;
 using Obnero.Ortak.Uzantilar;
-using Kesh;
+using static Is3.Islemler.Kesh;
 using SQLite;
 using System;
 using System.Linq;

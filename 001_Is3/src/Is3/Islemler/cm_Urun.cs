@@ -1,12 +1,7 @@
 using Is3.Dil;
 using Is3.EkObjeler;
-using Is3.EkObjeler.GenFlt;
-using Is3.Ekranlar;
-using Is3.Ekranlar.Ext;
 using Is3.Islemler.IO.Sefix;
-using Is3.QBase;
 using Is3.Tipler;
-using Obnero.QBase;
 using Obnero.Ortak;
 using Newtonsoft.Json;
 using System;

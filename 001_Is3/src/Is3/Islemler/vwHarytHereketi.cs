@@ -2,7 +2,6 @@ using System;
 using SQLite;
 using Obnero.Ortak;
 using Is3.Tipler;
-using Is3.CouchDbBuz;
 using Is3.Dil;
 
 namespace Is3.Islemler {

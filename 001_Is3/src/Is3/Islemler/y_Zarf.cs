@@ -2,19 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json;
-using YerliDb;
-using Yerli;
+using static Is3.Islemler.YerliDb;
 using System.Reactive.Linq;
-using Is3.Yardimci;
 using Is3.Tipler;
 using SQLite;
 using Is3.Islemler;
 using Obnero.Ortak;
-using Obnero.Dls.ClassPaylasim;
-using Obnero.Net;
 using Is3.Desc;
 using Is3.Dil;
-using Obnero.Dls.Collection;
 
 namespace Is3.Islemler {
 	/// <summary>

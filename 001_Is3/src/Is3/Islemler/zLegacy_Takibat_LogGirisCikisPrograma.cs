@@ -2,7 +2,6 @@ using System;
 using Newtonsoft.Json;
 using Obnero.Ortak;
 using Is3.Tipler;
-using Is3.Yardimci;
 
 namespace Is3.Islemler {
 	/// <summary>

@@ -1,5 +1,4 @@
 using Newtonsoft.Json;
-using Is3.Yardimci;
 using Is3.Tipler;
 using Is3.Dil;
 using Obnero.Ortak;

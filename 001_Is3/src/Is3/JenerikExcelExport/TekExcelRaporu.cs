@@ -1,4 +1,5 @@
 using Is3.Dil;
+using Evletec.JenerikExcelExport;
 
 namespace Is3.JenerikExcelExport
 {

@@ -10,11 +10,9 @@ using Is3.Desc;
 using Is3.Dil;
 using Is3.EkObjeler;
 using Is3.Islemler.Raporlar;
-using Is3.Kesh;
+using static Is3.Islemler.Kesh;
 using Is3.Tipler;
 using Obnero.Ortak;
-using Obnero.RaporEditor;
-using Obnero._Resources;
 using Newtonsoft.Json;
 using Syncfusion.XlsIO;
 

@@ -3,16 +3,14 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Is3.AramaIslemleri;
-using Is3.Codefarlanan.AIsHyper;
 using Is3.Dil;
-using Is3.Ekranlar;
 using Is3.EkObjeler;
 using Is3.Tipler;
 using Is3.VMler;
 using Obnero.Ortak;
-using Kesh;
+using static Is3.Islemler.Kesh;
 using SQLite;
-using YrdStrFormat;
+using static Is3.YrdStrFormat;
 
 namespace Is3.Islemler.Raporlar
 {

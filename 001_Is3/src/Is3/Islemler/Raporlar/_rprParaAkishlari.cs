@@ -1,6 +1,4 @@
-using Is3.binKontroller.Datagrids;
 using Obnero.Ortak;
-using Obnero.Ortak.Uzantilar_for_Control;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -2,7 +2,6 @@ using Flurl;
 using Is3.Dil;
 using Is3.EkObjeler;
 using Is3.Filtre;
-using Is3.Fonklar;
 using Is3.Tipler;
 using Is3.VMler;
 using Obnero.Ortak;

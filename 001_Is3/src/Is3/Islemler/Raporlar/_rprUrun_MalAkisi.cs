@@ -11,7 +11,6 @@ using static Is3.IkonFont;
 using Syncfusion.XlsIO;
 using Is3.VMler;
 using Is3.EkObjeler;
-using Is3.KarneIslemleri;
 using Obnero.Ortak;
 
 namespace Is3.Islemler.Raporlar

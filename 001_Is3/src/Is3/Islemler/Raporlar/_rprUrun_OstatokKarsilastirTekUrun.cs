@@ -1,16 +1,14 @@
 using Avalonia.Media;
-using Is3.Codefarlanan.AIsHyper;
 using Is3.EkObjeler;
 using Is3.Tipler;
 using Is3.VMler;
 using Obnero.Ortak;
-using Obnero.Ortak.Castili;
-using Kesh;
+using static Is3.Islemler.Kesh;
 using SQLitePCL;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using YrdStrFormat;
+using static Is3.YrdStrFormat;
 
 namespace Is3.Islemler.Raporlar
 {

@@ -1,16 +1,14 @@
 using Avalonia.Platform;
 using Is3.AramaIslemleri;
-using Is3.Codefarlanan.AIsHyper;
 using Is3.Dil;
 using Is3.EkObjeler;
 using Is3.Tipler;
 using Is3.VMler;
 using Obnero.Ortak;
-using Obnero.Ortak.Castili;
-using Kesh;
+using static Is3.Islemler.Kesh;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using YrdStrFormat;
+using static Is3.YrdStrFormat;
 
 namespace Is3.Islemler.Raporlar
 {

@@ -3,12 +3,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Is3.AramaIslemleri;
-using Is3.Codefarlanan.AIsHyper;
 using Is3.EkObjeler;
 using Is3.Tipler;
 using Is3.VMler;
 using Obnero.Ortak;
-using YrdStrFormat;
+using static Is3.YrdStrFormat;
 
 namespace Is3.Islemler.Raporlar
 {

@@ -1,0 +1,216 @@
+using System;
+using Newtonsoft.Json;
+using SQLite;
+using Is3.Tipler;
+using Obnero.Ortak;
+
+namespace Is3.Islemler
+{
+	/// <summary>
+	/// One cash transaction: an amount moved from book 1 (and customer 1) to book 2 (and customer 2),
+	/// its type coming from enKasIslTipi. The book and customer balances follow from the rows of this
+	/// table through the triggers of Helper_Sqlite.
+	/// </summary>
+	[JsonObject(MemberSerialization.OptIn)]
+	[OptInSerialize]
+	[Table("KASSA", OnlyAttributedFields = true)]
+	public class KassaHerekedi : _OrtakFatKasa
+	{
+		/// <summary>
+		/// While on, setting an amount or a rate does not recompute the other amount.
+		/// </summary>
+		public bool sluj_fSuppressCascadingChanges { get; set; }
+
+		[JsonProperty, Column, Indexed]
+		public long Tipi
+		{
+			get { return _Tipi; }
+			set { _Tipi = value; OnPropertyChanged(nameof(Tipi)); }
+		}
+		long _Tipi;
+
+		[JsonProperty, Column]
+		public decimal Miktari
+		{
+			get { return _Miktari; }
+			set
+			{
+				_Miktari = value;
+				OnPropertyChanged(nameof(Miktari));
+				if (!sluj_fSuppressCascadingChanges)
+					Miktar_VaranHesabA = (_Miktari * Conversion_Rate).fnRoundTheNumber(4);
+			}
+		}
+		decimal _Miktari;
+
+		/// <summary>
+		/// The amount book 2 receives, in its own currency.
+		/// </summary>
+		[JsonProperty, Column]
+		public decimal Miktar_VaranHesabA
+		{
+			get { return _Miktar_VaranHesabA; }
+			set { _Miktar_VaranHesabA = value; OnPropertyChanged(nameof(Miktar_VaranHesabA)); }
+		}
+		decimal _Miktar_VaranHesabA;
+
+		[JsonProperty, Column]
+		public decimal Miktari_OperasyonelGiderin
+		{
+			get { return _Miktari_OperasyonelGiderin; }
+			set { _Miktari_OperasyonelGiderin = value; OnPropertyChanged(nameof(Miktari_OperasyonelGiderin)); }
+		}
+		decimal _Miktari_OperasyonelGiderin;
+
+		[JsonProperty, Column]
+		public bool isOperasyonelGelirGider
+		{
+			get { return _isOperasyonelGelirGider; }
+			set { _isOperasyonelGelirGider = value; OnPropertyChanged(nameof(isOperasyonelGelirGider)); }
+		}
+		bool _isOperasyonelGelirGider;
+
+		/// <summary>
+		/// Units of book 2's currency received for one unit of book 1's currency.
+		/// </summary>
+		[JsonProperty, Column]
+		public decimal Conversion_Rate
+		{
+			get { return _Conversion_Rate; }
+			set
+			{
+				_Conversion_Rate = value;
+				OnPropertyChanged(nameof(Conversion_Rate));
+				if (!sluj_fSuppressCascadingChanges)
+					Miktar_VaranHesabA = (Miktari * _Conversion_Rate).fnRoundTheNumber(4);
+			}
+		}
+		decimal _Conversion_Rate = 1;
+
+		[JsonProperty, Column, Indexed]
+		public string id_must1
+		{
+			get { return _id_must1; }
+			set { _id_must1 = value; OnPropertyChanged(nameof(id_must1)); }
+		}
+		string _id_must1;
+
+		[JsonProperty, Column, Indexed]
+		public string id_must2
+		{
+			get { return _id_must2; }
+			set { _id_must2 = value; OnPropertyChanged(nameof(id_must2)); }
+		}
+		string _id_must2;
+
+		[JsonProperty, Column, Indexed]
+		public string id_defter1
+		{
+			get { return _id_defter1; }
+			set
+			{
+				_id_defter1 = value;
+				OnPropertyChanged(nameof(id_defter1));
+				OnPropertyChanged(nameof(sluj_isFarkliWalyutalar));
+			}
+		}
+		string _id_defter1;
+
+		[JsonProperty, Column, Indexed]
+		public string id_defter2
+		{
+			get { return _id_defter2; }
+			set
+			{
+				_id_defter2 = value;
+				OnPropertyChanged(nameof(id_defter2));
+				OnPropertyChanged(nameof(sluj_isFarkliWalyutalar));
+			}
+		}
+		string _id_defter2;
+
+		[JsonProperty, Column]
+		public string Bellik
+		{
+			get { return _Bellik; }
+			set { _Bellik = value; OnPropertyChanged(nameof(Bellik)); }
+		}
+		string _Bellik;
+
+		[JsonProperty, Column, Indexed] public string OzelKod1 { get; set; }
+		[JsonProperty, Column, Indexed] public string OzelKod2 { get; set; }
+		[JsonProperty, Column, Indexed] public string OzelKod3 { get; set; }
+		[JsonProperty, Column, Indexed] public string OzelKod4 { get; set; }
+		[JsonProperty, Column, Indexed] public string OzelKod5 { get; set; }
+
+		/// <summary>
+		/// The invoice this payment closes (its special code); empty when it closes none.
+		/// </summary>
+		[JsonProperty, Column, Indexed]
+		public string zalsafenTag { get; set; }
+
+		/// <summary>
+		/// The invoice that holds this movement as its cash or part payment.
+		/// </summary>
+		[JsonProperty, Column, Indexed]
+		public string sluj_IdHangiFaturayaAit { get; set; }
+
+		[JsonProperty, Column]
+		public string sluj_AitOlduguFaturaKoduTxt { get; set; }
+
+		/// <summary>
+		/// True when the movement is the cash or part payment embedded in an invoice.
+		/// </summary>
+		[JsonProperty, Column, Indexed]
+		public bool sluj_isNakitYaParcaOdeme { get; set; }
+
+		/// <summary>
+		/// True when the two books keep different currencies.
+		/// </summary>
+		public bool sluj_isFarkliWalyutalar
+		{
+			get
+			{
+				return Isl_Hesap.ver_id_defterWalyutasinin(id_defter1) != Isl_Hesap.ver_id_defterWalyutasinin(id_defter2);
+			}
+		}
+
+		/// <summary>
+		/// Takes the rate between the two books' currencies from the cache; with one currency the
+		/// rate is 1.
+		/// </summary>
+		public void _slujFn_yenidenAtaConversionRateFromKesh(bool doRecalcMiktar)
+		{
+			bool eskiHal = sluj_fSuppressCascadingChanges;
+			sluj_fSuppressCascadingChanges = !doRecalcMiktar;
+
+			Conversion_Rate = sluj_isFarkliWalyutalar
+				? Kesh.walyuta_baska.verConversionRate(Isl_Hesap.ver_id_defterWalyutasinin(id_defter1), Isl_Hesap.ver_id_defterWalyutasinin(id_defter2))
+				: 1;
+
+			sluj_fSuppressCascadingChanges = eskiHal;
+		}
+
+		public KassaHerekedi()
+		{
+			Id = OrtElz.CouchNoId;
+			dokuman_tipi = BazDbInfo.verEntityInfo<KassaHerekedi>().CloudType;
+			StatusIsAktif = YrdStrFormat.Degeri(enStatusFatKasa.Dogry);
+			Tipi = YrdStrFormat.Degeri(enKasIslTipi.giren_Tolegden);
+			id_must1 = OrtElz.IdSluj.Kontragent;
+			id_must2 = OrtElz.IdSluj.Kontragent;
+			id_defter1 = OrtElz.IdSluj.Defter;
+			id_defter2 = OrtElz.IdSluj.Defter;
+			Bellik = OrtElz.BOSH;
+			OzelKod1 = OrtElz.BOSH;
+			OzelKod2 = OrtElz.BOSH;
+			OzelKod3 = OrtElz.BOSH;
+			OzelKod4 = OrtElz.BOSH;
+			OzelKod5 = OrtElz.BOSH;
+			zalsafenTag = OrtElz.BOSH;
+			sluj_IdHangiFaturayaAit = OrtElz.BOSH;
+			sluj_AitOlduguFaturaKoduTxt = OrtElz.BOSH;
+			sluj_isNakitYaParcaOdeme = false;
+		}
+	}
+}

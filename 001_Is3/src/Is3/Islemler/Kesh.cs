@@ -1,0 +1,462 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using SQLite;
+using Is3.Islemler.Raporlar;
+using Is3.Tipler;
+using Obnero.Ortak;
+
+namespace Is3.Islemler
+{
+    /// <summary>
+    /// The runtime cache: every record of a runtime-cached type (BazDbInfo), read from the local
+    /// database and kept by type, as a list and by id. Changes coming in go through
+    /// _Process_Gelen_RuntimeCache_InMemory; each batch raises GenerationNo.
+    /// </summary>
+    public static class Kesh
+    {
+        static readonly Dictionary<Type, object> _atomlar = new Dictionary<Type, object>();
+
+        public static bool sluj_WasCacheInitialized { get; private set; }
+        public static long GenerationNo { get; private set; }
+        public static int NumberOfChangesInThisRefresh { get; set; }
+
+        /// <summary>
+        /// Time of the last refresh; new records take it as their date.
+        /// </summary>
+        public static DateTime LastServerTimeRead => DateTime.Now;
+
+        /// <summary>
+        /// Identity of the open database; its id names the local database file.
+        /// </summary>
+        public static InfoOnemli nfoDbUniqueId { get; set; }
+
+        /// <summary>
+        /// The sequence of the last change read and when it was read; null before the first read.
+        /// </summary>
+        public static Ikili<string, DateTime> OkunanSonTarih { get; private set; }
+
+        public static string CompanyCode => AyarBu.sirketAdi.SafeString();
+
+        public static long PauseSecondsBetweenPrints => AyarBu.whenLogoExistsUsePauseBetweenReceiptPrints && AyarBu.Logo.notBosh() ? 1 : 0;
+
+        /// <summary>
+        /// The general settings record; a new one with defaults until one is cached.
+        /// </summary>
+        public static AyarUmum AyarBu => Core.ver_LST_yi<AyarUmum>().FirstOrDefault() ?? _ayarDefault;
+        static readonly AyarUmum _ayarDefault = new AyarUmum();
+
+        static _KeshContainerAtom<T> _atom<T>() where T : _TemelObje_02_Id
+        {
+            if (!_atomlar.TryGetValue(typeof(T), out var atom))
+            {
+                atom = new _KeshContainerAtom<T>();
+                _atomlar.Add(typeof(T), atom);
+            }
+            return (_KeshContainerAtom<T>)atom;
+        }
+
+        /// <summary>
+        /// Reads the cached types from the local database into memory on the first call, or on
+        /// every call when forced.
+        /// </summary>
+        public static Task<_IslemSonucu> doRefreshCache(bool doForce = false)
+        {
+            try
+            {
+                if (!sluj_WasCacheInitialized || doForce)
+                {
+                    List<YerliDb.CouchdbObjeKayitli> setirler = null;
+                    YerliDb.DoDatabaseJob(dCon => setirler = YerliDb.Misc.constructCacheQuery(dCon).ToList());
+
+                    var objeler = setirler.Select(bir => _YekeChangeFeed.from_CouchdbObjeKayitli(bir, true))
+                        .Where(bir => bir != null && bir.isVar_DokumanTipi && bir.slujReel_ObjeTemel != null)
+                        .Select(bir => bir.slujReel_ObjeTemel)
+                        .ToList();
+
+                    _Process_Gelen_RuntimeCache_InMemory(objeler);
+                    OkunanSonTarih = new Ikili<string, DateTime>(YerliDb.Misc.getLastUpdateSeqGlobal(), DateTime.Now);
+                    sluj_WasCacheInitialized = true;
+                }
+                return Task.FromResult(_IslemSonucu.verOlumluCevap());
+            }
+            catch (Exception exc)
+            {
+                return Task.FromResult(_IslemSonucu.fnCiktiHata(exc.Message));
+            }
+        }
+
+        /// <summary>
+        /// Refreshes only when the cache was never read.
+        /// </summary>
+        public static Task<_IslemSonucu> doLazyRefreshCache(bool doForce = false)
+        {
+            return sluj_WasCacheInitialized && !doForce ? Task.FromResult(_IslemSonucu.verOlumluCevap()) : doRefreshCache(doForce);
+        }
+
+        /// <summary>
+        /// Puts incoming records of cached types into their lists, replacing older copies by id.
+        /// </summary>
+        public static void _Process_Gelen_RuntimeCache_InMemory(List<_TemelObje_02_Id> liste)
+        {
+            if (liste.isYokElemanBunda()) return;
+
+            foreach (var grup in liste.GroupBy(bir => bir.GetType()))
+            {
+                MyRefl.Islet_GenStatMtd_TekPar(typeof(Kesh), grup.Key, nameof(_ekleListe), grup.ToList());
+            }
+            GenerationNo++;
+            izinliUrunMust.fnForceRecaclLists();
+        }
+
+        static void _ekleListe<T>(List<_TemelObje_02_Id> liste) where T : _TemelObje_02_Id
+        {
+            _atom<T>().AddTheList(liste.Cast<T>().ToList());
+        }
+
+        /// <summary>
+        /// Envelopes are not cached: their invoices and cash movements are read from the local
+        /// tables. A batch only moves the generation on.
+        /// </summary>
+        public static void _Process_Gelen_Zarflar_InMemory(List<y_Zarf> liste)
+        {
+            if (liste.isVarElemanBunda()) GenerationNo++;
+        }
+
+        /// <summary>
+        /// Writes incoming changes to the local database: each change's stored row, and for
+        /// envelopes their invoices, lines and cash movements.
+        /// </summary>
+        public static _IslemSonucu fnWrite2LocalDb(List<_YekeChangeFeed> liste)
+        {
+            try
+            {
+                YerliDb.DoDatabaseJob(dCon =>
+                {
+                    dCon.RunInTransaction(() =>
+                    {
+                        // A document read again replaces every row it left before.
+                        YerliDb.Misc.deleteStaleObjects(dCon, liste.Select(bir => bir.id).ToList());
+                        foreach (var tek in liste)
+                        {
+                            if (tek.slujForYerliDb_CouchdbObjeKayitli != null)
+                                dCon.Insert(tek.slujForYerliDb_CouchdbObjeKayitli);
+                            if (tek.slujReel_Zarf != null)
+                            {
+                                dCon.InsertAll(tek.slujReel_Zarf.sluj_fatlar ?? new List<Fatura>());
+                                dCon.InsertAll(tek.slujReel_Zarf.sluj_kasalar ?? new List<KassaHerekedi>());
+                                dCon.InsertAll(tek.slujReel_Zarf.sluj_akislar ?? new List<vwHarytHereketi>());
+                            }
+                        }
+                    });
+                });
+                return _IslemSonucu.verOlumluCevap().fnSetTag(liste);
+            }
+            catch (Exception exc)
+            {
+                return _IslemSonucu.fnCiktiHata(exc.Message);
+            }
+        }
+
+        /// <summary>
+        /// Orders ids by the sort rule of what they are.
+        /// </summary>
+        public static List<string> _Sirala(IEnumerable<string> idler, neAraniyor neyin)
+        {
+            return BazDbInfo.verDescNeAraniyor(neyin).fn_sort_by_id(idler) ?? new List<string>();
+        }
+
+        /// <summary>
+        /// Source and destination warehouses of an invoice, as text.
+        /// </summary>
+        public static string From_To_Ambar(Fatura fat) => _fromTo<Depo>(fat.id_depo1, fat.id_depo2, descFatBu(fat).depoYA != null);
+        public static string From_To_KAgent(Fatura fat) => _fromTo<Kontragent>(fat.id_must1, fat.id_must2, fat.Tipi == enFatTipi.HERE_MUSTLER_ARASY.Degeri());
+        public static string From_To_Defter(KassaHerekedi kas) => _fromTo<Hesap>(kas.id_defter1, kas.id_defter2, kas.Tipi == enKasIslTipi.hesaplarArasi.Degeri());
+        public static string From_To_Walyuta(KassaHerekedi kas) => _fromTo<Walyuta>(Isl_Hesap.ver_id_defterWalyutasinin(kas.id_defter1), Isl_Hesap.ver_id_defterWalyutasinin(kas.id_defter2), kas.sluj_isFarkliWalyutalar);
+
+        static Desc.descFatura descFatBu(Fatura fat) => Desc.GiveDescription.fnDescFat(fat.Tipi);
+
+        static string _fromTo<T>(string id1, string id2, bool ikisi) where T : _TemelObje_02_Id
+        {
+            string txt = Get._iSlujAdi<T>(id1);
+            if (ikisi) txt = txt + OrtElz.inProbel(OrtElz.MINUS) + Get._iSlujAdi<T>(id2);
+            return txt;
+        }
+
+        public static class Core
+        {
+            public static Dictionary<string, object> dic_http_id_to_object { get; } = new Dictionary<string, object>();
+            public static Dictionary<string, string> dic_http_id_to_normal_id { get; } = new Dictionary<string, string>();
+
+            public static List<T> ver_LST_yi<T>() where T : _TemelObje_02_Id => _atom<T>().LST;
+
+            public static Dictionary<string, T> ver_DIC_yi<T>() where T : _TemelObje_02_Id => _atom<T>().DIC;
+
+            /// <summary>
+            /// Distinct values of each arbitrary property key over the records of a type.
+            /// </summary>
+            public static Dictionary<string, HashSet<string>> ver_DIC_ArbitraryProps<T>() where T : _TemelObje_02_Id => _atom<T>().getArbitraryProps();
+
+            public static Dictionary<string, HashSet<string>> ver_DIC_ArbitraryPropsNonJenerik(Type tip)
+            {
+                return (Dictionary<string, HashSet<string>>)MyRefl.Islet_GenStatMtd_CokPar(typeof(Core), tip, nameof(ver_DIC_ArbitraryProps), new object[0]);
+            }
+        }
+
+        public static class Get
+        {
+            public static T Tek<T>(string id) where T : _TemelObje_02_Id
+            {
+                if (id == null) return null;
+                return Core.ver_DIC_yi<T>().TryGetValue(id, out var bu) ? bu : null;
+            }
+
+            public static bool IsVar<T>(string id) where T : _TemelObje_02_Id => Tek<T>(id) != null;
+
+            public static bool IsYok<T>(string id) where T : _TemelObje_02_Id => !IsVar<T>(id);
+
+            /// <summary>
+            /// A deep copy, so edits leave the cached record as it is; null when not cached.
+            /// </summary>
+            public static T Kopyasi<T>(string id) where T : _TemelObje_02_Id => Tek<T>(id)?.DerinKopyaJson<T>();
+
+            public static object KopyasiNonJenerik(Type tip, string id) => MyRefl.Islet_GenStatMtd_TekPar(typeof(Get), tip, nameof(Kopyasi), id);
+
+            /// <summary>
+            /// Keeps the given object when it already is the record asked for, else takes the
+            /// cached one.
+            /// </summary>
+            public static T FreshObjeTek<T>(ref T bu, string id) where T : _TemelObje_02_Id
+            {
+                if (bu == null || bu.Id != id) bu = Tek<T>(id);
+                return bu;
+            }
+
+            /// <summary>
+            /// The display name of a cached record; the unknown label when it is not cached.
+            /// </summary>
+            public static string _iSlujAdi<T>(string id) where T : _TemelObje_02_Id
+            {
+                var bu = Tek<T>(id);
+                if (bu is _I_IdAdi<string> adli) return adli.I_sluj_Adi;
+                return Dil.klYazi.ToYazi(enYazilar.other_category_qstMarksUnknown);
+            }
+
+            /// <summary>
+            /// As _iSlujAdi, but a record the current terminal may not see gives the forbidden label.
+            /// </summary>
+            public static string _iSlujAdi_IzinBazli<T>(string id) where T : _TemelObje_02_Id
+            {
+                if (OrtElz.wasLoggedInSuccessfully && OrtElz.terminalCur.sluj_isYasak<T>(id))
+                    return Dil.klYazi.ToYazi(enYazilar.common_forbidden);
+                return _iSlujAdi<T>(id);
+            }
+
+            public static string _iSlujAdiBirlesik<T>(IEnumerable<string> idler, string ayirici) where T : _TemelObje_02_Id
+            {
+                return (idler ?? Enumerable.Empty<string>()).Select(bir => _iSlujAdi<T>(bir)).BirlestirToString(ayirici);
+            }
+
+            public static string _iSlujKAg(string idMust) => _iSlujAdi<Kontragent>(idMust);
+
+            public static string _name<T>(string id) where T : _TemelObje_02_Id
+            {
+                var bu = Tek<T>(id);
+                return bu == null ? OrtElz.BOSH : ((dynamic)bu).Adi;
+            }
+
+            public static string _code<T>(string id) where T : _TemelObje_02_Id
+            {
+                var bu = Tek<T>(id);
+                return bu == null ? OrtElz.BOSH : ((dynamic)bu).KoduTxt;
+            }
+
+            public static string _barcode(string idUrun) => Tek<Urun>(idUrun)?.sluj_Barkod_Bir.SafeString() ?? OrtElz.BOSH;
+
+            public static string _ozelKod(string idUrun, int ind)
+            {
+                var urn = Tek<Urun>(idUrun);
+                if (urn == null) return OrtElz.BOSH;
+                string kod = ind switch { 1 => urn.OzelKod1, 2 => urn.OzelKod2, 3 => urn.OzelKod3, 4 => urn.OzelKod4, 5 => urn.OzelKod5, _ => OrtElz.BOSH };
+                return kod.SafeString();
+            }
+
+            public static string _anaOlcId(string idUrun) => Tek<Urun>(idUrun)?.OlcuBirimi ?? OrtElz.IdSluj.Olcu;
+
+            /// <summary>
+            /// The local id of the record behind an HTTP id; the given text when none is known.
+            /// </summary>
+            public static string fn_HttpId_to_Id(string httpId)
+            {
+                return Core.dic_http_id_to_normal_id.TryGetValue(httpId.SafeString(), out var id) ? id : httpId;
+            }
+
+            public static List<string> fnGetGroupsOf_Depder() => Core.ver_LST_yi<Hesap>().Select(bir => bir.Bellik.SafeString()).Where(bir => bir != OrtElz.BOSH).Distinct().OrderBy(bir => bir).ToList();
+
+            public static List<string> fnGetGroupsOf_Ambar() => Core.ver_LST_yi<Depo>().Select(bir => bir.Group.SafeString()).Where(bir => bir != OrtElz.BOSH).Distinct().OrderBy(bir => bir).ToList();
+        }
+
+        public static class walyuta_baska
+        {
+            /// <summary>
+            /// Units of the second currency for one unit of the first: 1 for the same currency, the
+            /// stored rate when one is kept, else the inverse of the reverse rate, else 1.
+            /// </summary>
+            public static decimal verConversionRate(string idWalyutaFrom, string idWalyutaTo)
+            {
+                if (idWalyutaFrom == idWalyutaTo) return 1;
+                var kurs = Get.Tek<Kurs_Walyuta>(BazDbInfo.Id_For_KursWalyuta(idWalyutaFrom, idWalyutaTo));
+                if (kurs != null && kurs.RateCurrent > 0) return kurs.RateCurrent;
+                var ters = Get.Tek<Kurs_Walyuta>(BazDbInfo.Id_For_KursWalyuta(idWalyutaTo, idWalyutaFrom));
+                if (ters != null && ters.RateCurrent > 0) return (1 / ters.RateCurrent).fnRoundThe_ConversionRate();
+                return 1;
+            }
+
+            /// <summary>
+            /// Rate from a book's currency to the main currency.
+            /// </summary>
+            public static decimal verConversionRateToAnaDovuz(string idDefter) => verConversionRate(Isl_Hesap.ver_id_defterWalyutasinin(idDefter), OrtElz.IdSluj.Walyuta);
+
+            public static string AdiniVer(string idWalyuta) => Get._iSlujAdi<Walyuta>(idWalyuta);
+        }
+
+        public static class kagent_baska
+        {
+            /// <summary>
+            /// Distinct special codes of customers: key 0 holds all of them, keys 1 to 5 each code.
+            /// </summary>
+            public static Dictionary<int, List<string>> dic_ozler => _ozler(Core.ver_LST_yi<Kontragent>(), k => new[] { k.OzelKod1, k.OzelKod2, k.OzelKod3, k.OzelKod4, k.OzelKod5 });
+
+            public static List<string> lst_Rayonlar => Core.ver_LST_yi<Kontragent>().Select(bir => bir.rayon_ozi.SafeString()).Where(bir => bir != OrtElz.BOSH).Distinct().OrderBy(bir => bir).ToList();
+
+            /// <summary>
+            /// Customers whose balances stay out of the general account.
+            /// </summary>
+            public static List<string> lst_GenelHesaba_Etkisizler => Core.ver_LST_yi<Kontragent>().Where(bir => !bir.isGenelHesabiEtkiliyor).Select(bir => bir.Id).ToList();
+        }
+
+        public static class urun_baska
+        {
+            public static Dictionary<int, List<string>> dic_ozler => _ozler(Core.ver_LST_yi<Urun>(), u => new[] { u.OzelKod1, u.OzelKod2, u.OzelKod3, u.OzelKod4, u.OzelKod5 });
+
+            /// <summary>
+            /// Product ids by each of their barcodes.
+            /// </summary>
+            public static Dictionary<string, List<string>> dic_barkodlar
+            {
+                get
+                {
+                    var netije = new Dictionary<string, List<string>>();
+                    foreach (var urn in Core.ver_LST_yi<Urun>())
+                        foreach (var bar in (IEnumerable<string>)urn.lst_Barkodlar ?? new List<string>())
+                        {
+                            if (bar.SafeString() == OrtElz.BOSH) continue;
+                            if (!netije.ContainsKey(bar)) netije.Add(bar, new List<string>());
+                            netije[bar].Add(urn.Id);
+                        }
+                    return netije;
+                }
+            }
+        }
+
+        static Dictionary<int, List<string>> _ozler<T>(List<T> liste, Func<T, string[]> kodlar)
+        {
+            var netije = new Dictionary<int, List<string>>();
+            for (int i = 0; i <= 5; i++)
+            {
+                int ind = i;
+                netije[i] = liste.SelectMany(bir => ind == 0 ? kodlar(bir) : new[] { kodlar(bir)[ind - 1] })
+                    .Select(bir => bir.SafeString()).Where(bir => bir != OrtElz.BOSH).Distinct().OrderBy(bir => bir).ToList();
+            }
+            return netije;
+        }
+
+        /// <summary>
+        /// Products and customers the current terminal may use.
+        /// </summary>
+        public static class izinliUrunMust
+        {
+            static List<string> _lst_urun_izinli;
+            static List<string> _lst_must_izinli;
+
+            /// <summary>
+            /// Product ids copied by the user, for pasting into an invoice.
+            /// </summary>
+            public static List<string> lstCopiedUruns { get; set; } = new List<string>();
+
+            public static List<string> lst_urun_izinli => _lst_urun_izinli ??= _izinliler<Urun>();
+            public static List<string> lst_must_izinli => _lst_must_izinli ??= _izinliler<Kontragent>();
+
+            static List<string> _izinliler<T>() where T : _TemelObje_02_Id
+            {
+                var liste = Core.ver_LST_yi<T>().Select(bir => bir.Id);
+                if (OrtElz.wasLoggedInSuccessfully)
+                    liste = liste.Where(bir => !OrtElz.terminalCur.sluj_isYasak<T>(bir));
+                return liste.ToList();
+            }
+
+            public static void fnForceRecaclLists()
+            {
+                _lst_urun_izinli = null;
+                _lst_must_izinli = null;
+            }
+        }
+
+        /// <summary>
+        /// The latest computed stock and customer balances, kept for the search lists.
+        /// </summary>
+        public static class Ostatok
+        {
+            public static Dictionary<string, _rprUrun_OstatokStukda> dicOstatokUrunEnSon { get; set; }
+            public static Dictionary<string, _rprMust_Kop> dicDurumMustEnSon { get; set; }
+        }
+
+        public static class Basga
+        {
+            public static string key_subclass => "zenvelix_subclass";
+            public static string key_subsubclass => "zenvelix_subsubclass";
+            public static string key_zenvelix_seller_name => "zenvelix_seller_name";
+            public static string key_zenvelix_seller_code => "zenvelix_seller_code";
+
+            public static void doSortListeyi<T>() where T : _TemelObje_02_Id => _atom<T>().doSort();
+
+            /// <summary>
+            /// Active terminals that may open where the program runs, sorted by name.
+            /// </summary>
+            public static async Task<List<Terminal>> getTerminalListForLogin(_enAcilabilenYerler buradan, bool doRefresh)
+            {
+                if (doRefresh || !sluj_WasCacheInitialized) await doRefreshCache(doRefresh);
+                return Core.ver_LST_yi<Terminal>()
+                    .Where(bir => bir.fnStatus_IsActive())
+                    .Where(bir => bir.ayrIzin_AcilabilenYerler.isVarIzinBuna(buradan.Degeri()))
+                    .OrderBy(bir => bir.Adi)
+                    .ToList();
+            }
+        }
+
+        /// <summary>
+        /// Search tables of the products and customers the terminal may use.
+        /// </summary>
+        public static class MyLiteDbCache
+        {
+            public static Task<_IslemSonucu> doRefreshCache(bool doForce) => Kesh.doRefreshCache(doForce);
+            public static Task<_IslemSonucu> doLazyRefreshCache(bool doForce) => Kesh.doLazyRefreshCache(doForce);
+
+            public static TableQuery<YerliDb.ForArama_Tbl_Urun> verUrunsIzinli_Sqlite()
+            {
+                TableQuery<YerliDb.ForArama_Tbl_Urun> netije = null;
+                YerliDb.DoDatabaseJob(dCon => netije = dCon.Table<YerliDb.ForArama_Tbl_Urun>());
+                return netije;
+            }
+
+            public static TableQuery<YerliDb.ForArama_Tbl_KAgent> verMustsIzinli_Sqlite()
+            {
+                TableQuery<YerliDb.ForArama_Tbl_KAgent> netije = null;
+                YerliDb.DoDatabaseJob(dCon => netije = dCon.Table<YerliDb.ForArama_Tbl_KAgent>());
+                return netije;
+            }
+        }
+    }
+}
