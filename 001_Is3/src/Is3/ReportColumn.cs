@@ -9,7 +9,6 @@ using Is3.Converters;
 using Is3.Dil;
 using Is3.Islemler;
 using Is3.Islemler.Raporlar;
-using Is3.Islemler.UserInterface;
 using Is3.Tipler;
 using Is3.VMler;
 using Obnero.Ortak;

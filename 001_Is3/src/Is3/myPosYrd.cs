@@ -695,7 +695,7 @@ namespace Is3
 
                 _ekleBilgi(jogap, prnAyr, UzantilarOrtak.FormatlaTarihi_ReceiptIcin(bilgiler.buFat.Tarihi));
 
-                _ekleBilgi(jogap, prnAyr, klYazi.Anx_CLN(enYazilar.common_invoiceSingular_generally) + klYazi.Anx_SPC(bilgiler.buFat.KoduTxt) + OrtElz.inBrackets(klYazi.FatTipi(bilgiler.buFat.Tipi)));
+                _ekleBilgi(jogap, prnAyr, klYazi.Anx_CLN(enYazilar.common_invoiceSingular_generally) + klYazi.Anx_SPC(bilgiler.buFat.KoduTxt) + OrtElz.inBrackets(klYazi.FatTipi(bilgiler.buFat.Tipi, false)));
                 if (bilgiler.buFat.Tipi == enFatTipi.CIKAN_SATILAN.Degeri())
                 {
                     _ekleBilgi(jogap, prnAyr, OrtElz.YILDIZ + klYazi.FatOdemeTipi(bilgiler.buFat.odemeTipi) + OrtElz.YILDIZ);
@@ -919,11 +919,11 @@ namespace Is3
             {
                 if (bilgiler.buFat.subType._isBosh())
                 {
-                    _ekleBilgi(tbl_ust, prnAyr, klYazi.Anx_CLN(enYazilar.common_type_generally) + klYazi.FatTipi(bilgiler.buFat.Tipi));
+                    _ekleBilgi(tbl_ust, prnAyr, klYazi.Anx_CLN(enYazilar.common_type_generally) + klYazi.FatTipi(bilgiler.buFat.Tipi, false));
                 }
                 else
                 {
-                    _ekleBilgi(tbl_ust, prnAyr, klYazi.Anx_CLN(enYazilar.common_type_generally) + klYazi.FatTipi(bilgiler.buFat.Tipi).Anx_CLN() + sablon.fnConvertFatSubtype(bilgiler.buFat.subType));
+                    _ekleBilgi(tbl_ust, prnAyr, klYazi.Anx_CLN(enYazilar.common_type_generally) + klYazi.FatTipi(bilgiler.buFat.Tipi, false).Anx_CLN() + sablon.fnConvertFatSubtype(bilgiler.buFat.subType));
                 }
             }
 

@@ -1,5 +1,6 @@
-using Evletec.Dil;
-using Evletec.Islemler;
+using Is3;
+using Is3.Dil;
+using Is3.Islemler;
 using Obnero.Ortak;
 using Newtonsoft.Json;
 using System;
@@ -185,7 +186,7 @@ namespace Evletec.Izinler
             if (typeof(T) != typeof(long) && typeof(T) != typeof(string))
                 throw new Exception(typeof(T).Name + " is not long or string type");
         
-            var rt = await Evletec.Islemler.Helper_Arama.fnWndSaylaBasitArama(_ArananShey, lst.Cast<object>());
+            var rt = await Is3.Islemler.Helper_Arama.fnWndSaylaBasitArama(_ArananShey, lst.Cast<object>());
         
             // A null result leaves the current set as is.
             if (rt==null)
@@ -201,7 +202,7 @@ namespace Evletec.Izinler
                 // itself must already be a T.
                 if (this._desc.IsLongIdType)
                 {
-                    objs.Add(Evletec.Islemler.BazDbInfo.neAraniyorDesc.verLongIdyi(xq));
+                    objs.Add(Is3.Islemler.BazDbInfo.neAraniyorDesc.verLongIdyi(xq));
                 }
                 else
                 {

@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using Tipler = Is3.Tipler;
+using Dil = Is3.Dil;
+using Is3;
 
 namespace Evletec.JenerikExcelExport
 {

@@ -153,6 +153,8 @@ namespace Is3.Islemler
             return Enum.IsDefined(typeof(enWakaTipi), olayTipi) ? ((enWakaTipi)olayTipi).ToString() : olayTipi.ToString();
         }
 
+        public static string fnFriendlyWakaOlayTipi(string olayTipi) => long.TryParse(olayTipi, out long tip) ? fnFriendlyWakaOlayTipi(tip) : olayTipi.SafeString();
+
         public static string fnFriendlyNameFromCloudType(string cloudType, bool doEmptyIfUnknown)
         {
             var nfo = verEntityInfo(cloudType);
@@ -175,7 +177,10 @@ namespace Is3.Islemler
             public long ExpectedJsonVersion { get; private set; }
 
             public bool IsRuntimeCachedType { get; private set; }
-            public neAraniyor WakaArama { get; private set; } = neAraniyor.Belirsiz;
+            /// <summary>
+            /// What an event of this type can be searched as.
+            /// </summary>
+            public List<neAraniyor> lstWakaNelerAranabilir { get; private set; } = new List<neAraniyor>();
 
             public bool IsAutoId { get; set; } = true;
             public bool hasWakaCounterpart { get; set; } = true;
@@ -222,9 +227,9 @@ namespace Is3.Islemler
                 return this;
             }
 
-            public EntityInfo fnWakaArama(neAraniyor arananShey)
+            public EntityInfo fnWakaArama(params neAraniyor[] arananlar)
             {
-                WakaArama = arananShey;
+                lstWakaNelerAranabilir = arananlar.ToList();
                 return this;
             }
 

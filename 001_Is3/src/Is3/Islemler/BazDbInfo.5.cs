@@ -38,7 +38,7 @@ namespace Is3.Islemler
                 {
                     // olmayanArananne is skipped and gets no descriptor, so it never throws and
                     // never appears in the dictionary.
-                    if (_gornusBir is not neAraniyor.olmayanArananne)
+                    if (_gornusBir is not neAraniyor.Belirsiz)
                     {
                         BazDbInfo.neAraniyorDesc tek = new BazDbInfo.neAraniyorDesc()
                         {
@@ -1397,7 +1397,7 @@ namespace Is3.Islemler
                                 {
                                     // TipFatKasa is read as an invoice type or a cash type,
                                     // depending on isFaturaCernovigi.
-                                    Netije.Ek2 = Is3.Dil.klYazi.FatTipi((Is3.Tipler.enFatTipi)bu.TipFatKasa);
+                                    Netije.Ek2 = Is3.Dil.klYazi.FatTipi((Is3.Tipler.enFatTipi)bu.TipFatKasa, false);
                                 }
                                 else
                                 {
@@ -1502,7 +1502,7 @@ namespace Is3.Islemler
                                     if ((Enum.IsDefined(typeof(neAraniyor), item.aramasi_neyin)))
                                     {
                                         neAraniyor wkNe = (neAraniyor)item.aramasi_neyin;
-                                        if ((wkNe is not neAraniyor.olmayanArananne))
+                                        if ((wkNe is not neAraniyor.Belirsiz))
                                         {
                                             Item.Ek2 = BazDbInfo.verDescNeAraniyor(wkNe).FriendlyTypeName();
                                             // A parsed event summary, when present, replaces the
@@ -1756,7 +1756,7 @@ namespace Is3.Islemler
                             tek.fn_lbl_for_rugsat = () => Is3.Dil.klYazi.ToYazi(enYazilar.userPermissions_invoice_permission_allowedInvoiceTypesTitle);
                             tek.fn_arama_adi_from_id = (idBu) =>
                             {
-                                return Is3.Dil.klYazi.FatTipi((enFatTipi)verLongIdyi(idBu));
+                                return Is3.Dil.klYazi.FatTipi((enFatTipi)verLongIdyi(idBu), false);
                             };
                             tek.fn_sort_by_id = (girdi) =>
                             {

@@ -98,7 +98,7 @@ namespace Is3.Islemler
                     await OrtElz.OnZalsafenPlatform.MsgBox_Basit(GpsLocationObnero.ToGostermekIcin(_parsedWaka.oziWakanin));
                 }
 
-                if (_parsedWaka.aramasi_neyin != neAraniyor.yok)
+                if (_parsedWaka.aramasi_neyin != neAraniyor.Belirsiz)
                 {
                     _yenTip = _parsedWaka.sluj_desc.NetijeTipAramanin;
                     // Invoice group searches open the envelope type instead of the search's own
@@ -481,7 +481,7 @@ namespace Is3.Islemler
         public class UniqueFieldOne<T>
         {
             public Func<T, string> valueGetter { get; set; }
-            public enYazilar errorLabel { get; set; } = Tipler.enYazilar.other_category_qstMarksUnknown;
+            public enYazilar errorLabel { get; set; } = enYazilar.other_category_qstMarksUnknown;
             public bool emptyFieldAllowed { get; set; }
 
             public UniqueFieldOne()

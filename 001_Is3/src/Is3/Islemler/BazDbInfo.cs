@@ -305,7 +305,7 @@ namespace Is3.Islemler
 
 						if ( krs.RateCurrent <= 0m )
 							return _IslemSonucu.fnCiktiHata(
-								klYazi.noldanUlyBolmaly( enYazilar.UI_Frm_KursWalyuta_Kurs_ExchangeRate ) );
+								klYazi.noldanUlyBolmaly( enYazilar.UI_Frm_KursWalyuta_Kurs_ExchangeRate, true ) );
 					}
 					return _IslemSonucu.verOlumluCevap( );
 				};
@@ -1258,10 +1258,10 @@ namespace Is3.Islemler
 							// product quantities that add up to no more than the total, and
 							// quantity-type products only.
 							if ( liste.isYokElemanBunda( ) && shrt.toplamSayiTemelOlcude <= 0m )
-								liste.Add( klYazi.noldanUlyBolmaly( enYazilar.UI_Frm_Promo_bolsa_naceSatysa ) );
+								liste.Add( klYazi.noldanUlyBolmaly( enYazilar.UI_Frm_Promo_bolsa_naceSatysa, true ) );
 
 							if ( liste.isYokElemanBunda( ) && shrt.minimumSatis_or_PromoIncrementBy < 0m )
-								liste.Add( klYazi.nolYaNoldanUlyBolmaly( enYazilar.UI_Frm_Promo_bolsa_azyndanNaceSatysa ) );
+								liste.Add( klYazi.nolYaNoldanUlyBolmaly( enYazilar.UI_Frm_Promo_bolsa_azyndanNaceSatysa, true ) );
 							if ( liste.isYokElemanBunda( ) && ( !(
 								 shrt.urns.Count > 0 ) ) )
 								liste.Add( klYazi.bosOlmamali( klYazi.inSqBrackets( enYazilar.UI_Frm_Promo_bolsaShuShertler ) ) );
@@ -1286,9 +1286,9 @@ namespace Is3.Islemler
 							// must add up exactly to the total.
 							var shrt = hm.Formulasy.VerBunlari;
 							if ( liste.isYokElemanBunda( ) && shrt.toplamSayiTemelOlcude <= 0m )
-								liste.Add( klYazi.noldanUlyBolmaly( enYazilar.UI_Frm_Promo_bolsun_nacePromo ) );
+								liste.Add( klYazi.noldanUlyBolmaly( enYazilar.UI_Frm_Promo_bolsun_nacePromo, true ) );
 							if ( liste.isYokElemanBunda( ) && shrt.minimumSatis_or_PromoIncrementBy < 0m )
-								liste.Add( klYazi.nolYaNoldanUlyBolmaly( enYazilar.UI_Frm_Promo_bolsun_nacedenKopelipBerilsin ) );
+								liste.Add( klYazi.nolYaNoldanUlyBolmaly( enYazilar.UI_Frm_Promo_bolsun_nacedenKopelipBerilsin, true ) );
 							if ( liste.isYokElemanBunda( ) && ( !(
 								 shrt.urns.Count > 0 ) ) )
 								liste.Add( klYazi.bosOlmamali( klYazi.inSqBrackets( enYazilar.UI_Frm_Promo_bolsunShuPromolar ) ) );

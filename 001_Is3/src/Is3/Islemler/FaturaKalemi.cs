@@ -102,7 +102,7 @@ namespace Is3.Islemler
 
 		public string sluj_SayisiEkOlc
 		{
-			get { return klYazi.Anx_SPC(YrdStrFormat.YrdStrFormat.FormatlaGenel(this.ekOlcu_Sayisi)) + Uzantilar_String.SafeString(sluj_Olc_Ana.Adi); }
+			get { return klYazi.Anx_SPC(YrdStrFormat.FormatlaGenel(this.ekOlcu_Sayisi)) + Uzantilar_String.SafeString(sluj_Olc_Ana.Adi); }
 		}
 
 		public string sluj_TemeleOrani
@@ -125,13 +125,13 @@ namespace Is3.Islemler
 		public static string sluj_fnVerTemeleOraniStringHali(string adiOlc_Ana, string adiOlc_Ek, decimal temeleOrani)
 		{
 			adiOlc_Ana = adiOlc_Ana.SafeString(); adiOlc_Ek = adiOlc_Ek.SafeString();
-			string style_str = klYazi.Anx_SPC("1") + adiOlc_Ek + OrtElz.EQUAL + klYazi.Anx_SPC(YrdStrFormat.YrdStrFormat.FormatlaGenel(temeleOrani)) + adiOlc_Ana;
+			string style_str = klYazi.Anx_SPC("1") + adiOlc_Ek + OrtElz.EQUAL + klYazi.Anx_SPC(YrdStrFormat.FormatlaGenel(temeleOrani)) + adiOlc_Ana;
 			// A ratio at or below zero shows the unknown text. Below 1 the direction is flipped so
 			// the number stays at least 1; for example, 0.5 reads as 1 base = 2 extra.
 			if (temeleOrani <= 0)
 			{ style_str = klYazi.ToYazi(enYazilar.other_category_qstMarksUnknown); }
 			else if (temeleOrani < 1)
-			{ style_str = klYazi.Anx_SPC("1") + adiOlc_Ana + OrtElz.EQUAL + klYazi.Anx_SPC(YrdStrFormat.YrdStrFormat.FormatlaGenel(1 / temeleOrani)) + adiOlc_Ek; }
+			{ style_str = klYazi.Anx_SPC("1") + adiOlc_Ana + OrtElz.EQUAL + klYazi.Anx_SPC(YrdStrFormat.FormatlaGenel(1 / temeleOrani)) + adiOlc_Ek; }
 			return style_str;
 		}
 

@@ -49,7 +49,7 @@ namespace Is3.Islemler
 				OrtElz.inProbel(OrtElz.MINUS) +
 				OrtElz.inSqBrackets(KoduTxt.SafeString()) +
 				OrtElz.PROBEL +
-				Dil.klYazi.FatTipi(Tipi);
+				Dil.klYazi.FatTipi(Tipi, false);
 
 			if (doEkleMusteriyi)
 			{
@@ -180,7 +180,7 @@ namespace Is3.Islemler
 		{
 			get
 			{
-				return Dil.klYazi.FatTipi((enFatTipi)Tipi);
+				return Dil.klYazi.FatTipi((enFatTipi)Tipi, false);
 			}
 		}
 

@@ -706,7 +706,7 @@ namespace Is3.Islemler
         bool _izin_TariheBagimsizCalisabilir = false;
         [LocalizedCategory(enYazilar.common_category_other)]
         [JsonProperty]
-        [LocalizedDisplayName(Is3.Dil.enYazilar.userPermissions_general_permission_warningNotProhibition_dateForTheCashtxInvoiceIsNotInTheAllowedRange)] public bool izin_TariheBagimsizCalisabilir
+        [LocalizedDisplayName(Is3.enYazilar.userPermissions_general_permission_warningNotProhibition_dateForTheCashtxInvoiceIsNotInTheAllowedRange)] public bool izin_TariheBagimsizCalisabilir
         {
             get { return _izin_TariheBagimsizCalisabilir; }
             set
@@ -718,7 +718,7 @@ namespace Is3.Islemler
         bool _izin_baska_OnceyeGeriye1gunIzinli = false;
         [LocalizedCategory(enYazilar.common_category_other)]
         [JsonProperty]
-        [LocalizedDisplayName(Is3.Dil.enYazilar.userPermissions_general_permission_allowYesterdayTodayTomorrowForTransactionsWhenDatePermissionIsAutomatic)] public bool izin_baska_OnceyeGeriye1gunIzinli
+        [LocalizedDisplayName(Is3.enYazilar.userPermissions_general_permission_allowYesterdayTodayTomorrowForTransactionsWhenDatePermissionIsAutomatic)] public bool izin_baska_OnceyeGeriye1gunIzinli
         {
             get { return _izin_baska_OnceyeGeriye1gunIzinli; }
             set
@@ -734,7 +734,7 @@ namespace Is3.Islemler
         long _izin_baska_KacGunOnceyleAramaYapilsin = 0;
         [LocalizedCategory(enYazilar.common_category_other)]
         [JsonProperty]
-        [LocalizedDisplayName(Is3.Dil.enYazilar.userPermissions_general_other_howManyBeforeTodayShouldStartDateBeWhenSearchingForInvoiceAndCashtx)] public long izin_baska_KacGunOnceyleAramaYapilsin
+        [LocalizedDisplayName(Is3.enYazilar.userPermissions_general_other_howManyBeforeTodayShouldStartDateBeWhenSearchingForInvoiceAndCashtx)] public long izin_baska_KacGunOnceyleAramaYapilsin
         {
             get { return _izin_baska_KacGunOnceyleAramaYapilsin; }
             set
@@ -751,7 +751,7 @@ namespace Is3.Islemler
         bool _izin_baska_RaporTekMustdeToplamlarGorunsun = false;
         [LocalizedCategory(enYazilar.common_category_other)]
         [JsonProperty]
-        [LocalizedDisplayName(Is3.Dil.enYazilar.userPermissions_general_other_allowViewingTotalsInSingleCustomersTransactionsReport)] public bool izin_baska_RaporTekMustdeToplamlarGorunsun
+        [LocalizedDisplayName(Is3.enYazilar.userPermissions_general_other_allowViewingTotalsInSingleCustomersTransactionsReport)] public bool izin_baska_RaporTekMustdeToplamlarGorunsun
         {
             get { return _izin_baska_RaporTekMustdeToplamlarGorunsun; }
             set
@@ -766,7 +766,7 @@ namespace Is3.Islemler
         /// </summary>
         bool _izin_baska_RaporHarytOstatokToplamlarGorunsun = true;
         [LocalizedCategory(enYazilar.common_category_other)]
-        [LocalizedDisplayName(Is3.Dil.enYazilar.userPermissions_general_other_allowViewingTotalsInProductsInStockReport)]
+        [LocalizedDisplayName(Is3.enYazilar.userPermissions_general_other_allowViewingTotalsInProductsInStockReport)]
         [JsonProperty]
         public bool izin_baska_RaporHarytOstatokToplamlarGorunsun
         {
@@ -781,7 +781,7 @@ namespace Is3.Islemler
         bool _izin_baska_RaporGunSonucuToplamlarGorunsun = false;
         [LocalizedCategory(enYazilar.common_category_other)]
         [JsonProperty]
-        [LocalizedDisplayName(Is3.Dil.enYazilar.userPermissions_general_other_allowViewingTotalsInSingleDayResultReport)] public bool izin_baska_RaporGunSonucuToplamlarGorunsun
+        [LocalizedDisplayName(Is3.enYazilar.userPermissions_general_other_allowViewingTotalsInSingleDayResultReport)] public bool izin_baska_RaporGunSonucuToplamlarGorunsun
         {
             get { return _izin_baska_RaporGunSonucuToplamlarGorunsun; }
             set
@@ -793,7 +793,7 @@ namespace Is3.Islemler
         bool _izin_BuTerminalinFaturalariniUrunlerinPrinterlerineGonderme = false;
         [LocalizedCategory(enYazilar.common_category_other)]
         [JsonProperty]
-        [LocalizedDisplayName(Is3.Dil.enYazilar.userPermissions_general_permission_doNotSendInvoiceToSkusPrinters)] public bool izin_BuTerminalinFaturalariniUrunlerinPrinterlerineGonderme
+        [LocalizedDisplayName(Is3.enYazilar.userPermissions_general_permission_doNotSendInvoiceToSkusPrinters)] public bool izin_BuTerminalinFaturalariniUrunlerinPrinterlerineGonderme
         {
             get { return _izin_BuTerminalinFaturalariniUrunlerinPrinterlerineGonderme; }
             set
@@ -805,7 +805,7 @@ namespace Is3.Islemler
         bool _izin_BuTerminalinFaturalariniMusterilerinPrinterlerineGoderme = false;
         [LocalizedCategory(enYazilar.common_category_other)]
         [JsonProperty]
-        [LocalizedDisplayName(Is3.Dil.enYazilar.userPermissions_general_permission_doNotSendInvoiceToCustomersPrinters)] public bool izin_BuTerminalinFaturalariniMusterilerinPrinterlerineGoderme
+        [LocalizedDisplayName(Is3.enYazilar.userPermissions_general_permission_doNotSendInvoiceToCustomersPrinters)] public bool izin_BuTerminalinFaturalariniMusterilerinPrinterlerineGoderme
         {
             get { return _izin_BuTerminalinFaturalariniMusterilerinPrinterlerineGoderme; }
             set
@@ -822,7 +822,7 @@ namespace Is3.Islemler
         bool _izin_Gorebilir_DepoDurumlarini = true;
         [LocalizedCategory(enYazilar.common_category_other)]
         [JsonProperty]
-        [LocalizedDisplayName(Is3.Dil.enYazilar.userPermissions_general_permission_canSee_skuRemaindersInDirectoryAndInvoice)] public bool izin_Gorebilir_DepoDurumlarini
+        [LocalizedDisplayName(Is3.enYazilar.userPermissions_general_permission_canSee_skuRemaindersInDirectoryAndInvoice)] public bool izin_Gorebilir_DepoDurumlarini
         {
             get { return _izin_Gorebilir_DepoDurumlarini; }
             set
@@ -835,7 +835,7 @@ namespace Is3.Islemler
         bool _izin_Gorebilir_UrunGirisleriniKartta = true;
         [LocalizedCategory(enYazilar.common_category_other)]
         [JsonProperty]
-        [LocalizedDisplayName(Is3.Dil.enYazilar.userPermissions_general_permission_canSeeOnSkuDirectory_inboundInvoices)] public bool izin_Gorebilir_UrunGirisleriniKartta
+        [LocalizedDisplayName(Is3.enYazilar.userPermissions_general_permission_canSeeOnSkuDirectory_inboundInvoices)] public bool izin_Gorebilir_UrunGirisleriniKartta
         {
             get { return _izin_Gorebilir_UrunGirisleriniKartta; }
             set
@@ -847,7 +847,7 @@ namespace Is3.Islemler
         bool _izin_Gorebilir_UrunSatislariniKartta = true;
         [LocalizedCategory(enYazilar.common_category_other)]
         [JsonProperty]
-        [LocalizedDisplayName(Is3.Dil.enYazilar.userPermissions_general_permission_canSeeOnSkuDirectory_saleInvoices)] public bool izin_Gorebilir_UrunSatislariniKartta
+        [LocalizedDisplayName(Is3.enYazilar.userPermissions_general_permission_canSeeOnSkuDirectory_saleInvoices)] public bool izin_Gorebilir_UrunSatislariniKartta
         {
             get { return _izin_Gorebilir_UrunSatislariniKartta; }
             set
@@ -861,7 +861,7 @@ namespace Is3.Islemler
         bool _izin_baska_Degistirebilir_UrunAdini = false;
         [LocalizedCategory(enYazilar.common_category_other)]
         [JsonProperty]
-        [LocalizedDisplayName(Is3.Dil.enYazilar.userPermissions_general_permission_canModify_nameOfTheSku)] public bool izin_baska_Degistirebilir_UrunAdini
+        [LocalizedDisplayName(Is3.enYazilar.userPermissions_general_permission_canModify_nameOfTheSku)] public bool izin_baska_Degistirebilir_UrunAdini
         {
             get { return _izin_baska_Degistirebilir_UrunAdini; }
             set
@@ -873,7 +873,7 @@ namespace Is3.Islemler
         bool _izin_baska_Urun_0_a_Satilabilir = false;
         [LocalizedCategory(enYazilar.common_category_other)]
         [JsonProperty]
-        [LocalizedDisplayName(Is3.Dil.enYazilar.userPermissions_general_permission_sku_canSellAt0price)] public bool izin_baska_Urun_0_a_Satilabilir
+        [LocalizedDisplayName(Is3.enYazilar.userPermissions_general_permission_sku_canSellAt0price)] public bool izin_baska_Urun_0_a_Satilabilir
         {
             get { return _izin_baska_Urun_0_a_Satilabilir; }
             set
@@ -886,7 +886,7 @@ namespace Is3.Islemler
         bool _izin_baska_Urun_0_dan_SatinAlinabilir = false;
         [LocalizedCategory(enYazilar.common_category_other)]
         [JsonProperty]
-        [LocalizedDisplayName(Is3.Dil.enYazilar.userPermissions_general_permission_sku_canBuyAt0price)] public bool izin_baska_Urun_0_dan_SatinAlinabilir
+        [LocalizedDisplayName(Is3.enYazilar.userPermissions_general_permission_sku_canBuyAt0price)] public bool izin_baska_Urun_0_dan_SatinAlinabilir
         {
             get { return _izin_baska_Urun_0_dan_SatinAlinabilir; }
             set
@@ -902,7 +902,7 @@ namespace Is3.Islemler
         bool _izinHarytGozlenendeGosmacaWalyutadakylarynEsasyWalyutadakyBahasyHemGorkezilsin = false;
         [LocalizedCategory(enYazilar.common_category_other)]
         [JsonProperty]
-        [LocalizedDisplayName(Is3.Dil.enYazilar.userPermissions_general_other_whenSearchingForSkuShowPriceInMainCurrencyIfSkuPriceNotInMainCurrency)] public bool izinHarytGozlenendeGosmacaWalyutadakylarynEsasyWalyutadakyBahasyHemGorkezilsin {
+        [LocalizedDisplayName(Is3.enYazilar.userPermissions_general_other_whenSearchingForSkuShowPriceInMainCurrencyIfSkuPriceNotInMainCurrency)] public bool izinHarytGozlenendeGosmacaWalyutadakylarynEsasyWalyutadakyBahasyHemGorkezilsin {
             get { return _izinHarytGozlenendeGosmacaWalyutadakylarynEsasyWalyutadakyBahasyHemGorkezilsin; }
             set
             {
@@ -914,7 +914,7 @@ namespace Is3.Islemler
         bool _izin_Gorebilir_MustDurumlarini = true;
         [LocalizedCategory(enYazilar.common_category_other)]
         [JsonProperty]
-        [LocalizedDisplayName(Is3.Dil.enYazilar.userPermissions_general_permission_canSee_totalBalanceOfTheCounteragentInDirectory)] public bool izin_Gorebilir_MustDurumlarini
+        [LocalizedDisplayName(Is3.enYazilar.userPermissions_general_permission_canSee_totalBalanceOfTheCounteragentInDirectory)] public bool izin_Gorebilir_MustDurumlarini
         {
             get { return _izin_Gorebilir_MustDurumlarini; }
             set
@@ -927,7 +927,7 @@ namespace Is3.Islemler
         bool _izin_baska_Degistirebilir_KAgentAdini = false;
         [LocalizedCategory(enYazilar.common_category_other)]
         [JsonProperty]
-        [LocalizedDisplayName(Is3.Dil.enYazilar.userPermissions_general_permission_canModify_nameOfTheCustomerOrEmployee)] public bool izin_baska_Degistirebilir_KAgentAdini
+        [LocalizedDisplayName(Is3.enYazilar.userPermissions_general_permission_canModify_nameOfTheCustomerOrEmployee)] public bool izin_baska_Degistirebilir_KAgentAdini
         {
             get { return _izin_baska_Degistirebilir_KAgentAdini; }
             set
@@ -939,7 +939,7 @@ namespace Is3.Islemler
         bool _izin_baska_KAgentKoduAdindanDahaOnemli = false;
         [LocalizedCategory(enYazilar.common_category_other)]
         [JsonProperty]
-        [LocalizedDisplayName(Is3.Dil.enYazilar.userPermissions_general_permission_codeOfCounteragentIsMoreImportantThanNameWhenSearching)] public bool izin_baska_KAgentKoduAdindanDahaOnemli
+        [LocalizedDisplayName(Is3.enYazilar.userPermissions_general_permission_codeOfCounteragentIsMoreImportantThanNameWhenSearching)] public bool izin_baska_KAgentKoduAdindanDahaOnemli
         {
             get { return _izin_baska_KAgentKoduAdindanDahaOnemli; }
             set
@@ -952,7 +952,7 @@ namespace Is3.Islemler
         bool _izin_baska_mustAramaOlsunMustVeIsciByDefault = false;
         [LocalizedCategory(enYazilar.common_category_other)]
         [JsonProperty]
-        [LocalizedDisplayName(Is3.Dil.enYazilar.userPermissions_general_other_whenSearchingForCustomerLookForBothCustomersAndEmployees)] public bool izin_baska_mustAramaOlsunMustVeIsciByDefault
+        [LocalizedDisplayName(Is3.enYazilar.userPermissions_general_other_whenSearchingForCustomerLookForBothCustomersAndEmployees)] public bool izin_baska_mustAramaOlsunMustVeIsciByDefault
         {
             get { return _izin_baska_mustAramaOlsunMustVeIsciByDefault; }
             set
@@ -969,7 +969,7 @@ namespace Is3.Islemler
         bool _izin_Hyperlink_Urun_GorunsunYuzdesi = true;
         [LocalizedCategory(enYazilar.userPermissions_category_skuHyperlink)]
         [JsonProperty]
-        [LocalizedDisplayName(Is3.Dil.enYazilar.userPermissions_general_permission_canSeeOnSkuDirectory_percentage)] public bool izin_Hyperlink_Urun_GorunsunYuzdesi
+        [LocalizedDisplayName(Is3.enYazilar.userPermissions_general_permission_canSeeOnSkuDirectory_percentage)] public bool izin_Hyperlink_Urun_GorunsunYuzdesi
         {
             get { return _izin_Hyperlink_Urun_GorunsunYuzdesi; }
             set
@@ -985,7 +985,7 @@ namespace Is3.Islemler
         bool _izin_Hyperlnik_Urun_GorunsinEsasyAlysBahasy = true;
         [LocalizedCategory(enYazilar.userPermissions_category_skuHyperlink)]
         [JsonProperty]
-        [LocalizedDisplayName(Is3.Dil.enYazilar.userPermissions_general_permission_hyperlink_sku_displayMainPurchasePrice)] public bool izin_Hyperlnik_Urun_GorunsinEsasyAlysBahasy
+        [LocalizedDisplayName(Is3.enYazilar.userPermissions_general_permission_hyperlink_sku_displayMainPurchasePrice)] public bool izin_Hyperlnik_Urun_GorunsinEsasyAlysBahasy
         {
             get { return _izin_Hyperlnik_Urun_GorunsinEsasyAlysBahasy; }
             set
@@ -998,7 +998,7 @@ namespace Is3.Islemler
         bool _izin_Hyperlnik_Urun_GorunsinMinimumSatysBahasy = true;
         [LocalizedCategory(enYazilar.userPermissions_category_skuHyperlink)]
         [JsonProperty]
-        [LocalizedDisplayName(Is3.Dil.enYazilar.userPermissions_general_permission_hyperlink_sku_displayMinimumSalePrice)] public bool izin_Hyperlnik_Urun_GorunsinMinimumSatysBahasy
+        [LocalizedDisplayName(Is3.enYazilar.userPermissions_general_permission_hyperlink_sku_displayMinimumSalePrice)] public bool izin_Hyperlnik_Urun_GorunsinMinimumSatysBahasy
         {
             get { return _izin_Hyperlnik_Urun_GorunsinMinimumSatysBahasy; }
             set
@@ -1010,7 +1010,7 @@ namespace Is3.Islemler
         bool _izin_Hyperlnik_Urun_GorunsinPrihodlarButtony = true;
         [LocalizedCategory(enYazilar.userPermissions_category_skuHyperlink)]
         [JsonProperty]
-        [LocalizedDisplayName(Is3.Dil.enYazilar.userPermissions_general_permission_hyperlink_sku_canSeeInboundInvoices)] public bool izin_Hyperlnik_Urun_GorunsinPrihodlarButtony
+        [LocalizedDisplayName(Is3.enYazilar.userPermissions_general_permission_hyperlink_sku_canSeeInboundInvoices)] public bool izin_Hyperlnik_Urun_GorunsinPrihodlarButtony
         {
             get { return _izin_Hyperlnik_Urun_GorunsinPrihodlarButtony; }
             set
@@ -1022,7 +1022,7 @@ namespace Is3.Islemler
         bool _izin_Hyperlnik_Urun_GorunsinSatyslarButtony = true;
         [LocalizedCategory(enYazilar.userPermissions_category_skuHyperlink)]
         [JsonProperty]
-        [LocalizedDisplayName(Is3.Dil.enYazilar.userPermissions_general_permission_hyperlink_sku_canSeeSaleInvoices)] public bool izin_Hyperlnik_Urun_GorunsinSatyslarButtony
+        [LocalizedDisplayName(Is3.enYazilar.userPermissions_general_permission_hyperlink_sku_canSeeSaleInvoices)] public bool izin_Hyperlnik_Urun_GorunsinSatyslarButtony
         {
             get { return _izin_Hyperlnik_Urun_GorunsinSatyslarButtony; }
             set
@@ -1049,7 +1049,7 @@ namespace Is3.Islemler
         bool _izin_Hyperlink_Gorebilir_Fatura = true;
         [LocalizedCategory(enYazilar.userPermissions_category_hyperlinkPreviewAllowWhat)]
         [JsonProperty]
-        [LocalizedDisplayName(Is3.Dil.enYazilar.common_invoiceSingular_generally)] public bool izin_Hyperlink_Gorebilir_Fatura {
+        [LocalizedDisplayName(Is3.enYazilar.common_invoiceSingular_generally)] public bool izin_Hyperlink_Gorebilir_Fatura {
             get { return _izin_Hyperlink_Gorebilir_Fatura; }
             set {
                 _izin_Hyperlink_Gorebilir_Fatura = value;
@@ -1059,7 +1059,7 @@ namespace Is3.Islemler
         bool _izin_Hyperlink_Gorebilir_KasaIslemi = true;
         [LocalizedCategory(enYazilar.userPermissions_category_hyperlinkPreviewAllowWhat)]
         [JsonProperty]
-        [LocalizedDisplayName(Is3.Dil.enYazilar.common_cashtxSingular_generally)] public bool izin_Hyperlink_Gorebilir_KasaIslemi {
+        [LocalizedDisplayName(Is3.enYazilar.common_cashtxSingular_generally)] public bool izin_Hyperlink_Gorebilir_KasaIslemi {
             get { return _izin_Hyperlink_Gorebilir_KasaIslemi; }
             set {
                 _izin_Hyperlink_Gorebilir_KasaIslemi = value;
@@ -1069,7 +1069,7 @@ namespace Is3.Islemler
         bool _izin_Hyperlink_Gorebilir_Terminal = true;
         [LocalizedCategory(enYazilar.userPermissions_category_hyperlinkPreviewAllowWhat)]
         [JsonProperty]
-        [LocalizedDisplayName(Is3.Dil.enYazilar.common_userSingular)] public bool izin_Hyperlink_Gorebilir_Terminal {
+        [LocalizedDisplayName(Is3.enYazilar.common_userSingular)] public bool izin_Hyperlink_Gorebilir_Terminal {
             get { return _izin_Hyperlink_Gorebilir_Terminal; }
             set {
                 _izin_Hyperlink_Gorebilir_Terminal = value;
@@ -1079,7 +1079,7 @@ namespace Is3.Islemler
         bool _izin_Hyperlink_Gorebilir_MustVeIsci = true;
         [LocalizedCategory(enYazilar.userPermissions_category_hyperlinkPreviewAllowWhat)]
         [JsonProperty]
-        [LocalizedDisplayName(Is3.Dil.enYazilar.userPermissions_general_permission_hyperlink_previewAllowCustomerAndEmployee)] public bool izin_Hyperlink_Gorebilir_MustVeIsci
+        [LocalizedDisplayName(Is3.enYazilar.userPermissions_general_permission_hyperlink_previewAllowCustomerAndEmployee)] public bool izin_Hyperlink_Gorebilir_MustVeIsci
         {
             get { return _izin_Hyperlink_Gorebilir_MustVeIsci; }
             set
@@ -1093,7 +1093,7 @@ namespace Is3.Islemler
         bool _izin_MustKarti_Hyperlink_acabilirFaturayi = true;
         [LocalizedCategory(enYazilar.userPermissions_category_counteragentHyperlink)]
         [JsonProperty]
-        [LocalizedDisplayName(Is3.Dil.enYazilar.userPermissions_general_counterAgentDirectory_allowPreviewOpening_invoice)] public bool izin_MustKarti_Hyperlink_acabilirFaturayi
+        [LocalizedDisplayName(Is3.enYazilar.userPermissions_general_counterAgentDirectory_allowPreviewOpening_invoice)] public bool izin_MustKarti_Hyperlink_acabilirFaturayi
         {
             get { return _izin_MustKarti_Hyperlink_acabilirFaturayi; }
             set
@@ -1106,7 +1106,7 @@ namespace Is3.Islemler
         bool _izin_MustKarti_Hyperlink_acabilirKasaIslemini = true;
         [LocalizedCategory(enYazilar.userPermissions_category_counteragentHyperlink)]
         [JsonProperty]
-        [LocalizedDisplayName(Is3.Dil.enYazilar.userPermissions_general_counterAgentDirectory_allowPreviewOpening_cashtx)] public bool izin_MustKarti_Hyperlink_acabilirKasaIslemini
+        [LocalizedDisplayName(Is3.enYazilar.userPermissions_general_counterAgentDirectory_allowPreviewOpening_cashtx)] public bool izin_MustKarti_Hyperlink_acabilirKasaIslemini
         {
             get { return _izin_MustKarti_Hyperlink_acabilirKasaIslemini; }
             set
@@ -1119,7 +1119,7 @@ namespace Is3.Islemler
         bool _izin_RaporHyperlink_GirisFaturalar = true;
         [LocalizedCategory(enYazilar.userPermissions_category_reportsHyperlink)]
         [JsonProperty]
-        [LocalizedDisplayName(Is3.Dil.enYazilar.common_invoiceSingular_inboundDirection)] public bool izin_RaporHyperlink_GirisFaturalar
+        [LocalizedDisplayName(Is3.enYazilar.common_invoiceSingular_inboundDirection)] public bool izin_RaporHyperlink_GirisFaturalar
         {
             get { return _izin_RaporHyperlink_GirisFaturalar; }
             set
@@ -1133,23 +1133,23 @@ namespace Is3.Islemler
         /// </summary>
         [LocalizedCategory(enYazilar.userPermissions_category_httpServer)]
         [JsonProperty]
-        [LocalizedDisplayName(Is3.Dil.enYazilar.userPermissions_general_httpServer_allowGet_remainderOf_productsInWarehouse)] public bool izin_HttpServer_Ostatok_Urun { get; set; }
+        [LocalizedDisplayName(Is3.enYazilar.userPermissions_general_httpServer_allowGet_remainderOf_productsInWarehouse)] public bool izin_HttpServer_Ostatok_Urun { get; set; }
         /// <summary>
         /// Like the flag above: HTTP permission, no change notification, false by default.
         /// </summary>
         [LocalizedCategory(enYazilar.userPermissions_category_httpServer)]
         [JsonProperty]
-        [LocalizedDisplayName(Is3.Dil.enYazilar.userPermissions_general_httpServer_allowGet_remainderOf_counteragent)] public bool izin_HttpServer_Ostatok_Must { get; set; }
+        [LocalizedDisplayName(Is3.enYazilar.userPermissions_general_httpServer_allowGet_remainderOf_counteragent)] public bool izin_HttpServer_Ostatok_Must { get; set; }
         [LocalizedCategory(enYazilar.userPermissions_category_httpServer)]
         [JsonProperty]
-        [LocalizedDisplayName(Is3.Dil.enYazilar.userPermissions_general_httpServer_allowGet_remainderOf_book)] public bool izin_HttpServer_Ostatok_Depder { get; set; }
+        [LocalizedDisplayName(Is3.enYazilar.userPermissions_general_httpServer_allowGet_remainderOf_book)] public bool izin_HttpServer_Ostatok_Depder { get; set; }
         /// <summary>
         /// Governs reading envelopes, cash transactions and invoices together through the HTTP
         /// server.
         /// </summary>
         [LocalizedCategory(enYazilar.userPermissions_category_httpServer)]
         [JsonProperty]
-        [LocalizedDisplayName(Is3.Dil.enYazilar.userPermissions_general_httpServer_allowGet_allEnvelopesCashTxsAndInvoices)] public bool izin_HttpServer_Ostatok_ZarflarHepsi { get; set; }
+        [LocalizedDisplayName(Is3.enYazilar.userPermissions_general_httpServer_allowGet_allEnvelopesCashTxsAndInvoices)] public bool izin_HttpServer_Ostatok_ZarflarHepsi { get; set; }
 
         /// <summary>
         /// The write ("Crud") permissions below follow the same rules. They are false unless set,
@@ -1157,44 +1157,44 @@ namespace Is3.Islemler
         /// </summary>
         [LocalizedCategory(enYazilar.userPermissions_category_httpServer)]
         [JsonProperty]
-        [LocalizedDisplayName(Is3.Dil.enYazilar.userPermissions_general_httpServer_allowPostSave_measureUnit)] public bool izin_HttpServer_Crud_olcu { get; set; }
+        [LocalizedDisplayName(Is3.enYazilar.userPermissions_general_httpServer_allowPostSave_measureUnit)] public bool izin_HttpServer_Crud_olcu { get; set; }
         [LocalizedCategory(enYazilar.userPermissions_category_httpServer)]
         [JsonProperty]
-        [LocalizedDisplayName(Is3.Dil.enYazilar.userPermissions_general_httpServer_allowPostSave_book)] public bool izin_HttpServer_Crud_defter { get; set; }
+        [LocalizedDisplayName(Is3.enYazilar.userPermissions_general_httpServer_allowPostSave_book)] public bool izin_HttpServer_Crud_defter { get; set; }
         [LocalizedCategory(enYazilar.userPermissions_category_httpServer)]
         [JsonProperty]
-        [LocalizedDisplayName(Is3.Dil.enYazilar.userPermissions_general_httpServer_allowPostSave_warehouse)] public bool izin_HttpServer_Crud_depo { get; set; }
+        [LocalizedDisplayName(Is3.enYazilar.userPermissions_general_httpServer_allowPostSave_warehouse)] public bool izin_HttpServer_Crud_depo { get; set; }
         [LocalizedCategory(enYazilar.userPermissions_category_httpServer)]
         [JsonProperty]
-        [LocalizedDisplayName(Is3.Dil.enYazilar.userPermissions_general_httpServer_allowPostSave_currency)] public bool izin_HttpServer_Crud_dovuz { get; set; }
+        [LocalizedDisplayName(Is3.enYazilar.userPermissions_general_httpServer_allowPostSave_currency)] public bool izin_HttpServer_Crud_dovuz { get; set; }
         [LocalizedCategory(enYazilar.userPermissions_category_httpServer)]
         [JsonProperty]
-        [LocalizedDisplayName(Is3.Dil.enYazilar.userPermissions_general_httpServer_allowPostSave_skuProduct)] public bool izin_HttpServer_Crud_urun { get; set; }
+        [LocalizedDisplayName(Is3.enYazilar.userPermissions_general_httpServer_allowPostSave_skuProduct)] public bool izin_HttpServer_Crud_urun { get; set; }
         /// <summary>
         /// The three price-update flags are separate from izin_HttpServer_Crud_urun. Granting
         /// product saving does not by itself imply any of them.
         /// </summary>
         [LocalizedCategory(enYazilar.userPermissions_category_httpServer)]
         [JsonProperty]
-        [LocalizedDisplayName(Is3.Dil.enYazilar.userPermissions_general_httpServer_allowPostUpdateSku_mainSalePrice)] public bool izin_HttpServer_Crud_urun_update_mainSalePrice { get; set; }
+        [LocalizedDisplayName(Is3.enYazilar.userPermissions_general_httpServer_allowPostUpdateSku_mainSalePrice)] public bool izin_HttpServer_Crud_urun_update_mainSalePrice { get; set; }
         [LocalizedCategory(enYazilar.userPermissions_category_httpServer)]
         [JsonProperty]
-        [LocalizedDisplayName(Is3.Dil.enYazilar.userPermissions_general_httpServer_allowPostUpdateSku_mainPurchasePrice)] public bool izin_HttpServer_Crud_urun_update_mainPurchasePrice { get; set; }
+        [LocalizedDisplayName(Is3.enYazilar.userPermissions_general_httpServer_allowPostUpdateSku_mainPurchasePrice)] public bool izin_HttpServer_Crud_urun_update_mainPurchasePrice { get; set; }
         [LocalizedCategory(enYazilar.userPermissions_category_httpServer)]
         [JsonProperty]
-        [LocalizedDisplayName(Is3.Dil.enYazilar.userPermissions_general_httpServer_allowPostUpdateSku_minimumSalePrice)] public bool izin_HttpServer_Crud_urun_update_minimumSalePrice { get; set; }
+        [LocalizedDisplayName(Is3.enYazilar.userPermissions_general_httpServer_allowPostUpdateSku_minimumSalePrice)] public bool izin_HttpServer_Crud_urun_update_minimumSalePrice { get; set; }
         [LocalizedCategory(enYazilar.userPermissions_category_httpServer)]
         [JsonProperty]
-        [LocalizedDisplayName(Is3.Dil.enYazilar.userPermissions_general_httpServer_allowPostSave_customer)] public bool izin_HttpServer_Crud_musteri { get; set; }
+        [LocalizedDisplayName(Is3.enYazilar.userPermissions_general_httpServer_allowPostSave_customer)] public bool izin_HttpServer_Crud_musteri { get; set; }
         /// <summary>
         /// Covers saving draft invoices only. Draft cash transactions have their own flag below.
         /// </summary>
         [LocalizedCategory(enYazilar.userPermissions_category_httpServer)]
         [JsonProperty]
-        [LocalizedDisplayName(Is3.Dil.enYazilar.userPermissions_general_httpServer_allowPostSave_draftInvoice)] public bool izin_HttpServer_Crud_draftInvoice { get; set; }
+        [LocalizedDisplayName(Is3.enYazilar.userPermissions_general_httpServer_allowPostSave_draftInvoice)] public bool izin_HttpServer_Crud_draftInvoice { get; set; }
         [LocalizedCategory(enYazilar.userPermissions_category_httpServer)]
         [JsonProperty]
-        [LocalizedDisplayName(Is3.Dil.enYazilar.userPermissions_general_httpServer_allowPostSave_draftCashTx)] public bool izin_HttpServer_Crud_draftCashTransaction { get; set; }
+        [LocalizedDisplayName(Is3.enYazilar.userPermissions_general_httpServer_allowPostSave_draftCashTx)] public bool izin_HttpServer_Crud_draftCashTransaction { get; set; }
 
         /// <summary>
         /// Hidden from the property grid but still serialized. Set it in code, not through the

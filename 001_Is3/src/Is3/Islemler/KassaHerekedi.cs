@@ -38,7 +38,7 @@ namespace Is3.Islemler
 				_Miktari = value;
 				OnPropertyChanged(nameof(Miktari));
 				if (!sluj_fSuppressCascadingChanges)
-					Miktar_VaranHesabA = (_Miktari * Conversion_Rate).fnRoundTheNumber(4);
+					Miktar_VaranHesabA = YrdStrFormat.fnRoundTheNumber(_Miktari * Conversion_Rate, 4);
 			}
 		}
 		decimal _Miktari;
@@ -82,7 +82,7 @@ namespace Is3.Islemler
 				_Conversion_Rate = value;
 				OnPropertyChanged(nameof(Conversion_Rate));
 				if (!sluj_fSuppressCascadingChanges)
-					Miktar_VaranHesabA = (Miktari * _Conversion_Rate).fnRoundTheNumber(4);
+					Miktar_VaranHesabA = YrdStrFormat.fnRoundTheNumber(Miktari * _Conversion_Rate, 4);
 			}
 		}
 		decimal _Conversion_Rate = 1;
@@ -133,7 +133,12 @@ namespace Is3.Islemler
 		public string Bellik
 		{
 			get { return _Bellik; }
-			set { _Bellik = value; OnPropertyChanged(nameof(Bellik)); }
+			set
+			{
+				_Bellik = value;
+				sluj_kasa_bellik_lowered = value.SafeString().ToLowerInvariant();
+				OnPropertyChanged(nameof(Bellik));
+			}
 		}
 		string _Bellik;
 
@@ -190,6 +195,43 @@ namespace Is3.Islemler
 
 			sluj_fSuppressCascadingChanges = eskiHal;
 		}
+
+		/// <summary>
+		/// The note in lower case, kept in its own column for searching.
+		/// </summary>
+		[Column, Indexed]
+		public string sluj_kasa_bellik_lowered { get; set; }
+
+		/// <summary>
+		/// One line: amount with the book's currency, date, type and customer, separated by " - ".
+		/// </summary>
+		public string fnFormatla()
+		{
+			return YrdStrFormat.ParayiFormatla(Miktari, id_defter1) +
+				OrtElz.inProbel(OrtElz.MINUS) +
+				UzantilarOrtak.FormatlaTarihi(Tarihi, triggerAutomaticDateAndTime: true) +
+				OrtElz.inProbel(OrtElz.MINUS) +
+				sluj_tipi +
+				OrtElz.inProbel(OrtElz.MINUS) +
+				KimeDegisli_Adi;
+		}
+
+		public string sluj_tipi => Dil.klYazi.KasaIslTipi(Tipi);
+		public string KimeDegisli_Adi => Kesh.Get._iSlujKAg(id_must1);
+		public string txt_MusteriYE => Kesh.Get._iSlujKAg(id_must2);
+		public string txt_hesapDan => Kesh.Get._iSlujAdi<Hesap>(id_defter1);
+		public string txt_hesabA => Kesh.Get._iSlujAdi<Hesap>(id_defter2);
+		public string txt_terminal => Kesh.Get._iSlujAdi<Terminal>(hangiTerminaldenYapildi);
+		public string FaturaKoduTxt => sluj_AitOlduguFaturaKoduTxt;
+		public string sluj_id_walyuta_defter1 => Isl_Hesap.ver_id_defterWalyutasinin(id_defter1);
+		public string sluj_adi_walyuta_defter1 => Isl_Hesap.ver_adini_defterWalyutasinin(id_defter1, true);
+		public string sluj_walyuta_from_to => Kesh.From_To_Walyuta(sluj_id_walyuta_defter1, Isl_Hesap.ver_id_defterWalyutasinin(id_defter2));
+		public string sluj_conversion_rate => sluj_isFarkliWalyutalar ? YrdStrFormat.FormatlaGenel(Conversion_Rate, 4) : OrtElz.BOSH;
+
+		/// <summary>
+		/// Total of the invoice this payment closes, as shown while grouping payments.
+		/// </summary>
+		public string sluj_topar_icin_fat_tutari { get; set; }
 
 		public KassaHerekedi()
 		{

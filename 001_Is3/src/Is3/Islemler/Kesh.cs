@@ -62,6 +62,16 @@ namespace Is3.Islemler
         /// Reads the cached types from the local database into memory on the first call, or on
         /// every call when forced.
         /// </summary>
+        /// <summary>
+        /// Refreshes, then runs the job and gives its result; a failed refresh is given instead.
+        /// </summary>
+        public static async Task<_IslemSonucu> doRefreshCache(bool doForce, Task<_IslemSonucu> sonraBunu)
+        {
+            var netije = await doRefreshCache(doForce);
+            if (netije.IsFailure || sonraBunu == null) return netije;
+            return await sonraBunu;
+        }
+
         public static Task<_IslemSonucu> doRefreshCache(bool doForce = false)
         {
             try
@@ -169,14 +179,14 @@ namespace Is3.Islemler
         }
 
         /// <summary>
-        /// Source and destination warehouses of an invoice, as text.
+        /// Source and destination warehouses of an invoice, as text: both when the invoice type has
+        /// a destination warehouse, else the source alone.
         /// </summary>
-        public static string From_To_Ambar(Fatura fat) => _fromTo<Depo>(fat.id_depo1, fat.id_depo2, descFatBu(fat).depoYA != null);
-        public static string From_To_KAgent(Fatura fat) => _fromTo<Kontragent>(fat.id_must1, fat.id_must2, fat.Tipi == enFatTipi.HERE_MUSTLER_ARASY.Degeri());
+        public static string From_To_Ambar(long fatTipi, string id_depo1, string id_depo2) => _fromTo<Depo>(id_depo1, id_depo2, Desc.GiveDescription.fnDescFat(fatTipi).depoYa != null);
+        public static string From_To_Ambar(Fatura fat) => From_To_Ambar(fat.Tipi, fat.id_depo1, fat.id_depo2);
+        public static string From_To_KAgent(KassaHerekedi kas) => _fromTo<Kontragent>(kas.id_must1, kas.id_must2, kas.Tipi == enKasIslTipi.musterilerArasi.Degeri());
         public static string From_To_Defter(KassaHerekedi kas) => _fromTo<Hesap>(kas.id_defter1, kas.id_defter2, kas.Tipi == enKasIslTipi.hesaplarArasi.Degeri());
-        public static string From_To_Walyuta(KassaHerekedi kas) => _fromTo<Walyuta>(Isl_Hesap.ver_id_defterWalyutasinin(kas.id_defter1), Isl_Hesap.ver_id_defterWalyutasinin(kas.id_defter2), kas.sluj_isFarkliWalyutalar);
-
-        static Desc.descFatura descFatBu(Fatura fat) => Desc.GiveDescription.fnDescFat(fat.Tipi);
+        public static string From_To_Walyuta(string id_walyuta1, string id_walyuta2) => _fromTo<Walyuta>(id_walyuta1, id_walyuta2, id_walyuta1 != id_walyuta2);
 
         static string _fromTo<T>(string id1, string id2, bool ikisi) where T : _TemelObje_02_Id
         {
@@ -237,9 +247,10 @@ namespace Is3.Islemler
             /// <summary>
             /// The display name of a cached record; the unknown label when it is not cached.
             /// </summary>
-            public static string _iSlujAdi<T>(string id) where T : _TemelObje_02_Id
+            public static string _iSlujAdi<T>(string id) where T : _TemelObje_02_Id => _iSlujAdi<T>(Tek<T>(id));
+
+            public static string _iSlujAdi<T>(T bu) where T : _TemelObje_02_Id
             {
-                var bu = Tek<T>(id);
                 if (bu is _I_IdAdi<string> adli) return adli.I_sluj_Adi;
                 return Dil.klYazi.ToYazi(enYazilar.other_category_qstMarksUnknown);
             }
@@ -250,7 +261,7 @@ namespace Is3.Islemler
             public static string _iSlujAdi_IzinBazli<T>(string id) where T : _TemelObje_02_Id
             {
                 if (OrtElz.wasLoggedInSuccessfully && OrtElz.terminalCur.sluj_isYasak<T>(id))
-                    return Dil.klYazi.ToYazi(enYazilar.common_forbidden);
+                    return Dil.klYazi.formatla(enYazilar.common_template_thereIsObjectForbiddenToYou, BazDbInfo.fnFriendlyNameFromCloudType(BazDbInfo.verEntityInfo<T>().CloudType, false));
                 return _iSlujAdi<T>(id);
             }
 
@@ -310,7 +321,7 @@ namespace Is3.Islemler
                 var kurs = Get.Tek<Kurs_Walyuta>(BazDbInfo.Id_For_KursWalyuta(idWalyutaFrom, idWalyutaTo));
                 if (kurs != null && kurs.RateCurrent > 0) return kurs.RateCurrent;
                 var ters = Get.Tek<Kurs_Walyuta>(BazDbInfo.Id_For_KursWalyuta(idWalyutaTo, idWalyutaFrom));
-                if (ters != null && ters.RateCurrent > 0) return (1 / ters.RateCurrent).fnRoundThe_ConversionRate();
+                if (ters != null && ters.RateCurrent > 0) return Math.Round(1 / ters.RateCurrent, 12);
                 return 1;
             }
 

@@ -17,7 +17,7 @@ public class Olcu_Birimi : _TemelObje_02_Id, _I_IdAdi<string>, _I_IdVeAdiVeKoduT
     /// <summary>
     /// metre, gram, adet, paket ve ficidir gibi...
     /// </summary>
-    [JsonProperty, _attrib_ObjeParcasi(_enParca_Objenin.common_label_name, enYazilar.common_label_name, gosterilsin: true, duzenlenebilir: true)]
+    [JsonProperty, _attrib_ObjeParcasi(_enParca_Objenin.common_label_name, enYazilar.common_label_name, true, true)]
     public string Adi
     {
         get => _Adi;
@@ -33,7 +33,7 @@ public class Olcu_Birimi : _TemelObje_02_Id, _I_IdAdi<string>, _I_IdVeAdiVeKoduT
     /// <summary>
     /// 'm', 'g', 'adet', 'pk', 'fc' ve dur gibi.
     /// </summary>
-    [JsonProperty, _attrib_ObjeParcasi(_enParca_Objenin.common_label_codeOf, enYazilar.common_label_codeOf, gosterilsin: true, duzenlenebilir: true)]
+    [JsonProperty, _attrib_ObjeParcasi(_enParca_Objenin.common_label_codeOf, enYazilar.common_label_codeOf, true, true)]
     public string KoduTxt
     {
         get => _KoduTxt;
@@ -45,7 +45,7 @@ public class Olcu_Birimi : _TemelObje_02_Id, _I_IdAdi<string>, _I_IdVeAdiVeKoduT
     }
 
     private string _Bellik;
-    [JsonProperty, _attrib_ObjeParcasi(_enParca_Objenin.common_noteSingular_generally, enYazilar.common_noteSingular_generally, gosterilsin: false, duzenlenebilir: true)]
+    [JsonProperty, _attrib_ObjeParcasi(_enParca_Objenin.common_noteSingular_generally, enYazilar.common_noteSingular_generally, false, true)]
     public string Bellik
     {
         get => _Bellik;

@@ -74,22 +74,22 @@ namespace Is3.Islemler
         /// </summary>
         [JsonProperty()]
         [_attrib_ObjeParcasi(Is3.Tipler._enParca_Objenin.terminal_ayr_izin_acilabilen_yerler, enYazilar.common_qstFromWhereCanLogIntoApp, false, false)]
-        public Izin ayrIzin_AcilabilenYerler { get { return _ayrIzin_AcilabilenYerler.fnSetArananShey(Is3.Tipler.neAraniyor.xSluj_terminalNerelerdeAcilabilir); } set { if (value != null) _ayrIzin_AcilabilenYerler = value; OnPropertyChanged("ayrIzin_AcilabilenYerler"); } }
+        public Izin ayrIzin_AcilabilenYerler { get { return _ayrIzin_AcilabilenYerler.fnSetArananShey(Is3.Islemler.neAraniyor.xSluj_terminalNerelerdeAcilabilir); } set { if (value != null) _ayrIzin_AcilabilenYerler = value; OnPropertyChanged("ayrIzin_AcilabilenYerler"); } }
         [JsonProperty()]
         [_attrib_ObjeParcasi(Is3.Tipler._enParca_Objenin.terminal_ayr_izin_urun, enYazilar.common_permissions_skuProduct, false, false)]
-        public Izin_String ayrIzin_Urun { get { return _ayrIzin_Urun.fnSetArananShey(Is3.Tipler.neAraniyor.Urun); } set { if (value != null) _ayrIzin_Urun = value; OnPropertyChanged("ayrIzin_Urun"); } }
+        public Izin_String ayrIzin_Urun { get { return _ayrIzin_Urun.fnSetArananShey(Is3.Islemler.neAraniyor.Urun); } set { if (value != null) _ayrIzin_Urun = value; OnPropertyChanged("ayrIzin_Urun"); } }
         /// <summary>
         /// Backed by _ayrIzin_Must and tagged as Musteri. The name differs from the field.
         /// </summary>
         [JsonProperty()]
         [_attrib_ObjeParcasi(Is3.Tipler._enParca_Objenin.terminal_ayr_izin_kagent, enYazilar.common_permissions_counteragent, false, false)]
-        public Izin_String ayrIzin_KAg { get { return _ayrIzin_Must.fnSetArananShey(Is3.Tipler.neAraniyor.Musteri); } set { if (value != null) _ayrIzin_Must = value; OnPropertyChanged("ayrIzin_KAg"); } }
+        public Izin_String ayrIzin_KAg { get { return _ayrIzin_Must.fnSetArananShey(Is3.Islemler.neAraniyor.Musteri); } set { if (value != null) _ayrIzin_Must = value; OnPropertyChanged("ayrIzin_KAg"); } }
         [JsonProperty()]
         [_attrib_ObjeParcasi(Is3.Tipler._enParca_Objenin.terminal_ayr_izin_depo, enYazilar.common_permissions_warehouse, false, false)]
-        public Izin_String ayrIzin_Depo { get { return _ayrIzin_Depo.fnSetArananShey(Is3.Tipler.neAraniyor.Depo); } set { if (value != null) _ayrIzin_Depo = value; OnPropertyChanged("ayrIzin_Depo"); } }
+        public Izin_String ayrIzin_Depo { get { return _ayrIzin_Depo.fnSetArananShey(Is3.Islemler.neAraniyor.Depo); } set { if (value != null) _ayrIzin_Depo = value; OnPropertyChanged("ayrIzin_Depo"); } }
         [JsonProperty()]
         [_attrib_ObjeParcasi(Is3.Tipler._enParca_Objenin.terminal_ayr_izin_defter, enYazilar.common_permissions_book, false, false)]
-        public Izin_String ayrIzin_Hesap { get { return _ayrIzin_Hesap.fnSetArananShey(Is3.Tipler.neAraniyor.Hesap); } set { if (value != null) _ayrIzin_Hesap = value; OnPropertyChanged("ayrIzin_Hesap"); } }
+        public Izin_String ayrIzin_Hesap { get { return _ayrIzin_Hesap.fnSetArananShey(Is3.Islemler.neAraniyor.Hesap); } set { if (value != null) _ayrIzin_Hesap = value; OnPropertyChanged("ayrIzin_Hesap"); } }
 
         [JsonProperty()]
         [_attrib_ObjeParcasi(Is3.Tipler._enParca_Objenin.terminal_sluj_garalama_shert, enYazilar.draftTx_autoSendToUser_titleConditionsForDraftSendToWhom, false, false)]
@@ -206,13 +206,13 @@ namespace Is3.Islemler
         public bool sluj_isYasak(Type tip, string birid)
         {
             if (tip == typeof(Urun))
-                return sluj_isYasak(birid, Is3.Tipler.neAraniyor.Urun);
+                return sluj_isYasak(birid, Is3.Islemler.neAraniyor.Urun);
             else if (tip == typeof(Kontragent))
-                return sluj_isYasak(birid, Is3.Tipler.neAraniyor.Musteri);
+                return sluj_isYasak(birid, Is3.Islemler.neAraniyor.Musteri);
             else if (tip == typeof(Hesap))
-                return sluj_isYasak(birid, Is3.Tipler.neAraniyor.Hesap);
+                return sluj_isYasak(birid, Is3.Islemler.neAraniyor.Hesap);
             else if (tip == typeof(Depo))
-                return sluj_isYasak(birid, Is3.Tipler.neAraniyor.Depo);
+                return sluj_isYasak(birid, Is3.Islemler.neAraniyor.Depo);
             return false;
         }
         public bool sluj_isYasak<T>(string birid) where T : _TemelObje_02_Id
@@ -223,7 +223,7 @@ namespace Is3.Islemler
         /// Ids rejected by OrtElz.notNoId are never forbidden, and neither are kinds not listed
         /// here. For contacts, ids accepted by OrtElz.isSlujId pass before the list is checked.
         /// </summary>
-        public bool sluj_isYasak(string birid, Is3.Tipler.neAraniyor ArananShey)
+        public bool sluj_isYasak(string birid, Is3.Islemler.neAraniyor ArananShey)
         {
             if (OrtElz.notNoId(birid))
             {

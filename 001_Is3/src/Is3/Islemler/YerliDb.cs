@@ -9,6 +9,7 @@ using static Obnero.Ortak.SqlMap;
 using System.Text.Json.Serialization;
 using Obnero;
 using Obnero.Ortak;
+using Is3.Tipler;
 using System.Threading.Tasks;
 using static Obnero.Ortak.OrtElz;
 using Newtonsoft.Json;
@@ -1445,7 +1446,7 @@ namespace Is3.Islemler
                             var johum = (enTipGaralamanyn)this.tipGaralama;
                             if (johum == enTipGaralamanyn.Faktura_Bekleyen || johum == enTipGaralamanyn.Faktura_Garalama)
                             {
-                                return Dil.klYazi.FatTipi(this.kendiTipi_fatKasa.Value);
+                                return Dil.klYazi.FatTipi(this.kendiTipi_fatKasa.Value, false);
                             }
                             else if (johum == enTipGaralamanyn.Kassa_Bekleyen || johum == enTipGaralamanyn.Kassa_Garalama)
                             {

@@ -17,22 +17,22 @@ namespace Is3
 
         public static long Degeri(object idBu) => ExtensionsTorrizo.Degeri(idBu);
 
-        public static decimal fnRoundTheNumber(decimal miktar, long decimalPlaces = 4) => miktar.fnRoundTheNumber(decimalPlaces);
+        public static decimal fnRoundTheNumber(decimal miktar, long decimalPlaces = 4) => ExtensionsTorrizo.fnRoundTheNumber(miktar, decimalPlaces);
 
-        public static decimal fnNegate(decimal miktar) => miktar.fnNegate();
+        public static decimal fnNegate(decimal miktar) => ExtensionsTorrizo.fnNegate(miktar);
 
-        public static decimal fnToPercentage(decimal amount, decimal totalAmount, long decimalPlaces = 2) => amount.fnToPercentage(totalAmount, decimalPlaces);
+        public static decimal fnToPercentage(decimal amount, decimal totalAmount, long decimalPlaces = 2) => ExtensionsTorrizo.fnToPercentage(amount, totalAmount, decimalPlaces);
 
-        public static string FormatlaGenel(decimal miktar, int sifirdanSonraRakamSayisi = 0) => miktar.FormatlaGenel(sifirdanSonraRakamSayisi);
+        public static string FormatlaGenel(decimal miktar, int sifirdanSonraRakamSayisi = 0) => ExtensionsTorrizo.FormatlaGenel(miktar, sifirdanSonraRakamSayisi);
 
-        public static string FormatlaGenel(decimal miktar, FMTS fmt) => miktar.FormatlaGenel((int)fmt);
+        public static string FormatlaGenel(decimal miktar, FMTS fmt) => ExtensionsTorrizo.FormatlaGenel(miktar, (int)fmt);
 
         /// <summary>
         /// The amount with two decimals; with a book, followed by the name of the book's currency.
         /// </summary>
         public static string ParayiFormatla(decimal miktar, string id_defter = null)
         {
-            string txt = miktar.FormatlaGenel(2);
+            string txt = ExtensionsTorrizo.FormatlaGenel(miktar, 2);
             if (id_defter == null) return txt;
             return txt + OrtElz.PROBEL + Isl_Hesap.ver_adini_defterWalyutasinin(id_defter, true);
         }
@@ -42,7 +42,7 @@ namespace Is3
         /// </summary>
         public static string WalyutanyFormatla(decimal miktar, string id_walyuta)
         {
-            return miktar.FormatlaGenel(2) + OrtElz.PROBEL + Kesh.Get._iSlujAdi<Walyuta>(id_walyuta);
+            return ExtensionsTorrizo.FormatlaGenel(miktar, 2) + OrtElz.PROBEL + Kesh.Get._iSlujAdi<Walyuta>(id_walyuta);
         }
     }
 }

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Is3.Desc;
 using static LorvoZo.Cmds;
-using Is3.Islemler.ZrfCalc;
 using Is3.Islemler.Raporlar;
 using Is3.VMler;
 using Is3.Dil;

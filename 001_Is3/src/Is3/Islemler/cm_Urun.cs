@@ -1,6 +1,5 @@
 using Is3.Dil;
 using Is3.EkObjeler;
-using Is3.Islemler.IO.Sefix;
 using Is3.Tipler;
 using Obnero.Ortak;
 using Newtonsoft.Json;

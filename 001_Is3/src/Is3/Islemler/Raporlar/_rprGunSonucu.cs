@@ -100,7 +100,7 @@ namespace Is3.Islemler.Raporlar
                 var grpBir = new BirGrup()
                 {
                     groupType = grp.Key,
-                    groupName = Dil.klYazi.FatTipi(grp.Key),
+                    groupName = Dil.klYazi.FatTipi(grp.Key, false),
                     lstGroupItems = grp.OrderBy(bir => bir.Tarihi).Cast<_OrtakFatKasa>().ToList(),
                     sluj_fatKasaYazisi = _make_group_name<Fatura>(yanlislarIsleniyor),
                     tarihBas = netije.TarihBas,
@@ -126,7 +126,7 @@ namespace Is3.Islemler.Raporlar
                         {
                             groupType = grp.Key,
                             subGrupType = altGrup.Key,
-                            groupName = UzantilarOrtak.fnRepeat(OrtElz.PROBEL, 3) + OrtElz.YILDIZ + Dil.klYazi.FatTipi(grp.Key) + OrtElz.SLASH + Dil.klYazi.FatOdemeTipi(altGrup.Key),
+                            groupName = UzantilarOrtak.fnRepeat(OrtElz.PROBEL, 3) + OrtElz.YILDIZ + Dil.klYazi.FatTipi(grp.Key, false) + OrtElz.SLASH + Dil.klYazi.FatOdemeTipi(altGrup.Key),
                             lstGroupItems = altGrup.OrderBy(bir => bir.Tarihi).Cast<_OrtakFatKasa>().ToList(),
                             sluj_fatKasaYazisi = _make_group_name<Fatura>(yanlislarIsleniyor),
                             tarihBas = netije.TarihBas,

@@ -122,7 +122,7 @@ namespace Is3.Islemler.Raporlar
       {
       get
         {
-        return klYazi.FatTipi((enFatTipi)fatTipi);
+        return klYazi.FatTipi((enFatTipi)fatTipi, false);
         }
       }
 

@@ -106,7 +106,7 @@ namespace Is3.Islemler.Raporlar
                 if(IsFatura == false)
                     return klYazi.ToYazi(enYazilar.rpr_MustIslems_KasaHareketi) + OrtElz.inProbel(OrtElz.MINUS) + klYazi.KasaIslTipi(Tipi);
                 else
-                    return klYazi.ToYazi(enYazilar.common_skuProductSingular) + OrtElz.inProbel(OrtElz.MINUS) + OrtElz.inSqBrackets(buFat.KoduTxt.SafeString()) + OrtElz.inProbel(OrtElz.MINUS) + klYazi.FatTipi(Tipi);
+                    return klYazi.ToYazi(enYazilar.common_skuProductSingular) + OrtElz.inProbel(OrtElz.MINUS) + OrtElz.inSqBrackets(buFat.KoduTxt.SafeString()) + OrtElz.inProbel(OrtElz.MINUS) + klYazi.FatTipi(Tipi, false);
             }
         }
 

@@ -43,7 +43,7 @@ namespace Is3.Islemler.Raporlar
         {
             get
             {
-                return YrdStrFormat.YrdStrFormat.WalyutanyFormatla(sluj_Fiyati_Decimal, Id_Walyuta);
+                return YrdStrFormat.WalyutanyFormatla(sluj_Fiyati_Decimal, Id_Walyuta);
             }
         }
         public decimal sluj_Fiyati_Decimal
