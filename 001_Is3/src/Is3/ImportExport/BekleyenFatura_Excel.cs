@@ -294,7 +294,7 @@ public static class BekleyenFatura_Excel
         // how TekExcelRaporu places its first column.
         var start_col = lst_.Where(bir => bir.isHeaderInfo).Min(bir => bir.column) - 1;
 
-        var rapor = new TekExcelRaporu<FaturaKalemi>(start_row, start_col);
+        var rapor = new TekExcelRaporu<FaturaKalemi>(start_row, start_col, false);
         foreach (var _ in lst_)
         {
             if (_.isHeaderInfo)

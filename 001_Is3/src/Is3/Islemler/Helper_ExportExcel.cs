@@ -339,7 +339,7 @@ namespace Is3.Islemler
                     sahypa[stat.row, stat.column, stat.row, stat.column + stat.span_columns - 1].Merge();
                 }
 
-                if (stat.hAlign != HAlign.None)
+                if (stat.hAlign != HAlign.AsIs)
                 {
                     if (stat.hAlign == HAlign.Center)
                     {
@@ -355,7 +355,7 @@ namespace Is3.Islemler
                     }
                 }
 
-                if (stat.vAlign != VAlign.None)
+                if (stat.vAlign != VAlign.AsIs)
                 {
                     if (stat.vAlign == VAlign.Bottom)
                     {

@@ -7,6 +7,7 @@ using MyCouch.Entities;
 using Newtonsoft.Json;
 
 
+using HarfRandom = UtilsTorrizo.HarfRandom;
 namespace Is3.Islemler
 {
     #region 01_Temel
@@ -29,12 +30,12 @@ namespace Is3.Islemler
 
         #endregion
 
-        public InfoOnemli() : base(genewNewId: true)
+        public InfoOnemli() : base(true)
         {
             ActiveProhibitiveTaskId = OrtElz.BOSH;
             // Identity has the form three letters, minus, three letters, minus, three letters, and
             // is new for every constructed instance, so deserialized values replace it.
-            dbIdentity = HarfRandom.verHarfleri(cnt: 3) + OrtElz.MINUS + HarfRandom.verHarfleri(cnt: 3) + OrtElz.MINUS + HarfRandom.verHarfleri(cnt: 3);
+            dbIdentity = HarfRandom.verHarfleri(3) + OrtElz.MINUS + HarfRandom.verHarfleri(3) + OrtElz.MINUS + HarfRandom.verHarfleri(3);
         }
 
         #region IMPLEMENTATIONS

@@ -235,7 +235,7 @@ namespace Is3.Islemler
             isSonuc = clsPreCheckZarf.fnInvoice_Basic(yen, true);
             if (isSonuc.IsFailure) return isSonuc;
 
-            if (typeOfMedia == _enBekleyenFaturaMediaTipi.CouchDb || typeOfMedia == _enBekleyenFaturaMediaTipi.Json)
+            if (typeOfMedia == _enBekleyenFaturaMediaTipi._Database || typeOfMedia == _enBekleyenFaturaMediaTipi.Json)
             {
                 // The creation date is stamped only once, so saving the same draft again keeps the
                 // first time.
@@ -254,7 +254,7 @@ namespace Is3.Islemler
                     harytlarJson = HelperJson.Serialize(lstHryt, true),
                 };
 
-                if (typeOfMedia == _enBekleyenFaturaMediaTipi.CouchDb)
+                if (typeOfMedia == _enBekleyenFaturaMediaTipi._Database)
                     return await Isl_Ortak.Ekle(command_origin, gf, true, null);
                 else
                 {

@@ -135,7 +135,7 @@ namespace Is3.Islemler
          {
           if (bir.yasakli_Terminal == null || !_doesThisIdPassFilter(bir.yasakli_Terminal.CachedGenelSonucListesi, OrtElz.terminalCur.Id))
           {
-           if (bir.slujFiyatTipi == enEkFiyatTipleri.TemeleSkidka)
+           if (bir.slujFiyatTipi == enEkFiyatTipleri.TemeldenAyir)
            {
             fyt_nihai = fyt_nihai.fnPercent_Subtract(bir.yuzde, (int)bir.roundToDecimals);
             olduIskoGenel = true;

@@ -133,7 +133,7 @@ namespace Is3.Islemler
         {
             // With no resolved search kind or no descriptor, the before and after states and the
             // diff list stay untouched.
-            if (bunu.aramasi_neyin == neAraniyor.Undefined) //means that this one is not found! even the Kasa and Fatura!
+            if (bunu.aramasi_neyin == neAraniyor.Belirsiz) //means that this one is not found! even the Kasa and Fatura!
             {
                 return;
             }

@@ -807,7 +807,7 @@ namespace Is3.Islemler
 
          // A field marked Serbest must not hold a service id; the user is asked to specify a real
          // customer. Service ids also skip the terminal permission check.
-         if (fieldGerekliligi == enGrk.Serbest && isSlujId(Id)) {
+         if (fieldGerekliligi == enGrk.Hokmany && isSlujId(Id)) {
             return _IslemSonucu.fnCiktiHata(Dil.klYazi.belirtiniz(absText));
          }
          if (!isSlujId(Id) && doCheckTerminalIzinlerini && !terminalCur.ayrIzin_KAg.isVarIzinBuna(Id)) {

@@ -63,20 +63,19 @@ namespace Is3.Islemler
         /// every call when forced.
         /// </summary>
         /// <summary>
-        /// Refreshes, then runs the job and gives its result; a failed refresh is given instead.
+        /// Reads the cached types from the local database into memory on the first call, or on
+        /// every call when forced; changes arriving later come in through
+        /// _Process_Gelen_RuntimeCache_InMemory. With a job given, the job's result is returned
+        /// after a successful refresh.
         /// </summary>
-        public static async Task<_IslemSonucu> doRefreshCache(bool doForce, Task<_IslemSonucu> sonraBunu)
+        public static async Task<_IslemSonucu> doRefreshCache(bool forceControl = false, Task<_IslemSonucu> sonraBunu = null,
+            bool beSilent = false, bool doShowBeklePencersini = false, bool do_RefllectTheChanges = true)
         {
-            var netije = await doRefreshCache(doForce);
-            if (netije.IsFailure || sonraBunu == null) return netije;
-            return await sonraBunu;
-        }
-
-        public static Task<_IslemSonucu> doRefreshCache(bool doForce = false)
-        {
+            _IslemSonucu netije;
+            if (doShowBeklePencersini && !beSilent) await OrtElz.OnZalsafenPlatform.fnBeklePenceresi_Start(enYazilar.server_tryingtoconnecttodatabase);
             try
             {
-                if (!sluj_WasCacheInitialized || doForce)
+                if (!sluj_WasCacheInitialized || forceControl)
                 {
                     List<YerliDb.CouchdbObjeKayitli> setirler = null;
                     YerliDb.DoDatabaseJob(dCon => setirler = YerliDb.Misc.constructCacheQuery(dCon).ToList());
@@ -86,24 +85,54 @@ namespace Is3.Islemler
                         .Select(bir => bir.slujReel_ObjeTemel)
                         .ToList();
 
+                    _atomlar.Clear();
+                    Core.dic_http_id_to_object.Clear();
+                    Core.dic_http_id_to_normal_id.Clear();
                     _Process_Gelen_RuntimeCache_InMemory(objeler);
                     OkunanSonTarih = new Ikili<string, DateTime>(YerliDb.Misc.getLastUpdateSeqGlobal(), DateTime.Now);
                     sluj_WasCacheInitialized = true;
                 }
-                return Task.FromResult(_IslemSonucu.verOlumluCevap());
+                netije = _IslemSonucu.verOlumluCevap();
+                // A local SQLite server has no continuous feed (IcinCouchDb), so its changes are
+                // read here, in batches, from the last sequence stored locally.
+                if (do_RefllectTheChanges && Helper_Couch.bagBu != null && Helper_Couch.bagBu.sluj_isSqliteServer
+                    && !OrtElz.isAppRun_Offline && !OrtElz.IsAppMode_Draft)
+                {
+                    var server = LantafenServer.getServerBu(Helper_Couch.bagBu);
+                    while (netije.IsSuccess)
+                    {
+                        var okunan = await server.tryGetChanges(YerliDb.Misc.getLastUpdateSeqGlobal(), 500);
+                        if (okunan.IsFailure) return okunan;
+                        var setirler = okunan.fnGetTag<List<MyCouch.Responses.ChangesResponse<string>.Row>>();
+                        if (setirler.isYokElemanBunda()) break;
+
+                        var liste = setirler.Select(bir => _YekeChangeFeed.fromStringOf_BulkRead(bir, false)).ToList();
+                        var hatali = liste.FirstOrDefault(bir => bir.isSuccess.IsFailure && !bir.isSuccess.sluj_isOzelDurumDevamEdilmesin);
+                        if (hatali != null) return hatali.isSuccess;
+
+                        netije = IcinCouchDb.fnProcess_GelenChanges(liste.Where(bir => bir.isSuccess.IsSuccess).ToList());
+                        YerliDb.Misc.setLastUpdateSeqGlobalForGaralama(okunan.TagHint.SafeString());
+                    }
+                }
             }
             catch (Exception exc)
             {
-                return Task.FromResult(_IslemSonucu.fnCiktiHata(exc.Message));
+                netije = _IslemSonucu.fnCiktiHata(exc.Message);
             }
+            finally
+            {
+                if (doShowBeklePencersini && !beSilent) await OrtElz.OnZalsafenPlatform.fnBeklePenceresi_Stop();
+            }
+            if (netije.IsFailure || sonraBunu == null) return netije;
+            return await sonraBunu;
         }
 
         /// <summary>
         /// Refreshes only when the cache was never read.
         /// </summary>
-        public static Task<_IslemSonucu> doLazyRefreshCache(bool doForce = false)
+        public static Task<_IslemSonucu> doLazyRefreshCache(bool forceControl = false)
         {
-            return sluj_WasCacheInitialized && !doForce ? Task.FromResult(_IslemSonucu.verOlumluCevap()) : doRefreshCache(doForce);
+            return sluj_WasCacheInitialized && !forceControl ? Task.FromResult(_IslemSonucu.verOlumluCevap()) : doRefreshCache(forceControl);
         }
 
         /// <summary>

@@ -60,7 +60,7 @@ public class Olcu_Birimi : _TemelObje_02_Id, _I_IdAdi<string>, _I_IdVeAdiVeKoduT
 
 
 
-    public Olcu_Birimi() : base(generated: true)
+    public Olcu_Birimi() : base(true)
     {
         // These assignments go through the setters, so each raises a change notification while the
         // object is still being built.

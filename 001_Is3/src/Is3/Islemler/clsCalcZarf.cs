@@ -1,6 +1,7 @@
 using Is3.Tipler;
 using Obnero.Ortak;
 
+using HarfRandom = UtilsTorrizo.HarfRandom;
 namespace Is3.Islemler
 {
     public static class clsCalcZarf

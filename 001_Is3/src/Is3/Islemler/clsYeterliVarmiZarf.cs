@@ -50,14 +50,14 @@ namespace Is3.Islemler
 
             // A document that both takes from and adds to a warehouse (a transfer in one step)
             // passes without a stock check.
-            if (depoDanAsgariEtki != Desc.enEtki.yok && depoYaAsgariEtki != Desc.enEtki.yok)
+            if (depoDanAsgariEtki != Desc.enEtki.NoChange && depoYaAsgariEtki != Desc.enEtki.NoChange)
             {
                 return _IslemSonucu.verOlumluCevap();
             }
 
             // When nothing is added to a warehouse, stock leaves the second warehouse, so the
             // check and the promo lookup below use id_depo2.
-            if (depoYaAsgariEtki == Desc.enEtki.yok)
+            if (depoYaAsgariEtki == Desc.enEtki.NoChange)
             {
                 depoKodu = lstFat.id_depo2;
                 isDepo1Etkiliyor = false;
@@ -266,7 +266,7 @@ namespace Is3.Islemler
             {
                 // An effect of yok counts as money leaving the account and Add as money arriving;
                 // any other effect leaves the running total unchanged.
-                if (depoDaEtki == Desc.enEtki.yok)
+                if (depoDaEtki == Desc.enEtki.NoChange)
                 {
                     defter1.Value -= tekKasaHarekedi.Miktari;
                 }
@@ -275,7 +275,7 @@ namespace Is3.Islemler
                     defter1.Value += tekKasaHarekedi.Miktari;
                 }
 
-                if (depoYaEtki == Desc.enEtki.yok)
+                if (depoYaEtki == Desc.enEtki.NoChange)
                 {
                     defter2.Value -= tekKasaHarekedi.Miktar_VaranHesabA;
                 }

@@ -269,7 +269,12 @@ namespace Is3.Tipler
         Admin = 1,
 	    Kassir = 2,
 	    Satici = 3,
-	    DepoIscisi = 4
+	    DepoIscisi = 4,
+	    // Terminal types the permission presets (Izin_Ana, Izin_Kasa) also name.
+	    Sarhatcy = 5,
+	    Kassa = 6,
+	    Zakaz = 7,
+	    Tb = 8
 	}
 }
 

@@ -53,7 +53,7 @@ namespace Is3.Islemler.Raporlar {
       if (Enum.IsDefined(typeof(neAraniyor), x.aramasiNeyin)) {
         neAraniyor tip = (neAraniyor)x.aramasiNeyin;
         yen.aramasiNeyin = tip;
-        if (tip != neAraniyor.Yok && tip != neAraniyor.waka) {
+        if (tip != neAraniyor.Belirsiz && tip != neAraniyor.waka) {
           yen.sluj_buNe = BazDbInfo.verDescNeAraniyor(yen.aramasiNeyin).FriendlyTypeName();
         }
       }

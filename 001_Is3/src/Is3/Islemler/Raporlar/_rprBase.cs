@@ -26,7 +26,7 @@ public class _rprBase : I_UniqueId
                 // An empty list counts as all zero, so it passes SifirOlanlar.
                 if (lstDrms.Count == 0) return true;
                 return lstDrms.Where((bir) => bir != 0m).Count() == 0;
-            case Tipler._enDurumTipiFiltre.HaichbirwosiSifirdanBashga:
+            case Tipler._enDurumTipiFiltre.FarkliOlanlarSifirdan:
                 return lstDrms.Where((bir) => bir != 0m).Count() > 0;
             default:
                 return true;
@@ -46,7 +46,7 @@ public class _rprBase : I_UniqueId
         {
             if (durum > 0m) fretdessin = true;
         }
-        else if (tipDurumFiltrenin == Tipler._enDurumTipiFiltre.HaichbirwosiSifirdanBashga)
+        else if (tipDurumFiltrenin == Tipler._enDurumTipiFiltre.FarkliOlanlarSifirdan)
         {
             if (durum != 0m) fretdessin = true;
         }
