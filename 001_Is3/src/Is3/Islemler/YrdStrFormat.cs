@@ -5,7 +5,8 @@ using UtilsTorrizo;
 namespace Is3
 {
     /// <summary>
-    /// Number, money and enum-value formatting used by cards, invoices and reports.
+    /// Number, money and enum-value formatting used by cards, invoices and reports; the decimal
+    /// helpers also serve as extension methods.
     /// </summary>
     public static class YrdStrFormat
     {
@@ -17,20 +18,20 @@ namespace Is3
 
         public static long Degeri(object idBu) => ExtensionsTorrizo.Degeri(idBu);
 
-        public static decimal fnRoundTheNumber(decimal miktar, long decimalPlaces = 4) => ExtensionsTorrizo.fnRoundTheNumber(miktar, decimalPlaces);
+        public static decimal fnRoundTheNumber(this decimal miktar, long decimalPlaces = 4) => ExtensionsTorrizo.fnRoundTheNumber(miktar, decimalPlaces);
 
-        public static decimal fnNegate(decimal miktar) => ExtensionsTorrizo.fnNegate(miktar);
+        public static decimal fnNegate(this decimal miktar) => ExtensionsTorrizo.fnNegate(miktar);
 
-        public static decimal fnToPercentage(decimal amount, decimal totalAmount, long decimalPlaces = 2) => ExtensionsTorrizo.fnToPercentage(amount, totalAmount, decimalPlaces);
+        public static decimal fnToPercentage(this decimal amount, decimal totalAmount, long decimalPlaces = 2) => ExtensionsTorrizo.fnToPercentage(amount, totalAmount, decimalPlaces);
 
-        public static string FormatlaGenel(decimal miktar, int sifirdanSonraRakamSayisi = 0) => ExtensionsTorrizo.FormatlaGenel(miktar, sifirdanSonraRakamSayisi);
+        public static string FormatlaGenel(this decimal miktar, int sifirdanSonraRakamSayisi = 0) => ExtensionsTorrizo.FormatlaGenel(miktar, sifirdanSonraRakamSayisi);
 
-        public static string FormatlaGenel(decimal miktar, FMTS fmt) => ExtensionsTorrizo.FormatlaGenel(miktar, (int)fmt);
+        public static string FormatlaGenel(this decimal miktar, FMTS fmt) => ExtensionsTorrizo.FormatlaGenel(miktar, (int)fmt);
 
         /// <summary>
         /// The amount with two decimals; with a book, followed by the name of the book's currency.
         /// </summary>
-        public static string ParayiFormatla(decimal miktar, string id_defter = null)
+        public static string ParayiFormatla(this decimal miktar, string id_defter = null)
         {
             string txt = ExtensionsTorrizo.FormatlaGenel(miktar, 2);
             if (id_defter == null) return txt;
@@ -40,7 +41,7 @@ namespace Is3
         /// <summary>
         /// The amount with two decimals followed by the currency's name.
         /// </summary>
-        public static string WalyutanyFormatla(decimal miktar, string id_walyuta)
+        public static string WalyutanyFormatla(this decimal miktar, string id_walyuta)
         {
             return ExtensionsTorrizo.FormatlaGenel(miktar, 2) + OrtElz.PROBEL + Kesh.Get._iSlujAdi<Walyuta>(id_walyuta);
         }
