@@ -2,7 +2,7 @@ using Avalonia;
 using Avalonia.Controls;
 using Avalonia.Media;
 using Avalonia.Threading;
-using Evletec.Islemler;
+using Is3.Islemler;
 using System;
 using Obnero.Ortak;
 using Avalonia.Controls.Documents;
@@ -13,7 +13,7 @@ namespace Evletec;
 /// A TextBlock whose content is rebuilt as inlines from ActualText, with the terms from SearchText
 /// shown in bold red.
 /// </summary>
-public class SearchResultTextBlock : TextBlock
+public partial class SearchResultTextBlock : TextBlock
 {
     public static readonly StyledProperty<string?> ActualTextProperty =
       AvaloniaProperty.Register<SearchResultTextBlock, string?>(nameof(ActualText), omitBindingMode: true);

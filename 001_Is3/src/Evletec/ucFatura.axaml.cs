@@ -1,9 +1,10 @@
 using Avalonia.Controls;
 using Avalonia.Controls.Templates;
 using Avalonia.Data;
-using Evletec.Islemler;
+using Evletec;
+using Is3.Islemler;
 
-namespace Evletec
+namespace Is3
 {
     public partial class ucFatura : BaseUserControl
     {
@@ -51,14 +52,12 @@ namespace Evletec
             return textBlock;
         }
     }
+}
+
+namespace Evletec
+{
     public partial class SearchResultTextBlock : Avalonia.Controls.TextBlock
     {
-        public static readonly Avalonia.StyledProperty<string?> SearchTextProperty =
-    Avalonia.AvaloniaProperty.Register<SearchResultTextBlock, string?>(nameof(SearchText));
-
-        public static readonly Avalonia.StyledProperty<string?> ActualTextProperty =
-            Avalonia.AvaloniaProperty.Register<SearchResultTextBlock, string?>(nameof(ActualText));
-
         public SearchResultTextBlock()
         {
             // Sets the starting size so an element built outside CreateSearchResultTextBlock still

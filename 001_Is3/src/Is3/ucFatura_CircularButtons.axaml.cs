@@ -26,11 +26,6 @@ public partial class ucFatura_CircularButtons : UserControl
 
     private const string QrCodePreviewGeometry = "M 2,2 H 8 V 8 H 2 Z         M 3.5,3.5 H 6.5 V 6.5 H 3.5 Z         M 4.5,4.5 H 5.5 V 5.5 H 4.5 Z         M 14,2 H 20 V 8 H 14 Z         M 15.5,3.5 H 18.5 V 6.5 H 15.5 Z         M 16.5,4.5 H 17.5 V 5.5 H 16.5 Z         M 2,14 H 8 V 20 H 2 Z         M 3.5,15.5 H 6.5 V 18.5 H 3.5 Z         M 4.5,16.5 H 5.5 V 17.5 H 4.5 Z         M 10,2 H 12 V 4 H 10 Z         M 10,6 H 12 V 8 H 10 Z         M 2,10 H 4 V 12 H 2 Z         M 6,10 H 8 V 12 H 6 Z         M 15,11 A 4.5,4.5 0 1 1 14.99,11 Z         M 15,13 A 2.5,2.5 0 1 1 14.99,13 Z         M 18,18 L 22,22 L 20.5,23.5 L 16.5,19.5 Z";
 
-    public ucFatura_CircularButtons()
-    {
-        BuildLayout();
-    }
-
     private void BuildLayout()
     {
         // Children are added in display order. Moving a block below changes the button's position
@@ -54,7 +49,7 @@ public partial class ucFatura_CircularButtons : UserControl
         var printBadged = CreateBoundBadged(CreateIconButton(btn_PrintKopyaSayisi_Click, enTorrizoWriting.PrintCopyCount, "FontEntypo", IkonFont.ep_print), "PrintKopyaSayisi");
         // The copy count badge is bound against the DataContext. The pending-invoice and draft
         // counts below are bound against the shared instance.
-        printBadged.Bind(Badged.BadgeProperty, new Binding("KopyaSayisi") { Mode = BindingMode.OneWay });
+        printBadged.Bind(Badged.BadgeProperty, new Binding("PrintKopyaSayisi") { Mode = BindingMode.OneWay });
         panel.Children.Add(CreateFullModeCell(printBadged));
 
         panel.Children.Add(CreateFullModeCell(CreateBoundBadged(CreateSummaryPrintButton(), "JemlapCapEt")));
@@ -196,7 +191,7 @@ public partial class ucFatura_CircularButtons : UserControl
         };
         // The path is resolved against the DataContext, so the fill colour follows the invoice's
         // prepare-command value through the converter.
-        colorGrid.Bind(Panel.BackgroundProperty, new Binding("Fatura.UrunHazirlaBuyrugu")
+        colorGrid.Bind(Panel.BackgroundProperty, new Binding("gecerliObje.sluj_buyruk_rengi")
         {
             Mode = BindingMode.OneWay,
             Converter = (IValueConverter)new UrunHazirlaBuyrugu_RenkCevirici().ProvideValue(null)

@@ -19,7 +19,7 @@ public partial class ucFatura_CircularButtons : UserControl
     public ucFatura_CircularButtons()
     {
         InitializeComponent();
-
+        BuildLayout();
     }
 
     /// <summary>

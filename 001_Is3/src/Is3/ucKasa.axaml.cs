@@ -22,6 +22,7 @@ public partial class ucKasa : UserControl
     public ucKasa()
     {
         InitializeComponent();
+        BuildLayout();
         // One model lives for the life of this control, and every handler reads and writes its
         // gecerliObje.
         buModel = new vmKasa();

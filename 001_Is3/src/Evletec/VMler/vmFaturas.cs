@@ -1,29 +1,17 @@
 using Flurl.Util;
-using Evletec.YeniOrtak;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Avalonia.Controls;
-using Evletec.Ortak;
-using Evletec.Dil;
-using Evletec.Islemler;
-using Evletec.YeniOrtak.Modules;
-using Evletec.KagentV2.VMler;
-using Evletec.Ortak.GlobalYardimci;
+using Is3.Dil;
+using Is3.Islemler;
 using Obnero.Ortak;
-using static Evletec.YeniOrtak.Kalemler.KalemSelectorV2;
-using Evletec.Tipler;
-using Evletec.Tipler.Yardimcilar;
-using Evletec.BarkodSihirbaziOrtak_v2.BSManager;
-using mAvi;
-using Evletec.AvaloniaX.AuxiliaryFiles;
-using Evletec.Ortak.Araclar;
-using Obnero.CagriIslemleri;
-using LorvoZo.Cmds;
+using Is3.Tipler;
+using LorvoZo;
 
-namespace Evletec.VMler;
+namespace Is3.VMler;
 
 public partial class vmFatura : vmBase
 {
