@@ -273,7 +273,7 @@ namespace Is3.VMler
             {
                 return;
             }
-            if (typeOfMedia == _enBekleyenFaturaMediaTipi.Alan)
+            if (typeOfMedia == _enBekleyenFaturaMediaTipi._Database)
             {
                 await OrtElz.NetijeyleDo(Helper_Arama.fnBasitAramaYap(neAraniyor.Fatura_BekleyenFatura), async delegate(I_Bulunanlar gzl)
                 {
