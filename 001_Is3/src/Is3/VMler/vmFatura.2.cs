@@ -25,7 +25,7 @@ public partial class vmFatura : vmBase
     {
         if (this.isPreviewMode) return;
         if (!OrtElz.izFat.izin_ArayabilirFaturalari) return;
-        I_Bulunanlar gzl = await Helper_Arama.fnBasitAramaYap(neAraniyor.Fatura, bCokluCevirilsin: true, fnOzelParDuzenle: (jenPar) =>
+        I_Bulunanlar gzl = await Helper_Arama.fnBasitAramaYap(neAraniyor.Fatura, cokluAramaYapilsin: true, fnModifyParams: (jenPar) =>
         {
             // When the current invoice already has a customer, the search is narrowed to that
             // customer's invoices.
@@ -153,7 +153,7 @@ public partial class vmFatura : vmBase
         // picked product becomes current.
         if (gecerliObje.sluj_kalems_normal.Count() == 0) return;
         List<string> listeUrunler = gecerliObje.sluj_kalems_normal.Select(bir => bir.Id_Urun).Distinct().ToList();
-        I_Bulunanlar gzl = await Helper_Arama.fnBasitAramaYap(neAraniyor.Urun, false, fnOzelParDuzenle: objPar =>
+        I_Bulunanlar gzl = await Helper_Arama.fnBasitAramaYap(neAraniyor.Urun, false, fnModifyParams: objPar =>
         {
             (objPar as AraPar_Urun).buUrunlerIcindeAramaYap = listeUrunler;
         });

@@ -540,7 +540,7 @@ namespace Is3.VMler
 
         public async Task Tiklandi_DefterSec()
         {
-            I_Bulunanlar bulunan = await Helper_Arama.fnBasitAramaYap(neAraniyor.Hesap, isSelection: false, null, null, null, null, null, null, IsSmartphoneMode);
+            I_Bulunanlar bulunan = await Helper_Arama.fnBasitAramaYap(neAraniyor.Hesap, cokluAramaYapilsin: false, null, null, null, null, null, null, IsSmartphoneMode);
             // A cancelled search or choosing the same account changes nothing.
             if (!(bulunan == null || bulunan.TekSonuc_Yen == gecerliObje.id_defter))
             {

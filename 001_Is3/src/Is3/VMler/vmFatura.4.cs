@@ -294,7 +294,7 @@ namespace Is3.VMler
                     HataBelirsiz.fnMesajEkle("VERY Unexpected. Type of the queried draft invoice is: " + tipGaralama.ToString());
                     return;
                 }
-                I_Bulunanlar arama0 = await Helper_Arama.fnBasitAramaYap(tipGaralama, false, null, null, empBayrak_forAuto_Garalama: modelBu.IsSmartphoneMode, fn_ustMenu: async (vmArama aramaModeli) =>
+                I_Bulunanlar arama0 = await Helper_Arama.fnBasitAramaYap(tipGaralama, false, null, null, isSmartphoneMode: modelBu.IsSmartphoneMode, onExtrasClick: async (vmArama aramaModeli) =>
                 {
                     var lst = new List<Helper_AnaMenu.ItemTek>();
 

@@ -562,9 +562,9 @@ namespace Is3.VMler
 			await OrtElz.NetijeyleDo(
 				Helper_Arama.fnBasitAramaYap(
 					neAraniyor.Urun,
-					bDirectIsDialog: true,
-					ozelObjeTipiKullanilcaksaBuBak: null,
-					fnHandleAdvancedDoneObject: (objPar) =>
+					cokluAramaYapilsin: true,
+					eskiAramaSonucu: null,
+					fnModifyParams: (objPar) =>
 					{
 						var adbu = (objPar as AraPar_Urun);
 						adbu.buUrunlerIcindeAramaYap = bunlarinIcindenAramaYap;
@@ -575,7 +575,7 @@ namespace Is3.VMler
 					null,
 					null,
 					fnGetFatKalemi,
-					isIslemMultipleObje: IsSmartphoneMode,
+					isSmartphoneMode: IsSmartphoneMode,
 					fnHandleObjSearchEnd,
 					fnHandleObjSearchStart)
 				, async (gzl) =>

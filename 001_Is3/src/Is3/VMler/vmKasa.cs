@@ -237,7 +237,7 @@ namespace Is3.VMler
         /// </summary>
         public static async Task<_IslemSonucu> fnGozleFaktura_FakturaTolegiUcin(KassaHerekedi kasa)
         {
-            I_Bulunanlar bulunan = await Helper_Arama.fnBasitAramaYap(neAraniyor.Fatura, false, fnOzelParDuzenle: (objPar) =>
+            I_Bulunanlar bulunan = await Helper_Arama.fnBasitAramaYap(neAraniyor.Fatura, false, fnModifyParams: (objPar) =>
             {
                 var par = objPar as AraPar_Fatura;
                 par.sadeceKapatilacakTarihiBelirtilenler = true;
