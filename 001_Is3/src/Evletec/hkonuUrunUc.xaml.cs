@@ -7,10 +7,9 @@ using Avalonia.Interactivity;
 using Avalonia.Layout;
 using Avalonia.Markup.Xaml;
 using Avalonia.Media;
-using Evletec.Ortak;
 using System;
 
-namespace Evletec
+namespace Is3
 {
     /// <summary>
     /// Interaction logic for ucUrun.xaml
@@ -19,7 +18,7 @@ namespace Evletec
     {
     }
 }
-namespace Evletec {
+namespace Is3 {
     public partial class ucUrun : Avalonia.Controls.UserControl {
 
         /// <summary>
@@ -61,14 +60,14 @@ namespace Evletec {
             var ekOlcuSecici = new bskUc_SelectSingleId
             {
                 CanDelete = false,
-                ArananShey = Evletec.Islemler.neAraniyor.OlcuBirimi,
-                SearchByMode = Evletec.Islemler.enSearchByMode.Hyperlink,
+                ArananShey = Is3.Islemler.neAraniyor.OlcuBirimi,
+                SearchByMode = Is3.Islemler.enSearchByMode.Hyperlink,
                 VerticalAlignment = VerticalAlignment.Center,
                 Width = 140
             };
             // TwoWay writes the chosen unit back to the row item, and the conversion factor beside
             // it is read against that unit.
-            ekOlcuSecici.Bind(bskUc_SelectSingleId.TapylanProperty, new Binding("OlcuBirimiId") { Mode = BindingMode.TwoWay });
+            ekOlcuSecici.Bind(bskUc_SelectSingleId.TapylanProperty, new Binding("olcuId") { Mode = BindingMode.TwoWay });
             satir.Children.Add(ekOlcuSecici);
 
             var esittir = new TextBlock
@@ -78,7 +77,7 @@ namespace Evletec {
                 Margin = new Thickness(10, 0, 10, 0),
                 FontWeight = FontWeight.Bold
             };
-            esittir.Bind(TextBlock.ForegroundProperty, new Binding { Source = Evletec.Converters.RenkCevirici.BrBlue });
+            esittir.Bind(TextBlock.ForegroundProperty, new Binding { Source = Is3.Converters.RenkCevirici.BrBlue });
             satir.Children.Add(esittir);
 
             // Minimum 0 stops a negative conversion factor from being entered, and four decimal
@@ -91,21 +90,21 @@ namespace Evletec {
                 VerticalAlignment = VerticalAlignment.Center,
                 Margin = new Thickness(0, 0, 3, 0)
             };
-            katsayi.Bind(RalleLio.WPF.Controls.NumberEditor.ValueProperty, new Binding("Katsayi") { Mode = BindingMode.TwoWay });
+            katsayi.Bind(RalleLio.WPF.Controls.NumberEditor.ValueProperty, new Binding("temeleOrani") { Mode = BindingMode.TwoWay });
             satir.Children.Add(katsayi);
 
             var esasOlcu = new bskUc_SelectSingleId
             {
-                ArananShey = Evletec.Islemler.neAraniyor.OlcuBirimi,
+                ArananShey = Is3.Islemler.neAraniyor.OlcuBirimi,
                 VerticalAlignment = VerticalAlignment.Center,
-                SearchByMode = Evletec.Islemler.enSearchByMode.None,
+                SearchByMode = Is3.Islemler.enSearchByMode.None,
                 CanDelete = false,
                 MinWidth = 70
             };
             // Every row shows the card's base unit on the right, so a row reads as extra unit =
             // factor × base unit. The binding is OneWay because the base unit is edited on the
             // card itself, never from a row.
-            esasOlcu.Bind(bskUc_SelectSingleId.TapylanProperty, new Binding("DataContext.Model.EsasOlcuBirimiId")
+            esasOlcu.Bind(bskUc_SelectSingleId.TapylanProperty, new Binding("DataContext.gecerliObje.OlcuBirimi")
             {
                 RelativeSource = UstKontrol(),
                 Mode = BindingMode.OneWay
@@ -139,7 +138,7 @@ namespace Evletec {
                 VerticalAlignment = VerticalAlignment.Center,
                 Width = 110
             };
-            miktar.Bind(RalleLio.WPF.Controls.NumberEditor.ValueProperty, new Binding("Miktar") { Mode = BindingMode.TwoWay });
+            miktar.Bind(RalleLio.WPF.Controls.NumberEditor.ValueProperty, new Binding("Value") { Mode = BindingMode.TwoWay });
             // These are set after the Value binding, unlike in the unit row.
             miktar.Minimum = 0m;
             miktar.DecimalPlaces = 4;
@@ -155,9 +154,9 @@ namespace Evletec {
             };
             // The converter turns the component's product id into the name of that product's base
             // unit, so the quantity is shown in the unit it is counted in.
-            esasOlcu.Bind(TextBlock.TextProperty, new Binding("UrunId")
+            esasOlcu.Bind(TextBlock.TextProperty, new Binding("Key")
             {
-                Converter = (IValueConverter)new Evletec.Converters.UrunEsasOlcusuCevirici().ProvideValue(null),
+                Converter = (IValueConverter)new Is3.Converters.UrunEsasOlcusuCevirici().ProvideValue(null),
                 Mode = BindingMode.OneWay
             });
             satir.Children.Add(esasOlcu);
@@ -167,12 +166,12 @@ namespace Evletec {
                 VerticalAlignment = VerticalAlignment.Center,
                 Margin = new Thickness(3, 0, 3, 0),
                 CanDelete = false,
-                SearchByMode = Evletec.Islemler.enSearchByMode.None,
-                ArananShey = Evletec.Islemler.neAraniyor.Urun
+                SearchByMode = Is3.Islemler.enSearchByMode.None,
+                ArananShey = Is3.Islemler.neAraniyor.Urun
             };
             // OneWay here means the component's product is shown but cannot be changed from the
             // row; to use a different product the row has to be deleted and added again.
-            urunSecici.Bind(bskUc_SelectSingleId.TapylanProperty, new Binding("UrunId") { Mode = BindingMode.OneWay });
+            urunSecici.Bind(bskUc_SelectSingleId.TapylanProperty, new Binding("Key") { Mode = BindingMode.OneWay });
             satir.Children.Add(urunSecici);
 
             return cerceve;
@@ -183,7 +182,7 @@ namespace Evletec {
             var genisletici = new bskUc_SkuExtender();
             // The SKU extender gets the card's preview flag and its whole view model, not the
             // template item.
-            genisletici.Bind(bskUc_SkuExtender.IsPreviewModeProperty, new Binding("DataContext.IsPreviewMode")
+            genisletici.Bind(bskUc_SkuExtender.IsPreviewModeProperty, new Binding("DataContext.isPreviewMode")
             {
                 RelativeSource = UstKontrol(),
                 Mode = BindingMode.OneWay

@@ -7,7 +7,7 @@ using Avalonia.Interactivity;
 using Avalonia.Layout;
 using Avalonia.Media;
 using Newtonsoft.Json;
-namespace Evletec
+namespace Is3
 {
   public partial class ucMust_ToptanDegistir : UserControl
   {

@@ -2,7 +2,7 @@ using Avalonia.Markup.Xaml;
 using Avalonia.Threading;
 using Avalonia.Controls;
 
-namespace Evletec
+namespace Is3
 {
     using Avalonia;
     using Avalonia.Controls;
@@ -15,11 +15,6 @@ namespace Evletec
 
     public partial class ucMust_ToptanDegistir : UserControl
     {
-        public ucMust_ToptanDegistir()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Direct plus Bubble lets the handlers catch events raised on the control itself and on
         /// its children. Since handledEventsToo is false at every use, a handler is skipped once an

@@ -2,16 +2,15 @@ using Avalonia;
 using Avalonia.Controls;
 using Avalonia.Interactivity;
 
-using Evletec.EkObjeler;
-using Evletec.Islemler;
+using Is3.EkObjeler;
+using Is3.Islemler;
 using Obnero.Ortak;
-using Evletec.UserController.Penceler;
-using Evletec.VMler;
+using Is3.VMler;
 
 using System;
 using System.Collections.Generic;
 
-namespace Evletec;
+namespace Is3;
 
 public partial class ucPromoGenel : UserControl
 {

@@ -1,4 +1,4 @@
-namespace Evletec
+namespace Is3
 {
     using System;
     using Avalonia;
@@ -10,7 +10,7 @@ namespace Evletec
     using Avalonia.Interactivity;
     using Avalonia.Layout;
     using Avalonia.Media;
-    using Evletec.Converters;
+    using Is3.Converters;
     using RalleLio.WPF.Controls;
 
     public partial class ucUrun_ToptanDegistir : UserControl

@@ -10,7 +10,7 @@ using Is3.Islemler;
 
 namespace Is3;
 
-public class bskUc_FilterExcel : UserControl
+public partial class bskUc_FilterExcel : UserControl
 {
     public MyDialogPresenter? presenter { get; set; }
     private TekFiltreModeli? modelBu => DataContext as TekFiltreModeli;
@@ -42,15 +42,5 @@ public class bskUc_FilterExcel : UserControl
     {
         modelBu?.komut_OK();
         presenter?.Close();
-    }
-
-    [GeneratedCode("Avalonia.Generators.NameGenerator.InitializeComponentCodeGenerator", "11.3.12.0")]
-    [ExcludeFromCodeCoverage]
-    public void InitializeComponent(bool loadXaml = true)
-    {
-        if (loadXaml)
-        {
-            global::Avalonia.Markup.Xaml.AvaloniaXamlLoader.Load(this);
-        }
     }
 }

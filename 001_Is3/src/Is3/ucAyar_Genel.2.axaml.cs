@@ -7,6 +7,9 @@ namespace Is3;
 
 public partial class ucAyar_Genel : UserControl
 {
+    public Avalonia.Controls.Templates.IDataTemplate DevirdeSilinecekSablonu => new Avalonia.Controls.Templates.FuncDataTemplate<object>((_, _) => DevirdeSilinecekSatirOlustur());
+    public Avalonia.Controls.Templates.IDataTemplate BarkodTeraziSablonu => new Avalonia.Controls.Templates.FuncDataTemplate<object>((_, _) => BarkodTeraziSatirOlustur());
+
     private Control DevirdeSilinecekSatirOlustur()
     {
         var grid = new Grid
@@ -35,9 +38,9 @@ public partial class ucAyar_Genel : UserControl
         // Both properties read the item's GuiID one way; the picker never writes a selection back
         // to the item.
         secici.Bind(bskUc_SelectMultipleIds.ArananSheyProperty,
-                    new Binding("GuiID") { Mode = BindingMode.OneWay });
+                    new Binding("Key") { Mode = BindingMode.OneWay });
         secici.Bind(bskUc_SelectMultipleIds.TapylanlarProperty,
-                    new Binding("GuiID") { Mode = BindingMode.OneWay });
+                    new Binding("Value") { Mode = BindingMode.OneWay });
         secici.CanSearch = false;
         secici.IsSilebilirAramaSonucu = false;
         secici.IsAutoGuiLabel = true;

@@ -13,11 +13,6 @@ namespace Is3
 {
     public partial class ucPromoGenel : UserControl
     {
-        public ucPromoGenel()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Builds a fresh row for each item; the lambda ignores the item and scope, so the row gets
         /// its values only through bindings on the inherited DataContext.
@@ -55,7 +50,7 @@ namespace Is3
             Grid.SetColumn(degerEditoru, 1);
             // TwoWay writes user edits back to Miktar; Minimum 0 and four decimal places limit
             // what the editor accepts.
-            degerEditoru.Bind(NumberEditor.ValueProperty, new Binding("Miktar", BindingMode.TwoWay));
+            degerEditoru.Bind(NumberEditor.ValueProperty, new Binding("Value", BindingMode.TwoWay));
             grid.Children.Add(degerEditoru);
 
             var urunAdi = new TextBlock
@@ -66,7 +61,7 @@ namespace Is3
             Grid.SetColumn(urunAdi, 2);
             // Shows the converted UrunId rather than a stored name, so the text follows whatever
             // the converter returns for that id.
-            urunAdi.Bind(TextBlock.TextProperty, new Binding("UrunId") { Converter = new Is3.Converters.UrunAdiCevirici() });
+            urunAdi.Bind(TextBlock.TextProperty, new Binding("Key") { Converter = new Is3.Converters.UrunAdiCevirici() });
             grid.Children.Add(urunAdi);
 
             return grid;

@@ -44,7 +44,7 @@ public partial class ucPromoGenel : UserControl
         var shertButonu = new Button { Margin = new Thickness(3, 3, 3, 3) };
         grid.Children.Add(shertButonu);
         shertButonu.Bind(Control.TagProperty, new Binding());
-        shertButonu.Bind(ContentControl.ContentProperty, new Binding("Metin") { Mode = BindingMode.OneWay });
+        shertButonu.Bind(ContentControl.ContentProperty, new Binding("sluj_adi") { Mode = BindingMode.OneWay });
         shertButonu.Click += TiklandiShert;
 
         var ekleButonu = new Button { Margin = new Thickness(3, 3, 3, 3) };
@@ -60,10 +60,10 @@ public partial class ucPromoGenel : UserControl
         // DataContext.
         operandButonu.Bind(TemplatedControl.BackgroundProperty, new Binding { Source = RenkCevirici.BrRed });
         operandButonu.Bind(Control.TagProperty, new Binding());
-        operandButonu.Bind(ContentControl.ContentProperty, new Binding("LogicalOperandSuffix") { Mode = BindingMode.OneWay });
+        operandButonu.Bind(ContentControl.ContentProperty, new Binding("sluj_logicalOperandSonrakiyle") { Mode = BindingMode.OneWay });
         operandButonu.Click += TiklandiShert_LogicalOperandSuffix;
         // The operator button is hidden whenever LogicalOperandSuffixVisible is false.
-        operandButonu.Bind(Visual.IsVisibleProperty, new Binding("LogicalOperandSuffixVisible") { Mode = BindingMode.OneWay });
+        operandButonu.Bind(Visual.IsVisibleProperty, new Binding("sluj_isVisibleAndOrSuffix") { Mode = BindingMode.OneWay });
 
         return grid;
     }
@@ -92,7 +92,7 @@ public partial class ucPromoGenel : UserControl
         miktarEditoru.Margin = new Thickness(3, 0, 3, 0);
         // TwoWay writes edits back into Miktar; Minimum 0 and four decimals keep the quantity
         // non-negative, e.g. 1.2345.
-        miktarEditoru.Bind(NumberEditor.ValueProperty, new Binding("Miktar") { Mode = BindingMode.TwoWay });
+        miktarEditoru.Bind(NumberEditor.ValueProperty, new Binding("Value") { Mode = BindingMode.TwoWay });
         miktarEditoru.Minimum = 0m;
         miktarEditoru.DecimalPlaces = 4;
 
@@ -103,7 +103,7 @@ public partial class ucPromoGenel : UserControl
         Grid.SetColumn(urunAdi, 2);
         // Only UrunId is stored on the row; the converter turns it into the displayed product
         // name.
-        urunAdi.Bind(TextBlock.TextProperty, new Binding("UrunId")
+        urunAdi.Bind(TextBlock.TextProperty, new Binding("Key")
         {
             Converter = (IValueConverter)new UrunAdiCevirici().ProvideValue(null!)
         });

@@ -16,11 +16,6 @@ namespace Is3;
 
 public partial class ucUrun_ToptanDegistir : UserControl
 {
-	public ucUrun_ToptanDegistir()
-	{
-		AvaloniaXamlLoader.Load(this);
-	}
-
 	private static Control SecimHucresiOlustur(string yol)
 	{
 		var kutu = new CheckBox { HorizontalAlignment = HorizontalAlignment.Right };
