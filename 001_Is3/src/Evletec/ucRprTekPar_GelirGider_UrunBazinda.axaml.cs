@@ -3,8 +3,6 @@ using Avalonia.Controls;
 using Avalonia.Input;
 using Avalonia.Interactivity;
 using Avalonia.Markup.Xaml;
-using Evletec.Islemler;
-using UserControls.Raporlar.ParUcler;
 
 namespace Evletec
 {

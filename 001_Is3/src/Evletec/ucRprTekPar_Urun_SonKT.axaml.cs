@@ -1,8 +1,5 @@
 using Avalonia.Controls;
 using Avalonia.Media.TextFormatting;
-using static Evletec.Islemler;
-using static Evletec.Helper_Islemler_Ekran;
-using static Evletec.Tipler.Helper_Tipler;
 
 
 namespace Evletec;

@@ -1,5 +1,4 @@
 using Avalonia.Controls;
-using Evletec.Islemler;
 namespace Evletec
 {
     public partial class ucRprTek_Par_GelirGider_GaytarylanSatyslar : UserControl

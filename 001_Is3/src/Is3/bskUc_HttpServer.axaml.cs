@@ -1,10 +1,7 @@
 using Avalonia.Controls;
 using Avalonia.Interactivity;
-using Obnero.TorrizoApi;
-using Obnero.El;
 using Obnero.Ortak;
 using Obnero.Ortak.ElMesajlari;
-using IsTorrizoProgramlari;
 using Newtonsoft.Json;
 using System;
 

@@ -1,5 +1,3 @@
-using BriraDex.Konulu;
-using BriraDex.Ortak;
 using Avalonia;
 using Avalonia.Controls;
 using Avalonia.Interactivity;

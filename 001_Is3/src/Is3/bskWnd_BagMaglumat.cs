@@ -1,8 +1,7 @@
 using Avalonia.Controls;
 using Avalonia.Interactivity;
 using Is3.Converters;
-using Is3.Desktop;
-using Is3.Islemler.YerliAyar;
+using static Is3.Islemler.YerliAyar;
 using Obnero.Ortak;
 using static Obnero.Ortak.OrtElz;
 

@@ -7,13 +7,11 @@ using Avalonia.Input;
 using Avalonia.Interactivity;
 using Avalonia.Input;
 using Avalonia.Media;
-using Is2.Main;
 using Is3.Islemler;
 using Is3.Converters;
 using Obnero.Ortak;
 using static Is3.TiplerCols;
 using Avalonia.Data;
-using Is2;
 using Avalonia.Platform;
 
 namespace Is3

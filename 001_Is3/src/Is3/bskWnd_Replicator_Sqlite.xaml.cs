@@ -8,7 +8,7 @@ using Avalonia.Media;
 using Is3.Islemler;
 using Is3.Tipler;
 using Obnero.Ortak;
-using YerliServer.Ayar;
+using static YerliServer.Ayar;
 using Is3.Dil;
 using Is3.VMler;
 

@@ -1,7 +1,6 @@
 using Avalonia.Controls;
 using Avalonia.Interactivity;
 using Is3.Islemler;
-using Is3.Printing;
 using Is3.Tipler;
 using Is3.VMler;
 using System;

@@ -10,12 +10,9 @@ using static Obnero.Ortak.OrtElz;
 using static Obnero.Sablonlar.XamlHelper.KomponentErisim;
 using static Obnero.Sablonlar.XamlHelper.GenelGorusenButonlar;
 using Is3.Islemler;
-using Obnero.RemoteDataServices;
 using Is3.Tipler;
 using Is3.Dil;
-using Is3.Sablonlar;
 using Is3.VMler;
-using Is3.Sablonlar.XamlHelper;
 using Obnero.Ortak;
 using static Is3.Islemler.YerliDb;
 

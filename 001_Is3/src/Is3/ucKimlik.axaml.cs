@@ -2,7 +2,6 @@ using Is3.Controls;
 using Is3.Dil;
 using Is3.Islemler;
 using Is3.Kimlik;
-using Is3.PublicClasslar;
 using Is3.VMler;
 using Obnero.Ortak; 
 namespace Is3;

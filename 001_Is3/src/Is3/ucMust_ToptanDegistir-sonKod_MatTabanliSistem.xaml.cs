@@ -9,7 +9,6 @@ using Avalonia.Markup.Xaml;
 using Avalonia.Media;
 using System;
 using Obnero;
-using Is3.Data7;
 using System.Text.Json;
 using Obnero.Ortak;
 

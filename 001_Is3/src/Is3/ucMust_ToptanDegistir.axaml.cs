@@ -10,11 +10,6 @@ using Avalonia.Interactivity;
 using Is3.Behaviors;
 using Is3.Dil;
 using Is3.Islemler;
-using Is3.Islemler.Ticari;
-using Is3.Menu;
-using Is3.ND;
-using Is3.ND.DBConnections;
-using Is3.ND.Uyarilar;
 using Is3.VMler;
 using Obnero.Ortak;
 

@@ -1,11 +1,8 @@
-using AppBoxDesignUno;
 using Avalonia.Controls;
 using Avalonia.Interactivity;
 using Avalonia.Media;
-using Is1.Dil;
 using Is3.Dil;
 using Is3.Islemler;
-using Is3.Urunler;
 using Is3.VMler;
 using Obnero.Ortak;
 using System;

@@ -2,7 +2,6 @@ using Avalonia.Controls;
 using Avalonia.Interactivity;
 using Avalonia.Media;
 using Avalonia.Media.TextFormatting;
-using Is3.Cihazlar;
 using Is3.Filtre;
 using Is3.Islemler;
 using Is3.VMler;

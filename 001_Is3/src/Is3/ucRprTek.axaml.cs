@@ -7,8 +7,6 @@ using Avalonia.Threading;
 using Is3.Behaviors;
 using Is3.Converters;
 using Is3.Dil;
-using Is3.Enums;
-using Is3.Interfaces;
 using Is3.Islemler;
 using Is3.Tipler;
 using Is3.VMler;
@@ -17,6 +15,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using LANTAFEN;
+using Evletec;
 using static Is3.Islemler.RaporVeFiltre;
 
 namespace Is3

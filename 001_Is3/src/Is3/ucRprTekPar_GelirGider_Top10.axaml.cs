@@ -4,8 +4,6 @@ using static Is3.Ortak2;
 using static Is3.McpServer.McpToolCatalog;
 using Serilog;
 using Is3.Islemler;
-using Is3.Kasa;
-using Is3.Modeller;
 namespace Is3
 {
     public partial class ucRprTekPar_GelirGider_Top10 : UserControl

@@ -1,6 +1,5 @@
 using Avalonia;
 using Avalonia.Controls;
-using VBen;
 
 namespace Is3
 {

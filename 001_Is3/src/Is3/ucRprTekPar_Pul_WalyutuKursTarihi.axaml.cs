@@ -4,7 +4,7 @@ using Avalonia.Data;
 using Avalonia.Interactivity;
 using System.Net.WebSockets;
 using System.Web;
-using static Is3.Islemler;
+using Is3.Islemler;
 using static Is3.GenelIslemler;
 using Avalonia.Controls;
 using Avalonia.Controls.Primitives;
@@ -12,7 +12,6 @@ using static Is3.UserControls.Raporlar.ParUcler.ucRprBakiyeDoku;
 using static Is3.Edefter.EX_DigitalOkuyucu;
 using Avalonia.Media.Imaging;
 using Avalonia.Media;
-using Is3.Edefter;
 using System.IO.Compression;
 
 namespace Is3

@@ -6,7 +6,7 @@ using Is3.Islemler.Raporlar;
 using Is3.Tipler;
 using Is3.VMler;
 using Obnero.Ortak;
-using Obnero.Ortak.HelperJson;
+using static Obnero.Ortak.HelperJson;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,7 +1,6 @@
 using Avalonia.Controls;
 using Avalonia.Media;
 using Avalonia.Threading;
-using Is3.SeffafSayfalar.System;
 using Is3.Tipler;
 using System.Runtime.CompilerServices;
 

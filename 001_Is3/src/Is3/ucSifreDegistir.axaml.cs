@@ -2,7 +2,6 @@ using Avalonia.Controls;
 using Avalonia.Markup.Xaml;
 using Is3.Islemler;
 using System;
-using VbTemaKutuphanesi;
 
 namespace Is3
     {

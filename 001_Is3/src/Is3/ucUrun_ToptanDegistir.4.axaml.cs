@@ -10,7 +10,6 @@ using Avalonia.Markup.Xaml;
 using Avalonia.Media;
 using Avalonia.Threading;
 using Is3.Converters;
-using Is3.Data.Repos;
 
 namespace Is3;
 

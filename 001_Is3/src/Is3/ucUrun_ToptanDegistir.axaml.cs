@@ -1,6 +1,4 @@
 using Is3.Behaviors;
-using Is3.BLL;
-using Is3.BLL.BosOnce;
 using Is3.Dil;
 using Is3.Islemler;
 using Is3.VMler;
@@ -16,7 +14,6 @@ using Avalonia.Interactivity;
 using Avalonia.Media.Imaging;
 using System.Data;
 
-using Is3.GridSatirYonetimi;
 using System.Data.Common;
 using Avalonia.Layout;
 using Avalonia.Data;

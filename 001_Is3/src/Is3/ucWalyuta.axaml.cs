@@ -7,7 +7,6 @@ using Avalonia.Media;
 using Avalonia.Threading;
 using Avalonia.VisualTree;
 using Is3.Islemler;
-using Is3.SecimWindowlari;
 using Is3.VMler;
 using System;
 

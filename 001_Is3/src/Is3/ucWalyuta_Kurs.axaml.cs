@@ -1,7 +1,6 @@
 using Avalonia.Controls;
 using Avalonia.Interactivity;
 using Avalonia.Markup.Xaml;
-using Is3.Desktop;
 using Is3.Islemler;
 using Is3.VMler;
 

@@ -3,7 +3,6 @@ using Is3.Dil;
 using Is3.Islemler;
 using Is3.Islemler.Raporlar;
 using Is3.Tipler;
-using Is3.Yapilandirma;
 using Obnero.Ortak;
 using Newtonsoft.Json.Linq;
 using System;

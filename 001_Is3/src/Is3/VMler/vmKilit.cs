@@ -1,7 +1,5 @@
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
-using _bak.OrtakSiniflar;
-using Is3.Arama;
 using Is3.Dil;
 using Is3.Islemler;
 using Is3.Tipler;

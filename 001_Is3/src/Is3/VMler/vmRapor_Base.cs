@@ -12,7 +12,6 @@ using Is3.AramaIslemleri;
 using Is3.Filtre;
 using Is3.Islemler;
 using Is3.Islemler.Raporlar;
-using Is3.SistemDegiskenleri;
 using Is3.Dil;
 using Is3.Tipler;
 using Obnero.Ortak;

@@ -1,7 +1,6 @@
 using Avalonia.Media;
 using Is3.Dil;
 using Is3.Islemler;
-using Is3.Islemler.Excel_Ext;
 using Is3.Islemler.Raporlar;
 using Is3.Tipler;
 using Obnero.Ortak;

@@ -1,16 +1,12 @@
 using System.Data;
 using Is3.Dil;
-using Is3.Haryd;
 using Is3.Islemler;
 using Is3.Tipler;
 using Is3.VMler;
-using Is3.Windower;
 using Obnero.Ortak;
 using Obnero.Ortak.MVVMs;
-using ishWindow._Windower;
 using Newtonsoft.Json;
 using System.Threading.Tasks;
-using Is3.Agent;
 using System.Linq;
 using Is3.Islemler.Raporlar;
 

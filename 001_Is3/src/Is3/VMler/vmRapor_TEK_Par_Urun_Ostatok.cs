@@ -4,7 +4,6 @@ using Is3.Islemler;
 using Is3.Islemler.Raporlar;
 using Is3.Tipler;
 using Obnero.Ortak;
-using Obnero.Tipler;
 using Newtonsoft.Json;
 using System;
 using System.Collections;

@@ -1,4 +1,3 @@
-using UtilsMisc;
 using System.Threading.Tasks;
 using velleza;
 using Is3.Desc;
