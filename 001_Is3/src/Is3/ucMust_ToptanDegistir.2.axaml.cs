@@ -30,7 +30,7 @@ namespace Is3
                     VerticalAlignment = VerticalAlignment.Center,
                     HorizontalAlignment = HorizontalAlignment.Stretch
                 };
-                textBox.Bind(TextBox.TextProperty, new Binding("YeniDeger1") { Mode = BindingMode.TwoWay });
+                textBox.Bind(TextBox.TextProperty, new Binding("Adres_Jay") { Mode = BindingMode.TwoWay });
                 textBox.Classes.Add("clearButton");
                 // Handlers are added in code for both Direct and Bubble routing, so the box's own
                 // Loaded and KeyDown events reach the control's handlers.
@@ -50,7 +50,7 @@ namespace Is3
                     VerticalAlignment = VerticalAlignment.Center,
                     HorizontalAlignment = HorizontalAlignment.Center
                 };
-                textBlock.Bind(TextBlock.TextProperty, new Binding("YeniDeger2") { Mode = BindingMode.OneWay });
+                textBlock.Bind(TextBlock.TextProperty, new Binding("Adres_Korpus") { Mode = BindingMode.OneWay });
                 return textBlock;
             }
 
@@ -66,7 +66,7 @@ namespace Is3
                     VerticalAlignment = VerticalAlignment.Center,
                     HorizontalAlignment = HorizontalAlignment.Stretch
                 };
-                textBox.Bind(TextBox.TextProperty, new Binding("YeniDeger2") { Mode = BindingMode.TwoWay });
+                textBox.Bind(TextBox.TextProperty, new Binding("Adres_Korpus") { Mode = BindingMode.TwoWay });
                 textBox.Classes.Add("clearButton");
                 textBox.AddHandler(Control.LoadedEvent, root.txtBoxInDataGrid_Loaded, RoutingStrategies.Direct | RoutingStrategies.Bubble);
                 textBox.AddHandler(InputElement.KeyDownEvent, root.txtBoxInDataGrid_PreviewKeyDown, RoutingStrategies.Direct | RoutingStrategies.Bubble);
@@ -83,7 +83,7 @@ namespace Is3
                     VerticalAlignment = VerticalAlignment.Center,
                     HorizontalAlignment = HorizontalAlignment.Center
                 };
-                textBlock.Bind(TextBlock.TextProperty, new Binding("YeniDeger3") { Mode = BindingMode.OneWay });
+                textBlock.Bind(TextBlock.TextProperty, new Binding("Adres_Kwartira") { Mode = BindingMode.OneWay });
                 return textBlock;
             }
 
@@ -99,7 +99,7 @@ namespace Is3
                     VerticalAlignment = VerticalAlignment.Center,
                     HorizontalAlignment = HorizontalAlignment.Stretch
                 };
-                textBox.Bind(TextBox.TextProperty, new Binding("YeniDeger3") { Mode = BindingMode.TwoWay });
+                textBox.Bind(TextBox.TextProperty, new Binding("Adres_Kwartira") { Mode = BindingMode.TwoWay });
                 textBox.Classes.Add("clearButton");
                 textBox.AddHandler(Control.LoadedEvent, root.txtBoxInDataGrid_Loaded, RoutingStrategies.Direct | RoutingStrategies.Bubble);
                 textBox.AddHandler(InputElement.KeyDownEvent, root.txtBoxInDataGrid_PreviewKeyDown, RoutingStrategies.Direct | RoutingStrategies.Bubble);
@@ -166,7 +166,7 @@ namespace Is3
                 verticalGrid.Children.Add(textBox);
                 // TopluDeger holds the single value meant for the whole column, bound TwoWay so
                 // typing updates the source.
-                textBox.Bind(TextBox.TextProperty, new Binding("TopluDeger") { Mode = BindingMode.TwoWay });
+                textBox.Bind(TextBox.TextProperty, new Binding("OzelKod1") { Mode = BindingMode.TwoWay });
                 textBox.Classes.Add("clearButton");
 
                 return verticalGrid;

@@ -18,12 +18,12 @@ public partial class ucMust_ToptanDegistir : UserControl
         public static object Build_29(IServiceProvider serviceProvider)
         {
             // The row layouts differ only in their tooltip and in which value the text box edits.
-            return BuildCopyPasteRow(serviceProvider, "2", "Deger2");
+            return BuildCopyPasteRow(serviceProvider, "2", "OzelKod2");
         }
 
         public static object Build_30(IServiceProvider serviceProvider)
         {
-            return BuildCopyPasteRow(serviceProvider, "3", "Deger3");
+            return BuildCopyPasteRow(serviceProvider, "3", "OzelKod3");
         }
 
         private static TorrizoVerticalGrid BuildCopyPasteRow(IServiceProvider serviceProvider, string tip, string textPath)

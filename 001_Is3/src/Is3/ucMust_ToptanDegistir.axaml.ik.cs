@@ -160,7 +160,7 @@ namespace Is3 {
             };
             // Must stay registered under "grdBu", the name the barcodes binding looks up.
             nameScope.Register("grdBu", grdBu);
-            grdBu.Bind(DataGrid.ItemsSourceProperty, new Binding("Items"));
+            grdBu.Bind(DataGrid.ItemsSourceProperty, new Binding("oc_Mustler"));
             contentGrid.Children.Add(grdBu);
 
             // The first column has no header, no filter id and no editing template.
