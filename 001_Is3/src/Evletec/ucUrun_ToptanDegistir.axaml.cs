@@ -75,7 +75,7 @@ namespace Is3
                 button.Bind(Control.TagProperty, new Binding());
                 // The link's text is the product name, and its Tag holds the row item for
                 // OnUrun_Link.
-                button.Bind(ContentControl.ContentProperty, new Binding("UrunAdi"));
+                button.Bind(ContentControl.ContentProperty, new Binding("Adi"));
                 return button;
             });
         }

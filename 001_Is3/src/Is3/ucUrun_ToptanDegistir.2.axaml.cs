@@ -218,7 +218,7 @@ namespace Is3
 
             var fiyatAyir = new bskUcFiyatdanAyirEkle();
             Grid.SetRow(fiyatAyir, 0);
-            fiyatAyir.Bind(DataContextProperty, new Binding("FiyatdanAyirEkle") { Mode = BindingMode.TwoWay });
+            fiyatAyir.Bind(DataContextProperty, new Binding("fiyatdanAyirEkle") { Mode = BindingMode.TwoWay });
             pane.Children.Add(fiyatAyir);
 
             var barkodPanel = new TorrizoVerticalGrid { Margin = new Thickness(3, 20, 3, 20) };
@@ -267,7 +267,7 @@ namespace Is3
                 AutoGenerateColumns = false
             };
             nameScope.Register("grdBu", grdBu);
-            grdBu.Bind(DataGrid.ItemsSourceProperty, new Binding("Urunler"));
+            grdBu.Bind(DataGrid.ItemsSourceProperty, new Binding("oc_Urunler"));
             icerik.Children.Add(grdBu);
 
             grdBu.Columns.Add(TemplateColumn((string?)null, LeadingCell));
