@@ -1,18 +1,16 @@
 using Avalonia.Media;
 using Avalonia.Media.Imaging;
-using Evletec.Dil;
-using Evletec.Islemler;
-using Evletec.Kimlik;
-using Evletec.Kontrol.Kimlik.Ortak;
-using Evletec.Serial;
-using Evletec.Tipler;
+using Is3.Dil;
+using Is3.Islemler;
+using Is3.Kimlik;
+using Is3.Tipler;
 using Obnero.Ortak;
 using Newtonsoft.Json;
 using System;
-using static Evletec.Dil.enYazilar;
+using static Is3.Dil.enYazilar;
 using static Obnero.Ortak.enStatus;
 
-namespace Evletec.VMler
+namespace Is3.VMler
 {
     [JsonObject(MemberSerialization.OptIn)]
     public class vmKimlik_Ayr_Kagyz : _TemelObje

@@ -1,18 +1,17 @@
 using Avalonia.Controls;
 using Avalonia.Media;
-using Evletec.Desc;
-using Evletec.Islemler;
-using Evletec.Kimlik;
-using Evletec.Kimlik.Visual_Content;
-using Evletec.Kontrol.Kimlik.Ortak;
-using Evletec.Tipler;
+using Is3.Desc;
+using Is3.Islemler;
+using Is3.Kimlik;
+using Is3.Kimlik.Visual_Content;
+using Is3.Tipler;
 using Obnero.Ortak;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace Evletec.VMler
+namespace Is3.VMler
 {
     [JsonObject(MemberSerialization.OptIn)]
     public class vmKimlik_Ayr_Yazi : _TemelObje
@@ -105,7 +104,7 @@ namespace Evletec.VMler
         /// Color2Hex with alpha included.
         /// </summary>
         [JsonIgnore]
-        public Color Renk { get { Color snc = Colors.Black;if (ReelRenk != OrtElz.BOSH) Color.TryParse(ReelRenk, out snc);return snc; } set { ReelRenk = Evletec.Islemler.Renk.Color2Hex(value.R, value.G, value.B, value.A); OnPropertyChanged("Renk"); _fnBilgiYaz_Renk(tbNusgawy, value); } }
+        public Color Renk { get { Color snc = Colors.Black;if (ReelRenk != OrtElz.BOSH) Color.TryParse(ReelRenk, out snc);return snc; } set { ReelRenk = Is3.Islemler.Renk.Color2Hex(value.R, value.G, value.B, value.A); OnPropertyChanged("Renk"); _fnBilgiYaz_Renk(tbNusgawy, value); } }
 
         [JsonIgnore()]
         public TextBlock tbNusgawy { get; set; }

@@ -1,15 +1,14 @@
 using Avalonia.Media;
-using Evletec.Desc;
-using Evletec.Islemler;
-using Evletec.Kimlik;
-using Evletec.Kimlik.Visual_Content;
-using Evletec.Kontrol.Kimlik.Ortak;
-using Evletec.Tipler;
+using Is3.Desc;
+using Is3.Islemler;
+using Is3.Kimlik;
+using Is3.Kimlik.Visual_Content;
+using Is3.Tipler;
 using Obnero.Ortak;
 using Newtonsoft.Json;
 using System;
 
-namespace Evletec.VMler
+namespace Is3.VMler
 {
     [JsonObject(MemberSerialization.OptIn)]
     public class vmTekIcerik : vmBase

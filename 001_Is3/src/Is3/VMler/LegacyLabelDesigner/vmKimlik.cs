@@ -9,7 +9,7 @@ using Obnero.Ortak;
 using Obnero.ExternalReporting;
 using AvaCommon;
 
-namespace Is3.VMler.LegacyLabelDesigner;
+namespace Is3.VMler;
 
 /// <summary>
 /// View model for a saved label template: project name, currency, price modifiers, the chosen
