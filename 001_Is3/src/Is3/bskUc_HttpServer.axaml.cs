@@ -1,7 +1,6 @@
 using Avalonia.Controls;
 using Avalonia.Interactivity;
 using Obnero.Ortak;
-using Obnero.Ortak.ElMesajlari;
 using Newtonsoft.Json;
 using System;
 

@@ -2,7 +2,6 @@ using Avalonia;
 using Avalonia.Controls;
 using Avalonia.Interactivity;
 using Is3.Izinler;
-using Obnero.EtsyDtPack;
 using Obnero.Ortak;
 using System;
 using System.Threading.Tasks;

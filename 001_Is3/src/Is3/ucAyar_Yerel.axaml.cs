@@ -5,7 +5,6 @@ using Flurl.Util;
 using Is3;
 using Is3.Converters;
 using Is3.Islemler;
-using Is3.Ortak;
 using Is3.Tipler;
 using Is3.VMler;
 using SkiaSharp;

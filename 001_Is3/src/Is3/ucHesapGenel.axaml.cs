@@ -1,7 +1,6 @@
 using Avalonia.Controls;
 using Avalonia.Interactivity;
 using Is3.VMler;
-using static Is3.Ortak.Ks;
 using Is3.Islemler;
 using Obnero.Ortak;
 

@@ -7,8 +7,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using static Is3.Converters.RenkCevirici;
 using static Obnero.Ortak.OrtElz;
-using static Obnero.Sablonlar.XamlHelper.KomponentErisim;
-using static Obnero.Sablonlar.XamlHelper.GenelGorusenButonlar;
 using Is3.Islemler;
 using Is3.Tipler;
 using Is3.Dil;

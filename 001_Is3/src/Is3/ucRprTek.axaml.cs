@@ -16,7 +16,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using LANTAFEN;
 using Evletec;
-using static Is3.Islemler.RaporVeFiltre;
 
 namespace Is3
 {

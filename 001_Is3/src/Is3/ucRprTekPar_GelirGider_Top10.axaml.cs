@@ -1,7 +1,4 @@
 using Avalonia.Controls;
-using static Is3.Ortak;
-using static Is3.Ortak2;
-using static Is3.McpServer.McpToolCatalog;
 using Serilog;
 using Is3.Islemler;
 namespace Is3

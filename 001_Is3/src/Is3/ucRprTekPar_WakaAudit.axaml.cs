@@ -1,9 +1,7 @@
 using Avalonia.Controls;
 using Is3.Islemler;
 using Avalonia;
-using Is3.Ortak;
 using Is3.Tipler;
-using static Is3.Islemler.Iselmek;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Reflection.Emit;

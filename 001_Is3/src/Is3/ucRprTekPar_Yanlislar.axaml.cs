@@ -2,7 +2,6 @@ using Avalonia.Controls;
 using Avalonia.Data;
 using Avalonia.Markup.Xaml;
 using Is3.Islemler;
-using Is3.Ortak;
 using Is3.Tipler;
 
 namespace Is3;

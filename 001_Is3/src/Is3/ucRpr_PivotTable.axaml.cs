@@ -2,7 +2,6 @@ using Avalonia.Controls;
 using Avalonia.Interactivity;
 
 using Obnero.Ortak.OrtElz;
-using static Is3.Islemler.ZalsafenUI;
 using Obnero.Ortak;
 
 namespace Is3;

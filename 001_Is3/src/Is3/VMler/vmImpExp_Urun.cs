@@ -14,7 +14,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
-using static Is3.Islemler.RaporOrtak;
 using static Obnero.Ortak.OrtElz;
 using static Obnero.Ortak.UzantilarOrtak;
 using static Obnero.Ortak.Uzantilar_String;

@@ -1,7 +1,7 @@
 using Is3.Islemler;
 using Is3.Tipler;
 using Obnero.Ortak;
-using Obnero.Ortak.Uzantilar;
+using static Obnero.Ortak.Uzantilar;
 using Newtonsoft.Json;
 using System;
 using System.Threading.Tasks;

@@ -1,6 +1,6 @@
 using Is3.Islemler;
 using Obnero.Ortak;
-using Obnero.Ortak.Uzantilar;
+using static Obnero.Ortak.Uzantilar;
 using Newtonsoft.Json;
 using System;
 using System.Threading.Tasks;

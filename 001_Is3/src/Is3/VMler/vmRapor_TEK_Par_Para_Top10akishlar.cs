@@ -1,7 +1,6 @@
 using Is3.Islemler;
 using Is3.Tipler;
 using Obnero.Ortak;
-using Obnero.Ortak.Tipler;
 using Newtonsoft.Json;
 using System;
 using System.Threading.Tasks;

@@ -1,7 +1,6 @@
 using Is3.Dil;
 using Is3.Islemler;
 using Obnero.Ortak;
-using Obnero.Ortak.Tipler;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 

@@ -3,7 +3,6 @@ using Is3.Islemler;
 using Is3.Islemler.Raporlar;
 using Is3.Tipler;
 using Obnero.Ortak;
-using Obnero.Ortak.Tipler;
 using Newtonsoft.Json;
 using System;
 

@@ -2,7 +2,6 @@ using Is3.Dil;
 using Is3.Islemler;
 using Is3.Islemler.Raporlar;
 using Obnero.Ortak;
-using Obnero.Ortak.Tipler;
 using Newtonsoft.Json;
 using System;
 using System.Collections;

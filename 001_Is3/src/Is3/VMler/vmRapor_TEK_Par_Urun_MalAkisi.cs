@@ -4,7 +4,6 @@ using Is3.Islemler;
 using Is3.Tipler;
 using Is3.VMler;
 using Obnero.Ortak;
-using Obnero.Ortak.MVVMs;
 using Newtonsoft.Json;
 using System.Threading.Tasks;
 using System.Linq;
