@@ -1,4 +1,3 @@
-using UtilsMisc;
 using System.Threading.Tasks;
 using velleza;
 using Is3.Desc;
@@ -10,7 +9,7 @@ using Obnero.Ortak;
 using Obnero.ExternalReporting;
 using AvaCommon;
 
-namespace Is3.VMler.LegacyLabelDesigner;
+namespace Is3.VMler;
 
 /// <summary>
 /// View model for a saved label template: project name, currency, price modifiers, the chosen
