@@ -1,4 +1,4 @@
-namespace Evletec
+namespace Is3
 {
     using System;
     using Avalonia;
@@ -10,7 +10,7 @@ namespace Evletec
     using Avalonia.Interactivity;
     using Avalonia.Layout;
     using Avalonia.Media;
-    using Evletec.Converters;
+    using Is3.Converters;
     using RalleLio.WPF.Controls;
 
     public partial class ucUrun_ToptanDegistir : UserControl
@@ -29,7 +29,7 @@ namespace Evletec
                 button.AddHandler(Button.ClickEvent, new EventHandler<RoutedEventArgs>(Tiklandi_Sil_TekKalemi), DogrudanVeKabarcik);
                 // An empty binding puts the row's whole data item in Tag, so the click handler can
                 // tell which row the button belongs to.
-                button.Bind(Control.TagProperty, new Binding());
+                button.Bind(AvaCommon.TagReplacement.TagProperty, new Binding());
                 button.Classes.Add("stilButtonDelete");
                 return button;
             });
@@ -72,10 +72,10 @@ namespace Evletec
                 button.HorizontalAlignment = HorizontalAlignment.Left;
                 button.VerticalAlignment = VerticalAlignment.Center;
                 button.AddHandler(Button.ClickEvent, new EventHandler<RoutedEventArgs>(OnUrun_Link), DogrudanVeKabarcik);
-                button.Bind(Control.TagProperty, new Binding());
+                button.Bind(AvaCommon.TagReplacement.TagProperty, new Binding());
                 // The link's text is the product name, and its Tag holds the row item for
                 // OnUrun_Link.
-                button.Bind(ContentControl.ContentProperty, new Binding("UrunAdi"));
+                button.Bind(ContentControl.ContentProperty, new Binding("Adi"));
                 return button;
             });
         }

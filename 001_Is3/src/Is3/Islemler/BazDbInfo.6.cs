@@ -1,11 +1,9 @@
-using Is3.GenEntity;
 using Is3.Islemler;
 using Is3.VMler;
 using Is3.Dil;
 using Is3.Tipler;
 using Obnero.Ortak;
 using Obnero.Ortak.Arama;
-using Obnero.Ortak.Cokokuyor;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -100,7 +98,7 @@ namespace Is3.Islemler
                     await OrtElz.OnZalsafenPlatform.MsgBox_Basit(GpsLocationObnero.ToGostermekIcin(_parsedWaka.oziWakanin));
                 }
 
-                if (_parsedWaka.aramasi_neyin != neAraniyor.yok)
+                if (_parsedWaka.aramasi_neyin != neAraniyor.Belirsiz)
                 {
                     _yenTip = _parsedWaka.sluj_desc.NetijeTipAramanin;
                     // Invoice group searches open the envelope type instead of the search's own
@@ -483,7 +481,7 @@ namespace Is3.Islemler
         public class UniqueFieldOne<T>
         {
             public Func<T, string> valueGetter { get; set; }
-            public enYazilar errorLabel { get; set; } = Tipler.enYazilar.other_category_qstMarksUnknown;
+            public enYazilar errorLabel { get; set; } = enYazilar.other_category_qstMarksUnknown;
             public bool emptyFieldAllowed { get; set; }
 
             public UniqueFieldOne()
