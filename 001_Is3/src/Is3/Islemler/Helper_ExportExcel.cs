@@ -4,6 +4,7 @@ using Is3.Dil;
 using Is3.EkObjeler;
 using Is3.Islemler.Raporlar;
 using Is3.JenerikExcelExport;
+using Evletec.JenerikExcelExport;
 using Is3.Tipler;
 using Is3.VMler;
 using Obnero.Ortak;
@@ -336,7 +337,7 @@ namespace Is3.Islemler
                     sahypa[stat.row, stat.column, stat.row, stat.column + stat.span_columns - 1].Merge();
                 }
 
-                if (stat.hAlign != HAlign.None)
+                if (stat.hAlign != HAlign.AsIs)
                 {
                     if (stat.hAlign == HAlign.Center)
                     {
@@ -352,7 +353,7 @@ namespace Is3.Islemler
                     }
                 }
 
-                if (stat.vAlign != VAlign.None)
+                if (stat.vAlign != VAlign.AsIs)
                 {
                     if (stat.vAlign == VAlign.Bottom)
                     {

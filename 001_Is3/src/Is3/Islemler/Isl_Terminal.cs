@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
-using Is3.Veri;
 using Obnero.Ortak;
 using Is3.POS;
+using Evletec.POS;
 using Is3.Islemler;
 
 namespace Is3.Islemler

@@ -1,27 +1,11 @@
-using AI4.Desc;
-using LorvoZo.Cmds;
+using static LorvoZo.Cmds;
 using Is3.Dil;
-using Is3.Section2_Satis;
 using Is3.Desc;
 using Is3.Tipler;
-using Is3.Tipler.Bas;
-using Is3.Tipler.VaryUpdates;
-using Is3.Veriler;
 using Obnero.Ortak;
-using Obnero.Ortak.AyarEntegrasyon;
-using Obnero.Ortak.HermesEntegrasyon;
-using Obnero.Ortak.IO.VeriTabanlari;
 using Obnero.Ortak.Uzantilar;
 using Obnero.Ortak.Uzantilar_String;
-using Is5.Desc.MizTipler.Desc;
-using Is5.SeriId;
-using Is5.Tipler;
-using Is5.Tipler.Aux;
-using Is5.Uzantilar;
-using Is5.Uzantilar.CouchDB;
-using Is5.Uzantilar.FromCoversion;
-using Is5.Uzantilar.HermesEntegrasyon;
-using Kesh;
+using static Is3.Islemler.Kesh;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -151,7 +135,7 @@ namespace Is3.Islemler
          {
           if (bir.yasakli_Terminal == null || !_doesThisIdPassFilter(bir.yasakli_Terminal.CachedGenelSonucListesi, OrtElz.terminalCur.Id))
           {
-           if (bir.slujFiyatTipi == enEkFiyatTipleri.TemeleSkidka)
+           if (bir.slujFiyatTipi == enEkFiyatTipleri.TemeldenAyir)
            {
             fyt_nihai = fyt_nihai.fnPercent_Subtract(bir.yuzde, (int)bir.roundToDecimals);
             olduIskoGenel = true;
