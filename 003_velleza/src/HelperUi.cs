@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Threading.Tasks;
 using UtilsTorrizo;
+using Evletec;
 
 namespace velleza;
 

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 
 using Avalonia.Controls.Shapes;
+using Path = Avalonia.Controls.Shapes.Path;
 using Avalonia.Media;
 
 using SkiaSharp;

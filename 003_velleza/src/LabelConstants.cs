@@ -73,4 +73,5 @@ public static class LabelConstants {
 	public static string srvc_field_color_component_b { get; } = "srvc_field_color_component_b";
 
 	public static string srvc_field_margins { get; } = "srvc_field_margins";
+	public static string srvc_field_barcode_fill_color { get; } = "srvc_field_barcode_fill_color";
 }

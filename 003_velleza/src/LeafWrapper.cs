@@ -16,6 +16,7 @@ using UtilsTorrizo;
 
 using velleza.Fonts;
 using velleza.Visual_Content;
+using Evletec;
 
 namespace velleza
 {

@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 
 using UtilsTorrizo;
+using Evletec;
 
 namespace velleza;
 

@@ -10,6 +10,7 @@ using Avalonia.Interactivity;
 using Avalonia.Media;
 using Is3;
 using UtilsTorrizo;
+using Evletec;
 
 
 namespace velleza

@@ -14,8 +14,8 @@ public static class _Helper_Legacy
     {
         vmConfigContent_Text c = new vmConfigContent_Text();
         c.text_align = TextAlignment.Center.Degeri();
-        if (align == enTorrizoTextAlign.LHS) c.text_align = TextAlignment.Left.Degeri();
-        else if (align == enTorrizoTextAlign.RHS) c.text_align = TextAlignment.Right.Degeri();
+        if (align == enTorrizoTextAlign.left) c.text_align = TextAlignment.Left.Degeri();
+        else if (align == enTorrizoTextAlign.right) c.text_align = TextAlignment.Right.Degeri();
         c.ReelRenk = html_color;
         c.isKoyu = is_bold;
         c.isCizgili = is_strike_through;

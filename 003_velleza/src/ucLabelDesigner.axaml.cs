@@ -112,7 +112,7 @@ namespace velleza
                         // changes, so undo restores the position the element had before this key
                         // press.
                         grk_Selection_Obj.Baba.StateManager.SnapshotBeforeChange(
-                            oldObj: grk_Selection_Obj.CopyShallow());
+                            grk_Selection_Obj.CopyShallow());
 
                         if (incX != 0)
                             grk_Selection_Obj.coordinate_left_mm += incX;

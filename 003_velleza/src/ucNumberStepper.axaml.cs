@@ -9,7 +9,6 @@ using UtilsTorrizo;
 using velleza.Presets;
 using static velleza.Presets.PresetDecimal;
 using static velleza.Presets.PresetEnum;
-using static UtilsTorrizo.AuxLocalization;
 
 
 namespace velleza;

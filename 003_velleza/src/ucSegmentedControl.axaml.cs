@@ -6,12 +6,11 @@ using UtilsTorrizo;
 using velleza.Presets;
 using static velleza.Presets.PresetDecimal;
 using static velleza.Presets.PresetEnum;
-using static UtilsTorrizo.AuxLocalization;
 using static UtilsTorrizo.ExtensionsTorrizo;
 
 namespace velleza;
 
-public class ucSegmentedControl : cyrivio.UcChooseOneOfThree
+public partial class ucSegmentedControl : cyrivio.UcChooseOneOfThree
 {
     public static readonly StyledProperty<string?> KeyOfPresetProperty =
         AvaloniaProperty.Register<ucSegmentedControl, string?>(nameof(KeyOfPreset), defaultValue: null);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UtilsTorrizo;
+using AvaCommon;
 using UtilsTorrizo.Serialization;
 
 namespace velleza;

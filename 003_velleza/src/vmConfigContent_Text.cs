@@ -7,6 +7,7 @@ using UtilsTorrizo;
 using UtilsTorrizo.Misc;
 using UtilsTorrizo.Serialization;
 using AvaCommon;
+using Evletec;
 
 namespace velleza
 {

@@ -22,6 +22,7 @@ using Avalonia.Media;
 using Avalonia.Layout;
 using AvaCommon;
 using velleza.Fonts;
+using Evletec;
 
 namespace velleza;
 

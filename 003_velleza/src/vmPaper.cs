@@ -6,6 +6,7 @@ using UtilsTorrizo;
 using UtilsTorrizo.Json;
 using UtilsTorrizo.Serialization;
 using UtilsTorrizo.Misc;
+using Evletec;
 
 namespace velleza
 	{

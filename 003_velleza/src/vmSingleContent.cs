@@ -9,6 +9,7 @@ using UtilsTorrizo;
 using UtilsTorrizo.Json;
 using UtilsTorrizo.Serialization;
 using UtilsTorrizo.Misc;
+using Evletec;
 
 namespace velleza
 	{

@@ -6,7 +6,7 @@ using cyrivio;
 using Is3;
 using RalleLio.WPF.Controls;
 
-using zalsafen_keyboard;
+using Is3.Input;
 
 namespace velleza;
 

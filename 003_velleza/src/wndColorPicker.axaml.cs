@@ -11,7 +11,7 @@ using Avalonia.Media;
 using Avalonia.Media.Immutable;
 using AvaCommon;
 using UtilsTorrizo;
-using zalsafen_keyboard;
+using Is3.Input;
 using cyrivio;
 using cyrivio.Helpers;
 using velleza.Presets;
@@ -91,7 +91,7 @@ public partial class wndColorPicker : MyDialogPresenter
 
 		OnKeyboardPreview = async e=>
 		{
-			if (e.Key == zalsafen_keyboard.Key.Enter) // Containing Ctrl or Shift does not matter
+			if (e.Key == Is3.Input.Key.Enter) // Containing Ctrl or Shift does not matter
 			{
 				e.SetWasHandled?.Invoke(true);
 				// Enter confirms with the current value, the same as the OK button.

@@ -7,7 +7,7 @@ using Avalonia.Threading;
 using Is3;
 using System;
 using Avalonia.Input;
-using zalsafen_keyboard;
+using Is3.Input;
 using cyrivio;
 
 namespace velleza
@@ -23,7 +23,7 @@ namespace velleza
         //-------------------------------------------------------------------------
         #endregion Avalonia-essentials
 
-        internal wndConfigContent_Barcode()
+        public wndConfigContent_Barcode()
         {
             InitializeComponent(true);
 
@@ -49,7 +49,7 @@ namespace velleza
 
             OnKeyboardPreview = (olay) =>
             {
-                if(olay.Key == zalsafen_keyboard.Key.Enter)
+                if(olay.Key == Is3.Input.Key.Enter)
                 {
                     // Enter goes through the same path as the OK button, so the callback runs and
                     // the dialog closes.

@@ -5,7 +5,7 @@ using Avalonia.Layout;
 using Avalonia.Markup.Xaml;
 using Avalonia.Media;
 using cyrivio.Helpers;
-using aish_keyboard;
+using Is3.Input;
 using Is3;
 using System;
 
@@ -18,7 +18,7 @@ namespace velleza
 		I_VisualContentHolder originalHolder;
 		vmSingleContent content_model;
 
-		internal wndConfigContent_BoundingBox()
+		public wndConfigContent_BoundingBox()
 		{
 			InitializeComponent();
 

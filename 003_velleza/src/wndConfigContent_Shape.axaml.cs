@@ -45,7 +45,7 @@ public partial class wndConfigContent_Shape : MyDialogPresenter
 
     OnKeyboardPreview = (olay) =>
     {
-      if (olay.Key == zalsafen_keyboard.Key.Enter)
+      if (olay.Key == Is3.Input.Key.Enter)
       {
         // The handler ignores both arguments, so nulls are accepted.
         Tiklandi_OK(null, null);

@@ -1,4 +1,4 @@
-using zalsafen_keyboard;
+using Is3.Input;
 using AvaCommon;
 using cyrivio;
 using cyrivio.Helpers;
@@ -12,6 +12,7 @@ using Is3;
 using System;
 using System.Collections.Generic;
 using UtilsTorrizo;
+using Evletec;
 
 namespace velleza
 {
@@ -55,7 +56,7 @@ namespace velleza
             {
                 // The period key acts as a shortcut for OK, and the event is marked handled so the
                 // key is not passed on to other handlers.
-                if (olay.Key == zalsafen_keyboard.Key.OemPeriod)
+                if (olay.Key == Is3.Input.Key.OemPeriod)
                 {
                     Tiklandi_OK(null, null);
                     olay.SetWasHandled(true);
@@ -86,7 +87,7 @@ namespace velleza
         private async void Tapped_FontSystem(object sender, Avalonia.Input.TappedEventArgs e)
         {
             var wnd = new wndSelectFromUniformGrid(modelBu.lstSystemFontFamilyNames, modelBu.FontAilesi, 3);
-            await wnd.ShowDialog(parent: null);
+            await wnd.ShowDialog(null);
 
             if (wnd.HasResult)
             {
@@ -100,7 +101,7 @@ namespace velleza
         private async void Tapped_FontBuiltIn(object sender, Avalonia.Input.TappedEventArgs e)
         {
             var wnd = new wndSelectFromUniformGrid(modelBu.lstBuiltInFontFamilyNames, modelBu.FontAilesi, 3);
-            await wnd.ShowDialog(parent: null);
+            await wnd.ShowDialog(null);
 
             if (wnd.HasResult)
             {
@@ -149,7 +150,7 @@ namespace velleza
 
                 // --- 2. Duplicate Check ---
                 var substitute = HelperFont.fnMyFontName(uploadedFamilyName);
-                if (substitute.Key != HelperFont.enFontSubstitute.none)
+                if (substitute.Key != HelperFont.enFontSubstitute.Fallback)
                 {
                     await HelperUi.isHaltProcessingNeeded(ProcRsltTorrizo.fnError(
                         $"Built-in Font Available. The designer already includes an optimized, compatible version ({substitute.Value}). Using built-in font instead."));

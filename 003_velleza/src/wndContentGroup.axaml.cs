@@ -2,7 +2,7 @@ using Avalonia.Interactivity;
 using Avalonia.Media;
 using Avalonia.Media.Imaging;
 using AvaCommon;
-using OrtakKeyboard;
+using Is3.Input;
 using System.Collections.Generic;
 using System.Linq;
 

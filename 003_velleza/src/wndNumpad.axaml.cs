@@ -15,7 +15,8 @@ using static UtilsTorrizo.ExtensionsTorrizo;
 using static UtilsTorrizo.ExtensionsWrapIn;
 using velleza.Presets;
 using static velleza.Helper_LabelDesigner;
-using Key = zalsafen_keyboard.Key;
+using Key = Is3.Input.Key;
+using Evletec;
 
 namespace velleza
 {

@@ -27,7 +27,7 @@ public partial class wndPaperSettings : MyDialogPresenter
         {
             switch (olay.Key)
             {
-                case zalsafen_keyboard.Key.Enter:
+                case Is3.Input.Key.Enter:
                     // Enter confirms through the same path as the Ok button, including validation.
                     Tiklandi_Ok(null, null);
                     olay.SetWasHandled(true);

@@ -14,5 +14,9 @@ public enum enOperationResultTorrizo : long
     /// </summary>
     special_forceRestart,
 
-    not_found = 801
+    not_found = 801,
+
+    UserCanceledOperation,
+    ErrIsAlreadyDone,
+    OperationFailed
 }

@@ -4,6 +4,7 @@ using Xunit;
 
 namespace branerel.Tests;
 
+[Collection("Languages")]
 public class LocalizationTests
 {
     [Fact]

@@ -67,10 +67,10 @@ public static class ResimIsle
     {
         // Scale factor that brings the longer side to max_side_length, e.g. 400x200 with max 100
         // gives 4, so 100x50. Images smaller than the limit are enlarged.
-        double deductor = (double)bunu.Size.Width / (double)max_side_length;
-        if (bunu.Size.Height > bunu.Size.Width) deductor = (double)bunu.Size.Height / (double)max_side_length;
-        int new_width = (int)(bunu.Size.Width / deductor);
-        int new_height = (int)(bunu.Size.Height / deductor);
+        double deductor = (double)bunu.Size().Width / (double)max_side_length;
+        if (bunu.Size().Height > bunu.Size().Width) deductor = (double)bunu.Size().Height / (double)max_side_length;
+        int new_width = (int)(bunu.Size().Width / deductor);
+        int new_height = (int)(bunu.Size().Height / deductor);
         bunu.Mutate(i => i.Resize(new_width, new_height));
     }
     public static MemoryStream ver_memStreamHalini(this Bitmap imageIn)
@@ -102,11 +102,11 @@ public static class ResimIsle
             if (bitmap.Height > bitmap.Width) deductor = (double)bitmap.Height / (double)max_side_length;
             int new_width = (int)(bitmap.Width / deductor);
             int new_height = (int)(bitmap.Height / deductor);
-            SKSamplingOptions dekho = new SKSamplingOptions(SKFilterMode.Linear, SKMipmapMode.Linear);
+            SKFilterQuality dekho = SKFilterQuality.Medium;
             // Cubic sampling is chosen only when the new size is larger than the source, which
             // cannot happen in this branch because both sides already exceed the limit.
             if (new_width > bitmap.Width || new_height > bitmap.Height) {
-                dekho = new SKSamplingOptions(SKCubicResampler.Mitchell);
+                dekho = SKFilterQuality.High;
             }
             bitmap = bitmap.Resize(new SKImageInfo(new_width, new_height), dekho);
             // Encoded at quality 100; the returned stream is left positioned at its end.

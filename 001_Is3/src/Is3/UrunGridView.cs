@@ -1,6 +1,6 @@
 using Avalonia;
 using Avalonia.Controls;
-using Is3.Filtre;
+using Evletec.Filtre;
 
 namespace Is3
 {

@@ -46,6 +46,9 @@ namespace LANTAFEN
             // text has a value even if the chosen language is missing a key.
             _klYazi_Inner.dicCurrentLanguage = _klYazi_Inner.dicFallbackLanguage;
             klYazi.fnSetCurrentLanguage();
+            // The label designer's texts (PriroTo) load the same way and follow the same language.
+            PriroTo.clWritingTorrizo.Init();
+            cyrivio.Helpers.DlgUtils.fnGetCurrentLang = () => klYazi.CurrentLang;
 
             fnCreateMissingDirectories();
 

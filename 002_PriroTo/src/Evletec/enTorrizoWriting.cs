@@ -2664,4 +2664,206 @@ public enum enTorrizoWriting {
    /// Because this is the last member, it currently has the highest implicit value.
    /// </summary>
    weight_unit_ton, // Ton
+   /// <summary>
+   /// Keys of the label designer. Added at the end, so the numbers of the members above stay.
+   /// </summary>
+   _AKTIF_SATIR_, // (active row)
+   _BOS_, // (empty)
+   _Length_, // Length
+   _RESIM___DIZINI___, // Image folder
+   _SAYFAYI__SOLDAN_VEYA_SAGDAN_COK_FAZLA__KESIYOR_, // Cuts too much of the page from the left or right
+   _SAYFAYI__USTTEN_VEYA_ALTTAN_COK_FAZLA__KESIYOR_, // Cuts too much of the page from the top or bottom
+   _YOK_, // (none)
+   Barcode, // Barcode
+   Barcode_Aztec_MaxLength, // Barcode Aztec Max Length
+   Barcode_Codabar_Format, // Barcode Codabar Format
+   Barcode_Code128_Ascii, // Barcode Code128 Ascii
+   Barcode_Code39_Chars, // Barcode Code39 Chars
+   Barcode_Code93_Chars, // Barcode Code93 Chars
+   Barcode_DataMatrix_MaxLength, // Barcode Data Matrix Max Length
+   Barcode_Ean13_Checksum, // Barcode Ean13 Checksum
+   Barcode_Ean13_Digits, // Barcode Ean13 Digits
+   Barcode_Ean8_Checksum, // Barcode Ean8 Checksum
+   Barcode_Ean8_Digits, // Barcode Ean8 Digits
+   Barcode_Gs1_128_MaxLength, // Barcode Gs1 128 Max Length
+   Barcode_Itf_Checksum, // Barcode Itf Checksum
+   Barcode_Itf_EvenDigits, // Barcode Itf Even Digits
+   Barcode_Itf_Gs1Length, // Barcode Itf Gs1 Length
+   Barcode_Itf_Numeric, // Barcode Itf Numeric
+   Barcode_Msi_Digits, // Barcode Msi Digits
+   Barcode_NoValidation, // Barcode No Validation: {0}
+   Barcode_Pdf417_MaxLength, // Barcode Pdf417 Max Length
+   Barcode_Plessey_Hex, // Barcode Plessey Hex
+   Barcode_QrCode_MaxLength, // Barcode Qr Code Max Length
+   Barcode_UpcA_Checksum, // Barcode Upc A Checksum
+   Barcode_UpcA_Digits, // Barcode Upc A Digits
+   Barcode_UpcE_Checksum, // Barcode Upc E Checksum
+   Barcode_UpcE_Digits, // Barcode Upc E Digits
+   birim_siz_olculer_inc, // Inches
+   birim_siz_olculer_milimetre, // Millimeters
+   BoundingBox, // Bounding Box
+   card_size_is_not_ok_nothing_inside, // Card size is not ok nothing inside
+   Color_Fill, // Color Fill
+   Color_Stroke, // Color Stroke
+   CONTENT_DESC_STATIC_IMAGE, // Static image
+   Curvature, // Curvature
+   Data, // Data
+   data_source_missing_for, // Data source missing for
+   DataFieldEmpty, // Data Field Empty
+   desc_shapeactionstroke, // Shapeactionstroke
+   desc_shapeactionstrokejoin, // Shapeactionstrokejoin
+   download, // Download
+   ERR_content_defines_active_csv_line_as_data_source, // The content takes its data from the active row
+   ERR_content_defines_manual_value_as_data_source, // The content takes a manually entered value
+   ERROR, // Error
+   extension_filter_font, // Font files
+   FlipHorizontal, // Flip Horizontal
+   FlipVertical, // Flip Vertical
+   Font, // Font
+   Font_Size, // Font Size
+   font_style_bold, // Font style bold
+   font_style_italic, // Font style italic
+   font_style_strikethrough, // Font style strikethrough
+   font_style_underline, // Font style underline
+   GapHorizontal, // Gap Horizontal
+   GapVertical, // Gap Vertical
+   Genislik, // Width
+   Gs1_Empty, // Gs1 Empty
+   Gs1_Gtin_Checksum, // Gs1 Gtin Checksum: {0}
+   Gs1_Gtin_Digits, // Gs1 Gtin Digits: {0}
+   Gs1_InvalidAi, // Gs1 Invalid Ai: {0}
+   Gs1_InvalidCharacter, // Gs1 Invalid Character: {0}
+   Gs1_InvalidDate, // Gs1 Invalid Date: {0}
+   Gs1_InvalidDay, // Gs1 Invalid Day: {0} {1}
+   Gs1_InvalidMonth, // Gs1 Invalid Month: {0} {1}
+   Gs1_MaxLength20, // Gs1 Max Length20: {0}
+   Gs1_MaxLength70, // Gs1 Max Length70: {0}
+   Gs1_MaxLength8Digits, // Gs1 Max Length8 Digits: {0}
+   Gs1_MissingClosingParenthesis, // Gs1 Missing Closing Parenthesis: {0}
+   Gs1_MissingData, // Gs1 Missing Data: {0}
+   Gs1_MustStartWithParenthesis, // Gs1 Must Start With Parenthesis
+   Gs1_NotSupported, // Gs1 Not Supported
+   Gs1_Requires6Digits, // Gs1 Requires6 Digits: {0}
+   Gs1_Sscc_Checksum, // Gs1 Sscc Checksum
+   Gs1_Sscc_Digits, // Gs1 Sscc Digits
+   Gs1_SyntaxErrorAt, // Gs1 Syntax Error At: {0}
+   Height, // Height
+   Height_Y, // Height Y
+   hint_filling_color, // Filling color
+   hint_line_color, // Line color
+   hint_line_thickness, // Line thickness
+   hint_shape_line_miter_size, // Shape line miter size
+   hint_shapeselecteddetails, // Shapeselecteddetails
+   hint_use_filling_color, // Use filling color
+   hint_use_line_thickness, // Use line thickness
+   Init_ContentGroup_Shapes_DairyProducts, // Dairy products
+   Init_ContentGroup_Shapes_InBuilt, // Shapes
+   Init_shape_arrow_ShortDescription, // Arrow
+   Init_shape_barrelplaquet_ShortDescription, // Barrelplaquet
+   Init_shape_chamferedtag_ShortDescription, // Chamferedtag
+   Init_shape_chevron_ShortDescription, // Chevron
+   Init_shape_crestedshield_ShortDescription, // Crestedshield
+   Init_shape_cross_ShortDescription, // Cross
+   Init_shape_curvedbanner_ShortDescription, // Curvedbanner
+   Init_shape_diagonalsash_ShortDescription, // Diagonalsash
+   Init_shape_diamond_ShortDescription, // Diamond
+   Init_shape_ellipse_ShortDescription, // Ellipse
+   Init_shape_fishtailsribbon_ShortDescription, // Fishtailsribbon
+   Init_shape_hexagon_ShortDescription, // Hexagon
+   Init_shape_housebadge_ShortDescription, // Housebadge
+   Init_shape_leaf_ShortDescription, // Leaf
+   Init_shape_line_ShortDescription, // Line
+   Init_shape_notchedpricependant_ShortDescription, // Notchedpricependant
+   Init_shape_octagon_ShortDescription, // Octagon
+   Init_shape_pentagon_ShortDescription, // Pentagon
+   Init_shape_pointedpricependant_ShortDescription, // Pointedpricependant
+   Init_shape_rectangle_ShortDescription, // Rectangle
+   Init_shape_saleburst_ShortDescription, // Saleburst
+   Init_shape_scallopedseal_ShortDescription, // Scallopedseal
+   Init_shape_shield_ShortDescription, // Shield
+   Init_shape_speechbubble_ShortDescription, // Speechbubble
+   Init_shape_star_ShortDescription, // Star
+   Init_shape_teardrop_ShortDescription, // Teardrop
+   Init_shape_ticketstub_ShortDescription, // Ticketstub
+   Init_shape_trapezoid_ShortDescription, // Trapezoid
+   Init_shape_triangle_ShortDescription, // Triangle
+   Init_shape_userdefinedpathdata_ShortDescription, // User-defined path
+   InlineCodeTooComplicated, // Inline Code Too Complicated
+   kAlakagitolculerideA0, // A0
+   kAlakagitolculerideA1, // A1
+   kAlakagitolculerideA2, // A2
+   kAlakagitolculerideA3, // A3
+   kAlakagitolculerideA4, // A4
+   kAlakagitolculerideA5, // A5
+   kAlakagitolculerideA6, // A6
+   kAlakagitolculerideA7, // A7
+   kAlakagitolculerideA8, // A8
+   kAlakagitolculerideA9, // A9
+   KartBoyutu, // Card Size
+   LabelGaps, // Label Gaps
+   LabelsPerRow, // Labels Per Row
+   Landscape, // Landscape
+   MarginBottom, // Margin Bottom
+   MarginLeft, // Margin Left
+   MarginRight, // Margin Right
+   Margins, // Margins
+   MarginTop, // Margin Top
+   Mm, // mm
+   Not_Localized_1251, // mm
+   Not_Localized_1252, // in
+   Not_Localized_1253, // pt
+   NotSupported, // Not Supported
+   OK, // OK
+   Opacity, // Opacity
+   Other, // Other
+   PageMargins, // Page Margins
+   paper_no_card_fits_on_sheet, // Paper no card fits on sheet
+   paper_too_many_skipped_at_start, // Paper too many skipped at start
+   PaperHeight, // Paper Height
+   PaperSettings, // Paper Settings
+   PaperWidth, // Paper Width
+   param1_cant_be_empty, // {0} can not be empty
+   parse_couldnt_read_file, // Parse couldnt read file
+   Paste, // Paste
+   Please_Specify_param1, // Please specify {0}
+   PrintLabelBorders, // Print Label Borders
+   PrintPageBorder, // Print Page Border
+   Rectangular, // Rectangular
+   ReservedForFuture, // Reserved For Future
+   Rotation, // Rotation
+   SelectStandardSize, // Select Standard Size
+   Shape_LineCap_Flat, // Shape Line Cap Flat
+   Shape_LineCap_Round, // Shape Line Cap Round
+   Shape_LineCap_Square, // Shape Line Cap Square
+   Shape_LineJoin_Bevel, // Shape Line Join Bevel
+   Shape_LineJoin_Miter, // Shape Line Join Miter
+   Shape_LineJoin_Round, // Shape Line Join Round
+   shrink_to_fit_text, // Shrink to fit text
+   SkipLabels, // Skip Labels
+   Str_Center_Aligned, // Center Aligned
+   Str_Fill, // Fill
+   Str_Left_Aligned, // Left Aligned
+   Str_None, // None
+   Str_Right_Aligned, // Right Aligned
+   Str_Uniform, // Uniform
+   Str_UniformToFill, // Uniform To Fill
+   Stretch, // Stretch
+   Tamam, // OK
+   text_alignment, // Text alignment
+   Text_Color, // Text Color
+   text_option_wrap, // Text option wrap
+   text_properties, // Text properties
+   Thickness_Of_Stroke, // Thickness Of Stroke
+   Transform_Rotate, // Transform Rotate
+   trim_text_strings, // Trim text strings
+   User_Canceled_Operation, // User Canceled Operation
+   Width, // Width
+   Width_X, // Width X
+   yazi_bilgiIcin_formdanVeriSecin, // For information, pick data from the form
+   yazi_BILINMEYEN, // Unknown
+   yazi_IgnoredOnPrint, // Ignored on print
+   yazi_NavailableHtmlColorWithHash, // Not a valid HTML colour (#RRGGBB)
+   yazi_raboKeepRendering, // Keep rendering
+   yazi_TEXT, // Text
+   Yukseklik, // Height
 }

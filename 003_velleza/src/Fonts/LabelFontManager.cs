@@ -1,5 +1,6 @@
 using Avalonia.Media;
 using Avalonia.Media.Fonts;
+using Avalonia.Platform;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -440,6 +441,26 @@ namespace velleza.Fonts
             }
 
             public override Uri Key { get; }
+
+            // Avalonia 11.3 leaves these to the collection. It offers no public way to make a
+            // typeface from a stream, so no font file is taken in: TryAddFont gives false and texts
+            // fall back to the default font.
+            public override int Count => 0;
+            public override FontFamily this[int index] => throw new ArgumentOutOfRangeException(nameof(index));
+            public override IEnumerator<FontFamily> GetEnumerator() => Enumerable.Empty<FontFamily>().GetEnumerator();
+            public override void Initialize(IFontManagerImpl fontManager) { }
+
+            public override bool TryGetGlyphTypeface(string familyName, FontStyle style, FontWeight weight, FontStretch stretch, out IGlyphTypeface? glyphTypeface)
+            {
+                glyphTypeface = null;
+                return false;
+            }
+
+            bool TryAddGlyphTypeface(Stream fontStream, out IGlyphTypeface? glyph)
+            {
+                glyph = null;
+                return false;
+            }
 
             /// <summary>
             /// Returns false when Avalonia cannot parse the stream. The family name then stays

@@ -35,10 +35,10 @@ namespace velleza.Presets {
     public class PresetDecimal {
         public string KeyForPreset { get; private set; }
 
-        public Is3.enTorrizoWriting? TitleEnum { get; set; }
+        public Evletec.enTorrizoWriting? TitleEnum { get; set; }
         public string Title_Text { get; set; }
 
-        public Is3.enTorrizoWriting? MeasureUnit_Enum { get; set; }
+        public Evletec.enTorrizoWriting? MeasureUnit_Enum { get; set; }
         public string MeasureUnit_Text { get; set; }
 
         /// <summary>built-in numbers</summary>
@@ -64,7 +64,7 @@ namespace velleza.Presets {
         /// An empty or absent list falls back to a new empty list, so Values is never null here.
         /// The caller's list is otherwise kept by reference, not copied.
         /// </summary>
-        public PresetDecimal(string keyForPreset, List<decimal> native) {
+        public PresetDecimal(string keyForPreset, List<decimal> native = null) {
             KeyForPreset = keyForPreset;
             StepValue = 1m;
             DecimalPrecision = 0;
@@ -72,7 +72,7 @@ namespace velleza.Presets {
             if (builtin.isYokElemanBunda()) builtin = new();
         }
 
-        public PresetDecimal(string keyForPreset, Is3.enTorrizoWriting title, List<decimal> native) : this(keyForPreset, native) {
+        public PresetDecimal(string keyForPreset, Evletec.enTorrizoWriting title, List<decimal> native) : this(keyForPreset, native) {
             TitleEnum = title;
         }
 
@@ -192,7 +192,7 @@ namespace velleza.Presets {
         /// to Options, leaving the lists out of step. When several options are flagged as default,
         /// the last one wins.
         /// </summary>
-        public PresetEnum fnAddOption(long key, string value, bool is_default = false, Is3.enTorrizoWriting? title_enum = null, string title_text = null) {
+        public PresetEnum fnAddOption(long key, string value, bool is_default = false, Evletec.enTorrizoWriting? title_enum = null, string title_text = null) {
 
             var so = new SelectOption(key, value) {
                 Title_Enum = title_enum,
@@ -215,7 +215,7 @@ namespace velleza.Presets {
 
             public string Value { get; private set; }
 
-            public Is3.enTorrizoWriting? Title_Enum { get; set; }
+            public Evletec.enTorrizoWriting? Title_Enum { get; set; }
             public string Title_Text { get; set; }
 
             /// <summary>
@@ -241,7 +241,7 @@ namespace velleza.Presets {
     public class PresetString {
         public string KeyForPreset { get; private set; }
 
-        public Is3.enTorrizoWriting? TitleEnum { get; set; }
+        public Evletec.enTorrizoWriting? TitleEnum { get; set; }
         public string Title_Text { get; set; }
 
         /// <summary>built-in values</summary>
@@ -264,7 +264,7 @@ namespace velleza.Presets {
             if (builtin.isYokElemanBunda()) builtin = new();
         }
 
-        public PresetString(string keyForPreset, Is3.enTorrizoWriting title, List<string> native) : this(keyForPreset, native) {
+        public PresetString(string keyForPreset, Evletec.enTorrizoWriting title, List<string> native) : this(keyForPreset, native) {
             TitleEnum = title;
         }
 

@@ -9,6 +9,7 @@ using Is3;
 using UtilsTorrizo;
 using ZXing;
 using Path = Avalonia.Controls.Shapes.Path;
+using Evletec;
 
 namespace velleza.Visual_Content;
 
@@ -111,7 +112,7 @@ public partial class Content_Barcode : _ContentCommon_Base
 
                     // The default margins are written into the bag first, so the common properties
                     // are stored together with them.
-                    path.toBag_commonProps(model.arbitrary_props);
+                    Helper_Content.toBag_commonProps(path, model.arbitrary_props);
 
                     // set other props
                     doSetProperties(model, null, path);

@@ -5,6 +5,7 @@ using Avalonia.Controls;
 using Avalonia.Media;
 using Avalonia.Media.Imaging;
 using UtilsTorrizo;
+using Is3;
 using cyrivio;
 
 namespace velleza.Visual_Content
@@ -25,12 +26,12 @@ namespace velleza.Visual_Content
         /// The setter replaces the whole cache. Bitmaps held by the old dictionary are not disposed
         /// here.
         /// </summary>
-        public static ConcurrentDictionary<string, Bitmap> dicSuratlar { get { return _dicSuratlar.IfNull_New(); } set { _dicSuratlar = value; } }
+        public static ConcurrentDictionary<string, Bitmap> dicSuratlar { get { return ExtensionsTorrizo.IfNull_New(ref _dicSuratlar); } set { _dicSuratlar = value; } }
 
         public override bool IsData_Static_RasterImageBytesSupported { get { return true; } }
 
         public override bool IsEditOf_ContentStretchSupported => true;
-        public override string ContentDescription_Short { get { return HelperUi.ToYazi(Is3.enTorrizoWriting.CONTENT_DESC_STATIC_IMAGE); } }
+        public override string ContentDescription_Short { get { return HelperUi.ToYazi(Evletec.enTorrizoWriting.CONTENT_DESC_STATIC_IMAGE); } }
         public override string ContentDescription_Group { get { return ""; } }
         public override object ContentDescription_Icon
         {

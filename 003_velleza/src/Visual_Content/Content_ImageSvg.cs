@@ -23,7 +23,7 @@ namespace velleza.Visual_Content
         public override bool IsData_Static_ManualStringSupported => true;
         public override bool IsData_Static_SvgImageBytesSupported => true;
         public override bool IsEditOf_ContentStretchSupported => true;
-        public override string ContentDescription_Short => HelperUi.ToYazi(Is3.enTorrizoWriting.CONTENT_DESC_STATIC_IMAGE).Anx_SPC() + "SVG";
+        public override string ContentDescription_Short => HelperUi.ToYazi(Evletec.enTorrizoWriting.CONTENT_DESC_STATIC_IMAGE).Anx_SPC() + "SVG";
         public override string ContentDescription_Group => "";
         public override object ContentDescription_Icon
         {

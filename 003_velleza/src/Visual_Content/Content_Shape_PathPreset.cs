@@ -8,23 +8,17 @@ using Avalonia.Media;
 using Avalonia.Media.Imaging;
 using Avalonia.Platform;
 using Avalonia.Controls.Shapes;
-using TorrizoPatterns.SchemaEditors;
-using TorrizoPatterns.EditorBase;
-using AvaOrtakKoyun;
+using Path = Avalonia.Controls.Shapes.Path;
 #if !NETFRAMEWORK
 using System.Text.Json;
 #endif
 using UtilsTorrizo;
 using Is3;
-using velleza.Classes;
 using AvaCommon;
 using cyrivio;
 using SkiaSharp;
-using UtilsMisc;
-using UtilsMisc.Arguments;
-using TorrizoPatterns;
 using ZXing;
-using TorrizoPatterns.SampleEditors;
+using Evletec;
 
 
 namespace velleza.Visual_Content;
@@ -158,7 +152,7 @@ public class Content_Shape_PathPreset : _ContentCommon_Base
         {
             if (ShapeType == enShapesInBuilt.Rectangle)
             {
-                ugurlu_iskender = new TorrizoPatterns.SampleEditors.TorrizoRectangle();
+                ugurlu_iskender = new TorrizoRectangle();
             }
             else
             {
@@ -231,7 +225,7 @@ public class Content_Shape_PathPreset : _ContentCommon_Base
 
             if (ShapeType == enShapesInBuilt.Rectangle)
             {
-                var bdto = corlu_hselam as TorrizoPatterns.SampleEditors.TorrizoRectangle;
+                var bdto = corlu_hselam as TorrizoRectangle;
                 if (bdto != null)
                 {
                     bdto.Radius = parent.arbitrary_props.tryTorrizoParse(LabelConstants.field_shape_rectangle_radius, out decimal ptz) ? (double)LabelUnits.mm2dip(ptz) : 0;

@@ -4,6 +4,7 @@ using Is3;
 using System.Collections.Generic;
 using System.Linq;
 using UtilsTorrizo;
+using Evletec;
 
 
 namespace velleza.Visual_Content

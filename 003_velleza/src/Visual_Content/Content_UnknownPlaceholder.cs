@@ -6,6 +6,7 @@ using Avalonia.Media;
 using Is3;
 using System.Collections.Generic;
 using UtilsTorrizo;
+using Evletec;
 
 namespace velleza.Visual_Content
 {

@@ -6,6 +6,7 @@ using Avalonia.Media;
 using AvaCommon;
 using Is3;
 using UtilsTorrizo;
+using Evletec;
 
 namespace velleza.Visual_Content
 {

@@ -36,7 +36,7 @@ public abstract class _ContentCommon_Base
     /// <summary>
     /// Default applies nothing. Subclasses with editable properties override this.
     /// </summary>
-    public virtual void doSetProperties(vmSingleContent parent, I_VisualContentHolder? holder, Avalonia.Controls.Control object_itself)
+    public virtual void doSetProperties(vmSingleContent parent, I_VisualContentHolder? holder, Avalonia.Controls.Control object_itself = null)
     {
 
     }

@@ -1,6 +1,7 @@
 using Avalonia;
 using Avalonia.Controls;
 using System.Linq;
+using Is3;
 
 namespace Evletec.Filtre
 {
@@ -11,7 +12,7 @@ namespace Evletec.Filtre
     {
         //indicates whether filtering should be enabled for a particular datagrids columns or not
         public static readonly AttachedProperty<bool> AllowFilterProperty;
-        public static readonly AttachedProperty<Evletec.Islemler.neAraniyor> AllowFilterSearchWindowProperty;
+        public static readonly AttachedProperty<Is3.Islemler.neAraniyor> AllowFilterSearchWindowProperty;
 
         //indicates whether sorting should be enabled for a particular datagrids columns or not
         public static readonly AttachedProperty<bool> AllowSortProperty;
@@ -35,7 +36,7 @@ namespace Evletec.Filtre
         {
             AllowFilterProperty = AvaloniaProperty.RegisterAttached<AttachedOzellikler, DataGridColumn, bool>("AllowFilter", false);
             // Columns that never set this get neAraniyor.Belirsiz.
-            AllowFilterSearchWindowProperty = AvaloniaProperty.RegisterAttached<AttachedOzellikler, DataGridColumn, Islemler.neAraniyor>("AllowFilterSearchWindow", Islemler.neAraniyor.Belirsiz);
+            AllowFilterSearchWindowProperty = AvaloniaProperty.RegisterAttached<AttachedOzellikler, DataGridColumn, Is3.Islemler.neAraniyor>("AllowFilterSearchWindow", Is3.Islemler.neAraniyor.Belirsiz);
 
             AllowSortProperty = AvaloniaProperty.RegisterAttached<AttachedOzellikler, DataGridColumn, bool>("AllowSort", false);
             // Hide/show is opt-out (default true), while filtering and sorting are opt-in (default
@@ -103,8 +104,8 @@ namespace Evletec.Filtre
         public static bool GetAllowSort(DataGridColumn obj) { return obj.GetValue(AllowSortProperty); }
         public static void SetAllowFilter(DataGridColumn obj, bool value) { obj.SetValue(AllowFilterProperty, value); }
 
-        public static Islemler.neAraniyor GetAllowFilterSearchWindow(DataGridColumn obj) { return obj.GetValue(AllowFilterSearchWindowProperty); }
-        public static void SetAllowFilterSearchWindow(DataGridColumn obj, Islemler.neAraniyor value) { obj.SetValue(AllowFilterSearchWindowProperty, value); }
+        public static Is3.Islemler.neAraniyor GetAllowFilterSearchWindow(DataGridColumn obj) { return obj.GetValue(AllowFilterSearchWindowProperty); }
+        public static void SetAllowFilterSearchWindow(DataGridColumn obj, Is3.Islemler.neAraniyor value) { obj.SetValue(AllowFilterSearchWindowProperty, value); }
 
         public static bool GetIgnoreColumnWidthSerialization(DataGridColumn obj) { return obj.GetValue(IgnoreColumnWidthSerializationProperty); }
         public static void SetIgnoreColumnWidthSerialization(DataGridColumn obj, bool doIgnoreThisColumn) { obj.SetValue(IgnoreColumnWidthSerializationProperty, doIgnoreThisColumn); }
