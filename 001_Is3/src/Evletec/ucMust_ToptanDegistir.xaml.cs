@@ -2,7 +2,7 @@ using Avalonia.Markup.Xaml;
 using Avalonia.Threading;
 using Avalonia.Controls;
 
-namespace Evletec
+namespace Is3
 {
     using Avalonia;
     using Avalonia.Controls;
@@ -15,11 +15,6 @@ namespace Evletec
 
     public partial class ucMust_ToptanDegistir : UserControl
     {
-        public ucMust_ToptanDegistir()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Direct plus Bubble lets the handlers catch events raised on the control itself and on
         /// its children. Since handledEventsToo is false at every use, a handler is skipped once an
@@ -38,7 +33,7 @@ namespace Evletec
                 buton.AddHandler(Button.ClickEvent, new EventHandler<RoutedEventArgs>(Tiklandi_Sil_TekKalemi), DogrudanVeKabarcik, false);
                 // A Binding with no path binds to the whole DataContext. This puts the row item in
                 // Tag, which is how the click handler tells which row to delete.
-                buton.Bind(Control.TagProperty, new Binding());
+                buton.Bind(AvaCommon.TagReplacement.TagProperty, new Binding());
                 buton.Classes.Add("stilButtonDelete");
                 return buton;
             });
@@ -88,7 +83,7 @@ namespace Evletec
                 buton.AddHandler(Button.ClickEvent, new EventHandler<RoutedEventArgs>(OnMust_Link), DogrudanVeKabarcik, false);
                 // Tag carries the row item for OnMust_Link. Content shows only the value at the
                 // given path.
-                buton.Bind(Control.TagProperty, new Binding());
+                buton.Bind(AvaCommon.TagReplacement.TagProperty, new Binding());
                 buton.Bind(ContentControl.ContentProperty, new Binding(yol));
                 return buton;
             });

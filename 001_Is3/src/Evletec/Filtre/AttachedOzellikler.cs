@@ -3,7 +3,7 @@ using Avalonia.Controls;
 using System.Linq;
 using Is3;
 
-namespace Evletec.Filtre
+namespace Is3.Filtre
 {
     /// <summary>
     /// These are the available attached properties for the filtre extensions for DataGrids

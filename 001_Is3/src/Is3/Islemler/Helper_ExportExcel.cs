@@ -4,13 +4,12 @@ using Is3.Dil;
 using Is3.EkObjeler;
 using Is3.Islemler.Raporlar;
 using Is3.JenerikExcelExport;
+using Evletec.JenerikExcelExport;
 using Is3.Tipler;
 using Is3.VMler;
 using Obnero.Ortak;
 using SkiaSharp;
 using Syncfusion.XlsIO;
-using Syncfusion.XlsIO.Implementation;
-using Syncfusion.XlsIO.Interfaces;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -338,7 +337,7 @@ namespace Is3.Islemler
                     sahypa[stat.row, stat.column, stat.row, stat.column + stat.span_columns - 1].Merge();
                 }
 
-                if (stat.hAlign != HAlign.None)
+                if (stat.hAlign != HAlign.AsIs)
                 {
                     if (stat.hAlign == HAlign.Center)
                     {
@@ -354,7 +353,7 @@ namespace Is3.Islemler
                     }
                 }
 
-                if (stat.vAlign != VAlign.None)
+                if (stat.vAlign != VAlign.AsIs)
                 {
                     if (stat.vAlign == VAlign.Bottom)
                     {

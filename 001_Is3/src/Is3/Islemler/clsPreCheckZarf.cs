@@ -3,17 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Is3.Desc;
-using LorvoZo.Cmds;
-using Is3.Islemler.ZrfCalc;
+using static LorvoZo.Cmds;
 using Is3.Islemler.Raporlar;
 using Is3.VMler;
-using Kesh_zalsafen.KeshManAyar;
 using Is3.Dil;
 using Obnero.Ortak;
 using Newtonsoft.Json;
-using Obnero.Ortak.Exm;
 using Is3.Tipler;
-using SharpKml.Dom;
 
 
 namespace Is3.Islemler
@@ -1249,11 +1245,11 @@ namespace Is3.Islemler
 
             // Stock is only checked when one side of the invoice removes goods; a type that both
             // adds and removes is passed.
-            if ((etStmebpln != enEtki.YokBoyle) && (mZbdn0991 != enEtki.YokBoyle)) { return _IslemSonucu.verOlumluCevap(); }
+            if ((etStmebpln != enEtki.NoChange) && (mZbdn0991 != enEtki.NoChange)) { return _IslemSonucu.verOlumluCevap(); }
 
             // When the incoming side has no effect, stock is read from the second depot and promo
             // stock is not followed.
-            if (mZbdn0991 == enEtki.YokBoyle)
+            if (mZbdn0991 == enEtki.NoChange)
             {
                 uid_dpo = ilkFat.id_depo2;
                 izleyenMane = false;
@@ -1474,7 +1470,7 @@ namespace Is3.Islemler
             {
                 // Here YokBoyle is treated as "takes away" from the book and Add as "puts in"; any
                 // other effect leaves that book unchanged.
-                if (etki1Hesaptan == enEtki.YokBoyle)
+                if (etki1Hesaptan == enEtki.NoChange)
                 {
                     defter1.Value -= tek.Miktari;
                 }
@@ -1483,7 +1479,7 @@ namespace Is3.Islemler
                     defter1.Value += tek.Miktari;
                 }
 
-                if (etki1Hesaba == enEtki.YokBoyle)
+                if (etki1Hesaba == enEtki.NoChange)
                 {
                     defter2.Value -= tek.Miktar_VaranHesabA;
                 }
