@@ -2,6 +2,7 @@ using System;
 using Avalonia;
 using Avalonia.Controls;
 using Avalonia.Controls.Shapes;
+using Path = Avalonia.Controls.Shapes.Path;
 using Avalonia.Data;
 using Avalonia.Interactivity;
 using Avalonia.Layout;
@@ -10,6 +11,7 @@ using Avalonia.Media;
 using Avalonia.Media.Immutable;
 using cyrivio.Helpers;
 using AvaCommon;
+using Is3;
 
 
 namespace velleza

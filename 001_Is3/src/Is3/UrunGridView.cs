@@ -1,6 +1,6 @@
 using Avalonia;
 using Avalonia.Controls;
-using Evletec.Filtre;
+using Is3.Filtre;
 
 namespace Is3
 {

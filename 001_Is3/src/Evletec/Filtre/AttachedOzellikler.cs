@@ -1,7 +1,6 @@
 using Avalonia;
 using Avalonia.Controls;
 using System.Linq;
-using Is3;
 
 namespace Is3.Filtre
 {
@@ -36,7 +35,7 @@ namespace Is3.Filtre
         {
             AllowFilterProperty = AvaloniaProperty.RegisterAttached<AttachedOzellikler, DataGridColumn, bool>("AllowFilter", false);
             // Columns that never set this get neAraniyor.Belirsiz.
-            AllowFilterSearchWindowProperty = AvaloniaProperty.RegisterAttached<AttachedOzellikler, DataGridColumn, Is3.Islemler.neAraniyor>("AllowFilterSearchWindow", Is3.Islemler.neAraniyor.Belirsiz);
+            AllowFilterSearchWindowProperty = AvaloniaProperty.RegisterAttached<AttachedOzellikler, DataGridColumn, Islemler.neAraniyor>("AllowFilterSearchWindow", Islemler.neAraniyor.Belirsiz);
 
             AllowSortProperty = AvaloniaProperty.RegisterAttached<AttachedOzellikler, DataGridColumn, bool>("AllowSort", false);
             // Hide/show is opt-out (default true), while filtering and sorting are opt-in (default
@@ -104,8 +103,8 @@ namespace Is3.Filtre
         public static bool GetAllowSort(DataGridColumn obj) { return obj.GetValue(AllowSortProperty); }
         public static void SetAllowFilter(DataGridColumn obj, bool value) { obj.SetValue(AllowFilterProperty, value); }
 
-        public static Is3.Islemler.neAraniyor GetAllowFilterSearchWindow(DataGridColumn obj) { return obj.GetValue(AllowFilterSearchWindowProperty); }
-        public static void SetAllowFilterSearchWindow(DataGridColumn obj, Is3.Islemler.neAraniyor value) { obj.SetValue(AllowFilterSearchWindowProperty, value); }
+        public static Islemler.neAraniyor GetAllowFilterSearchWindow(DataGridColumn obj) { return obj.GetValue(AllowFilterSearchWindowProperty); }
+        public static void SetAllowFilterSearchWindow(DataGridColumn obj, Islemler.neAraniyor value) { obj.SetValue(AllowFilterSearchWindowProperty, value); }
 
         public static bool GetIgnoreColumnWidthSerialization(DataGridColumn obj) { return obj.GetValue(IgnoreColumnWidthSerializationProperty); }
         public static void SetIgnoreColumnWidthSerialization(DataGridColumn obj, bool doIgnoreThisColumn) { obj.SetValue(IgnoreColumnWidthSerializationProperty, doIgnoreThisColumn); }

@@ -84,7 +84,7 @@ namespace Is3.POS
     {
       get
       {
-        string rya = Width.ToString() + Obnero.Ortak.OrtElz.inProbel(Obnero.Ortak.OrtElz.IKS) + sluj_boyBunaTamamla.ToString();
+        string rya = Width.ToString() + UtilsTorrizo.ExtensionsWrapIn.inSpace(UtilsTorrizo.ConstantsTorrizo.Symb.IKS) + sluj_boyBunaTamamla.ToString();
         return rya;
       }
     }
