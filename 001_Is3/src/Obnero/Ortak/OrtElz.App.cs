@@ -22,8 +22,8 @@ public static partial class OrtElz
     /// <summary>The same services under the name the older parts use.</summary>
     public static I_PlatformZalsafen OnAishPlatform => OnZalsafenPlatform;
 
-    /// <summary>The host's own services (printing, SMS, audio); set by the host that has them.</summary>
-    public static I_MyGlobalFns GlobalFns { get; set; }
+    /// <summary>The host's own services (printing, SMS, audio); the desktop ones by default.</summary>
+    public static I_MyGlobalFns GlobalFns { get; set; } = new GlobalFnsDesktop();
 
     /// <summary>Held while this copy of the app runs, so a second copy can tell.</summary>
     public static Mutex mutex { get; set; }

@@ -119,10 +119,10 @@ public static partial class OrtElz
             { Ayar, Defter, Depo, InfoOnemli, Kontragent, Olcu, OzelRapor, SwerkaGulp, Terminal, UmumyPrinter, Walyuta };
     }
 
-    public static bool isNoId(this string id) => id.SafeString() == BOSH || id.SafeString() == CouchNoId;
-    public static bool notNoId(this string id) => !isNoId(id);
-    public static bool isSlujId(this string id) => IdSluj.hepsi.Contains(id.SafeString());
-    public static bool notSlujId(this string id) => !isSlujId(id);
+    public static bool isNoId(string id) => id.SafeString() == BOSH || id.SafeString() == CouchNoId;
+    public static bool notNoId(string id) => !isNoId(id);
+    public static bool isSlujId(string id) => IdSluj.hepsi.Contains(id.SafeString());
+    public static bool notSlujId(string id) => !isSlujId(id);
     public static bool _isSlujOrNoId(string id) => isNoId(id) || isSlujId(id);
 
     // ---- sizes and dates
@@ -145,12 +145,12 @@ public static partial class OrtElz
     public static bool IsRuntimeMode => !IsDesignMode;
 
     // ---- wrapping
-    public static string inProbel(this string bunu) => bunu.inSpace();
-    public static string inBrackets(this string bunu) => ExtensionsWrapIn.inBrackets(bunu);
-    public static string inSqBrackets(this string bunu) => ExtensionsWrapIn.inSqBrackets(bunu);
-    public static string inCurlyBrackets(this string bunu) => ExtensionsWrapIn.inCurlyBrackets(bunu);
-    public static string sayi0padded(this int sayi) => sayi.ToString("00");
-    public static string sayi0padded(this long sayi) => sayi.ToString("00");
+    public static string inProbel(string bunu) => bunu.inSpace();
+    public static string inBrackets(string bunu) => ExtensionsWrapIn.inBrackets(bunu);
+    public static string inSqBrackets(string bunu) => ExtensionsWrapIn.inSqBrackets(bunu);
+    public static string inCurlyBrackets(string bunu) => ExtensionsWrapIn.inCurlyBrackets(bunu);
+    public static string sayi0padded(int sayi) => sayi.ToString("00");
+    public static string sayi0padded(long sayi) => sayi.ToString("00");
 
     // ---- flow helpers
     public static bool DoIfNotNull<T>(T deger, Action<T> aksiyon) => ExtensionsTorrizo.DoIfNotNull(deger, aksiyon);

@@ -14,7 +14,7 @@ public static partial class UzantilarOrtak
     /// unless told otherwise; a failure is shown to the user unless bGosterHataMesj is off, and a
     /// "do not go on" result stops without a message.
     /// </summary>
-    public static async Task<bool> isHaltProcessingNeeded(this _IslemSonucu netije, bool hideBeklePenceresiIfSuccess = true,
+    public static async Task<bool> isHaltProcessingNeeded(_IslemSonucu netije, bool hideBeklePenceresiIfSuccess = true,
         bool bGosterHataMesj = true, bool detaylarGosterilsin = false, bool inCaseUpdatesExists = false)
     {
         if (netije == null) return false;
@@ -31,26 +31,26 @@ public static partial class UzantilarOrtak
         return netije.IsFailure;
     }
 
-    public static async Task<bool> isHaltProcessingNeeded(this Task<_IslemSonucu> netije, bool hideBeklePenceresiIfSuccess = true)
+    public static async Task<bool> isHaltProcessingNeeded(Task<_IslemSonucu> netije, bool hideBeklePenceresiIfSuccess = true)
         => await (await netije).isHaltProcessingNeeded(hideBeklePenceresiIfSuccess);
 
     /// <summary>
     /// The date in the language's short form; with saatIle, or with triggerAutomaticDateAndTime
     /// when the time is not midnight, in the long form with the time.
     /// </summary>
-    public static string FormatlaTarihi(this DateTime tarih, bool saatIle = false, bool triggerAutomaticDateAndTime = false)
+    public static string FormatlaTarihi(DateTime tarih, bool saatIle = false, bool triggerAutomaticDateAndTime = false)
     {
         bool uzun = saatIle || (triggerAutomaticDateAndTime && tarih.TimeOfDay != TimeSpan.Zero);
         return tarih.ToString(klYazi.ToYazi(uzun ? enYazilar.format_date_long_yyyy_MM_dd_HH_mm_ss : enYazilar.format_date_short_yyyy_MM_dd));
     }
 
-    public static string FormatlaSaati(this DateTime tarih, bool saniyeIle = true) => tarih.ToString(saniyeIle ? "HH:mm:ss" : "HH:mm");
+    public static string FormatlaSaati(DateTime tarih, bool saniyeIle = true) => tarih.ToString(saniyeIle ? "HH:mm:ss" : "HH:mm");
 
     /// <summary>A receipt always prints the date with its time.</summary>
     public static string FormatlaTarihi_ReceiptIcin(DateTime tarih) => FormatlaTarihi(tarih, true);
 
     /// <summary>An amount with two decimals and the name of the currency of that book (or of the main currency).</summary>
-    public static string ParayiTmParayaCevir(this decimal miktar, string idDefter = null)
+    public static string ParayiTmParayaCevir(decimal miktar, string idDefter = null)
     {
         string walyuta = OrtElz.paraAdi;
         if (OrtElz.notNoId(idDefter) && Kesh.sluj_WasCacheInitialized && Kesh.Get.IsVar<Hesap>(idDefter))
@@ -59,5 +59,16 @@ public static partial class UzantilarOrtak
     }
 
     /// <summary>The id as the HTTP interface gives it out; Kesh.Get.fn_HttpId_to_Id reads it back.</summary>
-    public static string toHttpId(this string id) => OrtElz.isNoId(id) ? OrtElz.CouchNoId : id.SafeString();
+    public static string toHttpId(string id) => OrtElz.isNoId(id) ? OrtElz.CouchNoId : id.SafeString();
+}
+
+public static partial class Uzantilar
+{
+    public static Task<bool> isHaltProcessingNeeded(this _IslemSonucu netije, bool hideBeklePenceresiIfSuccess = true,
+        bool bGosterHataMesj = true, bool detaylarGosterilsin = false, bool inCaseUpdatesExists = false) => UzantilarOrtak.isHaltProcessingNeeded(netije, hideBeklePenceresiIfSuccess, bGosterHataMesj, detaylarGosterilsin, inCaseUpdatesExists);
+    public static Task<bool> isHaltProcessingNeeded(this Task<_IslemSonucu> netije, bool hideBeklePenceresiIfSuccess = true) => UzantilarOrtak.isHaltProcessingNeeded(netije, hideBeklePenceresiIfSuccess);
+    public static string FormatlaTarihi(this DateTime tarih, bool saatIle = false, bool triggerAutomaticDateAndTime = false) => UzantilarOrtak.FormatlaTarihi(tarih, saatIle, triggerAutomaticDateAndTime);
+    public static string FormatlaSaati(this DateTime tarih, bool saniyeIle = true) => UzantilarOrtak.FormatlaSaati(tarih, saniyeIle);
+    public static string ParayiTmParayaCevir(this decimal miktar, string idDefter = null) => UzantilarOrtak.ParayiTmParayaCevir(miktar, idDefter);
+    public static string toHttpId(this string id) => UzantilarOrtak.toHttpId(id);
 }
