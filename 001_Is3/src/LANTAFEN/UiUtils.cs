@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Avalonia.Controls;
+using cyrivio;
 using Avalonia.Controls.Notifications;
 using Avalonia.Input; // PointerPressedEventArgs için
 using Avalonia.Interactivity; // RoutingStrategies için

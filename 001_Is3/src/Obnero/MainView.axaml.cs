@@ -1,5 +1,6 @@
 using System.IO;
 using Avalonia.Controls;
+using cyrivio.Helpers;
 using Is3.Islemler;
 using LANTAFEN;
 using Obnero.Ortak;
@@ -20,6 +21,17 @@ public partial class MainView : UserControl
         UiUtils.fnGet_TopmostTabControl = () => tabParts;
         UiUtils.fnGet_TopmostAppPartHolder = () => grdAppPartHolder;
         UiUtils.DoOpenMainMenu = () => splitAnaMenu.IsPaneOpen = !splitAnaMenu.IsPaneOpen;
+
+        // The dialogs (cyrivio) open over the same grids.
+        DlgUtils.GetTopMostGrid = () => grdTopmost;
+        DlgUtils.GetTopMostAppPartsHolder = () => grdAppPartHolder;
+        DlgUtils.GetFocusManager = () => TopLevel.GetTopLevel(this)?.FocusManager;
+        DlgUtils.GetIsNarrowerThanTablet = () => OrtElzNonStatic.Instance.sluj_isNarrowerThanTablet;
+        DlgUtils.GetIsMobileApp = () => OrtElz.isMobileApp;
+        DlgUtils.fnGetCurrentLang = () => OrtElzNonStatic.Instance.slujUIlanguage;
+        DlgUtils.SetClipboardText = (yazi) => OrtElz.OnZalsafenPlatform.Clipboard_SetText(yazi);
+        DlgUtils.GetContextMenuMinWidth = () => OrtElzNonStatic.Instance.splitViewPaneWidth;
+        DlgUtils.GetContextMenuMaxWidth = () => OrtElzNonStatic.Instance.GenericColumnMinWidth - 10;
 
         tabParts.ItemsSource = UiUtils.TabsOfTheApp;
         tabParts.SelectionChanged += (s, e) => AppParts.fnReactToCurrentItemChanging();

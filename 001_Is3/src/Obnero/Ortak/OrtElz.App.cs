@@ -77,6 +77,9 @@ public static partial class OrtElz
         }
     }
 
+    /// <summary>Shows each step of a long job in the wait window.</summary>
+    public static IProgress<string> verIProgressReporter => new Progress<string>(async msj => await OnZalsafenPlatform.fnBeklePenceresi_Start(msj));
+
     public static _IslemSonucu fnCiktiHata(enYazilar mesaj) => _IslemSonucu.fnCiktiHata(mesaj);
 
     public static bool isEkleDegistir(enDbIslemi islemTipi) => islemTipi == enDbIslemi.Ekle || islemTipi == enDbIslemi.Degistir;

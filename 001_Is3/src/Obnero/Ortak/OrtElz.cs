@@ -168,6 +168,83 @@ public static partial class OrtElz
     public static void fnTextBoxSetFocus(TextBox bu, bool selectAll = false) => UtilsAvaTorrizo.fnTextBoxSetFocus(bu, selectAll);
     public static void fnOlustur_DataContextBaglantisini(Control pnc, UserControl ucBu) => UtilsAvaTorrizo.fnOlustur_DataContextBaglantisini(pnc, ucBu);
 
+    // ---- colors (html) a record can be marked with
+    public static string renk_kirmizi { get; } = "#FFFF0000";
+    public static string renk_sari { get; } = "#FFFFFF00";
+    public static string renk_yeshil { get; } = "#FF008000";
+    public static string renk_mavi { get; } = "#FF0000FF";
+    public static string renk_gri { get; } = "#FF808080";
+    public static string renk_beyaz { get; } = "#FFFFFFFF";
+
+    public static class Alphabets
+    {
+        public static string ascii_letters_lower => ConstantsTorrizo.Alphabets.ascii_letters_lower;
+        public static string ascii_letters_and_digits => ConstantsTorrizo.Alphabets.ascii_letters_and_digits;
+        public static string ascii_digits => ConstantsTorrizo.Alphabets.ascii_digits;
+    }
+
+    /// <summary>The folder the program keeps its own files in (settings, local databases, templates).</summary>
+    public static string YolDataStorage { get; set; } =
+        System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), APP_NAME);
+
+    public static class POS_Baska
+    {
+        public static string fileName_receiptPrinter { get; } = "receipt_printer.json";
+        public static string fileName_cashDrawer { get; } = "cash_drawer.json";
+        public static string fileName_poleDisplay { get; } = "pole_display.json";
+        public static string defaultPrinterName { get; } = "127.0.0.1";
+        /// <summary>ESC E 1 / ESC E 0, written as the byte values the printer commands use.</summary>
+        public static string defaultCmdBoldOn { get; } = "27,69,1";
+        public static string defaultCmdBoldOff { get; } = "27,69,0";
+    }
+
+    public static class Baska
+    {
+        public static string bindaddress_local => ConstantsTorrizo.Misc.bindaddress_local;
+        public static string bindaddress_global => ConstantsTorrizo.Misc.bindaddress_global;
+        public static string server_localhost { get; } = "localhost";
+        /// <summary>The central server; on this machine unless set otherwise.</summary>
+        public static string server_merkez { get; set; } = "localhost";
+        public static string dbAdi_default { get; } = "branerel";
+        public static string dbAdi_ayarYerli { get; } = "ayar_yerli.db3";
+        public static string dbAdi_aylikAcar { get; } = "aylik_acar.db3";
+        public static string kuralDbAdi_icerebilir => ConstantsTorrizo.Alphabets.allowfor_db_name;
+        public static string LogFileName { get; } = "log";
+        public static string decimalFormatN2 { get; } = "N2";
+        public static string sutunParaAdi { get; } = "_paraAdi";
+        public static string tForTableName { get; } = "T";
+        public static string OzelRapor001yazisi { get; } = "OzelRapor001";
+        public static string isimUsbDeviceTemplate { get; } = "USB_{0:X4}_{1:X4}";
+        public static string sampleEAN8ve13barkode { get; } = "000000000000";
+        /// <summary>A scale barcode: a two-digit prefix, five digits of product code, five of weight.</summary>
+        public static string defaultBarkodluTeraziShablonu { get; } = "22CCCCCWWWWW";
+        public static string RegExBarkodluTeraziSablonu { get; } = "^[0-9]{2}[C]+[W]+$";
+        public static string RegExFatKoduTxtMatch { get; } = "^[0-9]+$";
+        public static string RegExToRemoveMultipleSpaces { get; } = "[ ]{2,}";
+        /// <summary>The password the local server and its clients share unless one is set.</summary>
+        public static string yerliServerPasswordStandard { get; } = "YERLISERVER_PASSWORD_PLACEHOLDER";
+
+        public static string ZarfParse_IdParcasi_fat { get; } = "fat";
+        public static string ZarfParse_IdParcasi_kasa { get; } = "kasa";
+        public static string ZarfParse_IdParcasi_kasaFaturanin { get; } = "kasafat";
+        public static string ZarfParse_IdParcasi_malAkisi { get; } = "mal";
+
+        /// <summary>The id of one document inside an envelope: the envelope's id, the kind, and its place.</summary>
+        public static string fnMakeId_ForZarfContent(string zarfId, string tipi, string parcaIdsonEk)
+            => zarfId + ALTCIZGI + tipi + ALTCIZGI + parcaIdsonEk;
+    }
+
+    /// <summary>Adds a row of a report's summary list.</summary>
+    public static void AddInfo(List<RowInfo> liste, string id, string forShowing, long tipi)
+        => liste.Add(new RowInfo { Id = id, ForShowing = forShowing, Type = tipi });
+
+    /// <summary>Orders enum values given as their numbers in the order the enum declares them; others go last.</summary>
+    public static List<string> Sirala_Enum(IEnumerable<string> girdi, Type enumTipi)
+    {
+        var sira = Enum.GetValues(enumTipi).Cast<object>().Select(bir => Convert.ToInt64(bir)).ToList();
+        return girdi.OrderBy(bir => long.TryParse(bir, out var l) && sira.Contains(l) ? sira.IndexOf(l) : int.MaxValue).ToList();
+    }
+
     // ---- misc
     public static void fnGcCollect(int kacKez = 1)
     {
