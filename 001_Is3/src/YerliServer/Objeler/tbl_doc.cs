@@ -54,7 +54,7 @@ namespace YerliServer.Objeler
     {
 
 
-        public Dictionary<string, YerliServer.Objeler.RevNode>? sluj_dic_revs { get; set; }
+        public Dictionary<string, RevNode>? sluj_dic_revs { get; set; }
 
 
 
