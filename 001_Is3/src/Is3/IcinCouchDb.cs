@@ -6,6 +6,7 @@ using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
 using Obnero.Ortak;
+using Is3.Tipler;
 using MyCouch;
 using Newtonsoft.Json.Linq;
 using YerliServer.HelperDocs;

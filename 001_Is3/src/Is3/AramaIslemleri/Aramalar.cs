@@ -915,7 +915,7 @@ public static class Aramalar {
   public static List<string> fnSrg_searchMust( AraPar_KAgent aramaKon ) {
     // The cached customer list is sorted first so the returned ids keep its order.
     Islemler.Kesh.Basga.doSortListeyi<Kontragent>();
-    var _que = Islemler.Kesh.Core.ver_LST_yi<Kontragent>();
+    IEnumerable<Kontragent> _que = Islemler.Kesh.Core.ver_LST_yi<Kontragent>();
     _que = _que.ApplyGorunmeDurumuFiltresi( aramaKon.gostYanl );
 
     // Customers with no special codes, or with only empty ones, are listed by this option instead

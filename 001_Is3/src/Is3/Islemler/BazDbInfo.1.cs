@@ -159,8 +159,7 @@ namespace Is3.Islemler
         {
             var nfo = verEntityInfo(cloudType);
             if (nfo == null) return doEmptyIfUnknown ? OrtElz.BOSH : cloudType.SafeString();
-            var desc = _dicNeAraniyorByType(nfo.RealType);
-            return desc != null ? desc.FriendlyTypeName() : nfo.RealType.Name;
+            return nfo.FriendlyTypeName;
         }
 
         static neAraniyorDesc _dicNeAraniyorByType(Type tip)
@@ -203,6 +202,11 @@ namespace Is3.Islemler
             public Action<JObject, long> fnUpgradeObjectSchema { get; set; }
 
             internal object preDml;
+
+            /// <summary>
+            /// The type's display name, from its search description.
+            /// </summary>
+            public string FriendlyTypeName => _dicNeAraniyorByType(RealType)?.FriendlyTypeName() ?? RealType.Name;
 
             public bool Is_Zarf => RealType == typeof(y_Zarf);
             public bool Is_Waka => RealType == typeof(Waka);

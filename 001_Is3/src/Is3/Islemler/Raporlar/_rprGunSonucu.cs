@@ -1,4 +1,5 @@
 using Obnero.Ortak;
+using Is3.Tipler;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -12,6 +12,7 @@ using Syncfusion.XlsIO;
 using Is3.VMler;
 using Is3.EkObjeler;
 using Obnero.Ortak;
+using Is3.Tipler;
 
 namespace Is3.Islemler.Raporlar
 {
