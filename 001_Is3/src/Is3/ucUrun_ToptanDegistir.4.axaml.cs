@@ -10,17 +10,11 @@ using Avalonia.Markup.Xaml;
 using Avalonia.Media;
 using Avalonia.Threading;
 using Is3.Converters;
-using Is3.Data.Repos;
 
 namespace Is3;
 
 public partial class ucUrun_ToptanDegistir : UserControl
 {
-	public ucUrun_ToptanDegistir()
-	{
-		AvaloniaXamlLoader.Load(this);
-	}
-
 	private static Control SecimHucresiOlustur(string yol)
 	{
 		var kutu = new CheckBox { HorizontalAlignment = HorizontalAlignment.Right };

@@ -8,7 +8,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 
-namespace Evletec.Izinler
+namespace Is3.Izinler
 {
     /// <summary>
     /// Only members marked JsonProperty are serialized: the two sets and the all-prohibited flag.
