@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 using static LorvoZo.Cmds;
 using Is3.Desc;
 using Is3.Islemler;
-using Evletec.Izinler;
+using Is3.Izinler;
 using Is3.Tipler;
 using Obnero.Ortak;
 using SQLite;

@@ -8,7 +8,7 @@ using Is3.Dil;
 using Is3.Islemler;
 using Is3.POS;
 using Is3.Tipler;
-using Evletec.Izinler;
+using Is3.Izinler;
 
 
 namespace Is3.Islemler

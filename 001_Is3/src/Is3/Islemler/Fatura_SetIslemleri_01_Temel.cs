@@ -7,7 +7,7 @@ namespace Is3.Islemler
     using Is3.Tipler;
 
     using static Is3.Islemler.Kesh;
-    using Evletec.Izinler;
+    using Is3.Izinler;
 
 
     #region 1-[ U m u m y S k i d k a ]
@@ -270,14 +270,14 @@ namespace Is3.Islemler
         private string _Group;
 
         [JsonProperty]
-        public Evletec.Izinler.clYasakli_ve_Izinli<string> ayrIzin_Urun
+        public Is3.Izinler.clYasakli_ve_Izinli<string> ayrIzin_Urun
         {
             get
             {
                 // The getter never returns null. If the stored object is null, including after a
                 // null is set, the getter creates an empty one. It does not raise a notification
                 // when it does so.
-                if (_ayrIzin_Urun == null) _ayrIzin_Urun = new Evletec.Izinler.clYasakli_ve_Izinli<string>();
+                if (_ayrIzin_Urun == null) _ayrIzin_Urun = new Is3.Izinler.clYasakli_ve_Izinli<string>();
                 // This runs on every read, so the search target is always Urun. That includes
                 // objects that came in through the setter or from JSON.
                 _ayrIzin_Urun._ArananShey = neAraniyor.Urun;
@@ -289,7 +289,7 @@ namespace Is3.Islemler
                 OnPropertyChanged(nameof(ayrIzin_Urun));
             }
         }
-        Evletec.Izinler.clYasakli_ve_Izinli<string> _ayrIzin_Urun;
+        Is3.Izinler.clYasakli_ve_Izinli<string> _ayrIzin_Urun;
 
         /// <summary>
         /// This is an auto-property, so, unlike the other members, changes raise no notification.

@@ -1,6 +1,6 @@
 using System.ComponentModel;
 using Newtonsoft.Json;
-using Evletec.Izinler;
+using Is3.Izinler;
 using Is3.Tipler;
 using Obnero.Ortak;
 using IdSluj = Obnero.Ortak.OrtElz.IdSluj;

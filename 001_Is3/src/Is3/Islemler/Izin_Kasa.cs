@@ -2,7 +2,7 @@ using Obnero.Ortak;
 using System.ComponentModel;
 using Is3.Dil;
 using Is3.Tipler;
-using Evletec.Izinler;
+using Is3.Izinler;
 using Newtonsoft.Json;
 namespace Is3.Islemler
 {

@@ -6,10 +6,10 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Reflection.Emit;
 
-using Izin = Evletec.Izinler.clYasakli_ve_Izinli<long>;
-using Izin_String = Evletec.Izinler.clYasakli_ve_Izinli<string>;
+using Izin = Is3.Izinler.clYasakli_ve_Izinli<long>;
+using Izin_String = Is3.Izinler.clYasakli_ve_Izinli<string>;
 
-using Evletec.Izinler;
+using Is3.Izinler;
 using Obnero.Ortak;
 using Is3.Tipler;
 using Newtonsoft.Json;
