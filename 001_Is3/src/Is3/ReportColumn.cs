@@ -12,6 +12,7 @@ using Is3.Islemler.Raporlar;
 using Is3.Tipler;
 using Is3.VMler;
 using Obnero.Ortak;
+using AvaCommon;
 using Obnero.Ortak.Arama;
 using static Obnero.Ortak.SqlMap;
 using MyCouch;
@@ -827,9 +828,9 @@ namespace Is3
                            .set_attachedProps_allowFilter(nameof(_rprKarZarar_AyrilanSatisTek.BellikFat))
                            .set_initialWidth(168);
 
-                fnAddTextColumn(myGrid, enYazilar.productFlow_title_isApromotion, nameof(_rprKarZarar_CikisTek.sluj_isPromo), _enAlign.center)
+                fnAddTextColumn(myGrid, enYazilar.productFlow_title_isApromotion, nameof(_rprKarZarar_AyrilanSatisTek.sluj_isPromo), _enAlign.center)
                     .set_attachedProps_columnId("ispromo")
-                    .set_attachedProps_allowFilter(nameof(_rprKarZarar_CikisTek.sluj_isPromo))
+                    .set_attachedProps_allowFilter(nameof(_rprKarZarar_AyrilanSatisTek.sluj_isPromo))
                     .set_initialWidth(128);
 
                 fnAddOzelKodSutunu(myGrid, 1, nameof(_rprKarZarar_CikisTek.sluj_oz1));
@@ -1662,24 +1663,24 @@ namespace Is3
                     .set_attachedProps_columnId("note")
                      ;
 
-                fnAddTextColumn(myGrid, enYazilar.uytgeme_db_uniqueid, nameof(Kurs_Walyuta.__uytgeme.uytgeme_db_uniqueid))
+                fnAddTextColumn(myGrid, enYazilar.uytgeme_db_uniqueid, nameof(Kurs_Walyuta.uytgeme_db_uniqueid))
                               .set_align_center()
-                              .set_attachedProps_allowFilter(nameof(Kurs_Walyuta.__uytgeme.uytgeme_db_uniqueid))
+                              .set_attachedProps_allowFilter(nameof(Kurs_Walyuta.uytgeme_db_uniqueid))
                               .set_attachedProps_columnId("dbid")
                             ;
 
-                fnAddTextColumn(myGrid, enYazilar.uytgeme_device, nameof(Kurs_Walyuta.__uytgeme.uytgeme_device))
-                              .set_attachedProps_allowFilter(nameof(Kurs_Walyuta.__uytgeme.uytgeme_device))
+                fnAddTextColumn(myGrid, enYazilar.uytgeme_device, nameof(Kurs_Walyuta.uytgeme_device))
+                              .set_attachedProps_allowFilter(nameof(Kurs_Walyuta.uytgeme_device))
                              ;
 
-                fnAddTextColumn(myGrid, enYazilar.uytgeme_tarih, nameof(Kurs_Walyuta.__uytgeme.uytgeme_tarih))
+                fnAddTextColumn(myGrid, enYazilar.uytgeme_tarih, nameof(Kurs_Walyuta.uytgeme_tarih))
                     .set_align_center()
-                    .set_attachedProps_allowFilter(nameof(Kurs_Walyuta.__uytgeme.uytgeme_tarih))
+                    .set_attachedProps_allowFilter(nameof(Kurs_Walyuta.uytgeme_tarih))
                     .set_attachedProps_columnId("modifydate")
                      ;
 
-                fnAddTextColumn(myGrid, enYazilar.uytgeme_terminal, nameof(Kurs_Walyuta.__uytgeme.sluj_uytgeme_terminal))
-                    .set_attachedProps_allowFilter(nameof(Kurs_Walyuta.__uytgeme.sluj_uytgeme_terminal))
+                fnAddTextColumn(myGrid, enYazilar.uytgeme_terminal, nameof(Kurs_Walyuta.sluj_uytgeme_terminal))
+                    .set_attachedProps_allowFilter(nameof(Kurs_Walyuta.sluj_uytgeme_terminal))
                     .set_attachedProps_columnId("user")
                     ;
             }
@@ -2176,11 +2177,11 @@ namespace Is3
 
 
 
-                fnAddOzelKodSutunu(myGrid, 1, nameof(Transaction.sluj_oz1));
-                fnAddOzelKodSutunu(myGrid, 2, nameof(Transaction.sluj_oz2));
-                fnAddOzelKodSutunu(myGrid, 3, nameof(Transaction.sluj_oz3));
-                fnAddOzelKodSutunu(myGrid, 4, nameof(Transaction.sluj_oz4));
-                fnAddOzelKodSutunu(myGrid, 5, nameof(Transaction.sluj_oz5));
+                fnAddOzelKodSutunu(myGrid, 1, nameof(_rprUrun_MalAkisi.sluj_oz1));
+                fnAddOzelKodSutunu(myGrid, 2, nameof(_rprUrun_MalAkisi.sluj_oz2));
+                fnAddOzelKodSutunu(myGrid, 3, nameof(_rprUrun_MalAkisi.sluj_oz3));
+                fnAddOzelKodSutunu(myGrid, 4, nameof(_rprUrun_MalAkisi.sluj_oz4));
+                fnAddOzelKodSutunu(myGrid, 5, nameof(_rprUrun_MalAkisi.sluj_oz5));
             }
 
             if (tip == enAppPart.Hasabat_Haryt_PraysList)
@@ -2319,7 +2320,7 @@ namespace Is3
 
                     await _HyperlinkTiklandi.JenerikTiklama(typeof(Urun), rowData.UrunId, false);
                 })
-                .set_attachedProps_allowFilter(nameof(Transaction.sluj_UrunAdi))
+                .set_attachedProps_allowFilter(nameof(vwHarytHereketi.sluj_UrunAdi))
                         .set_attachedProps_columnId("product");
 
                 fnAddHyperlinkColumn(myGrid, enYazilar.UI_Rpr_GelirGider_UruneGore_Fat_Giren, nameof(vwHarytHereketi.FaturaKoduTxt), async (x, s) =>

@@ -21,7 +21,7 @@ namespace Is3.Islemler
 			/// </summary>
 			static descParcaProgramin _container_report_product()
 			{
-				const enAppPart dataWhole = enAppPart.misc_prd;
+				const enAppPart dataWhole = enAppPart.Hasabat_Haryt__CONTAINER;
 				var ret = _Ekle(dataWhole, enYazilar.common_skuProductsPlural.ToYazi());
 				ret.FontIconName = "ep_dropbox";
 				ret.FontIconValue = IkonFont.ep_dropbox;
@@ -30,7 +30,7 @@ namespace Is3.Islemler
 
 			static descParcaProgramin _container_report_invalids()
 			{
-				const enAppPart dataWhole = enAppPart.UI_RprTop_InValid;
+				const enAppPart dataWhole = enAppPart.Hasabat_Yalnyslar__CONTAINER;
 				var ret = _Ekle(dataWhole, enYazilar.UI_EnUst_Raporlar_Yanlislar.ToYazi());
 				ret.FontIconName = "fas_trash_alt";
 				ret.FontIconValue = IkonFont.fas_trash_alt;
@@ -39,7 +39,7 @@ namespace Is3.Islemler
 
 			static descParcaProgramin _container_report_money()
 			{
-				const enAppPart dataWhole = enAppPart.UI_RprTop_Money;
+				const enAppPart dataWhole = enAppPart.Hasabat_Pul__CONTAINER;
 				var ret = _Ekle(dataWhole, enYazilar.UI_EnUst_Raporlar_Para__CONTAINER.ToYazi());
 				ret.FontIconName = "fas_donate";
 				ret.FontIconValue = IkonFont.fas_donate;
@@ -54,56 +54,56 @@ namespace Is3.Islemler
 			{
 				string tmp = OrtElz.BOSH;
 				{
-					const enAppPart dataWhole = enAppPart.otms;
+					const enAppPart dataWhole = enAppPart.M06_Basga__CONTAINER;
 					tmp = enYazilar.common_category_other.ToYazi();
 					var ret = _Ekle(dataWhole, tmp);
 					ret.FontIconName = "fas_archive";
 					ret.FontIconValue = IkonFont.fas_archive;
 				}
 				{
-					const enAppPart dataWhole = enAppPart.UI_Genel_12_Import_CONTAINER;
+					const enAppPart dataWhole = enAppPart.Basga_Import__CONTAINER;
 					tmp = enYazilar.UI_EnUst_Genel_Import.ToYazi();
 					var ret = _Ekle(dataWhole, tmp);
 					ret.FontIconName = "mdi_application_import";
 					ret.FontIconValue = IkonFont.mdi_application_import;
 				}
 				{
-					const enAppPart dataWhole = enAppPart.UI_Genel_11_Export_CONTAINER;
+					const enAppPart dataWhole = enAppPart.Basga_Export__CONTAINER;
 					tmp = enYazilar.UI_EnUst_Genel_Export.ToYazi();
 					var ret = _Ekle(dataWhole, tmp);
 					ret.FontIconName = "mdi_application_export";
 					ret.FontIconValue = IkonFont.mdi_application_export;
 				}
 				{
-					const enAppPart dataWhole = enAppPart.UI_Raporlar;
+					const enAppPart dataWhole = enAppPart.M04_Hasabat__CONTAINER;
 					tmp = enYazilar.UI_EnUst_Raporlar.ToYazi();
 					var ret = _Ekle(dataWhole, tmp);
 					ret.FontIconName = "fas_chart_pie";
 					ret.FontIconValue = IkonFont.fas_chart_pie;
 				}
 				{
-					const enAppPart dataWhole = enAppPart.UI_Rpr_GelirGider;
+					const enAppPart dataWhole = enAppPart.Hasabat_GirdejiCykdajy__CONTAINER;
 					tmp = enYazilar.UI_EnUst_Raporlar_GelirGider.ToYazi();
 					var ret = _Ekle(dataWhole, tmp);
 					ret.FontIconName = "fas_chart_line";
 					ret.FontIconValue = IkonFont.fas_chart_line;
 				}
 				{
-					const enAppPart dataWhole = enAppPart.UI_Rpr_Urun_PriceListPapka;
+					const enAppPart dataWhole = enAppPart.Hasabat_Haryt_PraysList__CONTAINER;
 					tmp = enYazilar.UI_EnUst_Raporlar_Urun_PriceListPapka.ToYazi();
 					var ret = _Ekle(dataWhole, tmp);
 					ret.FontIconName = "ep_price_tag";
 					ret.FontIconValue = IkonFont.ep_price_tag;
 				}
 				{
-					const enAppPart dataWhole = enAppPart.UI_EnUst_Kartlar;
+					const enAppPart dataWhole = enAppPart.M03_Kart__CONTAINER;
 					tmp = enYazilar.UI_EnUst_Kartlar.ToYazi();
 					var ret = _Ekle(dataWhole, tmp);
 					ret.FontIconName = "ep_archive";
 					ret.FontIconValue = IkonFont.ep_archive;
 				}
 				{
-					const enAppPart dataWhole = enAppPart.UI_EnUst_Kasa;
+					const enAppPart dataWhole = enAppPart.M02_KassaHereketi__CONTAINER;
 					tmp = enYazilar.UI_EnUst_Kasa.ToYazi();
 					var ret = _Ekle(dataWhole, tmp);
 					// The cash entry reuses the money container's icon, so changing that icon
@@ -112,7 +112,7 @@ namespace Is3.Islemler
 					ret.FontIconValue = money_container.FontIconValue;
 				}
 				{
-					const enAppPart dataWhole = enAppPart.UI_EnUst_Ayarlar;
+					const enAppPart dataWhole = enAppPart.M05_Sazlayys__CONTAINER;
 					tmp = enYazilar.UI_EnUst_Ayarlar.ToYazi();
 					var ret = _Ekle(dataWhole, tmp);
 					ret.FontIconName = "ep_cog";
@@ -128,7 +128,7 @@ namespace Is3.Islemler
 			{
 				string tmp = OrtElz.BOSH;
 				{
-					const enAppPart dataWhole = enAppPart.UI_EnUst_Baska_UrunleriToptanDegistirmek;
+					const enAppPart dataWhole = enAppPart.Basga_HarytlaryBirbadaUytgetmek;
 					tmp = enYazilar.UI_EnUst_Baska_UrunleriToptanDegistirmek.ToYazi();
 					var ret = _Ekle(dataWhole, tmp);
 					ret.vmTypeToUniquelyIdentify = typeof(vmUrun_ToptanDegistir);
@@ -138,7 +138,7 @@ namespace Is3.Islemler
 					ret.FontIconValue = klYazi.Anx_SPC(IkonFont.ep_documents) + urnContainerDesc.FontIconValue;
 				}
 				{
-					const enAppPart dataWhole = enAppPart.UI_EnUst_Baska_MustleriToptanDegistirmek;
+					const enAppPart dataWhole = enAppPart.Basga_MustleriBirbadaUytgetmek;
 					tmp = enYazilar.UI_EnUst_Baska_MustleriToptanDegistirmek.ToYazi();
 					var ret = _Ekle(dataWhole, tmp);
 					ret.vmTypeToUniquelyIdentify = typeof(vmMust_ToptanDegistir);
@@ -146,7 +146,7 @@ namespace Is3.Islemler
 					ret.FontIconValue = IkonFont.mdi_account_multiple_check;
 				}
 				{
-					const enAppPart dataWhole = enAppPart.UI_Genel_11_Export_Urunler;
+					const enAppPart dataWhole = enAppPart.Basga_Export_Haryt;
 					// The title is built as "<Export>: <Products>". Anx_CLN appends the colon
 					// separator to the first text.
 					tmp = klYazi.Anx_CLN(enYazilar.UI_EnUst_Genel_Export) + enYazilar.common_skuProductsPlural.ToYazi();
@@ -155,28 +155,28 @@ namespace Is3.Islemler
 					ret.FontIconValue = urnContainerDesc.FontIconValue;
 				}
 				{
-					const enAppPart dataWhole = enAppPart.UI_Genel_11_Export_Must;
+					const enAppPart dataWhole = enAppPart.Basga_Export_Musderi;
 					tmp = klYazi.Anx_CLN(enYazilar.UI_EnUst_Genel_Export) + enYazilar.common_customersPlural_generally.ToYazi();
 					var ret = _Ekle(dataWhole, tmp);
 					ret.FontIconName = kagContainerDesc.FontIconName;
 					ret.FontIconValue = kagContainerDesc.FontIconValue;
 				}
 				{
-					const enAppPart dataWhole = enAppPart.UI_Genel_12_Import_Urunler;
+					const enAppPart dataWhole = enAppPart.Basga_Import_Haryt;
 					tmp = klYazi.Anx_CLN(enYazilar.UI_EnUst_Genel_Import) + enYazilar.common_skuProductsPlural.ToYazi();
 					var ret = _Ekle(dataWhole, tmp);
 					ret.FontIconName = urnContainerDesc.FontIconName;
 					ret.FontIconValue = urnContainerDesc.FontIconValue;
 				}
 				{
-					const enAppPart dataWhole = enAppPart.UI_Genel_12_Import_Must;
+					const enAppPart dataWhole = enAppPart.Basga_Import_Musderi;
 					tmp = klYazi.Anx_CLN(enYazilar.UI_EnUst_Genel_Import) + enYazilar.common_customersPlural_generally.ToYazi();
 					var ret = _Ekle(dataWhole, tmp);
 					ret.FontIconName = kagContainerDesc.FontIconName;
 					ret.FontIconValue = kagContainerDesc.FontIconValue;
 				}
 				{
-					const enAppPart dataWhole = enAppPart.UI_EnUst_Baska_Gulplar;
+					const enAppPart dataWhole = enAppPart.Basga_Gulplar;
 					tmp = enYazilar.UI_EnUst_Baska_Gulplar.ToYazi();
 					var ret = _Ekle(dataWhole, tmp);
 					ret.vmTypeToUniquelyIdentify = typeof(vmKilit);
@@ -193,7 +193,7 @@ namespace Is3.Islemler
 			{
 				string tmp = OrtElz.BOSH;
 				{
-					const enAppPart dataWhole = enAppPart.UI_Faturalar_Normal;
+					const enAppPart dataWhole = enAppPart.Faktura_Normal;
 					// The title is built as "<Invoice> <mode>". The invoice text gets a trailing
 					// space, then the mode text is appended.
 					tmp = klYazi.Anx(klYazi.Anx_SPC(enYazilar.common_invoiceSingular_generally), enYazilar.UI_Frm_Fat_tip_adaty);
@@ -203,7 +203,7 @@ namespace Is3.Islemler
 					ret.FontIconValue = fatContainerDesc.FontIconValue;
 				}
 				{
-					const enAppPart dataWhole = enAppPart.UI_Faturalar_Duygur;
+					const enAppPart dataWhole = enAppPart.Faktura_Dokunmatik;
 					tmp = klYazi.Anx(klYazi.Anx_SPC(enYazilar.common_invoiceSingular_generally), enYazilar.UI_Frm_Fat_tip_duygurEkran);
 					var ret = _Ekle(dataWhole, tmp);
 					ret.vmTypeToUniquelyIdentify = typeof(vmFatura_Dummy_Dokunmatik);
@@ -211,7 +211,7 @@ namespace Is3.Islemler
 					ret.FontIconValue = IkonFont.mdi_gesture_double_tap;
 				}
 				{
-					const enAppPart dataWhole = enAppPart.UI_Faturalar_Smartphone;
+					const enAppPart dataWhole = enAppPart.Faktura_Smartphone;
 					tmp = klYazi.Anx(klYazi.Anx_SPC(enYazilar.common_invoiceSingular_generally), enYazilar.UI_Frm_Fat_tip_smartphone);
 					var ret = _Ekle(dataWhole, tmp);
 					ret.vmTypeToUniquelyIdentify = typeof(vmFatura_Dummy_Smartphone);
@@ -219,7 +219,7 @@ namespace Is3.Islemler
 					ret.FontIconValue = IkonFont.mdi_cellphone;
 				}
 				{
-					const enAppPart dataWhole = enAppPart.UI_Faturalar_Putevoy;
+					const enAppPart dataWhole = enAppPart.Faktura_PutevoyList;
 					tmp = klYazi.Anx(klYazi.Anx_SPC(enYazilar.common_invoiceSingular_generally), enYazilar.common_group_generally);
 					var ret = _Ekle(dataWhole, tmp);
 					ret.vmTypeToUniquelyIdentify = typeof(vmPutevoyList);
@@ -230,7 +230,7 @@ namespace Is3.Islemler
 
 			static void _items_03_rapor_gunSonucu()
 			{
-				const enAppPart dataWhole = enAppPart.UI_Rpr_Top_GunSonu;
+				const enAppPart dataWhole = enAppPart.Hasabat_BirGununNetijesi;
 				var ret = _Ekle(dataWhole, enYazilar.UI_EnUst_Raporlar_GunSonucu.ToYazi());
 				ret.RaporJenerik_fnDefaultParams = () => { return new vmRapor_TEK_Par_GununNetijesi(); };
 				ret.FontIconName = "fas_chart_bar";
@@ -241,7 +241,7 @@ namespace Is3.Islemler
 			{
 				string tmp = OrtElz.BOSH;
 				{
-					const enAppPart dataWhole = enAppPart.UI_Rpr_GelirGider_FatMenf;
+					const enAppPart dataWhole = enAppPart.Hasabat_GirdejiCykdajy_FakturaGora;
 					tmp = enYazilar.UI_EnUst_Raporlar_GelirGider_FaturaBazinda.ToYazi();
 					var ret = _Ekle(dataWhole, tmp);
 					ret.RaporJenerik_fnDefaultParams = () => { return new vmRapor_TEK_Par_GelirGider_FaturaBazinda(); };
@@ -249,7 +249,7 @@ namespace Is3.Islemler
 					ret.FontIconValue = fatContainerDesc.FontIconValue;
 				}
 				{
-					const enAppPart dataWhole = enAppPart.UI_Rpr_GelirGider_UrnMenf;
+					const enAppPart dataWhole = enAppPart.Hasabat_GirdejiCykdajy_HarydaGora;
 					tmp = enYazilar.UI_EnUst_Raporlar_GelirGider_UrunBazinda.ToYazi();
 					var ret = _Ekle(dataWhole, tmp);
 					ret.RaporJenerik_fnDefaultParams = () => { return new vmRapor_TEK_Par_GelirGider_UrunBazinda(); };
@@ -257,7 +257,7 @@ namespace Is3.Islemler
 					ret.FontIconValue = urnContainerDesc.FontIconValue;
 				}
                 {
-                    const enAppPart dataWhole = enAppPart.UI_Rpr_GelirGider_ReturnMenf;
+                    const enAppPart dataWhole = enAppPart.Hasabat_GirdejiCykdajy_GaytarylanSatyslar;
                     tmp = enYazilar.UI_Rpr_GelirGider_GaytarylanSatyslarTitle.ToYazi();
 					var ret = _Ekle(dataWhole, tmp);
 					ret.RaporJenerik_fnDefaultParams = () => { return new vmRapor_TEK_Par_GelirGider_GaytarylanSatyslar(); };
@@ -267,7 +267,7 @@ namespace Is3.Islemler
 					ret.FontIconValue = IkonFont.fas_recycle;
 				}
                 {
-                    const enAppPart dataWhole = enAppPart.UI_Rpr_GelirGider_WozwratlarSatyssyz;
+                    const enAppPart dataWhole = enAppPart.Hasabat_GirdejiCykdajy_SatyssyzWozwratlar;
                     tmp = enYazilar.UI_Rpr_GelirGider_SatyssyzWozratlarTitle.ToYazi();
 					var ret = _Ekle(dataWhole, tmp);
 					ret.RaporJenerik_fnDefaultParams = () => { return new vmRapor_TEK_Par_GelirGider_WozwratlarSatyssyz(); };
@@ -278,7 +278,7 @@ namespace Is3.Islemler
 					ret.FontIconColor = enRenk.Red;
 				}
                 {
-                    const enAppPart dataWhole = enAppPart.UI_Rpr_GelirGider_Top10;
+                    const enAppPart dataWhole = enAppPart.Hasabat_GirdejiCykdajy_Top10;
 					// The title is built as "<Top 10>, <Income/Expense>".
 					tmp = klYazi.Anx(enYazilar.UI_Rpr_Top10title, OrtElz.VIRGUL) + enYazilar.UI_EnUst_Raporlar_GelirGider.ToYazi();
 					var ret = _Ekle(dataWhole, tmp);
@@ -295,7 +295,7 @@ namespace Is3.Islemler
 			{
 				string tmp = OrtElz.BOSH;
 				{
-					const enAppPart dataWhole = enAppPart.UI_Rpr_Urun_Azalanlar;
+					const enAppPart dataWhole = enAppPart.Hasabat_Haryt_AzalanHarytlar;
 					tmp = enYazilar.UI_EnUst_Raporlar_Urun_AzalanUrunler.ToYazi();
 					var ret = _Ekle(dataWhole, tmp);
 					ret.RaporJenerik_fnDefaultParams = () => { return new vmRapor_TEK_Par_Urun_Azalanlar(); };
@@ -305,7 +305,7 @@ namespace Is3.Islemler
 					ret.FontIconValue = IkonFont.ep_arrow_bold_down + urnContainerDesc.FontIconValue;
 				}
 				{
-					const enAppPart dataWhole = enAppPart.UI_Rpr_Urun_GaralaDuwmeMehanizmi;
+					const enAppPart dataWhole = enAppPart.Hasabat_Haryt_GaralamaFakturalarynSanawy;
 					tmp = enYazilar.UI_EnUst_Raporlar_Urun_GaralamaFaturaListesi.ToYazi();
 					var ret = _Ekle(dataWhole, tmp);
 					ret.RaporJenerik_fnDefaultParams = () => { return new vmRapor_TEK_Par_Urun_GaralamaFaturaListesi(); };
@@ -313,7 +313,7 @@ namespace Is3.Islemler
 					ret.FontIconValue = IkonFont.fas_receipt;
 				}
 				{
-					const enAppPart dataWhole = enAppPart.UI_Rpr_Urun_MalAkisi;
+					const enAppPart dataWhole = enAppPart.Hasabat_Haryt_HarytlarynHereketi;
 					tmp = enYazilar.UI_EnUst_Raporlar_Urun_MalAkisi.ToYazi();
 					var ret = _Ekle(dataWhole, tmp);
 					ret.RaporJenerik_fnDefaultParams = () => { return new vmRapor_TEK_Par_Urun_MalAkisi(); };
@@ -321,7 +321,7 @@ namespace Is3.Islemler
 					ret.FontIconValue = IkonFont.fas_file_medical_alt;
 				}
 				{
-					const enAppPart dataWhole = enAppPart.UI_Rpr_Urun_Ostatok;
+					const enAppPart dataWhole = enAppPart.Hasabat_Haryt_Ostatok;
 					tmp = enYazilar.UI_EnUst_Raporlar_Urun_Ostatok.ToYazi();
 					var ret = _Ekle(dataWhole, tmp);
 					ret.RaporJenerik_fnDefaultParams = () => { return new vmRapor_TEK_Par_Urun_Ostatok(); };
@@ -329,7 +329,7 @@ namespace Is3.Islemler
 					ret.FontIconValue = IkonFont.ep_time_slot;
 				}
 				{
-					const enAppPart dataWhole = enAppPart.UI_Rpr_Urun_OstatokDenesdir;
+					const enAppPart dataWhole = enAppPart.Hasabat_Haryt_OstatokDenesdir;
 					tmp = enYazilar.UI_EnUst_Raporlar_Urun_OstatokDenesdirmek.ToYazi();
 					var ret = _Ekle(dataWhole, tmp);
 					ret.RaporJenerik_fnDefaultParams = () => { return new vmRapor_TEK_Par_Urun_OstatokKarsilastir(); };
@@ -337,7 +337,7 @@ namespace Is3.Islemler
 					ret.FontIconValue = IkonFont.fas_tasks;
 				}
 				{
-					const enAppPart dataWhole = enAppPart.UI_Rpr_Urun_PriceList;
+					const enAppPart dataWhole = enAppPart.Hasabat_Haryt_PraysList;
 					tmp = enYazilar.UI_EnUst_Raporlar_Urun_PriceList.ToYazi();
 					var ret = _Ekle(dataWhole, tmp);
 					ret.RaporJenerik_fnDefaultParams = () => { return new vmRapor_TEK_Par_Urun_PriceList(); };
@@ -345,7 +345,7 @@ namespace Is3.Islemler
 					ret.FontIconValue = IkonFont.fas_list_ol;
 				}
 				{
-					const enAppPart dataWhole = enAppPart.UI_Rpr_Urun_PriceListPriceTag;
+					const enAppPart dataWhole = enAppPart.Hasabat_Haryt_PraysListTsennik;
 					tmp = enYazilar.UI_EnUst_Raporlar_Urun_PriceListPriceTag.ToYazi();
 					var ret = _Ekle(dataWhole, tmp);
 					ret.RaporJenerik_fnDefaultParams = () => { return new vmRapor_TEK_Par_Urun_PriceTag(); };
@@ -353,7 +353,7 @@ namespace Is3.Islemler
 					ret.FontIconValue = IkonFont.ep_price_tag;
 				}
 				{
-					const enAppPart dataWhole = enAppPart.UI_Rpr_Urun_PriceListPriceTag_Osen;
+					const enAppPart dataWhole = enAppPart.Hasabat_Haryt_PraysListTsennik_Osen;
 					tmp = enYazilar.UI_EnUst_Raporlar_Urun_PriceListPriceTag_Osen.ToYazi();
 					var ret = _Ekle(dataWhole, tmp);
 					// The price ribbon entry opens a screen by view model type, not by a report
@@ -363,7 +363,7 @@ namespace Is3.Islemler
 					ret.FontIconValue = IkonFont.ep_price_ribbon;
 				}
 				{
-					const enAppPart dataWhole = enAppPart.UI_Rpr_Urun_SonKT;
+					const enAppPart dataWhole = enAppPart.Hasabat_Haryt_YaramlylykMohletleri;
 					tmp = enYazilar.UI_EnUst_Raporlar_Urun_SonKullanimTarihi.ToYazi();
 					var ret = _Ekle(dataWhole, tmp);
 					ret.RaporJenerik_fnDefaultParams = () => { return new vmRapor_TEK_Par_Urun_SonKT(); };
@@ -371,7 +371,7 @@ namespace Is3.Islemler
 					ret.FontIconValue = IkonFont.ep_hour_glass;
 				}
 				{
-					const enAppPart dataWhole = enAppPart.UI_Rpr_Urun_1HarydynHereketleri;
+					const enAppPart dataWhole = enAppPart.Hasabat_Haryt_1HarydynHereketleri;
 					tmp = enYazilar.UI_EnUst_Raporlar_Urun_1HarydynHereketleri.ToYazi();
 					var ret = _Ekle(dataWhole, tmp);
 					ret.RaporJenerik_fnDefaultParams = () => { return new vmRapor_TEK_Par_Urun_1HarydynHereketleri(); };
@@ -379,7 +379,7 @@ namespace Is3.Islemler
 					ret.FontIconValue = IkonFont.ep_swap;
 				}
 				{
-					const enAppPart dataWhole = enAppPart.UI_Rpr_Urun_Top10satishlar;
+					const enAppPart dataWhole = enAppPart.Hasabat_Urun_Top10satislar;
 					tmp = klYazi.Anx(enYazilar.UI_Rpr_Top10title, OrtElz.VIRGUL) + enYazilar.common_skuProductsPlural.ToYazi();
 					var ret = _Ekle(dataWhole, tmp);
 					ret.RaporJenerik_fnDefaultParams = () => { return new vmRapor_TEK_Par_Urun_Top10satishlar(); };
@@ -393,7 +393,7 @@ namespace Is3.Islemler
 			{
 				string tmp = OrtElz.BOSH;
 				{
-					const enAppPart dataWhole = enAppPart.UI_Rpr_Must_Tek;
+					const enAppPart dataWhole = enAppPart.Hasabat_Musderi_BirMusderininHereketleri;
 					tmp = enYazilar.UI_EnUst_Raporlar_Must_TekMusteriHareketleri.ToYazi();
 					var ret = _Ekle(dataWhole, tmp);
 					ret.RaporJenerik_fnDefaultParams = () => { return new vmRapor_TEK_Par_Must_Tek(); };
@@ -401,7 +401,7 @@ namespace Is3.Islemler
 					ret.FontIconValue = IkonFont.ep_swap;
 				}
 				{
-					const enAppPart dataWhole = enAppPart.UI_Rpr_Must_Cok;
+					const enAppPart dataWhole = enAppPart.Hasabat_Musderi_KopMusderininYagdaylary;
 					tmp = enYazilar.UI_EnUst_Raporlar_Must_CokMusterilerinDurumlari.ToYazi();
 					var ret = _Ekle(dataWhole, tmp);
 					ret.RaporJenerik_fnDefaultParams = () => { return new vmRapor_TEK_Par_Must_Cok(); };
@@ -409,7 +409,7 @@ namespace Is3.Islemler
 					ret.FontIconValue = IkonFont.ep_users;
 				}
 				{
-					const enAppPart dataWhole = enAppPart.UI_Rpr_Must_GalanOst;
+					const enAppPart dataWhole = enAppPart.Hasabat_Musderi_MusderidenGelenHarytlarynGalany;
 					tmp = enYazilar.UI_EnUst_Raporlar_Must_PrihodyndanGalanOstatok.ToYazi();
 					var ret = _Ekle(dataWhole, tmp);
 					ret.RaporJenerik_fnDefaultParams = () => { return new vmRapor_TEK_Par_Must_PrihodyndanGalan(); };
@@ -417,7 +417,7 @@ namespace Is3.Islemler
 					ret.FontIconValue = IkonFont.ep_time_slot;
 				}
 				{
-					const enAppPart dataWhole = enAppPart.UI_Rpr_Must_Birthday;
+					const enAppPart dataWhole = enAppPart.Hasabat_Musderi_DoglanGunler;
 					tmp = enYazilar.common_birthdaysPlural.ToYazi();
 					var ret = _Ekle(dataWhole, tmp);
 					ret.RaporJenerik_fnDefaultParams = () => { return new vmRapor_TEK_Par_Must_DogumGunler(); };
@@ -425,7 +425,7 @@ namespace Is3.Islemler
 					ret.FontIconValue = IkonFont.fas_birthday_cake;
 				}
 				{
-					const enAppPart dataWhole = enAppPart.UI_Rpr_Must_Top10satishlar;
+					const enAppPart dataWhole = enAppPart.Hasabat_Musderi_Top10satislar;
 					tmp = klYazi.Anx(enYazilar.UI_Rpr_Top10title, OrtElz.VIRGUL) + enYazilar.common_customersPlural_generally.ToYazi();
 					var ret = _Ekle(dataWhole, tmp);
 					ret.RaporJenerik_fnDefaultParams = () => { return new vmRapor_TEK_Par_Must_Top10satishlar(); };
@@ -434,7 +434,7 @@ namespace Is3.Islemler
 					ret.FontIconValue = IkonFont.mdi_playlist_star;
 				}
 				{
-					const enAppPart dataWhole = enAppPart.UI_Rpr_Must_WagtyGecen;
+					const enAppPart dataWhole = enAppPart.Hasabat_Musderi_WagtyGecenTolegler;
 					tmp = enYazilar.UI_EnUst_Raporlar_Must_WagtyGecenTolegler.ToYazi();
 					var ret = _Ekle(dataWhole, tmp);
 					ret.RaporJenerik_fnDefaultParams = () => { return new vmRapor_TEK_Par_Must_WagtyGecenTolegler(); };
@@ -445,7 +445,7 @@ namespace Is3.Islemler
 
 			static void _items_07_shuwagtkyyagday()
 			{
-				const enAppPart dataWhole = enAppPart.UI_Rpr_Durum;
+				const enAppPart dataWhole = enAppPart.Hasabat_SuWagtkyYagday;
 				var ret = _Ekle(dataWhole, enYazilar.UI_EnUst_Raporlar_SimdikiDurum.ToYazi());
 				ret.RaporJenerik_fnDefaultParams = () => { return new vmRapor_TEK_Par_SonDurum(); };
 				ret.FontIconName = "fas_clock";
@@ -458,7 +458,7 @@ namespace Is3.Islemler
 			/// </summary>
 			static void _items_08_money(descParcaProgramin pulContainerDesc)
 			{
-				const enAppPart dataWhole = enAppPart.UI_Rpr_Pul_1DepHerek;
+				const enAppPart dataWhole = enAppPart.Hasabat_PulBirDepderinHereketleri;
 				var ret = _Ekle(dataWhole, enYazilar.UI_EnUst_Raporlar_ParaTekHesapHareketleri.ToYazi());
 				ret.RaporJenerik_fnDefaultParams = () => { return new vmRapor_TEK_Par_Para_1DepderinHereketleri(); };
 				ret.FontIconName = "ep_swap";
@@ -467,7 +467,7 @@ namespace Is3.Islemler
 				{
 					// A separate constant and variable name are needed because this block shares
 					// scope with the outer dataWhole and ret.
-					const enAppPart dataWhole2 = enAppPart.UI_Rpr_Pul_Akishlar;
+					const enAppPart dataWhole2 = enAppPart.Hasabat_PullarynHereketleri;
 					tmp = enYazilar.UI_EnUst_Raporlar_ParaAkishlari.ToYazi();
 					var ret2 = _Ekle(dataWhole2, tmp);
 					ret2.FontIconName = pulContainerDesc.FontIconName;
