@@ -99,23 +99,23 @@ namespace Is3
                 // Kasadan goes only into the full list, so it can be shown for existing records
                 // but not picked when creating one. Its id comes from Degeri(), not from the raw
                 // cast in kId.
-                long kId = (long)enFatTipi_Odemenin.Kasadan; string asama1text = klYazi.FatOdemeTipi((enFatTipi_Odemenin)kId, false); IdToString<long> kom = new IdToString<long>(((enFatTipi_Odemenin)kId).Degeri(), asama1text);
+                long kId = (long)enFatTipi_Odemenin.Hepsi; string asama1text = klYazi.FatOdemeTipi((enFatTipi_Odemenin)kId, false); IdToString<long> kom = new IdToString<long>(((enFatTipi_Odemenin)kId).Degeri(), asama1text);
                 oc_OdemeTipleri_Hepsi.Add(kom);
             }
             {
                 // Kasaya, Havale and Aciklanmamis go into both the full list and the creatable
                 // list, in this order.
-                long kId = (long)enFatTipi_Odemenin.Kasaya; string asama1text = klYazi.FatOdemeTipi((enFatTipi_Odemenin)kId, false); IdToString<long> kom = new IdToString<long>(((enFatTipi_Odemenin)kId).Degeri(), asama1text);
+                long kId = (long)enFatTipi_Odemenin.Nakit; string asama1text = klYazi.FatOdemeTipi((enFatTipi_Odemenin)kId, false); IdToString<long> kom = new IdToString<long>(((enFatTipi_Odemenin)kId).Degeri(), asama1text);
                 oc_OdemeTipleri_Hepsi.Add(kom);
                 oc_OdemeTipleri_Olusturulabilen.Add(kom);
             }
             {
-                long kId = (long)enFatTipi_Odemenin.Havale; string asama1text = klYazi.FatOdemeTipi((enFatTipi_Odemenin)kId, false); IdToString<long> kom = new IdToString<long>(((enFatTipi_Odemenin)kId).Degeri(), asama1text);
+                long kId = (long)enFatTipi_Odemenin.Parca; string asama1text = klYazi.FatOdemeTipi((enFatTipi_Odemenin)kId, false); IdToString<long> kom = new IdToString<long>(((enFatTipi_Odemenin)kId).Degeri(), asama1text);
                 oc_OdemeTipleri_Hepsi.Add(kom);
                 oc_OdemeTipleri_Olusturulabilen.Add(kom);
             }
             {
-                long kId = (long)enFatTipi_Odemenin.Aciklanmamis; string asama1text = klYazi.FatOdemeTipi((enFatTipi_Odemenin)kId, false); IdToString<long> kom = new IdToString<long>(((enFatTipi_Odemenin)kId).Degeri(), asama1text);
+                long kId = (long)enFatTipi_Odemenin.Veresiye; string asama1text = klYazi.FatOdemeTipi((enFatTipi_Odemenin)kId, false); IdToString<long> kom = new IdToString<long>(((enFatTipi_Odemenin)kId).Degeri(), asama1text);
                 oc_OdemeTipleri_Hepsi.Add(kom);
                 oc_OdemeTipleri_Olusturulabilen.Add(kom);
             }

@@ -23,7 +23,7 @@ namespace Is3
         {
             // The remote database is checked as well, so a restore never starts against a server
             // that can't be reached.
-            var barlag = await IcinCouchDb._fnDb_InitialCheck(buBag, remoteDbCheckToo: true);
+            var barlag = await IcinCouchDb._fnDb_InitialCheck(buBag, isRestoreYapiliyor: true);
 
             if (barlag.IsFailure) return barlag;
 

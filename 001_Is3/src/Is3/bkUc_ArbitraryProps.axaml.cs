@@ -49,7 +49,7 @@ namespace Is3
             // First() throws if the entity lists nothing searchable.
             neAraniyor aramasiNeyin = ent.lstWakaNelerAranabilir.First();
 
-            await OrtElz.NetijeyleDo(Helper_Arama.fnBasitAramaYap(neAraniyor.arbitraryProps, fnYapParam: (object par) =>
+            await OrtElz.NetijeyleDo(Helper_Arama.fnBasitAramaYap(neAraniyor.arbitraryProps, fnModifyParams: (object par) =>
             {
                 par.fnConvertTo<AraPar_ArbitraryProps>().PropsOfWhat = aramasiNeyin;
             }), (gelen) =>
@@ -95,7 +95,7 @@ namespace Is3
             BazDbInfo.EntityInfo ent = BazDbInfo.verEntityInfo(DataContext!.GetType());
             neAraniyor aramasiNeyin = ent.lstWakaNelerAranabilir.First();
 
-            await OrtElz.NetijeyleDo(Helper_Arama.fnBasitAramaYap(neAraniyor.arbitraryPropsVals, fnYapParam: (object par) =>
+            await OrtElz.NetijeyleDo(Helper_Arama.fnBasitAramaYap(neAraniyor.arbitraryPropsVals, fnModifyParams: (object par) =>
             {
                 AraPar_ArbitraryProps parObj = par.fnConvertTo<AraPar_ArbitraryProps>();
                 parObj.PropsOfWhat = aramasiNeyin;

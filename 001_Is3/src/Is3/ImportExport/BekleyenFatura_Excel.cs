@@ -288,7 +288,7 @@ public static class BekleyenFatura_Excel
     {
         var lst_ = InfoBilgiTek.lstBilgiler;
 
-        var olusan_umudum = Helper_Epp.verBlankSyncfusionXlsIO();
+        var olusan_umudum = Helper_Epp.verBlankSyncfusionXlsIO(true);
         var start_row = lst_.Where(bir => bir.isHeaderInfo).Min(bir => bir.row);
         // The header columns start at 4, so start_col is 3. The "- 1" offset presumably matches
         // how TekExcelRaporu places its first column.

@@ -41,6 +41,11 @@ namespace Is3.Islemler
             return dicEntity.Values.FirstOrDefault(bir => bir.CloudType == cloudType || bir.YeniCloudType.ToString() == cloudType);
         }
 
+        /// <summary>
+        /// The record type with this numeric (2020) cloud type; null when none has it.
+        /// </summary>
+        public static EntityInfo verEntityInfo(long yeniCloudType) => dicEntity.Values.FirstOrDefault(bir => bir.YeniCloudType == yeniCloudType);
+
         public static neAraniyorDesc verDescNeAraniyor(neAraniyor arananShey)
         {
             neAraniyorDesc._Initialize();

@@ -76,7 +76,7 @@ namespace Is3.Islemler
 			{
 				using (ForSyncfusionExel sfeRpr = verBlankSyncfusionXlsIO(true))
 				{
-					Helper_ExportExcel.fnJenerikExcelRaporu_YazBilgileri_SyncFusion<T>(rpr: rpr, ws: sfeRpr.worksheet, lstBilgiler: lstBilgiler, ColumnHeadersBold: true, DoGoHtmlFromLinks: true, DoApplyTableStyle: true);
+					Helper_ExportExcel.fnJenerikExcelRaporu_YazBilgileri_SyncFusion<T>(rpr, sfeRpr.worksheet, lstBilgiler, true, true, true);
 					if (modifyWorkSheet != null) { modifyWorkSheet(sfeRpr.worksheet); }
 					// Saving happens inside the using block, while the engine and stream are still
 					// alive.

@@ -288,7 +288,7 @@ namespace Is3.Islemler
             List<string> sonuc = null;
             var adsf = await Helper_Arama.fnBasitAramaYap(neAraniyor.Urun,
                 isMultipleResults,
-                preParams: innerPar =>
+                fnModifyParams: innerPar =>
                 {
                     var pprList = innerPar.fnConvertTo<AraPar_Urun>();
                     pprList.nonUser_skuVirtualOrConcrete = YrdStrFormat.Degeri(_enSkuSearch_VirtualConcrete.Concrete);
@@ -328,7 +328,7 @@ namespace Is3.Islemler
         {
             var adsf = await Helper_Arama.fnBasitAramaYap(neAraniyor.Urun,
                 isMultipleResults,
-                preParams: innerPar =>
+                fnModifyParams: innerPar =>
                 {
                     var pprList = innerPar.fnConvertTo<AraPar_Urun>();
                     pprList.nonUser_lstSkuTypes.Add(YrdStrFormat.Degeri(enUrunTipi.Normal));

@@ -105,7 +105,7 @@ namespace Is3.Islemler
             {
                 if (meta.hasWakaCounterpart)
                 {
-                    Waka waka = Waka.fnYeni(islemTipi, doIncludeDeltas: true, buObjeyi.Id, doMarkAspended: true);
+                    Waka waka = Waka.fnYeni(islemTipi, true, buObjeyi.Id, true);
                     // A change to an envelope with the invalid-mark hint is recorded under the
                     // marked-invalid event type instead of the plain change event.
                     if (islemTipi == enDbIslemi.Degistir
@@ -393,7 +393,7 @@ namespace Is3.Islemler
 
                 // Design documents are written only when absent, so existing ones on the server
                 // are left as they are.
-                var ba = await LantafenServer.getServerBu(ses).other_tryPutIfDoesntExist(key: ddoc_2020_Cache.Key, value: ddoc_2020_Cache.Value);
+                var ba = await LantafenServer.getServerBu(ses).other_tryPutIfDoesntExist(ddoc_2020_Cache.Key, ddoc_2020_Cache.Value);
 
                 if (ba.IsFailure)
                 {
@@ -406,13 +406,13 @@ namespace Is3.Islemler
                 var ddoc_2021_Filter_Draft = new Ikili<string, string>(ForCouchDb.Id_DesignDoc_Filter_Draft,
                     IcinCouchDb.verDocFromResource(ForCouchDb.Path.designdocs_v2022_filter_draft));
 
-                ba = await LantafenServer.getServerBu(ses).other_tryPutIfDoesntExist(key: ddoc_2021_Filter_Cache.Key, value: ddoc_2021_Filter_Cache.Value);
+                ba = await LantafenServer.getServerBu(ses).other_tryPutIfDoesntExist(ddoc_2021_Filter_Cache.Key, ddoc_2021_Filter_Cache.Value);
                 if (ba.IsFailure)
                 {
                     return ba;
                 }
 
-                ba = await LantafenServer.getServerBu(ses).other_tryPutIfDoesntExist(key: ddoc_2021_Filter_Draft.Key, value: ddoc_2021_Filter_Draft.Value);
+                ba = await LantafenServer.getServerBu(ses).other_tryPutIfDoesntExist(ddoc_2021_Filter_Draft.Key, ddoc_2021_Filter_Draft.Value);
                 if (ba.IsFailure)
                 {
                     return ba;
@@ -429,8 +429,8 @@ namespace Is3.Islemler
                     {
                         infoOnemli.schema_versiyonu = 116;
                         var bak = await LantafenServer.getServerBu(ses).other_tryPut(
-                            objeId: OrtElz.IdSluj.InfoOnemli,
-                            jsonString: infoOnemli.JsonSerialize(formatting: true));
+                            OrtElz.IdSluj.InfoOnemli,
+                            infoOnemli.JsonSerialize(true));
                         if (bak.IsFailure)
                         {
                             return _IslemSonucu.fnCiktiHata(
@@ -450,8 +450,8 @@ namespace Is3.Islemler
                     // When the info document cannot be read, a freshly generated one is written in
                     // its place.
                     var bak = await LantafenServer.getServerBu(ses).other_tryPut(
-                        objeId: OrtElz.IdSluj.InfoOnemli,
-                        jsonString: ForCouchDb.fnGenerateNewInfoOnemli());
+                        OrtElz.IdSluj.InfoOnemli,
+                        ForCouchDb.fnGenerateNewInfoOnemli());
 
                     if (bak.IsFailure)
                     {

@@ -261,7 +261,7 @@ namespace Is3.Islemler
             /// </summary>
             public static T Kopyasi<T>(string id) where T : _TemelObje_02_Id => Tek<T>(id)?.DerinKopyaJson<T>();
 
-            public static object KopyasiNonJenerik(Type tip, string id) => MyRefl.Islet_GenStatMtd_TekPar(typeof(Get), tip, nameof(Kopyasi), id);
+            public static _TemelObje_02_Id KopyasiNonJenerik(Type tip, string id) => (_TemelObje_02_Id)MyRefl.Islet_GenStatMtd_TekPar(typeof(Get), tip, nameof(Kopyasi), id);
 
             /// <summary>
             /// Keeps the given object when it already is the record asked for, else takes the

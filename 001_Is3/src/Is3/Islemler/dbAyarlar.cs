@@ -424,7 +424,7 @@ namespace Is3.Islemler
 				{
 					return codePrefix_haryt.SafeString();
 				}
-				return enYazilar.koduTxt_urun_prefix.ToYazi();
+				return enYazilar.prefixFor_codeTxt_sku.ToYazi();
 			}
 		}
 		public string sluj_codePrefixFor_musderi
@@ -437,7 +437,7 @@ namespace Is3.Islemler
 				{
 					return codePrefix_musderi.SafeString();
 				}
-				return enYazilar.koduTxt_must_prefix.ToYazi();
+				return enYazilar.prefixFor_codeTxt_customer.ToYazi();
 			}
 		}
 

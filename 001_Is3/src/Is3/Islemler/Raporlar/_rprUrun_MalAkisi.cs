@@ -7,6 +7,7 @@ using System.Threading.Tasks;
 
 using Is3.Dil;
 using Is3.JenerikExcelExport;
+using Evletec.JenerikExcelExport;
 using static Is3.IkonFont;
 using Syncfusion.XlsIO;
 using Is3.VMler;
