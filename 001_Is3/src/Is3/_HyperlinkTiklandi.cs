@@ -17,7 +17,6 @@ using Avalonia.Layout;
 using Avalonia.Media;
 using Is3.Behaviors;
 using Is3.Converters;
-using Obnero.Ortak.Uzantilar;
 using IkonFontDesktop.CheatSheet;
 using static Is3.Islemler.HataBelirsiz;
 using MyIkonFontDesktop;

@@ -3,13 +3,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Is3.Dil;
-using Obnero.Ortak.Uzantilar;
 using Is3.Tipler;
 using Is3.Desc;
 using Obnero.Ortak;
 using System.Threading.Tasks;
 using static LorvoZo.Cmds;
-using Obnero.Ortak.Uzantilar_String;
 
 namespace Is3.Islemler
 {

@@ -2,8 +2,6 @@ using Is3.Dil;
 using Is3.Desc;
 using Is3.Tipler;
 using Obnero.Ortak;
-using Obnero.Ortak.Uzantilar;
-using Obnero.Ortak.Uzantilar_String;
 using static Is3.Islemler.Kesh;
 using System;
 using System.Linq;

@@ -1,6 +1,5 @@
 using Is3.Tipler;
 using Obnero.Ortak;
-using Obnero.Ortak.Uzantilar;
 
 namespace Is3.Islemler
 {

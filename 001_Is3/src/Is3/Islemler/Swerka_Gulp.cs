@@ -7,7 +7,6 @@ using System.Runtime.Serialization;
 using Is3.Dil;
 using Is3.Tipler;
 using Obnero.Ortak;
-using Obnero.Ortak.Uzantilar;
 using Newtonsoft.Json;
 
 namespace Is3.Islemler

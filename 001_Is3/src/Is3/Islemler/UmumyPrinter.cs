@@ -6,7 +6,6 @@ using Is3.Dil;
 using Is3.POS;
 using Is3.Tipler;
 using Obnero.Ortak;
-using Obnero.Ortak.Uzantilar;
 using Newtonsoft.Json;
 
 namespace Is3.Islemler

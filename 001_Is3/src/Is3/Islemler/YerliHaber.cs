@@ -3,7 +3,6 @@
 using System;
 using System.IO;
 using Obnero.Ortak;
-using Obnero.Ortak.Uzantilar;
 using MyCouch;
 using Newtonsoft.Json;
 using SQLite;

@@ -1,5 +1,4 @@
 using Obnero.Ortak;
-using Obnero.Ortak.Uzantilar;
 using static Is3.Islemler.Kesh;
 using SQLite;
 using System;
