@@ -7,11 +7,13 @@ using System.Threading.Tasks;
 
 using Is3.Dil;
 using Is3.JenerikExcelExport;
+using Evletec.JenerikExcelExport;
 using static Is3.IkonFont;
 using Syncfusion.XlsIO;
 using Is3.VMler;
 using Is3.EkObjeler;
 using Obnero.Ortak;
+using Is3.Tipler;
 
 namespace Is3.Islemler.Raporlar
 {
