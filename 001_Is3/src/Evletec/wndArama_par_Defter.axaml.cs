@@ -3,7 +3,6 @@ using Avalonia.Controls;
 using Avalonia.Controls.Primitives;
 using Avalonia.Data;
 using Avalonia.Interactivity;
-using Evletec.Islemler;
 using static Evletec.SqlBones;
 
 namespace Evletec

@@ -9,9 +9,7 @@ using Is3.Dil;
 using Is3.Islemler;
 using Is3.Converters;
 using System.Collections.ObjectModel;
-using Is3.Islemler.EncDec;
 using System.Collections;
-using Is3.Islemler.Komps;
 
 namespace Is3
 {

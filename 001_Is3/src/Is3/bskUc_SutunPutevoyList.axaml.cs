@@ -1,7 +1,6 @@
 using Avalonia.Interactivity;
 using Avalonia.Media;
 using System;
-using Obnero.UserControls;
 using Is3.Converters;
 using Avalonia.Controls;
 using Is3.Islemler;

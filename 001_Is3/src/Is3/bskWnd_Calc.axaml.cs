@@ -1,10 +1,8 @@
 using Avalonia.Controls;
 using Is3;
-using Is3.Attachables;
 using Is3.Converters;
 using Is3.Input;
 using Is3.Islemler;
-using Is3.UserControls.Baska;
 using Obnero.Ortak;
 using System;
 using System.Collections.Generic;

@@ -1,7 +1,7 @@
 using Avalonia.Interactivity;
 using Is3.Dil;
-using Is3.Islemler.YerliAyar;
-using Obnero.Helper_AnaMenu;
+using static Is3.Islemler.YerliAyar;
+using static Obnero.Helper_AnaMenu;
 using Obnero.Ortak;
 
 namespace Is3;

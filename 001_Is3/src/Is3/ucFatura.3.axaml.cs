@@ -9,12 +9,9 @@ using Avalonia.Markup.Xaml;
 using Avalonia.Threading;
 using Avalonia.VisualTree;
 using Is3.Converters;
-using Is3.Enums;
 using Is3.Islemler;
-using Is3.Ortak;
 using Is3.VMler;
-using Is3.Ortak.OrtElz;
-using Obnero.Ortak.OrtElz;
+using static Obnero.Ortak.OrtElz;
 using Avalonia.Controls.Primitives;
 
 namespace Is3

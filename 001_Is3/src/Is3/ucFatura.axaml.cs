@@ -1,7 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using RalleLio.WPF.ViewModels;
-using VisUI.VMs;
 using Avalonia.Controls;
 using Avalonia.Controls.Primitives;
 using Avalonia.Input;
@@ -13,24 +11,9 @@ using Is3.Islemler;
 using Is3.VMler;
 using Is3.Converters;
 using System.Collections.Generic;
-using Obnero.Tarayicilar.Fatura;
-using Obnero.Ortak.PosSys;
 using static Obnero.Helper_AnaMenu;
-using Is3.UserControlleri;
-using VisUI.CustomControls;
-using Is3.Islemler.Degiskenler;
-using Is3.Tarayicilar.Fatura;
-using Obnero.Ortak._VarTypes.Promo;
-using Obnero.Ortak.Web.WebCalOrjSbModels;
-using Is3.UserControlleri.Helpers;
-using Obnero.Ortak._VarTypes.Kesh;
-using Is3.Main;
 using Newtonsoft.Json;
-using Is3.Islemler.EtiketliBarkod;
-using Obnero.Tarayicilar.Raporlar;
 using System.Linq;
-using VisUI.Tarayicilar.Genel;
-using Is3.UserControlleri.Main;
 
 namespace Is3
 {

@@ -1,8 +1,6 @@
 using Is3.Islemler;
-using Is3.Modeller;
 using Is3.VMler;
 using Avalonia.Controls;
-using Is3.Views;
 using Avalonia.Interactivity;
 using Obnero.Ortak;
 using Avalonia;

@@ -6,13 +6,10 @@ using System;
 using System.Collections.Generic;
 using Avalonia.Controls;
 using Avalonia.Interactivity;
-using Is3.Kodlar;
 using Avalonia.VisualTree;
 using Avalonia.Input;
 using Obnero.Ortak;
-using Is3.Islemler.Helpers;
 using Is3.VMler;
-using YrdStrFormat = Obnero.Ortak.YrdStrFormat;
 
 namespace Is3
 {

@@ -1,9 +1,6 @@
 using Avalonia.Controls;
 using Avalonia.Markup.Xaml.MarkupExtensions;
 using Avalonia.Threading;
-using CrystalReportsApp;
-using Is3.Interfaces;
-using Is3.Tools;
 
 namespace Is3;
 

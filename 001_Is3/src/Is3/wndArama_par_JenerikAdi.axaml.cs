@@ -1,6 +1,5 @@
 using Avalonia.Controls;
 using Avalonia.Interactivity;
-using Is3.LayoutInformation;
 using static Is3.additional.ExtensionLogging;
 using static Is3.Islemler.OrtElzNonStatic;
 

@@ -4,13 +4,7 @@ using Is3.Dil;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using EventCore.App;
-using Is3.Db.NwTrListModels;
-using Is3.Db.NwDataCore;
-using Is3.Db.SoyutDataCore;
 using Is3.VMler;
-using stajyer = Is3.VMler.eklTx.stajyer;
-using Is3.CrossML;
 
 namespace Is3.VMler;
 

@@ -1,6 +1,6 @@
 using Is3.Islemler;
-using Is3.Islemler.Kesh;
-using Is3.Islemler.YerliDb;
+using static Is3.Islemler.Kesh;
+using static Is3.Islemler.YerliDb;
 using Is3.Tipler;
 using Obnero.Ortak;
 using SQLite;

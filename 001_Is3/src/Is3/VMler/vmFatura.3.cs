@@ -14,7 +14,7 @@ using Is3.Islemler.Raporlar;
 using Is3.POS;
 using Is3.Tipler;
 using Obnero.Ortak;
-using myPosYrd;
+using static Is3.myPosYrd;
 
 namespace Is3.VMler
 {

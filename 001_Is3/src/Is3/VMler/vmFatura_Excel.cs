@@ -10,18 +10,13 @@ using Is3.EkObjeler;
 using Is3.Islemler.Raporlar;
 
 using Is3.Desc;
-using Is3.LIB3;
-using Is3.Yrd;
 
 using Obnero.Ortak;
-using Obnero.Moduller1.OrtYrd1;
 
 using ZXing;
-using Is3.Islemler.Dll;
 
-using YhyNesap = Is3.Islemler.Sarp;
 
-using myPosYrd;
+using static Is3.myPosYrd;
 
 namespace Is3.VMler
 {
