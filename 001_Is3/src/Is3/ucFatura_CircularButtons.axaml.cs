@@ -36,7 +36,7 @@ public partial class ucFatura_CircularButtons : UserControl
 
         // The add button uses the larger font size path, unlike every other icon button, which
         // uses the default FontSize_Buttons.
-        var addButton = CreateIconButton(btn_Ekle_Click, enTorrizoWriting.AddNew, "FontEntypo", IkonFont.ep_plus, "FontSize_BigButtons");
+        var addButton = CreateIconButton(btn_Ekle_Click, enYazilar.action_do_saveNewItem, "FontEntypo", IkonFont.ep_plus, "FontSize_BigButtons");
         addButton.HorizontalContentAlignment = HorizontalAlignment.Center;
         addButton.VerticalContentAlignment = VerticalAlignment.Center;
         // The accent brush is looked up as a resource observable, so the colour follows theme
@@ -46,7 +46,7 @@ public partial class ucFatura_CircularButtons : UserControl
 
         panel.Children.Add(CreateFullModeCell(CreateBoundBadged(CreateCommandColorButton(), "BuyrukRenki")));
 
-        var printBadged = CreateBoundBadged(CreateIconButton(btn_PrintKopyaSayisi_Click, enTorrizoWriting.PrintCopyCount, "FontEntypo", IkonFont.ep_print), "PrintKopyaSayisi");
+        var printBadged = CreateBoundBadged(CreateIconButton(btn_PrintKopyaSayisi_Click, enYazilar.UI_Frm_Fat_printCekNumberOfCopies, "FontEntypo", IkonFont.ep_print), "PrintKopyaSayisi");
         // The copy count badge is bound against the DataContext. The pending-invoice and draft
         // counts below are bound against the shared instance.
         printBadged.Bind(Badged.BadgeProperty, new Binding("PrintKopyaSayisi") { Mode = BindingMode.OneWay });
@@ -55,52 +55,52 @@ public partial class ucFatura_CircularButtons : UserControl
         panel.Children.Add(CreateFullModeCell(CreateBoundBadged(CreateSummaryPrintButton(), "JemlapCapEt")));
 
         panel.Children.Add(CreateFullModeCell(CreateBoundBadged(
-            CreateIconButton(Tiklandi_BekleyenFatura_Upload, enTorrizoWriting.UploadPendingInvoice, "FontAwesome", IkonFont.fas_upload), "BekleyenFatura_Upload")));
+            CreateIconButton(Tiklandi_BekleyenFatura_Upload, enYazilar.UI_Frm_Fat_yygnalanFaktura_upload, "FontAwesome", IkonFont.fas_upload), "BekleyenFatura_Upload")));
 
         var pendingDownloadBadged = CreateBoundBadged(
-            CreateIconButton(Tiklandi_BekleyenFatura_Download, enTorrizoWriting.DownloadPendingInvoice, "FontAwesome", IkonFont.fas_download), "BekleyenFatura_Download");
+            CreateIconButton(Tiklandi_BekleyenFatura_Download, enYazilar.UI_Frm_Fat_yygnalanFaktura_search, "FontAwesome", IkonFont.fas_download), "BekleyenFatura_Download");
         pendingDownloadBadged.Bind(Badged.BadgeProperty, CreateInstanceBinding("BekleyenFaturaSayisi"));
         panel.Children.Add(CreateFullModeCell(pendingDownloadBadged));
 
-        var diffButton = CreateIconButton(Tiklandi_DiffFaturayi, enTorrizoWriting.InvoiceDifference, "FontAwesome", IkonFont.fas_file_invoice);
+        var diffButton = CreateIconButton(Tiklandi_DiffFaturayi, enYazilar.UI_Frm_Fat_diffEtTapylanBilenShuwagtkyny, "FontAwesome", IkonFont.fas_file_invoice);
         diffButton.Foreground = Brushes.Orange;
         panel.Children.Add(CreateFullModeCell(CreateBoundBadged(diffButton, "DiffFaturayi")));
 
-        var draftUploadButton = CreateIconButton(btnGaralama_Upload_Click, enTorrizoWriting.UploadDraft, "FontEntypo", IkonFont.ep_upload);
+        var draftUploadButton = CreateIconButton(btnGaralama_Upload_Click, enYazilar.UI_Frm_Fat_garalamaFaktura_upload, "FontEntypo", IkonFont.ep_upload);
         draftUploadButton.Foreground = Brushes.Orange;
         panel.Children.Add(CreateBoundCell(new Badged { Content = draftUploadButton }, "Garalama_Upload"));
 
-        var draftDownloadButton = CreateIconButton(btnGaralama_Download_Click, enTorrizoWriting.DownloadDraft, "FontEntypo", IkonFont.ep_download);
+        var draftDownloadButton = CreateIconButton(btnGaralama_Download_Click, enYazilar.UI_Frm_Fat_garalamaFaktura_search, "FontEntypo", IkonFont.ep_download);
         BindBrush(draftDownloadButton, TemplatedControl.ForegroundProperty, RenkCevirici.BrGreen);
         var draftDownloadBadged = new Badged { Content = draftDownloadButton };
         draftDownloadBadged.Bind(Badged.BadgeProperty, CreateInstanceBinding("GaralamaSayisi"));
         panel.Children.Add(CreateBoundCell(draftDownloadBadged, "Garalama_Download"));
 
-        var shortcutsButton = CreateIconButton(Tiklandi_UrunKisayollar, enTorrizoWriting.ProductShortcuts, "FontEntypo", IkonFont.ep_forward);
+        var shortcutsButton = CreateIconButton(Tiklandi_UrunKisayollar, enYazilar.UI_Frm_Fat_kopUlanylyanHarytlaryGozle, "FontEntypo", IkonFont.ep_forward);
         BindBrush(shortcutsButton, TemplatedControl.ForegroundProperty, RenkCevirici.BrBlue);
         panel.Children.Add(CreateBoundCell(CreateIconBadged(shortcutsButton, IkonFont.fas_angle_double_up), "UrunKisayollar"));
 
-        var searchInInvoiceButton = CreateIconButton(Tiklandi_FaturaUrunleriIcindeAramaYap, enTorrizoWriting.SearchInInvoiceProducts, "FontAwesome", IkonFont.fas_search_location);
+        var searchInInvoiceButton = CreateIconButton(Tiklandi_FaturaUrunleriIcindeAramaYap, enYazilar.UI_Frm_Fat_gozleShuFakturanynHarytlarynda, "FontAwesome", IkonFont.fas_search_location);
         BindBrush(searchInInvoiceButton, TemplatedControl.ForegroundProperty, RenkCevirici.BrBlue);
         panel.Children.Add(CreateBoundCell(CreateIconBadged(searchInInvoiceButton, IkonFont.fas_receipt), "FaturaUrunleriIcindeArama"));
 
-        var recipeDraftsButton = CreateIconButton(Tiklandi_ResepteGoreGaralamalar, enTorrizoWriting.DraftsByRecipe, "FontAwesome", IkonFont.fas_list);
+        var recipeDraftsButton = CreateIconButton(Tiklandi_ResepteGoreGaralamalar, enYazilar.UI_Frm_Fat_harydynDuzumineGoraGaralamalarEmeleGetir, "FontAwesome", IkonFont.fas_list);
         BindBrush(recipeDraftsButton, TemplatedControl.ForegroundProperty, RenkCevirici.BrGreen);
         panel.Children.Add(CreateFullModeCell(CreateBoundBadged(recipeDraftsButton, "ResepteGoreGaralamalar")));
 
-        var productLookupButton = CreateIconButton(tiklandi_gozle_haryt, enTorrizoWriting.SearchProduct, "FontEntypo", IkonFont.ep_dropbox);
+        var productLookupButton = CreateIconButton(tiklandi_gozle_haryt, enYazilar.UI_Frm_Fat_gozleHaryt, "FontEntypo", IkonFont.ep_dropbox);
         BindBrush(productLookupButton, TemplatedControl.ForegroundProperty, RenkCevirici.BrBlue);
         panel.Children.Add(CreateBoundCell(CreateIconBadged(productLookupButton, IkonFont.fas_search), "GozleHaryt"));
 
-        var customerLookupButton = CreateIconButton(tiklandi_gozle_musderi, enTorrizoWriting.SearchCustomer, "FontAwesome", IkonFont.fas_user);
+        var customerLookupButton = CreateIconButton(tiklandi_gozle_musderi, enYazilar.UI_Frm_Fat_gozleMusderi, "FontAwesome", IkonFont.fas_user);
         BindBrush(customerLookupButton, TemplatedControl.ForegroundProperty, RenkCevirici.BrBlue);
         panel.Children.Add(CreateBoundCell(CreateIconBadged(customerLookupButton, IkonFont.fas_search), "GozleMusderi"));
 
-        var ledgerLookupButton = CreateIconButton(tiklandi_gozle_depder, enTorrizoWriting.SearchLedger, "FontAwesome", IkonFont.fas_book);
+        var ledgerLookupButton = CreateIconButton(tiklandi_gozle_depder, enYazilar.UI_Frm_Fat_gozleDepder, "FontAwesome", IkonFont.fas_book);
         BindBrush(ledgerLookupButton, TemplatedControl.ForegroundProperty, RenkCevirici.BrBlue);
         panel.Children.Add(CreateBoundCell(CreateIconBadged(ledgerLookupButton, IkonFont.fas_search), "GozleDepder"));
 
-        var invoiceTypeLookupButton = CreateIconButton(tiklandi_gozle_gornushFaktura, enTorrizoWriting.SearchInvoiceType, "FontAwesome", IkonFont.fas_cog);
+        var invoiceTypeLookupButton = CreateIconButton(tiklandi_gozle_gornushFaktura, enYazilar.UI_Frm_Fat_gozleGornushFaktura, "FontAwesome", IkonFont.fas_cog);
         BindBrush(invoiceTypeLookupButton, TemplatedControl.ForegroundProperty, RenkCevirici.BrBlue);
         var invoiceTypeBadged = CreateIconBadged(invoiceTypeLookupButton, IkonFont.fas_search);
         // This button already sits in a full-mode cell. The visibility binding is placed on the
@@ -108,13 +108,13 @@ public partial class ucFatura_CircularButtons : UserControl
         invoiceTypeBadged.Bind(IsVisibleProperty, CreateVisibilityBinding("GozleGornushFaktura"));
         panel.Children.Add(CreateFullModeCell(invoiceTypeBadged));
 
-        var paymentTypeLookupButton = CreateIconButton(tiklandi_gozle_tolegGornushini, enTorrizoWriting.SearchPaymentType, "FontAwesome", IkonFont.fas_money_bill);
+        var paymentTypeLookupButton = CreateIconButton(tiklandi_gozle_tolegGornushini, enYazilar.UI_Frm_Fat_gozleTolegGornushFat, "FontAwesome", IkonFont.fas_money_bill);
         BindBrush(paymentTypeLookupButton, TemplatedControl.ForegroundProperty, RenkCevirici.BrBlue);
         var paymentTypeBadged = CreateIconBadged(paymentTypeLookupButton, IkonFont.fas_search);
         paymentTypeBadged.Bind(IsVisibleProperty, CreateVisibilityBinding("GozleTolegGornushini"));
         panel.Children.Add(CreateFullModeCell(paymentTypeBadged));
 
-        var smsButton = CreateIconButton(tiklandi_sendSmsToThese, enTorrizoWriting.SendSms, "FontAwesome", IkonFont.fas_sms);
+        var smsButton = CreateIconButton(tiklandi_sendSmsToThese, enYazilar.transaction_option_sendSmsToThese, "FontAwesome", IkonFont.fas_sms);
         BindBrush(smsButton, TemplatedControl.ForegroundProperty, RenkCevirici.BrBlue);
         // Same as the full-mode cells: isMobileApp is copied once at construction. This button
         // therefore shows only when both the full app mode and the mobile flag hold at that
@@ -123,12 +123,12 @@ public partial class ucFatura_CircularButtons : UserControl
 
         panel.Children.Add(CreateBoundCell(new Badged
         {
-            Content = CreateQrCodeButton(clicked_fromQrCode_useForNormalCase, enTorrizoWriting.FromQrCodeNormal, QrCodeNormalGeometry)
+            Content = CreateQrCodeButton(clicked_fromQrCode_useForNormalCase, enYazilar.common_barcode_generally, QrCodeNormalGeometry)
         }, "FromQrCode_NormalCase"));
 
         panel.Children.Add(CreateBoundCell(new Badged
         {
-            Content = CreateQrCodeButton(clicked_fromQrCode_useForPreview, enTorrizoWriting.FromQrCodePreview, QrCodePreviewGeometry)
+            Content = CreateQrCodeButton(clicked_fromQrCode_useForPreview, enYazilar.UI_Frm_Fat_kalemIshlemi_gosterOzlerini, QrCodePreviewGeometry)
         }, "FromQrCode_Preview"));
 
         Content = panel;
@@ -179,7 +179,7 @@ public partial class ucFatura_CircularButtons : UserControl
             VerticalContentAlignment = VerticalAlignment.Stretch
         };
         button.Click += Tiklandi_BuyrukRenki;
-        SetTranslated(button, ToolTip.TipProperty, enTorrizoWriting.ProductPrepareCommandColor);
+        SetTranslated(button, ToolTip.TipProperty, enYazilar.UI_Frm_Fat_buyrukRenkiHarytTayynlamakUcin);
 
         // Stretch on both the button content and the grid makes the colour fill the whole button
         // rather than a small box.
@@ -209,12 +209,12 @@ public partial class ucFatura_CircularButtons : UserControl
         // a dot, a blank, and the translated word for Print.
         var toolTip = new TorrizoVerticalGrid();
         var totalText = new TextBlock();
-        SetTranslated(totalText, TextBlock.TextProperty, enTorrizoWriting.Total);
+        SetTranslated(totalText, TextBlock.TextProperty, enYazilar.totalMoney_generallyTotalMoney);
         toolTip.Children.Add(totalText);
         toolTip.Children.Add(new TextBlock { Text = "." });
         toolTip.Children.Add(new TextBlock { Text = " " });
         var printText = new TextBlock();
-        SetTranslated(printText, TextBlock.TextProperty, enTorrizoWriting.Print);
+        SetTranslated(printText, TextBlock.TextProperty, enYazilar.action_do_print);
         toolTip.Children.Add(printText);
         ToolTip.SetTip(button, toolTip);
 
@@ -250,7 +250,7 @@ public partial class ucFatura_CircularButtons : UserControl
         return button;
     }
 
-    private static Button CreateQrCodeButton(EventHandler<RoutedEventArgs> onClick, enTorrizoWriting toolTip, string geometry)
+    private static Button CreateQrCodeButton(EventHandler<RoutedEventArgs> onClick, enYazilar toolTip, string geometry)
     {
         var button = new Button();
         button.Click += onClick;
@@ -267,7 +267,7 @@ public partial class ucFatura_CircularButtons : UserControl
         return button;
     }
 
-    private static Button CreateIconButton(EventHandler<RoutedEventArgs> onClick, enTorrizoWriting toolTip, string fontKey, string icon, string fontSizePath = "FontSize_Buttons")
+    private static Button CreateIconButton(EventHandler<RoutedEventArgs> onClick, enYazilar toolTip, string fontKey, string icon, string fontSizePath = "FontSize_Buttons")
     {
         var button = new Button();
         button.Click += onClick;
@@ -336,7 +336,7 @@ public partial class ucFatura_CircularButtons : UserControl
         control.Bind(property, new Binding { Source = brush });
     }
 
-    private static void SetTranslated(Control control, AvaloniaProperty property, enTorrizoWriting key)
+    private static void SetTranslated(Control control, AvaloniaProperty property, enYazilar key)
     {
         // The markup extension is called with no service provider. It may return a binding, which
         // is attached so the text follows later language changes, or a plain value, which is set

@@ -182,6 +182,29 @@ namespace Is3.VMler
             ui_fnBuSatiriCurrentYapmayaCalis?.Invoke(kalem);
         }
 
+        /// <summary>
+        /// The code comes from what the scanner types into the prompt. Normally it is entered like a
+        /// scanned barcode; for preview the product it belongs to is only shown.
+        /// </summary>
+        public async Task Tiklandi_QrCodeOkuma(bool useForPreview)
+        {
+            string kod = (await OrtElz.OnZalsafenPlatform.fn_PromptInput(klYazi.ToYazi(enYazilar.common_barcode_generally))).SafeString();
+            if (kod == OrtElz.BOSH) return;
+            List<string> urunIdler = Isl_Urunler._fnBuBarkodHangiUrunlereAit(kod);
+            if (urunIdler.Count != 1)
+            {
+                await OrtElz.OnZalsafenPlatform.MsgBox_Hata(enYazilar.search_common_nothingWasFound, null);
+                return;
+            }
+            if (useForPreview)
+            {
+                await _HyperlinkTiklandi.JenerikTiklama(typeof(Urun), urunIdler[0], false);
+                return;
+            }
+            if (isPreviewMode) return;
+            await UrunEkle_NormalBarkoddan(urunIdler[0]);
+        }
+
         #endregion Urun Ekle
 
         #region Print
