@@ -107,19 +107,19 @@ namespace LANTAFEN
                 case enAppPart.KassaHereketi_Topar:
                     result = new ucKasa_Topar();
                     break;
-                case enAppPart.FakturaHereketi_Normal:
+                case enAppPart.Faktura_Normal:
                     // The invoice view model is created once and kept in VmlerGecerli, so
                     // reopening this tab reuses the same model instead of starting a fresh one.
                     if (OrtElz.VmlerGecerli.fatNormalVm == null)
                         OrtElz.VmlerGecerli.fatNormalVm = new vmFatura_Dummy_Normal { isPreviewMode = false };
                     result = new ucFatura((vmFatura)OrtElz.VmlerGecerli.fatNormalVm);
                     break;
-                case enAppPart.FakturaHereketi_Smartphone:
+                case enAppPart.Faktura_Smartphone:
                     if (OrtElz.VmlerGecerli.fatPhoneVm == null)
                         OrtElz.VmlerGecerli.fatPhoneVm = new vmFatura_Dummy_Smartphone { isPreviewMode = false };
                     result = new ucFatura((vmFatura)OrtElz.VmlerGecerli.fatPhoneVm);
                     break;
-                case enAppPart.FakturaHereketi_Dokunmatik:
+                case enAppPart.Faktura_Dokunmatik:
                     if (OrtElz.VmlerGecerli.fatTouchVm == null)
                         OrtElz.VmlerGecerli.fatTouchVm = new vmFatura_Dummy_Dokunmatik { isPreviewMode = false };
                     var ucTouch = new ucFatura((vmFatura)OrtElz.VmlerGecerli.fatTouchVm);
@@ -128,7 +128,7 @@ namespace LANTAFEN
                     ucTouch.fnInfoPanelleriGorunsun(false);
                     result = ucTouch;
                     break;
-                case enAppPart.FakturaHereketi_PutevoyList:
+                case enAppPart.Faktura_PutevoyList:
                     result = new ucFatura_PutevoyList();
                     break;
                 case enAppPart.Sazlayys_Global:
