@@ -186,17 +186,17 @@ public partial class ucKasa : UserControl
     // Each selector row shows only while its CurrentItem.Show* flag is true. The two account rows
     // search accounts and the two customer rows search customers, each writing back its own Id
     // path.
-    fields.Children.Add(BuildSelector("CurrentItem.ShowAccountFrom", neAraniyor.Hesap, "CurrentItem.AccountFromLabel", "CurrentItem.AccountFromId"));
-    fields.Children.Add(BuildSelector("CurrentItem.ShowAccountTo", neAraniyor.Hesap, "CurrentItem.AccountToLabel", "CurrentItem.AccountToId"));
-    fields.Children.Add(BuildSelector("CurrentItem.ShowCustomer", neAraniyor.Musteri, "CurrentItem.CustomerLabel", "CurrentItem.CustomerId"));
-    fields.Children.Add(BuildSelector("CurrentItem.ShowSecondCustomer", neAraniyor.Musteri, "CurrentItem.SecondCustomerLabel", "CurrentItem.SecondCustomerId"));
+    fields.Children.Add(BuildSelector("CurrentItem.ShowAccountFrom", neAraniyor.Hesap, "CurrentItem.AccountFromLabel", "CurrentItem.id_defter1"));
+    fields.Children.Add(BuildSelector("CurrentItem.ShowAccountTo", neAraniyor.Hesap, "CurrentItem.AccountToLabel", "CurrentItem.id_defter2"));
+    fields.Children.Add(BuildSelector("CurrentItem.ShowCustomer", neAraniyor.Musteri, "CurrentItem.CustomerLabel", "CurrentItem.id_must1"));
+    fields.Children.Add(BuildSelector("CurrentItem.ShowSecondCustomer", neAraniyor.Musteri, "CurrentItem.SecondCustomerLabel", "CurrentItem.id_must2"));
 
     var attachmentSection = NewBorder("altGuzelBorder");
     // Attachments are available only in full app mode. This is fixed when the control is built.
     attachmentSection.IsVisible = OrtElz.IsAppMode_Full;
     var attachments = new bskUc_FileAttachment { AttachmentFor = neAraniyor.Kasa };
     // The binding is TwoWay, so files attached here are written back to CurrentItem.Attachments.
-    attachments.Bind(bskUc_FileAttachment.TapylanProperty, new Binding("CurrentItem.Attachments", BindingMode.TwoWay));
+    attachments.Bind(bskUc_FileAttachment.TapylanProperty, new Binding("CurrentItem.sluj_file_attachment", BindingMode.TwoWay));
     attachments.Margin = new Thickness(3, 0, 0, 0);
     attachmentSection.Child = attachments;
     fields.Children.Add(attachmentSection);
@@ -204,9 +204,9 @@ public partial class ucKasa : UserControl
     fields.Children.Add(BuildAmountSection());
     fields.Children.Add(BuildConversionSection());
     fields.Children.Add(BuildInvoiceSection());
-    fields.Children.Add(BuildNoteSection(Tiklandi_ClearNote, new TranslateExtension(enYazilar.common_noteSingular_generally).ProvideValue(null!), "CurrentItem.Note"));
+    fields.Children.Add(BuildNoteSection(Tiklandi_ClearNote, new TranslateExtension(enYazilar.common_noteSingular_generally).ProvideValue(null!), "CurrentItem.Bellik"));
     fields.Children.Add(BuildOperationalCostSection());
-    fields.Children.Add(BuildNoteSection(Tiklandi_ClearNoteIfMarkedAsInvalid, new TranslateExtension(enYazilar.UI_Frm_FatKasa_BellikYanlisIse).ProvideValue(null!), "CurrentItem.InvalidNote"));
+    fields.Children.Add(BuildNoteSection(Tiklandi_ClearNoteIfMarkedAsInvalid, new TranslateExtension(enYazilar.UI_Frm_FatKasa_BellikYanlisIse).ProvideValue(null!), "CurrentItem.ylnBellik"));
 
     // On Android and iOS, the 600-unit empty block adds scroll room below the last field. On other
     // platforms its height is 0.
@@ -270,7 +270,7 @@ public partial class ucKasa : UserControl
 
     var datePicker = new DateTimePicker();
     // The picker writes straight back to CurrentItem.Date through the TwoWay binding.
-    datePicker.Bind(DateTimePicker.SelectedDateTimeProperty, new Binding("CurrentItem.Date", BindingMode.TwoWay));
+    datePicker.Bind(DateTimePicker.SelectedDateTimeProperty, new Binding("CurrentItem.Tarihi", BindingMode.TwoWay));
     Grid.SetColumn(datePicker, 1);
     datePicker.HorizontalAlignment = HorizontalAlignment.Stretch;
     grid.Children.Add(datePicker);
@@ -288,14 +288,14 @@ public partial class ucKasa : UserControl
     typeBox.PointerPressed += Tiklandi_Search_TypeOfTransaction;
     // The background colour and the label below are both derived from the same TransactionType
     // value, so they always change together.
-    typeBox.Bind(Border.BackgroundProperty, new Binding("CurrentItem.TransactionType")
+    typeBox.Bind(Border.BackgroundProperty, new Binding("CurrentItem.Tipi")
     {
       Converter = (IValueConverter)new KasaIslemiTipi_ToColor_Cevirici().ProvideValue(null!)
     });
     section.Child = typeBox;
 
     var typeText = new TextBlock();
-    typeText.Bind(TextBlock.TextProperty, new Binding("CurrentItem.TransactionType")
+    typeText.Bind(TextBlock.TextProperty, new Binding("CurrentItem.Tipi")
     {
       Converter = (IValueConverter)new KasaIslemiTipi_ToTextWithLabel_Cevirici().ProvideValue(null!)
     });
@@ -323,7 +323,7 @@ public partial class ucKasa : UserControl
     var subTypeBox = new TextBox { Margin = new Thickness(3) };
     // The subtype can be typed freely, or chosen with the search button in the Auto column next to
     // it.
-    subTypeBox.Bind(TextBox.TextProperty, new Binding("CurrentItem.SubType", BindingMode.TwoWay));
+    subTypeBox.Bind(TextBox.TextProperty, new Binding("CurrentItem.subType", BindingMode.TwoWay));
     SetTranslated(subTypeBox, TextBox.WatermarkProperty, new TranslateExtension(enYazilar.common_subtype).ProvideValue(null!));
     subTypeBox.UseFloatingWatermark = true;
     subTypeBox.Classes.Add("clearButton");
@@ -369,8 +369,8 @@ public partial class ucKasa : UserControl
     Grid.SetRow(valueRow, 1);
     // NewCurrencyText puts the currency label in column 1 (Auto). The editor stays in column 0
     // (*), so the number field takes the width.
-    valueRow.Children.Add(NewCurrencyText("CurrentItem.Currency", new Thickness(3, 0, 3, 0)));
-    valueRow.Children.Add(NewNumberEditor("CurrentItem.Amount", 4));
+    valueRow.Children.Add(NewCurrencyText("CurrentItem.sluj_adi_walyuta_defter1", new Thickness(3, 0, 3, 0)));
+    valueRow.Children.Add(NewNumberEditor("CurrentItem.Miktari", 4));
     grid.Children.Add(valueRow);
 
     return section;
@@ -380,7 +380,7 @@ public partial class ucKasa : UserControl
   {
     var section = NewBorder("altGuzelBorder");
     // The whole conversion block shows only while CurrentItem.ShowConversion is true.
-    section.Bind(IsVisibleProperty, new Binding("CurrentItem.ShowConversion"));
+    section.Bind(IsVisibleProperty, new Binding("CurrentItem.sluj_isFarkliWalyutalar"));
 
     var panel = new TorrizoVerticalGrid();
     section.Child = panel;
@@ -425,7 +425,7 @@ public partial class ucKasa : UserControl
     var rateEditor = new NumberEditor();
     // Rates are kept to 12 decimal places and may not go below 0, while amounts elsewhere use 4
     // places. Small rates such as 0.000123456789 would be rounded off if this were lowered.
-    rateEditor.Bind(NumberEditor.ValueProperty, new Binding("CurrentItem.ConversionRate", BindingMode.TwoWay));
+    rateEditor.Bind(NumberEditor.ValueProperty, new Binding("CurrentItem.Conversion_Rate", BindingMode.TwoWay));
     Grid.SetColumn(rateEditor, 2);
     rateEditor.Minimum = 0m;
     rateEditor.DecimalPlaces = 12;
@@ -450,8 +450,8 @@ public partial class ucKasa : UserControl
     Grid.SetRow(convertedRow, 1);
     convertedRow.ColumnDefinitions = new ColumnDefinitions("*,Auto");
     // The converted amount is shown in TargetCurrency, not in the item's own Currency.
-    convertedRow.Children.Add(NewCurrencyText("CurrentItem.TargetCurrency", new Thickness(3, 0, 3, 0)));
-    convertedRow.Children.Add(NewNumberEditor("CurrentItem.ConvertedAmount", 4));
+    convertedRow.Children.Add(NewCurrencyText("CurrentItem.sluj_adi_walyuta_defter2", new Thickness(3, 0, 3, 0)));
+    convertedRow.Children.Add(NewNumberEditor("CurrentItem.Miktar_VaranHesabA", 4));
     convertedGrid.Children.Add(convertedRow);
     panel.Children.Add(convertedGrid);
 
@@ -463,7 +463,7 @@ public partial class ucKasa : UserControl
     var section = NewBorder("altGuzelBorder");
     // The converter decides from the transaction type whether the linked-invoice row is shown at
     // all.
-    section.Bind(IsVisibleProperty, new Binding("CurrentItem.TransactionType", BindingMode.OneWay)
+    section.Bind(IsVisibleProperty, new Binding("CurrentItem.Tipi", BindingMode.OneWay)
     {
       Converter = (IValueConverter)new KasaIslemiTipi2FaturayaAitVisibilityCevirici().ProvideValue(null!)
     });
@@ -497,7 +497,7 @@ public partial class ucKasa : UserControl
     };
     Grid.SetColumn(invoiceText, 1);
     invoiceText.FontStyle = FontStyle.Italic;
-    invoiceText.Bind(TextBlock.TextProperty, new Binding("CurrentItem.InvoiceInfo"));
+    invoiceText.Bind(TextBlock.TextProperty, new Binding("CurrentItem.sluj_AitOlduguFaturaKoduTxt"));
     grid.Children.Add(invoiceText);
 
     return section;
@@ -524,8 +524,8 @@ public partial class ucKasa : UserControl
     valueRow.ColumnDefinitions = new ColumnDefinitions("*,Auto");
     // The operational cost is labelled in the item's own Currency, the same one used for the
     // amount.
-    valueRow.Children.Add(NewCurrencyText("CurrentItem.Currency", new Thickness(3)));
-    var costEditor = NewNumberEditor("CurrentItem.OperationalCost", 4);
+    valueRow.Children.Add(NewCurrencyText("CurrentItem.sluj_adi_walyuta_defter1", new Thickness(3)));
+    var costEditor = NewNumberEditor("CurrentItem.Miktari_OperasyonelGiderin", 4);
     costEditor.Margin = new Thickness(3);
     valueRow.Children.Add(costEditor);
     grid.Children.Add(valueRow);
