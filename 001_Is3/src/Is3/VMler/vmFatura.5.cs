@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
-using Evletec.POS;
 using Is3.Desc;
 using Is3.Dil;
 using Is3.EkObjeler;
