@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Collections.ObjectModel;
 using Flurl;
-using PropertyChanged;
 using Avalonia;
 
 using static Is3.Islemler.Isl_Ortak;
