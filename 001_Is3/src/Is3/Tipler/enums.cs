@@ -269,7 +269,12 @@ namespace Is3.Tipler
         Admin = 1,
 	    Kassir = 2,
 	    Satici = 3,
-	    DepoIscisi = 4
+	    DepoIscisi = 4,
+	    // Terminal types the permission presets (Izin_Ana, Izin_Kasa) also name.
+	    Sarhatcy = 5,
+	    Kassa = 6,
+	    Zakaz = 7,
+	    Tb = 8
 	}
 }
 
@@ -434,113 +439,4 @@ namespace Obnero.Ortak
 
 
 
-namespace Is3.Tipler
-{
-	public enum enRenk
-	{
-		StandartBg,
-		StandartFg,
-		Default_StandartBgForLayoutPanel,
 
-		Pinkish_BrushFg_for_skups,
-
-		Gainsboro_BrushBg_for_skups,
-
-		Chartreuse,
-
-		LawnGreen,
-
-		Orange,
-
-		YellowGreen,
-
-		Tomato,
-
-		LightGoldenrodYellow,
-
-		OrangeRed,
-
-		OrangeNav_BrushBg_for_skups,
-		OrangeKoyu_BrushBg_for_skups,
-
-		OrangeKoyu_BrushFg_for_skups,
-
-		OrangeTitle_BrushBg_for_skups,
-
-		OrangeTitle_BrushFg_for_skups,
-		SoftOrange_BrushBg_for_skups,
-
-		SoftOrangeBorder_BrushBg_for_skups,
-
-		LightGreenee_BrushBg_for_skups,
-
-		OrangeBorder_BrushBg_for_skups,
-		OrangeBorder_BrushFg_for_skups,
-
-		LightBlueBg_for_skups,
-		LightBlueBorder_for_skups,
-		LightRed,
-		OrangeAktiv,
-
-		 LightGreeneBg_and_YellowGreenFg_BrushPair,
-
-		Skye_BgStandart_for_headers_BrushPair,
-
-
-
-
-		GWCPathBg,
-
-
-		GWCPathFg,
-
-
-		AdaragBg,
-
-
-		AdaragFg,
-
-
-		GWCTitleBg,
-
-
-		GWCRibbetBg,
-
-
-		GWCPersonalGroupBg,
-
-
-		GWCTontlagBg,
-
-
-		GWCOKIskiBg,
-
-		GWCOKIskiFg,
-
-
-		GWCYellowBg,
-
-
-		GWCYellowYellowLineFg,
-
-
-		GWCNonOKIskiBg,
-
-		GWCNonOKIskiFg,
-
-		GWC_Promo_Horizontal_Cap,
-
-
-		GWC_Promo_Horizontal_Cell,
-
-
-		GWC_Promo_Vertical_Cap,
-
-
-		GWC_Promo_Vertical_Cell
-
-
-
-
-	}
-}
