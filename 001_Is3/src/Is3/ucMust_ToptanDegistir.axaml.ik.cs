@@ -223,7 +223,7 @@ namespace Is3 {
             // an empty cell.
             var errorColumn = new DataGridTextColumn {
                 Width = new DataGridLength(90),
-                Binding = new Binding("ErrorInfo.Message") { Mode = BindingMode.OneWay },
+                Binding = new Binding("sluj_impexp.HataMesaji") { Mode = BindingMode.OneWay },
                 IsReadOnly = true
             };
             SetTranslated(errorColumn, DataGridColumn.HeaderProperty, enYazilar.common_errorsPlural_generally, serviceProvider);

@@ -365,7 +365,7 @@ namespace Is3
             var errorColumn = new DataGridTextColumn
             {
                 Width = new DataGridLength(90),
-                Binding = new Binding("Hatalar.Metin") { Mode = BindingMode.OneWay },
+                Binding = new Binding("sluj_impexp.HataMesaji") { Mode = BindingMode.OneWay },
                 IsReadOnly = true
             };
             Translate(errorColumn, DataGridColumn.HeaderProperty, enYazilar.common_errorsPlural_generally);
