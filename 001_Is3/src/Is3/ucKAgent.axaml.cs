@@ -8,6 +8,7 @@ using System.Linq.Expressions;
 using static Is3.Converters.RenkCevirici;
 using static Obnero.Ortak.OrtElz;
 using Is3.Islemler;
+using Is3.Islemler.Raporlar;
 using Is3.Tipler;
 using Is3.Dil;
 using Is3.VMler;
@@ -29,10 +30,7 @@ namespace Is3
 
             // Rows of the recent-transactions list are drawn from sluj_forMustKartocka, and
             // clicking a row goes to fnShowTransactions.
-            this.lb_last_transactions.ItemTemplate = ucRprTas.fnPrepareDataTemplate_Ext(() => OrtElz.BOSH,
-                nameof(_rprMust_HareketTek.sluj_forMustKartocka),
-                fnShowTransactions,
-                _enAlign.begin);
+            this.lb_last_transactions.ItemTemplate = new FuncDataTemplate<_rprMust_HareketTek>(fnGetLayoutForHareketer);
         }
 
         async void TiklandiTekBirininHareketleri(object sender, RoutedEventArgs e)
