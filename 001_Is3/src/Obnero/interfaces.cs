@@ -127,7 +127,7 @@ namespace Obnero.Ortak
 
         object DataContext { get; set; }
 
-        Evletec.VMler.vmTekIcerik modelBu { get; }
+        Is3.VMler.vmTekIcerik modelBu { get; }
     }
 }
 

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Is3;
 using Is3.Islemler;
-using Evletec.Izinler;
+using Is3.Izinler;
 using static Obnero.ExternalReporting.Utils;
 using Obnero.Ortak;
 

@@ -4,7 +4,7 @@ using System.Linq;
 using Is3;
 using Is3.Dil;
 using Is3.Islemler;
-using Evletec.Izinler;
+using Is3.Izinler;
 using Is3.VMler;
 using static Obnero.ExternalReporting.Utils;
 using ChangeStatukTipleri = Obnero.ExternalReporting.Utils.SttsChangeDirection;
