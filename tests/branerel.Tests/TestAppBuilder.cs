@@ -8,7 +8,8 @@ namespace branerel.Tests;
 
 /// <summary>
 /// The application the [AvaloniaFact] tests run in on the headless platform: a plain Application
-/// with the Fluent theme, until the program's own App (Obnero.App) is in the build.
+/// with the Fluent theme, until the program's own App (Obnero.App) is in the build. It draws with Skia, as
+/// the program does, so label printing can render to PDF.
 /// </summary>
 public class TestAppBuilder
 {
@@ -21,5 +22,5 @@ public class TestAppBuilder
     }
 
     public static AppBuilder BuildAvaloniaApp() =>
-        AppBuilder.Configure<TestApp>().UseHeadless(new AvaloniaHeadlessPlatformOptions());
+        AppBuilder.Configure<TestApp>().UseSkia().UseHeadless(new AvaloniaHeadlessPlatformOptions { UseHeadlessDrawing = false });
 }

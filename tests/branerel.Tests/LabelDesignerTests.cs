@@ -1,0 +1,63 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Threading.Tasks;
+using Avalonia.Headless.XUnit;
+using velleza;
+using velleza.Visual_Content;
+using Xunit;
+using ZXing;
+
+namespace branerel.Tests;
+
+[Collection("Languages")]
+public class LabelDesignerTests
+{
+    [AvaloniaFact]
+    public async Task Label_with_text_barcode_and_shape_is_saved_loaded_back_and_printed()
+    {
+        PriroTo.clWritingTorrizo.Init();
+        cyrivio.Helpers.DlgUtils.fnGetCurrentLang = () => "EN";
+        var designer = new ucLabelDesigner();
+        var label = (vmLabel)designer.DataContext;
+        var code128 = Content_Barcode.BarcodeMeta.AllOptions.First(m => m.Format == BarcodeFormat.CODE_128);
+
+        label._Cocuk_Ekle_Bosunu(Content_Text.canonic_content_id);
+        label.seciliTekIcerik.Data_SourceType = enFieldDataSource.manual;
+        label.seciliTekIcerik.Data_LiteralOrAddress = "Milk 1L";
+        label._Cocuk_Ekle_Bosunu(code128.Id);
+        label.seciliTekIcerik.Data_SourceType = enFieldDataSource.row;
+        label.seciliTekIcerik.Data_LiteralOrAddress = "barcode";
+        label._Cocuk_Ekle_Bosunu("shape_rectangle");
+
+        var file = Path.Combine(Path.GetTempPath(), "label_" + System.Guid.NewGuid() + ".json");
+        File.WriteAllText(file, vmLabel.fn_Serialize(label));
+
+        var loadedDesigner = new ucLabelDesigner();
+        Assert.True(vmLabel.fn_DeSerialize_Buraya(loadedDesigner, File.ReadAllText(file)).IsSuccess);
+        File.Delete(file);
+        var loaded = (vmLabel)loadedDesigner.DataContext;
+        Assert.Equal(new[] { Content_Text.canonic_content_id, code128.Id, "shape_rectangle" }, loaded.srvc_leaf_contents.Select(c => c.IcerikTipi));
+        Assert.Equal("Milk 1L", loaded.srvc_leaf_contents[0].Data_LiteralOrAddress);
+
+        var pdf = new MemoryStream();
+        var rows = new List<Dictionary<string, object>> { new() { ["barcode"] = "4894220019276" } };
+        var printed = await vmLabel.fnRender(pdf, loaded, rows);
+        Assert.True(printed.IsSuccess, printed.ErrorMessage);
+        Assert.StartsWith("%PDF", Encoding.ASCII.GetString(pdf.ToArray(), 0, 4));
+    }
+
+    [AvaloniaFact]
+    public async Task Printing_stops_when_an_element_has_no_data_source()
+    {
+        PriroTo.clWritingTorrizo.Init();
+        cyrivio.Helpers.DlgUtils.fnGetCurrentLang = () => "EN";
+        var label = (vmLabel)new ucLabelDesigner().DataContext;
+        label._Cocuk_Ekle_Bosunu(Content_Text.canonic_content_id);
+
+        var printed = await vmLabel.fnRender(new MemoryStream(), label, new List<Dictionary<string, object>> { new() });
+
+        Assert.False(printed.IsSuccess);
+    }
+}
