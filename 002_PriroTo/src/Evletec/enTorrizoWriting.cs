@@ -2866,4 +2866,19 @@ public enum enTorrizoWriting {
    yazi_raboKeepRendering, // Keep rendering
    yazi_TEXT, // Text
    Yukseklik, // Height
+   /// <summary>
+   /// Keys the label printing of the program (001) reads. Added at the end, like the ones above.
+   /// </summary>
+   AIShowDoesnotSupportFutureKimlikFileVersions, // This version does not support label files of a later version
+   DOSYA_YAZILAMADI, // The file could not be written
+   DOSYA_YAZILDI, // The file was written
+   exception, // Exception
+   FileWasSavedToDownloadFolderOf_X, // The file was saved to the download folder
+   FirstKeyJson_KimlikFileVersionextractionWasNotSuccessfull, // The label file version could not be read
+   FirstYouneedToChooseMainRecordBeforeReplacing, // First choose the main record before replacing
+   hata, // Error
+   LabelPrintingWasnotSuccessfull, // Label printing was not successful
+   LabelsWereSentToPrinter, // Labels were sent to the printer
+   named, // Name
+   Untitled, // Untitled
 }
