@@ -8,7 +8,7 @@ using System.Text.Json;
 using System.Text.Json.Serialization;
 using Is3;
 using Evletec;
-using Obnero.Ortak;
+using KnownLang = Obnero.Ortak.KnownLang;
 using UtilsTorrizo;
 
 
