@@ -80,6 +80,27 @@ public static partial class OrtElz
     /// <summary>Shows each step of a long job in the wait window.</summary>
     public static IProgress<string> verIProgressReporter => new Progress<string>(async msj => await OnZalsafenPlatform.fnBeklePenceresi_Start(msj));
 
+    static readonly Dictionary<(neAraniyor, enDbIslemi), DateTime> _sonIslemler = new();
+
+    /// <summary>
+    /// True when at least saniye seconds have passed since the last such action on that kind of
+    /// record, which is then recorded; a double click does not save twice.
+    /// </summary>
+    public static bool isGectiSaniyeler(neAraniyor neyin, enDbIslemi islem, int saniye)
+    {
+        var simdi = DateTime.UtcNow;
+        lock (_sonIslemler)
+        {
+            if (_sonIslemler.TryGetValue((neyin, islem), out var son) && (simdi - son).TotalSeconds < saniye) return false;
+            _sonIslemler[(neyin, islem)] = simdi;
+            return true;
+        }
+    }
+
+    /// <summary>Whether the current terminal may open this part of the app.</summary>
+    public static _IslemSonucu _IsVarIzinBuParcaya(BazDbInfo.descParcaProgramin desc)
+        => desc == null || desc.IsVarIzinBuParcaya ? _IslemSonucu.verOlumluCevap() : _IslemSonucu.fnCiktiHata(enYazilar.userPermissions_category_partsOfApplication);
+
     public static _IslemSonucu fnCiktiHata(enYazilar mesaj) => _IslemSonucu.fnCiktiHata(mesaj);
 
     public static bool isEkleDegistir(enDbIslemi islemTipi) => islemTipi == enDbIslemi.Ekle || islemTipi == enDbIslemi.Degistir;

@@ -245,6 +245,43 @@ public static partial class OrtElz
         return girdi.OrderBy(bir => long.TryParse(bir, out var l) && sira.Contains(l) ? sira.IndexOf(l) : int.MaxValue).ToList();
     }
 
+    /// <summary>Revision ids of stored documents, "generation-hash" as CouchDB writes them.</summary>
+    public static class clsRevNode
+    {
+        /// <summary>The revision after parentRev (or the first one) for this content.</summary>
+        public static string fnRevId_Generate(Newtonsoft.Json.Linq.JObject icerik, string parentRev = null)
+        {
+            long nesil = parentRev.isBosh() ? 1 : fnRevId_Parcala(parentRev).Key + 1;
+            var baytlar = System.Text.Encoding.UTF8.GetBytes(parentRev.SafeString() + icerik.ToString(Newtonsoft.Json.Formatting.None));
+            return nesil + MINUS + Convert.ToHexString(System.Security.Cryptography.MD5.HashData(baytlar)).ToLowerInvariant();
+        }
+
+        /// <summary>"3-abc" gives 3 and "abc".</summary>
+        public static KeyValuePair<long, string> fnRevId_Parcala(string rev)
+        {
+            var parcalar = rev.SafeString().Split('-', 2);
+            long.TryParse(parcalar[0], out var nesil);
+            return new KeyValuePair<long, string>(nesil, parcalar.Length > 1 ? parcalar[1] : BOSH);
+        }
+    }
+
+    /// <summary>Copies the members marked [JsonProperty] from one object onto another of its type.</summary>
+    public static void fnCopyFrom_HavingJsonPropertyAttrib<T>(T bundan, T buna)
+    {
+        if (bundan == null || buna == null) return;
+        foreach (var pi in typeof(T).GetProperties().Where(bir => bir.CanRead && bir.CanWrite && bir.IsDefined(typeof(Newtonsoft.Json.JsonPropertyAttribute), true)))
+            pi.SetValue(buna, pi.GetValue(bundan));
+    }
+
+    /// <summary>A cell of the grid goes into edit mode on the first click.</summary>
+    public static void fnSetSingleClickEdit(DataGrid grd)
+    {
+        grd.CellPointerPressed += (s, e) =>
+        {
+            if (!grd.IsReadOnly && e.Column?.IsReadOnly == false) grd.BeginEdit();
+        };
+    }
+
     // ---- misc
     public static void fnGcCollect(int kacKez = 1)
     {
