@@ -10,6 +10,7 @@ using Is3.Islemler;
 using Is3.Tabalonia.Controls;
 using Is3.VMler;
 using Obnero.Ortak;
+using VMler = Is3.VMler;
 
 namespace LANTAFEN
 {

@@ -7,6 +7,8 @@ using Is3.VMler;
 using Obnero;
 using Obnero.Ortak;
 using LANTAFEN;
+using Dil = Is3.Dil;
+using Converters = Is3.Converters;
 
 namespace Obnero;
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Is3;
 using Is3.Dil;
 using Is3.Serializers;
+using Dil = Is3.Dil;
 
 namespace Obnero.Ortak
 {

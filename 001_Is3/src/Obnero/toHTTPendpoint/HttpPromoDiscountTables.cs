@@ -8,6 +8,7 @@ using Is3.Dil;
 using Is3.Islemler;
 using static Obnero.ExternalReporting.Utils;
 using Obnero.Ortak;
+using Tipler = Is3.Tipler;
 
 namespace Obnero.toHTTPendpoint
 {
