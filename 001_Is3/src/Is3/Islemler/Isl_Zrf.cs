@@ -76,16 +76,16 @@ namespace Is3.Islemler
          bunu.yln_terminal = terminalCur.Id;
          // Every warehouse, account, customer and product the envelope touches must be allowed for
          // this terminal. A single forbidden object blocks the marking.
-         if (ListOf_Depos(bunu).Any(dpo => terminalCur.sluj_isYasak(dpo, neAraniyor.Depo))) {
+         if (bunu.ListOf_Depos().Any(dpo => terminalCur.sluj_isYasak(dpo, neAraniyor.Depo))) {
             return _IslemSonucu.fnCiktiHata(Dil.klYazi.yasakliObjeMevcut(neAraniyor.Depo));
          }
-         if (ListOf_Hesaps(bunu).Any(hsp => terminalCur.sluj_isYasak(hsp, neAraniyor.Hesap))) {
+         if (bunu.ListOf_Hesaps().Any(hsp => terminalCur.sluj_isYasak(hsp, neAraniyor.Hesap))) {
             return _IslemSonucu.fnCiktiHata(Dil.klYazi.yasakliObjeMevcut(neAraniyor.Hesap));
          }
-         if (ListOf_Musts(bunu).Any(kag => terminalCur.sluj_isYasak(kag, neAraniyor.Musteri))) {
+         if (bunu.ListOf_Musts().Any(kag => terminalCur.sluj_isYasak(kag, neAraniyor.Musteri))) {
             return _IslemSonucu.fnCiktiHata(Dil.klYazi.yasakliObjeMevcut(neAraniyor.Musteri));
          }
-         if (ListOf_Uruns(bunu).Any(urn => terminalCur.sluj_isYasak(urn, neAraniyor.Urun))) {
+         if (bunu.ListOf_Uruns().Any(urn => terminalCur.sluj_isYasak(urn, neAraniyor.Urun))) {
             return _IslemSonucu.fnCiktiHata(Dil.klYazi.yasakliObjeMevcut(neAraniyor.Urun));
          }
 
@@ -590,7 +590,7 @@ namespace Is3.Islemler
          }
 
          #region aktif/izin_musts kontrol, ürünler kontrol
-         var uniqueMustIzin = ListOf_Musts(bunu);
+         var uniqueMustIzin = bunu.ListOf_Musts();
          if (isVarElemanBunda(uniqueMustIzin)) {
             // An inactive customer is allowed only when the setting permits it. A customer outside
             // the permitted list is always rejected.
@@ -605,7 +605,7 @@ namespace Is3.Islemler
          }
 
 
-         var uniqueurunlerIzin = ListOf_Uruns(bunu);
+         var uniqueurunlerIzin = bunu.ListOf_Uruns();
          if (isVarElemanBunda(uniqueurunlerIzin)) {
             // The same rule applies to products. On failure, the result lists the products that
             // caused it.

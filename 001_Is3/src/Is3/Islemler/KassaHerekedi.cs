@@ -203,17 +203,21 @@ namespace Is3.Islemler
 		public string sluj_kasa_bellik_lowered { get; set; }
 
 		/// <summary>
-		/// One line: amount with the book's currency, date, type and customer, separated by " - ".
+		/// One line: optionally a cash-transaction label, then amount with the book's currency,
+		/// date and type, and optionally the customer, separated by " - " (as Fatura.fnFormatla).
 		/// </summary>
-		public string fnFormatla()
+		public string fnFormatla(bool doEkleKasaOldugunu = false, bool doEkleMusteriyi = true)
 		{
-			return YrdStrFormat.ParayiFormatla(Miktari, id_defter1) +
+			string result = YrdStrFormat.ParayiFormatla(Miktari, id_defter1) +
 				OrtElz.inProbel(OrtElz.MINUS) +
 				UzantilarOrtak.FormatlaTarihi(Tarihi, triggerAutomaticDateAndTime: true) +
 				OrtElz.inProbel(OrtElz.MINUS) +
-				sluj_tipi +
-				OrtElz.inProbel(OrtElz.MINUS) +
-				KimeDegisli_Adi;
+				sluj_tipi;
+			if (doEkleKasaOldugunu)
+				result = Dil.klYazi.ToYazi(enYazilar.common_cashtxSingular_generally) + OrtElz.inProbel(OrtElz.MINUS) + result;
+			if (doEkleMusteriyi)
+				result = result + OrtElz.inProbel(OrtElz.MINUS) + KimeDegisli_Adi;
+			return result;
 		}
 
 		public string sluj_tipi => Dil.klYazi.KasaIslTipi(Tipi);

@@ -226,7 +226,7 @@ namespace Is3.Islemler.Raporlar
             // The default is no effect on the customer; it changes only when the invoice
             // description has a customer field.
             yeni.etkisiMuste = enEtki.NoChange;
-            if (oFat.musteri is not null && oFat.musteri.FieldGerekliligi is enGerek.Etkisiz)//müşteri alanının bu faturaya bir etkisi var.
+            if (oFat.musteri is not null && oFat.musteri.FieldGerekliligi is enGrk.Hokmany)//müşteri alanının bu faturaya bir etkisi var.
                 yeni.etkisiMuste = oFat.musteri.NasilEtkileniyor;
             return yeni;
         }

@@ -603,6 +603,11 @@ namespace Is3.Islemler.Raporlar
             }
             return netije;
         }
+
+        /// <summary>
+        /// One ledger's total with the ledger and its currency, for the per-currency totals line.
+        /// </summary>
+        record ah<TSumma, TDefter, TWalyuta>(TSumma summa, TDefter id_defter, TWalyuta walyuta);
     }
 
 }
