@@ -15,7 +15,7 @@ using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
-using static Is3.JenerikExcelExport.TekExcelRaporu_Temel;
+using static Evletec.JenerikExcelExport.TekExcelRaporu_Temel;
 
 
 

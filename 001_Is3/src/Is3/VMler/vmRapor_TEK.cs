@@ -9,6 +9,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using _is = Obnero.Ortak;
+using Evletec.JenerikExcelExport;
 
 namespace Is3.VMler
 {
