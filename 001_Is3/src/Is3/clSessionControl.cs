@@ -44,7 +44,7 @@ namespace Is3
                 // returns.
                 if (OrtElz.isAppRun_Connected)
                 {
-                    Waka __waka = fnOlusturWaka_SessionOpenClose(birTer, Tipler.enWakaTipi.tryToLoginIncorrectPassword);
+                    Waka __waka = birTer.fnOlusturWaka_SessionOpenClose(Tipler.enWakaTipi.tryToLoginIncorrectPassword);
                     await Ekle<Waka>(enAppPart.__ENUST, __waka, false, null);
                 }
 
@@ -93,7 +93,7 @@ namespace Is3
 
                 // The login event is written before the session is marked open; if it fails the
                 // session stays closed and the generic error is returned.
-                Waka __waka = fnOlusturWaka_SessionOpenClose(birTer, Tipler.enWakaTipi.logged_in);
+                Waka __waka = birTer.fnOlusturWaka_SessionOpenClose(Tipler.enWakaTipi.logged_in);
                 _IslemSonucu xx = await Ekle<Waka>(enAppPart.__ENUST, __waka, false, null);
                 if (xx.IsFailure)
                 {
@@ -143,7 +143,7 @@ namespace Is3
             {
                 // Assumes a current session exists; online close with no open session would fail
                 // on the null.
-                Waka __waka = fnOlusturWaka_SessionOpenClose(birTer, Tipler.enWakaTipi.logged_out);
+                Waka __waka = birTer.fnOlusturWaka_SessionOpenClose(Tipler.enWakaTipi.logged_out);
                 await Ekle<Waka>(enAppPart.__ENUST, __waka, false, null);
                 OrtElz.sessionCur.isSessionOpened = false;
                 await LocalDoc.Upsert_LocalDoc(OrtElz.sessionCur);

@@ -654,7 +654,7 @@ namespace Is3.Islemler
 			try
 			{
 				var nedenLer = HelperYAX.Serialize<OrtElzNonStatic>(Instance);
-				File.WriteAllText(Is2.Ortak.Yollar.yol_GUI_Genel, nedenLer);
+				File.WriteAllText(Yollar.yol_GUI_Genel, nedenLer);
 			}
 			catch (Exception joa)
 			{
@@ -691,13 +691,13 @@ namespace Is3.Islemler
 			{
 				// On first run there is no file yet, so the current in-memory settings are written
 				// first and then read straight back through the same path.
-				if (File.Exists(Is2.Ortak.Yollar.yol_GUI_Genel) == false)
+				if (File.Exists(Yollar.yol_GUI_Genel) == false)
 					fn_sluj_doSerialize();
 
 				// Only members with a JSON property attribute are copied onto the existing
 				// Instance, so runtime values such as screen size, counters and busy state survive
 				// a reload.
-				HelperYAX.DeSerialize<OrtElzNonStatic>(Helper_File.fnReadAllText(Is2.Ortak.Yollar.yol_GUI_Genel)).DoIfNotNull(gelen =>
+				HelperYAX.DeSerialize<OrtElzNonStatic>(Helper_File.fnReadAllText(Yollar.yol_GUI_Genel)).DoIfNotNull(gelen =>
 				{
 					OrtElz.fnCopyFrom_HavingJsonPropertyAttrib(gelen, Instance);
 				});

@@ -8,7 +8,7 @@ namespace Is3.Islemler
     /// </summary>
     public static class clsIDs
     {
-        public static void fnSet_Id<T>(T obje) where T : _TemelObje_02_Id
+        public static void fnSet_Id<T>(this T obje) where T : _TemelObje_02_Id
         {
             obje.Id = BazDbInfo.EntityInfo.verIdForCouch(BazDbInfo.verEntityInfo(obje.GetType()), Guid.NewGuid().ToString("N"));
         }
