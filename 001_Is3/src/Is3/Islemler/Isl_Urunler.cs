@@ -39,7 +39,7 @@ namespace Is3.Islemler
   /// <summary>
   /// Converts a main-currency price into the ledger's currency, rounded to 4 decimals.
   /// </summary>
-  public static decimal verWalyutadakyBahasyny(decimal? fytAnaDovuzde, decimal conversionRateToAnaDovuz)
+  public static decimal verWalyutadakyBahasyny(this decimal? fytAnaDovuzde, decimal conversionRateToAnaDovuz)
   {
    return YrdStrFormat.fnRoundTheNumber(Uzantilar_Biznes.fromDovuzAna(fytAnaDovuzde, conversionRateToAnaDovuz), 4);
   }

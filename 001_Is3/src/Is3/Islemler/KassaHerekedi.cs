@@ -17,7 +17,7 @@ namespace Is3.Islemler
 	public class KassaHerekedi : _OrtakFatKasa
 	{
 		/// <summary>
-		/// While on, setting an amount or a rate does not recompute the other amount.
+		/// While on, setting the amount sent does not recompute the amount received.
 		/// </summary>
 		public bool sluj_fSuppressCascadingChanges { get; set; }
 
@@ -71,7 +71,8 @@ namespace Is3.Islemler
 		bool _isOperasyonelGelirGider;
 
 		/// <summary>
-		/// Units of book 2's currency received for one unit of book 1's currency.
+		/// Units of book 2's currency received for one unit of book 1's currency. Setting it leaves
+		/// the received amount as it is (a stored pair of amounts is read back unchanged).
 		/// </summary>
 		[JsonProperty, Column]
 		public decimal Conversion_Rate
@@ -81,8 +82,6 @@ namespace Is3.Islemler
 			{
 				_Conversion_Rate = value;
 				OnPropertyChanged(nameof(Conversion_Rate));
-				if (!sluj_fSuppressCascadingChanges)
-					Miktar_VaranHesabA = YrdStrFormat.fnRoundTheNumber(Miktari * _Conversion_Rate, 4);
 			}
 		}
 		decimal _Conversion_Rate = 1;
@@ -181,19 +180,17 @@ namespace Is3.Islemler
 		}
 
 		/// <summary>
-		/// Takes the rate between the two books' currencies from the cache; with one currency the
-		/// rate is 1.
+		/// Takes the rate between the two books' currencies from the cache (1 with one currency) and,
+		/// when asked, recomputes the amount received from it.
 		/// </summary>
 		public void _slujFn_yenidenAtaConversionRateFromKesh(bool doRecalcMiktar)
 		{
-			bool eskiHal = sluj_fSuppressCascadingChanges;
-			sluj_fSuppressCascadingChanges = !doRecalcMiktar;
-
 			Conversion_Rate = sluj_isFarkliWalyutalar
 				? Kesh.walyuta_baska.verConversionRate(Isl_Hesap.ver_id_defterWalyutasinin(id_defter1), Isl_Hesap.ver_id_defterWalyutasinin(id_defter2))
 				: 1;
 
-			sluj_fSuppressCascadingChanges = eskiHal;
+			if (doRecalcMiktar)
+				Miktar_VaranHesabA = YrdStrFormat.fnRoundTheNumber(Miktari * Conversion_Rate, 4);
 		}
 
 		/// <summary>

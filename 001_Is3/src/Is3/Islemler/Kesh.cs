@@ -45,8 +45,8 @@ namespace Is3.Islemler
         /// <summary>
         /// The general settings record; a new one with defaults until one is cached.
         /// </summary>
-        public static AyarUmum AyarBu => Core.ver_LST_yi<AyarUmum>().FirstOrDefault() ?? _ayarDefault;
-        static readonly AyarUmum _ayarDefault = new AyarUmum();
+        public static AyarUmum AyarBu => Core.ver_LST_yi<AyarUmum>().FirstOrDefault() ?? (_ayarDefault ??= new AyarUmum());
+        static AyarUmum _ayarDefault;
 
         static _KeshContainerAtom<T> _atom<T>() where T : _TemelObje_02_Id
         {
