@@ -315,7 +315,7 @@ namespace Is3.Islemler
         /// Returns null only when the kind is fully allowed and par is null. Otherwise it always
         /// returns at least one id.
         /// </summary>
-        public static List<string> fnVer_izinliListeyi(neAraniyor tipBu, I_Bulunanlar par)
+        public static List<string> fnVer_izinliListeyi(neAraniyor tipBu, I_Bulunanlar par = null)
         {
             List<string> lst_izinli = new List<string>();
             if (tipBu == neAraniyor.Depo)

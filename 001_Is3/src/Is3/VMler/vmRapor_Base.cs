@@ -17,7 +17,7 @@ using Is3.Tipler;
 using Obnero.Ortak;
 using Obnero.Ortak.Arama;
 
-using myPosYrd;
+using static Is3.myPosYrd;
 
 using Newtonsoft.Json;
 

@@ -8,7 +8,6 @@ using Is3.Tipler;
 using Obnero.Ortak;
 using Newtonsoft.Json;
 using static Is3.Tipler.enIslKarAnaToplamTipi;
-using static Is3.Islemler.klSql;
 using static Is3.Tipler.enTipi;
 using static Obnero.Ortak.enAppPart;
 using System.Windows.Input;

@@ -1,4 +1,3 @@
-using _AramaDortluk;
 using Is3.Dil;
 using Is3.Islemler;
 using Is3.Islemler.Raporlar;

@@ -2,7 +2,6 @@ using Obnero.Ortak;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using static Is3.Islemler.klSql;
 
 namespace Is3.VMler
 {

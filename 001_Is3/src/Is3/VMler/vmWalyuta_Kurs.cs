@@ -6,7 +6,6 @@ using Obnero.Ortak;
 using System;
 using System.Threading.Tasks;
 using static Is3.Tipler.enIslKarAnaToplamTipi;
-using static Is3.Islemler.klSql;
 using static Is3.Tipler.enTipi;
 using static Obnero.Ortak.enAppPart;
 
