@@ -22,7 +22,19 @@ namespace Is3.VMler
         public DateTime Tarihi
         {
             get => _Tarihi;
-            set { _Tarihi = value; OnPropertyChanged("Tarihi"); }
+            set { _Tarihi = value; OnPropertyChanged("Tarihi"); OnPropertyChanged(nameof(isTarihUyarisiGorunur)); }
+        }
+
+        /// <summary>
+        /// True while the chosen date is outside the dates a save accepts.
+        /// </summary>
+        public bool isTarihUyarisiGorunur
+        {
+            get
+            {
+                var (tarih_bas, tarih_son) = Isl_Zrf.verTarihSinirlarini();
+                return Tarihi < tarih_bas || Tarihi > tarih_son;
+            }
         }
 
         public long Tipi
