@@ -1,7 +1,7 @@
 using Avalonia.Controls;
 using Avalonia.Interactivity;
 
-using Obnero.Ortak.OrtElz;
+using static Obnero.Ortak.OrtElz;
 using Obnero.Ortak;
 
 namespace Is3;
