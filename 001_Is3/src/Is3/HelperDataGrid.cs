@@ -121,7 +121,8 @@ public static class HelperDataGrid
         if (col.CustomContent != null) btn.Content = col.CustomContent(bound_item);
         else btn.Bind(ContentControl.ContentProperty, _fnBinding(col));
         if (col.CanHyperlinkBeClicked != null) btn.IsEnabled = col.CanHyperlinkBeClicked(bound_item);
-        btn.Click += (s, e) => col.OnHyperlinkClick?.Invoke(bound_item, e);
+        // The handlers read the row from the sender (its data context or tag), so the button is passed.
+        btn.Click += (s, e) => col.OnHyperlinkClick?.Invoke(s, e);
         return _fnCerceve(col, bound_item, btn);
     }
 
