@@ -1,3 +1,4 @@
+using cyrivio;
 using System.CodeDom.Compiler;
 using System.Diagnostics.CodeAnalysis;
 using Avalonia;

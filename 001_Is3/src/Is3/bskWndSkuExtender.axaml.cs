@@ -1,3 +1,4 @@
+using cyrivio;
 using Avalonia.Controls;
 using Avalonia.Interactivity;
 using Is3.Behaviors;

@@ -1,3 +1,4 @@
+using cyrivio;
 using System;
 using System.Collections.Generic;
 using Avalonia.Interactivity;

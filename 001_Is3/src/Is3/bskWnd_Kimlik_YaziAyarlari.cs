@@ -1,3 +1,4 @@
+using cyrivio;
 using Is3.VMler;
 using System;
 using Avalonia;

@@ -1,3 +1,4 @@
+using cyrivio;
 using System;
 using Avalonia;
 using Avalonia.Controls;

@@ -1,3 +1,4 @@
+using cyrivio;
 using Avalonia.Controls;
 using Is3.Islemler;
 using Is3.VMler;
