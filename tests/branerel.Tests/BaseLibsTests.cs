@@ -91,7 +91,8 @@ public class BaseLibsTests
     [AvaloniaFact]
     public void Number_editor_takes_typed_digits_and_the_separator_into_its_value()
     {
-        var editor = new NumberEditor { DecimalPlaces = 2, CultureInfo = CultureInfo.InvariantCulture, Value = 0m };
+        // Decimal places set before any text is shown, as a view's XAML does.
+        var editor = new NumberEditor { DecimalPlaces = 3, CultureInfo = CultureInfo.InvariantCulture };
         var window = new Window { Content = editor };
         window.Show();
         editor.Focus();
@@ -105,7 +106,7 @@ public class BaseLibsTests
         window.KeyPress(Key.D5, RawInputModifiers.None, PhysicalKey.Digit5, "5");
 
         Assert.Equal(1234.5m, editor.Value);
-        Assert.Equal("1,234.50", editor.Text);
+        Assert.Equal("1,234.500", editor.Text);
     }
 
     [AvaloniaFact]

@@ -17,13 +17,15 @@ namespace RalleLio.WPF.Controls
         }
 
         /// <summary>
-        /// Digits of the text, and the first decimal separator as '.' when hasSeparator is set.
+        /// Digits of the text, and the first decimal separator as '.' when hasSeparator is set. An
+        /// empty text (an editor not yet showing a value) gives "0", as an emptied value does.
         /// </summary>
         public static string GetValueString(string text, string separator, bool hasSeparator)
         {
+            if (string.IsNullOrEmpty(text))
+                return "0";
             var sb = new StringBuilder();
             bool separatorSeen = false;
-            text ??= string.Empty;
             for (int i = 0; i < text.Length; i++)
             {
                 if (char.IsDigit(text[i]))
