@@ -7,6 +7,7 @@ using Is3.VMler;
 using Obnero;
 using Obnero.Ortak;
 using LANTAFEN;
+using cyrivio;
 using Dil = Is3.Dil;
 using Converters = Is3.Converters;
 

@@ -132,7 +132,7 @@ public class Platform_Aish : I_PlatformZalsafen
         if (baslik == OrtElz.BOSH)
             baslik = OrtElz.APP_NAME;
 
-        await bskWnd_MessageBox.ShowError(mesaj, baslik);
+        await cyrivio.MessageBox.ShowError(mesaj, baslik);
 
     }
 
@@ -141,13 +141,13 @@ public class Platform_Aish : I_PlatformZalsafen
         baslik = baslik.SafeString();
         if (baslik == OrtElz.BOSH) baslik = klYazi.ToYazi(enYazilar.common_attentionTitle);
 
-        await bskWnd_MessageBox.Show(msj, baslik);
+        await cyrivio.MessageBox.Show(msj, baslik);
 
     }
 
     public async Task<bool> MsgBox_WasYesClicked(string msj, string? baslik = null)
     {
-        var window = new bskWnd_MessageBox()
+        var window = new cyrivio.MessageBox()
         {
             TxtMessage =
             {
@@ -205,7 +205,7 @@ public class Platform_Aish : I_PlatformZalsafen
 
         // Closing the dialog in any way other than the OK (Yes) button, including Escape or the
         // window close, counts as No.
-        return window.Result == Is3.Tipler.MessageBoxResult.OK;
+        return window.Result == cyrivio.MessageBoxResult.OK;
     }
 
     public async Task<string?> fn_PromptInput(string title)
