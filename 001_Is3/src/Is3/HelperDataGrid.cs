@@ -11,6 +11,7 @@ using Is3.Islemler;
 using Is3.JenerikExcelExport;
 using Obnero;
 using Obnero.Ortak;
+using static Obnero.Helper_AnaMenu;
 using System;
 using System.Collections.Generic;
 using System.Linq;

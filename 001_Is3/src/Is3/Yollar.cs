@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Is3.Islemler;
-using Is3.Ortak;
+using Obnero.Ortak;
 using Serilog.Events;
 
 namespace Is3

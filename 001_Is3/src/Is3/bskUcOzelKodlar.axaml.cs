@@ -1,8 +1,7 @@
 using Is3.CSGelenler;
 using Is3.CSGidenler;
-using Is3.Ortak;
 using Obnero.Ortak;
-using Obnero.Ortak.Uzantilar;
+using static Obnero.Ortak.Uzantilar;
 using System;
 using System.Collections.Generic;
 using Avalonia.Controls;

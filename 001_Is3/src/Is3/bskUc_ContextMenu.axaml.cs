@@ -1,7 +1,7 @@
 using Avalonia.Controls;
 using Avalonia.Interactivity;
 using Avalonia.Threading;
-using Obnero.Helper_AnaMenu;
+using static Obnero.Helper_AnaMenu;
 using Obnero.Ortak;
 
 namespace Is3;

@@ -3,7 +3,6 @@ using System.Collections.ObjectModel;
 using Is3.Dil;
 using Is3.EkObjeler;
 using Is3.Islemler.Raporlar;
-using Is3.Ortak;
 using Is3.Tipler;
 using Obnero.Ortak;
 using static Is3.Islemler.Kesh;
