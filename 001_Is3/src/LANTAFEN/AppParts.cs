@@ -69,28 +69,28 @@ namespace LANTAFEN
                 case enAppPart.Basga_Gulplar:
                     result = new ucKilitler();
                     break;
-                case enAppPart.Kart_Ammar:
+                case enAppPart.Kart_Ambar:
                     result = new ucDepo();
                     break;
                 case enAppPart.Kart_Edara:
                     result = new ucEdara();
                     break;
-                case enAppPart.Kart_Hasap:
+                case enAppPart.Kart_Defter:
                     result = new ucHesapGenel();
                     break;
-                case enAppPart.Kart_Arzanladys:
+                case enAppPart.Kart_IskoGenel:
                     result = new ucIskoGenel();
                     break;
-                case enAppPart.Kart_Agent:
+                case enAppPart.Kart_Musderi:
                     result = new ucKAgent();
                     break;
-                case enAppPart.Kart_Olcheg:
+                case enAppPart.Kart_OlcuGenel:
                     result = new ucOlcuGenel();
                     break;
-                case enAppPart.Kart_Printer:
+                case enAppPart.Kart_PrinterGenel:
                     result = new ucPrinterGenel();
                     break;
-                case enAppPart.Kart_Promo:
+                case enAppPart.Kart_PromoGenel:
                     result = new ucPromoGenel();
                     break;
                 case enAppPart.Kart_Terminal:
@@ -138,52 +138,32 @@ namespace LANTAFEN
                 case enAppPart.Sazlayys_Local:
                     result = new ucAyar_Yerel();
                     break;
-                case enAppPart.Hasabat_Haryt_1:
-                case enAppPart.Hasabat_Haryt_2:
-                case enAppPart.Hasabat_Haryt_3:
-                case enAppPart.Hasabat_Musderi_1:
-                case enAppPart.Hasabat_Musderi_2:
-                case enAppPart.Hasabat_Musderi_3:
-                case enAppPart.Hasabat_Musderi_4:
-                case enAppPart.Hasabat_Musderi_5:
-                case enAppPart.Hasabat_Satys_1:
-                case enAppPart.Hasabat_Satys_2:
-                case enAppPart.Hasabat_Satys_3:
-                case enAppPart.Hasabat_Satys_4:
-                case enAppPart.Hasabat_Satys_6:
-                case enAppPart.Hasabat_Satys_7:
-                case enAppPart.Hasabat_Satys_8:
-                case enAppPart.Hasabat_Satys_11:
-                case enAppPart.Hasabat_Satys_12:
-                case enAppPart.Hasabat_GirdejiCykdajy_1:
-                case enAppPart.Hasabat_GirdejiCykdajy_2:
-                case enAppPart.Hasabat_GirdejiCykdajy_3:
-                case enAppPart.Hasabat_GirdejiCykdajy_4:
-                case enAppPart.Hasabat_Pul_1:
-                case enAppPart.Hasabat_Pul_3:
                 case enAppPart.Hasabat_Yalnyslar:
                     result = new ucRprTek(app_part);
                     await vmRapor_Base.fnBeforeHesapla(app_part, true);
                     break;
-                case enAppPart.Hasabat_Satys_Kimlik:
+                case enAppPart.Hasabat_Haryt_PraysListTsennik_Osen:
                     result = new ucKimlik();
                     break;
-                case enAppPart.Hasabat_Haryt_ImHereMap:
+                case enAppPart.Hasabat_ImHereOnMap:
                     result = new ucRpr_ImHereMap(new vmRapor_TEK_Par_ImHereMap());
                     await vmRapor_Base.fnBeforeHesapla(app_part, true);
                     break;
-                case enAppPart.Hasabat_Satys_ListOf:
-                case enAppPart.Hasabat_Pul_ListOf:
-                    result = new ucRpr_ListOf(app_part);
-                    await vmRapor_Base.fnBeforeHesapla(app_part, true);
-                    break;
-                case enAppPart.Hasabat_Haryt_Top10:
+                case enAppPart.Hasabat_Urun_Top10satislar:
                 case enAppPart.Hasabat_Musderi_Top10satislar:
-                case enAppPart.Hasabat_Satys_Top10:
                 case enAppPart.Hasabat_GirdejiCykdajy_Top10:
                 case enAppPart.Hasabat_Pul_Top10hereketler:
                     result = new ucRpr_PivotTable(app_part);
                     await vmRapor_Base.fnBeforeHesapla(app_part, true);
+                    break;
+                default:
+                    // The other reports of this version are the generic ones: their entry names
+                    // their default parameters.
+                    if (BazDbInfo.descParcaProgramin.verDesc(app_part)?.RaporJenerik_fnDefaultParams != null)
+                    {
+                        result = new ucRprTek(app_part);
+                        await vmRapor_Base.fnBeforeHesapla(app_part, true);
+                    }
                     break;
             }
             return result;
