@@ -4,7 +4,6 @@ using Is3.Dil;
 using Obnero.Ortak;
 using ZXing;
 using static Obnero.Ortak.Uzantilar_String;
-using static Obnero.Ortak.YrdAraclar;
 using static Obnero.Ortak.OrtElz;
 
 namespace Is3.Kimlik.Visual_Content

@@ -1,6 +1,5 @@
 using Obnero.Ortak;
 using Is3.Dil;
-using static Obnero.Ortak.YrdAraclar;
 using ZXing;
 
 
