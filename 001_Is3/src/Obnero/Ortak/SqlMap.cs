@@ -32,7 +32,7 @@ namespace Obnero.Ortak
             {
                 // CreateFlags.None means names come only from the type's own attributes or member
                 // names, with no implicit primary key or auto-increment rules applied.
-                _dicMappings.Add(tip, new TableMapping(tip, CreateFlags.None));
+                _dicMappings.Add(tip, SQLiteOrmMappings.fnVerMapping(tip));
             }
             return _dicMappings[tip];
         }
