@@ -3,7 +3,7 @@ using static Is3.Islemler.YerliDb;
 using Is3.Tipler;
 using Obnero.Ortak;
 using Obnero.Ortak.Arama;
-using Obnero.Ortak.OrtElz;
+using static Obnero.Ortak.OrtElz;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

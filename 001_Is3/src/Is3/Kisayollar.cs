@@ -6,7 +6,7 @@ using Is3.Desc;
 using Is3.Islemler;
 using Is3.VMler;
 using Obnero.Ortak;
-using Obnero.Ortak.OrtElz;
+using static Obnero.Ortak.OrtElz;
 
 namespace Is3
 {

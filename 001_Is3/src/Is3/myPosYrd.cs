@@ -683,7 +683,7 @@ namespace Is3
         public static List<string> fnFat2strlst_forsms(CekIcin_Fatura bilgiler)
         {
             List<string> jogap = new List<string>();
-            if (Isl_Fatura.lstTipler_Cikan.Contains(bilgiler.buFat.Tipi) || Isl_Fatura.lstTipler_Giren.Contains(bilgiler.buFat.Tipi) || bilgiler.buFat.Tipi == enFatTipi.DEPO_GIRIS.Degeri())
+            if (Isl_Fatura.lstTipler_Cikan.Contains(bilgiler.buFat.Tipi) || Isl_Fatura.lstTipler_Giren.Contains(bilgiler.buFat.Tipi) || bilgiler.buFat.Tipi == enFatTipi.DEPOLARARASI.Degeri())
             {
                 AyarUmum ayrU = Kesh.AyarBu.DerinKopyaJson();
 
@@ -848,7 +848,7 @@ namespace Is3
         public static List<string> fnFat2strlst(CekIcin_Fatura bilgiler, Ayar_ReceiptPrinter _ayarOfPrinter, bool isBirdenSonrakiKopya, List<string> lstMutfakSadeceBuUrunlerIcinReceipt = null)
         {
 
-            if (!(Isl_Fatura.lstTipler_Cikan.Contains(bilgiler.buFat.Tipi) || Isl_Fatura.lstTipler_Giren.Contains(bilgiler.buFat.Tipi) || bilgiler.buFat.Tipi == enFatTipi.DEPO_GIRIS.Degeri()))
+            if (!(Isl_Fatura.lstTipler_Cikan.Contains(bilgiler.buFat.Tipi) || Isl_Fatura.lstTipler_Giren.Contains(bilgiler.buFat.Tipi) || bilgiler.buFat.Tipi == enFatTipi.DEPOLARARASI.Degeri()))
             {
                 return new List<string>();
             }

@@ -667,7 +667,7 @@ namespace Is3.Islemler
                     }
                     else
                     {
-                        var bak = await YerliServer.Write.tryWriteSingleDoc(bag.dbSqliteServerName, contentString, sunucuyuBekle: true);
+                        var bak = await YerliServer.Write.tryWriteSingleDoc(bag.dbSqliteServerName, contentString, true);
 
                         if (bak.IsFailure)
                         {

@@ -61,12 +61,12 @@ namespace Is3.Islemler.Raporlar
         /// </summary>
         public static void fnProcess_TekOstatok_Must(this Dictionary<string, _rprMust_Kop> netije, YerliDb.ostatok_must tek)
         {//tekBir den tutucuya aktar
-            OrtRpr._fnDegistir_Durum_Musterinin(netije, must: tek.must, defter: tek.hesap, _Quantity: tek.ostatok.fromOstatokTbl());
+            OrtRpr._fnDegistir_Durum_Musterinin(netije, must: tek.must, defter: tek.hesap, miktar: tek.ostatok.fromOstatokTbl());
         }
 
         public static void fnProcess_TekOstatok_Urun(this Dictionary<string, _rprUrun_OstatokStukda> netije, YerliDb.ostatok_urun tek)
         {//tekBir den tutucuya aktar
-            OrtRpr._fnDegistir_Durum_Deponun(netije, urun: tek.urun, depo: tek.depo, _Quantity: tek.ostatok.fromOstatokTbl());
+            OrtRpr._fnDegistir_Durum_Deponun(netije, urun: tek.urun, depo: tek.depo, miktar: tek.ostatok.fromOstatokTbl());
         }
         /// <summary>
         /// Dışarı sadece bakiye verir.
