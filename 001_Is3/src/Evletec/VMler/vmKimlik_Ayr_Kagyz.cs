@@ -7,8 +7,7 @@ using Is3.Tipler;
 using Obnero.Ortak;
 using Newtonsoft.Json;
 using System;
-using static Is3.Dil.enYazilar;
-using static Obnero.Ortak.enStatus;
+using static Is3.enYazilar;
 
 namespace Is3.VMler
 {

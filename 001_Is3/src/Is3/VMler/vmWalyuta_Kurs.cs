@@ -5,8 +5,6 @@ using Is3.Tipler;
 using Obnero.Ortak;
 using System;
 using System.Threading.Tasks;
-using static Is3.Tipler.enIslKarAnaToplamTipi;
-using static Is3.Tipler.enTipi;
 using static Obnero.Ortak.enAppPart;
 
 namespace Is3.VMler
