@@ -51,7 +51,7 @@ namespace YerliServer
       result.ExecuteScalar<string>("PRAGMA page_size=32768", new object[0]);//https://www.sqlite.org/pragma.html#pragma_page_size
       result.ExecuteScalar<string>("PRAGMA journal_mode = WAL", new object[0]);
       result.CreateTable<tbl_doc>(CreateFlags.None);
-      result.CreateTable<tbl_vw_doc>(CreateFlags.None);
+      result.CreateTable<tbl_vw_doc>(CreateFlags.None, false);
       result.CreateTable<tbl_rev>(CreateFlags.None);
       result.CreateTable<tbl_localdoc>(CreateFlags.None);
 
