@@ -57,7 +57,30 @@ public class BaseLibsTests
         new Window { Content = grid }.Show();
         DlgUtils.GetTopMostGrid = () => grid;
         DlgUtils.GetIsNarrowerThanTablet = () => false;
+        DlgUtils.GetTopMostAppPartsHolder = null;
         return grid;
+    }
+
+    [AvaloniaFact]
+    public async Task Dialogs_over_the_page_hide_it_only_while_two_are_open()
+    {
+        var grid = ShowHost();
+        var page = new Grid();
+        grid.Children.Add(page);
+        DlgUtils.GetTopMostAppPartsHolder = () => page;
+
+        var first = MessageBox.Show("one");
+        Assert.True(page.IsVisible);
+        Assert.False(DlgUtils.Instance.IsNoDlgOverBase);
+        var second = MessageBox.Show("two");
+        Assert.False(page.IsVisible);
+        DlgUtils.TopmostDlg.Close();
+        Assert.True(page.IsVisible);
+        DlgUtils.TopmostDlg.Close();
+
+        await Task.WhenAll(first, second);
+        Assert.True(DlgUtils.Instance.IsNoDlgOverBase);
+        Assert.Same(page, Assert.Single(grid.Children));
     }
 
     [AvaloniaFact]

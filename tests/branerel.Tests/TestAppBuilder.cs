@@ -18,6 +18,11 @@ public class TestAppBuilder
         public override void Initialize()
         {
             Styles.Add(new FluentTheme());
+            // The dialogs' look, which the program's theme includes too.
+            Styles.Add(new Avalonia.Markup.Xaml.Styling.StyleInclude(new System.Uri("avares://branerel/"))
+            {
+                Source = new System.Uri("avares://branerel/004_cyrivio/src/MyDialogPresenter.axaml")
+            });
         }
     }
 
