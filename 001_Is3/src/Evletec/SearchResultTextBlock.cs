@@ -5,6 +5,7 @@ using Avalonia.Threading;
 using Is3.Islemler;
 using System;
 using Obnero.Ortak;
+using UtilsTorrizo;
 using Avalonia.Controls.Documents;
 
 namespace Evletec;
@@ -16,10 +17,10 @@ namespace Evletec;
 public partial class SearchResultTextBlock : TextBlock
 {
     public static readonly StyledProperty<string?> ActualTextProperty =
-      AvaloniaProperty.Register<SearchResultTextBlock, string?>(nameof(ActualText), omitBindingMode: true);
+      AvaloniaProperty.Register<SearchResultTextBlock, string?>(nameof(ActualText));
 
     public static readonly StyledProperty<string?> SearchTextProperty =
-       AvaloniaProperty.Register<SearchResultTextBlock, string?>(nameof(SearchText), omitBindingMode: true);
+       AvaloniaProperty.Register<SearchResultTextBlock, string?>(nameof(SearchText));
 
     public string? ActualText
     {
