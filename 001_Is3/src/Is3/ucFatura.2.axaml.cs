@@ -31,8 +31,8 @@ public partial class ucFatura : BaseUserControl
             // Each onYes flips the stored flag instead of writing the dgr argument. If the
             // callback fires more than once for one entry, the flag flips back. So each entry
             // relies on being confirmed once per change.
-            itemTek = ItemTek.fromShowHide(klYazi.ToYazi(enYazilar.action_do_saveNewItem), bSetMe: value.isVisible_FatCircularButtons_EKD_Ekle,
-                onYes: (bool dgr) =>
+            itemTek = ItemTek.fromShowHide(klYazi.ToYazi(enYazilar.action_do_saveNewItem), isChecked: value.isVisible_FatCircularButtons_EKD_Ekle,
+                setter: (bool dgr) =>
                 {
                     // The flag is negated inside the settings callback, which works on the stored
                     // object at save time rather than on the snapshot read above. The toggle
@@ -54,8 +54,8 @@ public partial class ucFatura : BaseUserControl
             // adding a button, keep the label, the bSetMe flag and the negated flag pointing at
             // the same setting, or the prompt will show one state and change another.
             itemTek = ItemTek.fromShowHide(klYazi.ToYazi(enYazilar.UI_Frm_Fat_buyrukRenkiHarytTayynlamakUcin)
-           , bSetMe: value.isVisible_FatCircularButtons_RenkBuyrugun
-           , onYes: (bool dgr) =>
+           , isChecked: value.isVisible_FatCircularButtons_RenkBuyrugun
+           , setter: (bool dgr) =>
             {
                 AyarlarBaska.set_AyarBaska(tek =>
                 {
@@ -66,8 +66,8 @@ public partial class ucFatura : BaseUserControl
             });
             clsItems.Add(itemTek);
 
-            itemTek = ItemTek.fromShowHide(klYazi.ToYazi(enYazilar.UI_Frm_Fat_printCekNumberOfCopies), bSetMe: value.isVisible_FatCircularButtons_PrintCount,
-            onYes: (bool dgr) =>
+            itemTek = ItemTek.fromShowHide(klYazi.ToYazi(enYazilar.UI_Frm_Fat_printCekNumberOfCopies), isChecked: value.isVisible_FatCircularButtons_PrintCount,
+            setter: (bool dgr) =>
             {
                 AyarlarBaska.set_AyarBaska(tek =>
                 {
@@ -80,8 +80,8 @@ public partial class ucFatura : BaseUserControl
 
             // This flag has no CircularButtons part in its name, unlike the buttons around it. Use
             // the name exactly as written when matching it to the screen.
-            itemTek = ItemTek.fromShowHide(klYazi.ToYazi(enYazilar.UI_Frm_Fat_jemlapCapEtFatlary), bSetMe: value.isVisible_FatJemlapCapEtFatlary,
-            onYes: (bool dgr) =>
+            itemTek = ItemTek.fromShowHide(klYazi.ToYazi(enYazilar.UI_Frm_Fat_jemlapCapEtFatlary), isChecked: value.isVisible_FatJemlapCapEtFatlary,
+            setter: (bool dgr) =>
             {
                 AyarlarBaska.set_AyarBaska(tek =>
                 {
@@ -94,8 +94,8 @@ public partial class ucFatura : BaseUserControl
 
             // The upload and search entries for pending invoices are listed as a pair. Here the
             // search label is tied to the flag named Download.
-            itemTek = ItemTek.fromShowHide(klYazi.ToYazi(enYazilar.UI_Frm_Fat_yygnalanFaktura_upload), bSetMe: value.isVisible_FatCircularButtons_Bekleyen_Upload,
-            onYes: (bool dgr) =>
+            itemTek = ItemTek.fromShowHide(klYazi.ToYazi(enYazilar.UI_Frm_Fat_yygnalanFaktura_upload), isChecked: value.isVisible_FatCircularButtons_Bekleyen_Upload,
+            setter: (bool dgr) =>
             {
                 AyarlarBaska.set_AyarBaska(tek =>
                 {
@@ -105,8 +105,8 @@ public partial class ucFatura : BaseUserControl
                 return;
             });
             clsItems.Add(itemTek);
-            itemTek = ItemTek.fromShowHide(klYazi.ToYazi(enYazilar.UI_Frm_Fat_yygnalanFaktura_search), bSetMe: value.isVisible_FatCircularButtons_Bekleyen_Download,
-            onYes: (bool dgr) =>
+            itemTek = ItemTek.fromShowHide(klYazi.ToYazi(enYazilar.UI_Frm_Fat_yygnalanFaktura_search), isChecked: value.isVisible_FatCircularButtons_Bekleyen_Download,
+            setter: (bool dgr) =>
             {
                 AyarlarBaska.set_AyarBaska(tek =>
                 {
@@ -117,8 +117,8 @@ public partial class ucFatura : BaseUserControl
             });
             clsItems.Add(itemTek);
 
-            itemTek = ItemTek.fromShowHide(klYazi.ToYazi(enYazilar.UI_Frm_Fat_diffEtTapylanBilenShuwagtkyny), bSetMe: value.isVisible_FatCircularButtons_Diff,
-            onYes: (bool dgr) =>
+            itemTek = ItemTek.fromShowHide(klYazi.ToYazi(enYazilar.UI_Frm_Fat_diffEtTapylanBilenShuwagtkyny), isChecked: value.isVisible_FatCircularButtons_Diff,
+            setter: (bool dgr) =>
             {
                 AyarlarBaska.set_AyarBaska(tek =>
                 {
@@ -130,8 +130,8 @@ public partial class ucFatura : BaseUserControl
             clsItems.Add(itemTek);
 
             // garalama upload download
-            itemTek = ItemTek.fromShowHide(klYazi.ToYazi(enYazilar.UI_Frm_Fat_garalamaFaktura_upload), bSetMe: value.isVisible_FatCircularButtons_Garalama_Upload,
-             onYes: (bool dgr) =>
+            itemTek = ItemTek.fromShowHide(klYazi.ToYazi(enYazilar.UI_Frm_Fat_garalamaFaktura_upload), isChecked: value.isVisible_FatCircularButtons_Garalama_Upload,
+             setter: (bool dgr) =>
              {
                  AyarlarBaska.set_AyarBaska(tek =>
                  {
@@ -141,8 +141,8 @@ public partial class ucFatura : BaseUserControl
                  return;
              });
             clsItems.Add(itemTek);
-            itemTek = ItemTek.fromShowHide(klYazi.ToYazi(enYazilar.UI_Frm_Fat_garalamaFaktura_search), bSetMe: value.isVisible_FatCircularButtons_Garalama_Download,
-            onYes: (bool dgr) =>
+            itemTek = ItemTek.fromShowHide(klYazi.ToYazi(enYazilar.UI_Frm_Fat_garalamaFaktura_search), isChecked: value.isVisible_FatCircularButtons_Garalama_Download,
+            setter: (bool dgr) =>
             {
                 AyarlarBaska.set_AyarBaska(tek =>
                 {
@@ -154,8 +154,8 @@ public partial class ucFatura : BaseUserControl
             clsItems.Add(itemTek);
 
             // varolanlar
-            itemTek = ItemTek.fromShowHide(klYazi.ToYazi(enYazilar.UI_Frm_Fat_kopUlanylyanHarytlaryGozle), bSetMe: value.isVisible_FatCircularButtons_CokKullanilanUrunler,
-            onYes: (bool dgr) =>
+            itemTek = ItemTek.fromShowHide(klYazi.ToYazi(enYazilar.UI_Frm_Fat_kopUlanylyanHarytlaryGozle), isChecked: value.isVisible_FatCircularButtons_CokKullanilanUrunler,
+            setter: (bool dgr) =>
             {
                 AyarlarBaska.set_AyarBaska(tek =>
                 {
@@ -165,8 +165,8 @@ public partial class ucFatura : BaseUserControl
                 return;
             });
             clsItems.Add(itemTek);
-            itemTek = ItemTek.fromShowHide(klYazi.ToYazi(enYazilar.UI_Frm_Fat_gozleShuFakturanynHarytlarynda), bSetMe: value.isVisible_FatCircularButtons_VarOlanUrunlerdeSearch,
-            onYes: (bool dgr) =>
+            itemTek = ItemTek.fromShowHide(klYazi.ToYazi(enYazilar.UI_Frm_Fat_gozleShuFakturanynHarytlarynda), isChecked: value.isVisible_FatCircularButtons_VarOlanUrunlerdeSearch,
+            setter: (bool dgr) =>
             {
                 AyarlarBaska.set_AyarBaska(tek =>
                 {
@@ -178,8 +178,8 @@ public partial class ucFatura : BaseUserControl
             clsItems.Add(itemTek);
 
             // duzumden garalamalar
-            itemTek = ItemTek.fromShowHide(klYazi.ToYazi(enYazilar.UI_Frm_Fat_harydynDuzumineGoraGaralamalarEmeleGetir), bSetMe: value.isVisible_FatCircularButtons_DuzumdenGaralama,
-            onYes: (bool dgr) =>
+            itemTek = ItemTek.fromShowHide(klYazi.ToYazi(enYazilar.UI_Frm_Fat_harydynDuzumineGoraGaralamalarEmeleGetir), isChecked: value.isVisible_FatCircularButtons_DuzumdenGaralama,
+            setter: (bool dgr) =>
             {
                 AyarlarBaska.set_AyarBaska(tek =>
                 {
@@ -189,8 +189,8 @@ public partial class ucFatura : BaseUserControl
                 return;
             });
             clsItems.Add(itemTek);
-            itemTek = ItemTek.fromShowHide(klYazi.ToYazi(enYazilar.UI_Frm_Fat_gozleHaryt), bSetMe: value.isVisible_FatCircularButtons_GozleHaryt,
-            onYes: (bool dgr) =>
+            itemTek = ItemTek.fromShowHide(klYazi.ToYazi(enYazilar.UI_Frm_Fat_gozleHaryt), isChecked: value.isVisible_FatCircularButtons_GozleHaryt,
+            setter: (bool dgr) =>
             {
                 AyarlarBaska.set_AyarBaska(tek =>
                 {
@@ -200,8 +200,8 @@ public partial class ucFatura : BaseUserControl
                 return;
             });
             clsItems.Add(itemTek);
-            itemTek = ItemTek.fromShowHide(klYazi.ToYazi(enYazilar.UI_Frm_Fat_gozleMusderi), bSetMe: value.isVisible_FatCircularButtons_GozleMusderi,
-            onYes: (bool dgr) =>
+            itemTek = ItemTek.fromShowHide(klYazi.ToYazi(enYazilar.UI_Frm_Fat_gozleMusderi), isChecked: value.isVisible_FatCircularButtons_GozleMusderi,
+            setter: (bool dgr) =>
             {
                 AyarlarBaska.set_AyarBaska(tek =>
                 {
@@ -211,8 +211,8 @@ public partial class ucFatura : BaseUserControl
                 return;
             });
             clsItems.Add(itemTek);
-            itemTek = ItemTek.fromShowHide(klYazi.ToYazi(enYazilar.UI_Frm_Fat_gozleDepder), bSetMe: value.isVisible_FatCircularButtons_GozleDepder,
-            onYes: (bool dgr) =>
+            itemTek = ItemTek.fromShowHide(klYazi.ToYazi(enYazilar.UI_Frm_Fat_gozleDepder), isChecked: value.isVisible_FatCircularButtons_GozleDepder,
+            setter: (bool dgr) =>
             {
                 AyarlarBaska.set_AyarBaska(tek =>
                 {
@@ -223,8 +223,8 @@ public partial class ucFatura : BaseUserControl
             });
             clsItems.Add(itemTek);
 
-            itemTek = ItemTek.fromShowHide(klYazi.ToYazi(enYazilar.UI_Frm_Fat_gozleGornushFaktura), bSetMe: value.isVisible_FatCircularButtons_GozleGornushFaktura,
-            onYes: (bool dgr) =>
+            itemTek = ItemTek.fromShowHide(klYazi.ToYazi(enYazilar.UI_Frm_Fat_gozleGornushFaktura), isChecked: value.isVisible_FatCircularButtons_GozleGornushFaktura,
+            setter: (bool dgr) =>
             {
                 AyarlarBaska.set_AyarBaska(tek =>
                 {
@@ -237,8 +237,8 @@ public partial class ucFatura : BaseUserControl
 
             // The label key and the flag name differ in wording here. The flag that gets toggled
             // is the one named on the negated line.
-            itemTek = ItemTek.fromShowHide(klYazi.ToYazi(enYazilar.UI_Frm_Fat_gozleTolegGornushFat), bSetMe: value.isVisible_FatCircularButtons_GozleGornushTolegiFakturanyn,
-            onYes: (bool dgr) =>
+            itemTek = ItemTek.fromShowHide(klYazi.ToYazi(enYazilar.UI_Frm_Fat_gozleTolegGornushFat), isChecked: value.isVisible_FatCircularButtons_GozleGornushTolegiFakturanyn,
+            setter: (bool dgr) =>
             {
                 AyarlarBaska.set_AyarBaska(tek =>
                 {
@@ -255,8 +255,8 @@ public partial class ucFatura : BaseUserControl
             // Limited mode rebuilds the shared entries with the same labels and flags as full
             // mode. A change to a shared entry has to be made in both branches, or the two modes
             // will act differently on the same stored setting.
-            itemTek = ItemTek.fromShowHide(klYazi.ToYazi(enYazilar.action_do_saveNewItem), bSetMe: value.isVisible_FatCircularButtons_EKD_Ekle,
-                onYes: (bool dgr) =>
+            itemTek = ItemTek.fromShowHide(klYazi.ToYazi(enYazilar.action_do_saveNewItem), isChecked: value.isVisible_FatCircularButtons_EKD_Ekle,
+                setter: (bool dgr) =>
                 {
                     AyarlarBaska.set_AyarBaska(tek =>
                     {
@@ -267,8 +267,8 @@ public partial class ucFatura : BaseUserControl
                 });
             clsItems.Add(itemTek);
 
-            itemTek = ItemTek.fromShowHide(klYazi.ToYazi(enYazilar.UI_Frm_Fat_yygnalanFaktura_upload), bSetMe: value.isVisible_FatCircularButtons_Bekleyen_Upload,
-                onYes: (bool dgr) =>
+            itemTek = ItemTek.fromShowHide(klYazi.ToYazi(enYazilar.UI_Frm_Fat_yygnalanFaktura_upload), isChecked: value.isVisible_FatCircularButtons_Bekleyen_Upload,
+                setter: (bool dgr) =>
                 {
                     AyarlarBaska.set_AyarBaska(tek =>
                     {
@@ -278,8 +278,8 @@ public partial class ucFatura : BaseUserControl
                     return;
                 });
             clsItems.Add(itemTek);
-            itemTek = ItemTek.fromShowHide(klYazi.ToYazi(enYazilar.UI_Frm_Fat_yygnalanFaktura_search), bSetMe: value.isVisible_FatCircularButtons_Bekleyen_Download,
-                onYes: (bool dgr) =>
+            itemTek = ItemTek.fromShowHide(klYazi.ToYazi(enYazilar.UI_Frm_Fat_yygnalanFaktura_search), isChecked: value.isVisible_FatCircularButtons_Bekleyen_Download,
+                setter: (bool dgr) =>
                 {
                     AyarlarBaska.set_AyarBaska(tek =>
                     {
@@ -290,8 +290,8 @@ public partial class ucFatura : BaseUserControl
                 });
             clsItems.Add(itemTek);
             // garalama upload and download
-            itemTek = ItemTek.fromShowHide(klYazi.ToYazi(enYazilar.UI_Frm_Fat_garalamaFaktura_upload), bSetMe: value.isVisible_FatCircularButtons_Garalama_Upload,
-            onYes: (bool dgr) =>
+            itemTek = ItemTek.fromShowHide(klYazi.ToYazi(enYazilar.UI_Frm_Fat_garalamaFaktura_upload), isChecked: value.isVisible_FatCircularButtons_Garalama_Upload,
+            setter: (bool dgr) =>
             {
                 AyarlarBaska.set_AyarBaska(tek =>
                 {
@@ -301,8 +301,8 @@ public partial class ucFatura : BaseUserControl
                 return;
             });
             clsItems.Add(itemTek);
-            itemTek = ItemTek.fromShowHide(klYazi.ToYazi(enYazilar.UI_Frm_Fat_garalamaFaktura_search), bSetMe: value.isVisible_FatCircularButtons_Garalama_Download,
-            onYes: (bool dgr) =>
+            itemTek = ItemTek.fromShowHide(klYazi.ToYazi(enYazilar.UI_Frm_Fat_garalamaFaktura_search), isChecked: value.isVisible_FatCircularButtons_Garalama_Download,
+            setter: (bool dgr) =>
             {
                 AyarlarBaska.set_AyarBaska(tek =>
                 {
@@ -314,8 +314,8 @@ public partial class ucFatura : BaseUserControl
             clsItems.Add(itemTek);
 
             // varolanlar
-            itemTek = ItemTek.fromShowHide(klYazi.ToYazi(enYazilar.UI_Frm_Fat_kopUlanylyanHarytlaryGozle), bSetMe: value.isVisible_FatCircularButtons_CokKullanilanUrunler,
-            onYes: (bool dgr) =>
+            itemTek = ItemTek.fromShowHide(klYazi.ToYazi(enYazilar.UI_Frm_Fat_kopUlanylyanHarytlaryGozle), isChecked: value.isVisible_FatCircularButtons_CokKullanilanUrunler,
+            setter: (bool dgr) =>
             {
                 AyarlarBaska.set_AyarBaska(tek =>
                 {
@@ -325,8 +325,8 @@ public partial class ucFatura : BaseUserControl
                 return;
             });
             clsItems.Add(itemTek);
-            itemTek = ItemTek.fromShowHide(klYazi.ToYazi(enYazilar.UI_Frm_Fat_gozleShuFakturanynHarytlarynda), bSetMe: value.isVisible_FatCircularButtons_VarOlanUrunlerdeSearch,
-            onYes: (bool dgr) =>
+            itemTek = ItemTek.fromShowHide(klYazi.ToYazi(enYazilar.UI_Frm_Fat_gozleShuFakturanynHarytlarynda), isChecked: value.isVisible_FatCircularButtons_VarOlanUrunlerdeSearch,
+            setter: (bool dgr) =>
             {
                 AyarlarBaska.set_AyarBaska(tek =>
                 {
@@ -336,8 +336,8 @@ public partial class ucFatura : BaseUserControl
                 return;
             });
             clsItems.Add(itemTek);
-            itemTek = ItemTek.fromShowHide(klYazi.ToYazi(enYazilar.UI_Frm_Fat_gozleHaryt), bSetMe: value.isVisible_FatCircularButtons_GozleHaryt,
-            onYes: (bool dgr) =>
+            itemTek = ItemTek.fromShowHide(klYazi.ToYazi(enYazilar.UI_Frm_Fat_gozleHaryt), isChecked: value.isVisible_FatCircularButtons_GozleHaryt,
+            setter: (bool dgr) =>
             {
                 AyarlarBaska.set_AyarBaska(tek =>
                 {
@@ -347,8 +347,8 @@ public partial class ucFatura : BaseUserControl
                 return;
             });
             clsItems.Add(itemTek);
-            itemTek = ItemTek.fromShowHide(klYazi.ToYazi(enYazilar.UI_Frm_Fat_gozleMusderi), bSetMe: value.isVisible_FatCircularButtons_GozleMusderi,
-            onYes: (bool dgr) =>
+            itemTek = ItemTek.fromShowHide(klYazi.ToYazi(enYazilar.UI_Frm_Fat_gozleMusderi), isChecked: value.isVisible_FatCircularButtons_GozleMusderi,
+            setter: (bool dgr) =>
             {
                 AyarlarBaska.set_AyarBaska(tek =>
                 {
@@ -358,8 +358,8 @@ public partial class ucFatura : BaseUserControl
                 return;
             });
             clsItems.Add(itemTek);
-            itemTek = ItemTek.fromShowHide(klYazi.ToYazi(enYazilar.UI_Frm_Fat_gozleDepder), bSetMe: value.isVisible_FatCircularButtons_GozleDepder,
-            onYes: (bool dgr) =>
+            itemTek = ItemTek.fromShowHide(klYazi.ToYazi(enYazilar.UI_Frm_Fat_gozleDepder), isChecked: value.isVisible_FatCircularButtons_GozleDepder,
+            setter: (bool dgr) =>
             {
                 AyarlarBaska.set_AyarBaska(tek =>
                 {
@@ -373,8 +373,8 @@ public partial class ucFatura : BaseUserControl
         }
         // The barcode input field is offered in both modes and comes after the mode-specific
         // buttons, so it always appears near the end of the list.
-        itemTek = ItemTek.fromShowHide(klYazi.ToYazi(enYazilar.UI_Frm_Fat_barcodeInputField), bSetMe: value.isVisible_FatBarkodGirdisi,
-        onYes: (bool dgr) =>
+        itemTek = ItemTek.fromShowHide(klYazi.ToYazi(enYazilar.UI_Frm_Fat_barcodeInputField), isChecked: value.isVisible_FatBarkodGirdisi,
+        setter: (bool dgr) =>
         {
             AyarlarBaska.set_AyarBaska(tek =>
             {
@@ -385,8 +385,8 @@ public partial class ucFatura : BaseUserControl
         });
         clsItems.Add(itemTek);
         // The auto-box product input field is always the last entry in the list.
-        itemTek = ItemTek.fromShowHide(klYazi.ToYazi(enYazilar.UI_Frm_Fat_autoBoxUrunInputField), bSetMe: value.isVisible_AutoBoxUrun,
-        onYes: (bool dgr) =>
+        itemTek = ItemTek.fromShowHide(klYazi.ToYazi(enYazilar.UI_Frm_Fat_autoBoxUrunInputField), isChecked: value.isVisible_AutoBoxUrun,
+        setter: (bool dgr) =>
         {
             AyarlarBaska.set_AyarBaska(tek =>
             {
