@@ -60,4 +60,19 @@ public class LabelDesignerTests
 
         Assert.False(printed.IsSuccess);
     }
+
+    [Fact]
+    public void Sheet_fits_whole_labels_between_margins_and_landscape_turns_the_sheet()
+    {
+        PriroTo.clWritingTorrizo.Init();
+        cyrivio.Helpers.DlgUtils.fnGetCurrentLang = () => "EN";
+        var label = new vmLabel { razmer_mm_en = 50, razmer_mm_boy = 30 };
+
+        var portrait = label.Kagyz.verGercekAyari(label);
+        label.Kagyz.is_landscapePrinting = true;
+        var landscape = label.Kagyz.verGercekAyari(label);
+
+        Assert.Equal((4, 9), (portrait._sluj_sigiyor_enine, portrait._sluj_sigiyor_boyuna));
+        Assert.Equal((5, 6), (landscape._sluj_sigiyor_enine, landscape._sluj_sigiyor_boyuna));
+    }
 }
