@@ -43,7 +43,7 @@ namespace Is3
 
             // Later changes to OrtFontSize on the shared instance flow to each suggestion.
             textBlock.Bind(TextBlock.FontSizeProperty,
-                new Binding(nameof(OrtElzNonStatic.OrtFontSize))
+                new Binding(nameof(OrtElzNonStatic.FontSize_NormalText))
                 {
                     Source = OrtElzNonStatic.Instance,
                     Mode = BindingMode.OneWay
@@ -62,7 +62,7 @@ namespace Evletec
         {
             // Sets the starting size so an element built outside CreateSearchResultTextBlock still
             // matches the app-wide font size.
-            this.FontSize = OrtElzNonStatic.Instance.OrtFontSize;
+            this.FontSize = OrtElzNonStatic.Instance.FontSize_NormalText;
         }
     }
 }

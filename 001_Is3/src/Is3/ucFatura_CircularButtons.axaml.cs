@@ -59,7 +59,7 @@ public partial class ucFatura_CircularButtons : UserControl
 
         var pendingDownloadBadged = CreateBoundBadged(
             CreateIconButton(Tiklandi_BekleyenFatura_Download, enYazilar.UI_Frm_Fat_yygnalanFaktura_search, "FontAwesome", IkonFont.fas_download), "BekleyenFatura_Download");
-        pendingDownloadBadged.Bind(Badged.BadgeProperty, CreateInstanceBinding("BekleyenFaturaSayisi"));
+        pendingDownloadBadged.Bind(Badged.BadgeProperty, CreateInstanceBinding("Count_Fat_Bekleyen"));
         panel.Children.Add(CreateFullModeCell(pendingDownloadBadged));
 
         var diffButton = CreateIconButton(Tiklandi_DiffFaturayi, enYazilar.UI_Frm_Fat_diffEtTapylanBilenShuwagtkyny, "FontAwesome", IkonFont.fas_file_invoice);
@@ -73,7 +73,7 @@ public partial class ucFatura_CircularButtons : UserControl
         var draftDownloadButton = CreateIconButton(btnGaralama_Download_Click, enYazilar.UI_Frm_Fat_garalamaFaktura_search, "FontEntypo", IkonFont.ep_download);
         BindBrush(draftDownloadButton, TemplatedControl.ForegroundProperty, RenkCevirici.BrGreen);
         var draftDownloadBadged = new Badged { Content = draftDownloadButton };
-        draftDownloadBadged.Bind(Badged.BadgeProperty, CreateInstanceBinding("GaralamaSayisi"));
+        draftDownloadBadged.Bind(Badged.BadgeProperty, CreateInstanceBinding("Count_Fat_Garalama"));
         panel.Children.Add(CreateBoundCell(draftDownloadBadged, "Garalama_Download"));
 
         var shortcutsButton = CreateIconButton(Tiklandi_UrunKisayollar, enYazilar.UI_Frm_Fat_kopUlanylyanHarytlaryGozle, "FontEntypo", IkonFont.ep_forward);
@@ -166,8 +166,8 @@ public partial class ucFatura_CircularButtons : UserControl
         style.Setters.Add(new Setter(Badged.BadgePositionProperty, BadgePosition.Right));
         // The size follows the shared Size_Badged value but is capped by MaxWidth and MaxHeight at
         // 80.
-        style.Setters.Add(new Setter(WidthProperty, new Binding("Size_Badged") { Source = OrtElzNonStatic.Instance }));
-        style.Setters.Add(new Setter(HeightProperty, new Binding("Size_Badged") { Source = OrtElzNonStatic.Instance }));
+        style.Setters.Add(new Setter(WidthProperty, new Binding("FaturaButton_EnBoy") { Source = OrtElzNonStatic.Instance }));
+        style.Setters.Add(new Setter(HeightProperty, new Binding("FaturaButton_EnBoy") { Source = OrtElzNonStatic.Instance }));
         return style;
     }
 

@@ -35,8 +35,8 @@ public partial class ucKasa : UserControl
 
     var rootGrid = new Grid();
     frame.Child = rootGrid;
-    rootGrid.Bind(Layoutable.MinWidthProperty, SharedBinding("FormMinWidth", BindingMode.OneWay));
-    var maxWidth = SharedBinding("FormMaxWidth", BindingMode.OneWay);
+    rootGrid.Bind(Layoutable.MinWidthProperty, SharedBinding("GenericColumnMinWidth", BindingMode.OneWay));
+    var maxWidth = SharedBinding("GenericColumnFullWidth", BindingMode.OneWay);
     // The converter takes FormMaxWidth with "60" as its parameter. Changing that string changes
     // the max width the form is given.
     maxWidth.Converter = (IValueConverter)new UssuneGoshCevirici().ProvideValue(null!);
@@ -115,7 +115,7 @@ public partial class ucKasa : UserControl
     var pendingDownloadBadge = new Badged();
     // The badge number is PendingInvoiceCount from the shared instance. The upload button above
     // has no badge binding.
-    pendingDownloadBadge.Bind(Badged.BadgeProperty, SharedBinding("PendingInvoiceCount", BindingMode.OneWay));
+    pendingDownloadBadge.Bind(Badged.BadgeProperty, SharedBinding("Count_Kasa_Bekleyen", BindingMode.OneWay));
     var pendingDownloadButton = new Button();
     pendingDownloadButton.Click += btn_BekleyenFaturaDownload_Click;
     pendingDownloadButton.FontFamily = (FontFamily)StaticResource("FontAwesome");
@@ -133,7 +133,7 @@ public partial class ucKasa : UserControl
 
     var draftDownloadBadge = new Badged();
     // The badge shows DraftInvoiceCount from the shared instance.
-    draftDownloadBadge.Bind(Badged.BadgeProperty, SharedBinding("DraftInvoiceCount", BindingMode.OneWay));
+    draftDownloadBadge.Bind(Badged.BadgeProperty, SharedBinding("Count_Kasa_Garalama", BindingMode.OneWay));
     var draftDownloadButton = new Button();
     draftDownloadButton.Click += btn_GaralamaFaturaDownload_Click;
     draftDownloadButton.Content = IkonFont.ep_download;
