@@ -57,7 +57,30 @@ public class BaseLibsTests
         new Window { Content = grid }.Show();
         DlgUtils.GetTopMostGrid = () => grid;
         DlgUtils.GetIsNarrowerThanTablet = () => false;
+        DlgUtils.GetTopMostAppPartsHolder = null;
         return grid;
+    }
+
+    [AvaloniaFact]
+    public async Task Dialogs_over_the_page_hide_it_only_while_two_are_open()
+    {
+        var grid = ShowHost();
+        var page = new Grid();
+        grid.Children.Add(page);
+        DlgUtils.GetTopMostAppPartsHolder = () => page;
+
+        var first = MessageBox.Show("one");
+        Assert.True(page.IsVisible);
+        Assert.False(DlgUtils.Instance.IsNoDlgOverBase);
+        var second = MessageBox.Show("two");
+        Assert.False(page.IsVisible);
+        DlgUtils.TopmostDlg.Close();
+        Assert.True(page.IsVisible);
+        DlgUtils.TopmostDlg.Close();
+
+        await Task.WhenAll(first, second);
+        Assert.True(DlgUtils.Instance.IsNoDlgOverBase);
+        Assert.Same(page, Assert.Single(grid.Children));
     }
 
     [AvaloniaFact]
@@ -91,7 +114,8 @@ public class BaseLibsTests
     [AvaloniaFact]
     public void Number_editor_takes_typed_digits_and_the_separator_into_its_value()
     {
-        var editor = new NumberEditor { DecimalPlaces = 2, CultureInfo = CultureInfo.InvariantCulture, Value = 0m };
+        // Decimal places set before any text is shown, as a view's XAML does.
+        var editor = new NumberEditor { DecimalPlaces = 3, CultureInfo = CultureInfo.InvariantCulture };
         var window = new Window { Content = editor };
         window.Show();
         editor.Focus();
@@ -105,7 +129,7 @@ public class BaseLibsTests
         window.KeyPress(Key.D5, RawInputModifiers.None, PhysicalKey.Digit5, "5");
 
         Assert.Equal(1234.5m, editor.Value);
-        Assert.Equal("1,234.50", editor.Text);
+        Assert.Equal("1,234.500", editor.Text);
     }
 
     [AvaloniaFact]
