@@ -10,6 +10,7 @@ using Is3.Islemler;
 using Is3.Converters;
 using System.Collections.ObjectModel;
 using System.Collections;
+using cyrivio;
 
 namespace Is3
 {

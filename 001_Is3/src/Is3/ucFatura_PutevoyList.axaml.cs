@@ -12,6 +12,7 @@ using Is3.VMler;
 using Obnero.Ortak;
 using System;
 using RalleLio.WPF.Controls;
+using cyrivio;
 
 namespace Is3;
 
