@@ -11,6 +11,7 @@ using Is3.Converters;
 using Is3.Dil;
 using Is3.Islemler;
 using Obnero.Ortak;
+using UtilsTorrizo;
 
 namespace Is3;
 
@@ -65,7 +66,7 @@ public partial class _jenerikSelectFromPopup : UserControl
     {
         lstSecenekler = _lstSecenekler;
     }
-    public _jenerikSelectFromPopup(List<Obnero.Ortak.IdToString<long>> _lstSecenekler) : this(_lstSecenekler.Cast<_I_IdAdi<long>>().ToList())
+    public _jenerikSelectFromPopup(List<IdToString<long>> _lstSecenekler) : this(_lstSecenekler.Cast<_I_IdAdi<long>>().ToList())
     {
     }
 

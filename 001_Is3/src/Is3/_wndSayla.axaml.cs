@@ -11,6 +11,7 @@ using Is3.Converters;
 using System.Collections.ObjectModel;
 using System.Collections;
 using cyrivio;
+using UtilsTorrizo;
 
 namespace Is3
 {

@@ -13,6 +13,7 @@ using Obnero.Ortak;
 using System;
 using RalleLio.WPF.Controls;
 using cyrivio;
+using UtilsTorrizo;
 
 namespace Is3;
 

@@ -10,6 +10,7 @@ using Avalonia.VisualTree;
 using Avalonia.Input;
 using Obnero.Ortak;
 using Is3.VMler;
+using UtilsTorrizo;
 
 namespace Is3
 {

@@ -15,6 +15,7 @@ using Is3.POS;
 using Is3.Tipler;
 using Obnero.Ortak;
 using static Is3.myPosYrd;
+using AvaCommon;
 
 namespace Is3.VMler
 {
