@@ -3,6 +3,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Avalonia.Controls;
 using Avalonia.Input;
+using Is3.Dil;
 using Is3.Islemler;
 using Is3.VMler;
 using Obnero.Ortak;
