@@ -12,6 +12,8 @@ using Is3.VMler;
 using Obnero.Ortak;
 using System;
 using RalleLio.WPF.Controls;
+using cyrivio;
+using UtilsTorrizo;
 
 namespace Is3;
 
