@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using AvaCommon;
 
 namespace Obnero
 {
@@ -20,8 +21,8 @@ namespace Obnero
         void fnSetUpSqlitePragmas(SQLite.SQLiteConnection dcon);
         System.Threading.Tasks.Task fnToggleAppMode_FullOrDraft();
         System.Threading.Tasks.Task<Obnero.Ortak._IslemSonucu> fnSendSms(string mesaj, string recipient);
-        System.Threading.Tasks.Task<System.Collections.Generic.List<Obnero.Ortak.IdToString<string>>> fnFindBluetoothDevices();
-        System.Threading.Tasks.Task<System.Collections.Generic.List<Obnero.Ortak.IdToString<string>>> fnFindUsbDevices();
+        System.Threading.Tasks.Task<System.Collections.Generic.List<UtilsTorrizo.IdToString<string>>> fnFindBluetoothDevices();
+        System.Threading.Tasks.Task<System.Collections.Generic.List<UtilsTorrizo.IdToString<string>>> fnFindUsbDevices();
         System.Threading.Tasks.Task<Obnero.Ortak._IslemSonucu> SendToGenericReceiptPrinter(Is3.POS.Ayar_ReceiptPrinter ayr, System.Collections.Generic.List<byte[]> lstGonderIcinBytes);
         string fnGetUniqueId();
         System.Threading.Tasks.Task<Obnero.Ortak._IslemSonucu> fnReadGpsCoordinatesFromDevice(bool doShowPleaseWait = true);

@@ -1,6 +1,7 @@
 using Is3.VMler;
 using Obnero;
 using Obnero.Ortak;
+using UtilsTorrizo;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -50,7 +51,7 @@ namespace Obnero
 
             // Twelve selectable years starting with the current one, so lst_years[1] is always
             // next year.
-            lst_years = Enumerable.Range(DateTime.Today.Year, 12).Select(tek => new Ortak.IdToString<long>(tek, tek.ToString())).ToList();
+            lst_years = Enumerable.Range(DateTime.Today.Year, 12).Select(tek => new IdToString<long>(tek, tek.ToString())).ToList();
 
             // Ids 1-12 are months; 15, 30, 45 and 60 mark quarters and -1 the full year, and they
             // go into the signed message unchanged.
