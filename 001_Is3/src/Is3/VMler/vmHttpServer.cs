@@ -31,6 +31,19 @@ namespace Is3.VMler
     {
         private EmbedIO.IWebServer myServer;
 
+        /// <summary>
+        /// The passport row of the local database (its local unique id), as the database holds it.
+        /// </summary>
+        public static YerliDb.tbl_Passport LocalPassport
+        {
+            get
+            {
+                YerliDb.tbl_Passport netice = null;
+                YerliDb.DoDatabaseJob(ses => netice = ses.Find<YerliDb.tbl_Passport>(YerliDb.tbl_Passport.RefId));
+                return netice;
+            }
+        }
+
         private string _TextOfButton;
         
         private Logger Logger;

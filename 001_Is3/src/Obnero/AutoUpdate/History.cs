@@ -1,4 +1,5 @@
 using Evletec;
+using Is3;
 using Is3.Dil;
 using Is3.Islemler;
 using Obnero.Ortak;

@@ -8,6 +8,8 @@ using System.Linq;
 using System.Threading.Tasks;
 using Avalonia.Controls;
 using System.IO;
+using System.IO.Compression;
+using Is3;
 using System.Management;
 using Is3.Dil;
 using Is3.Tipler;
@@ -76,7 +78,7 @@ namespace Obnero.AutoUpdate
                                 _newinfo.pathToZipFile = zipPath;
 
                                 //3. Zip it all.
-                                Evletec.Islemler.Helper_Zip.Ekle_Arhiwe(infoFileName, archive, Ortak.HelperJson.JsonSerialize(_newinfo, true));
+                                Helper_Zip.Ekle_Arhiwe(infoFileName, archive, Ortak.HelperJson.JsonSerialize(_newinfo, true));
                             }
                         }
 
@@ -269,7 +271,7 @@ namespace Obnero.AutoUpdate
                     }
                 }
 
-                return Ortak._IslemSonucu.fnCiktiHata(Evletec.Dil.klYazi.Anx_NL(Evletec.enYazilar.common_error_thereWasAnError) + ex.Message);
+                return Ortak._IslemSonucu.fnCiktiHata(klYazi.Anx_NL(enYazilar.common_error_thereWasAnError) + ex.Message);
             }
         }
     }

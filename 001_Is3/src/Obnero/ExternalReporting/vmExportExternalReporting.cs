@@ -1,3 +1,4 @@
+using Is3;
 using Is3.Dil;
 using Is3.Islemler;
 using Is3.VMler;

@@ -96,11 +96,11 @@ namespace Obnero.toHTTPendpoint
 
             if (is_promo)
             {
-                yeni_fatkln.AkisTipi = Tipler.enAkisTipiFatKalemi.PromoAkisi.Degeri();
+                yeni_fatkln.AkisTipi = YrdStrFormat.Degeri(Tipler.enAkisTipiFatKalemi.PromoAkisi);
             }
             else
             {
-                yeni_fatkln.AkisTipi = Tipler.enAkisTipiFatKalemi.NormalAkis.Degeri();
+                yeni_fatkln.AkisTipi = YrdStrFormat.Degeri(Tipler.enAkisTipiFatKalemi.NormalAkis);
             }
 
             // The product has to resolve before the measure checks, because they read the
@@ -217,7 +217,7 @@ namespace Obnero.toHTTPendpoint
                 return _IslemSonucu.fnCiktiHata("price_total has to be equal to price_single_mainmeasure x count_mainmeasure");
             }
 
-            return _IslemSonucu.verOlumluCevap().fnSetTag<FaturaKalemi>(yeni_fatkln);
+            return _IslemSonucu.verOlumluCevap().fnSetTag(yeni_fatkln);
         }
     }
 
@@ -237,14 +237,14 @@ namespace Obnero.toHTTPendpoint
 
                 descFatura hr = Is3.Desc.GiveDescription.fnDescFat(mhf.Id);
 
-                yeni.book_1 = hr.hesap.toStrStatus();
+                yeni.book_1 = SttsChangeDirection.toStrStatus(hr.hesap);
 
-                yeni.customer_1 = hr.musteri.toStrStatus();
+                yeni.customer_1 = SttsChangeDirection.toStrStatus(hr.musteri);
 
-                yeni.warehouse_1 = hr.depoDan.toStrStatus();
-                yeni.warehouse_2 = hr.depoYa.toStrStatus();
+                yeni.warehouse_1 = SttsChangeDirection.toStrStatus(hr.depoDan);
+                yeni.warehouse_2 = SttsChangeDirection.toStrStatus(hr.depoYa);
 
-                yeni.TYPE_NUMERIC = hr.FaturaTipi.Degeri();
+                yeni.TYPE_NUMERIC = YrdStrFormat.Degeri(hr.FaturaTipi);
                 yeni.TYPE = hr.NAME.ToYazi(true);
                 yeni.TYPE_SHORT = hr.NAME_SHORT.ToYazi(true);
 
@@ -274,13 +274,13 @@ namespace Obnero.toHTTPendpoint
 
                 descKasaIslemi hr = Is3.Desc.GiveDescription.fnDescKasa(mhf.Id);
 
-                yeni.book_1 = hr.hesapDan.toStrStatus();
-                yeni.book_2 = hr.hesabA.toStrStatus();
+                yeni.book_1 = SttsChangeDirection.toStrStatus(hr.hesapDan);
+                yeni.book_2 = SttsChangeDirection.toStrStatus(hr.hesabA);
 
-                yeni.customer_1 = hr.musteriDen.toStrStatus();
-                yeni.customer_2 = hr.musteriYe.toStrStatus();
+                yeni.customer_1 = SttsChangeDirection.toStrStatus(hr.musteriDen);
+                yeni.customer_2 = SttsChangeDirection.toStrStatus(hr.musteriYe);
 
-                yeni.TYPE_NUMERIC = hr.IslemTipi.Degeri();
+                yeni.TYPE_NUMERIC = YrdStrFormat.Degeri(hr.IslemTipi);
                 yeni.TYPE = hr.NAME.ToYazi(true);
                 yeni.TYPE_SHORT = hr.NAME_SHORT.ToYazi(true);
 

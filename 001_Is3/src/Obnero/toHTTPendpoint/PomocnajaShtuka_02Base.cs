@@ -39,7 +39,7 @@ namespace Obnero.toHTTPendpoint
         internal void doCopyFrom_Inner(_TemelObje_02_Id bundan)
         {
             _id = bundan.sluj_id_hash;
-            _isactive = bundan.StatusIsAktif.toStrStatus();
+            _isactive = SttsObj.toStrStatus(bundan.StatusIsAktif);
             _rev = bundan.dokuman_rev.SafeString().toHttpId();
 
             // Always sent as UTC.

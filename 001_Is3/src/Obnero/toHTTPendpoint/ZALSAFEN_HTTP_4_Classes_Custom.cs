@@ -95,7 +95,7 @@ namespace Obnero.toHTTPendpoint
 
             if ( bundan.lst_EkOlculer.isVarElemanBunda())
             {
-                toAdditionalMeasures(bundan).DoForEach((bir) => { this.lstAdditionalMeasures.Add(bir); });
+                OrtElz.DoForEach(toAdditionalMeasures(bundan), (bir) => { this.lstAdditionalMeasures.Add(bir); });
             }
 
             //pricing
@@ -138,7 +138,7 @@ namespace Obnero.toHTTPendpoint
             // Each additional measure becomes a pair of the measure's HTTP id and its rate to the
             // main measure; fnParse compares these pairs as JSON, so the shape built here must
             // stay the same in both directions.
-            return bundan.lst_EkOlculer.Select((ek) => new l<string, decimal>(  toHttpId<Is3.Islemler.Olcu_Birimi>(ek.olcuId, OrtElz.IdSluj.Olcu), ek.temeleOrani)).Select((bir) => (object)bir).ToList();
+            return bundan.lst_EkOlculer.Select((ek) => new Ikili<string, decimal>(  toHttpId<Is3.Islemler.Olcu_Birimi>(ek.olcuId, OrtElz.IdSluj.Olcu), ek.temeleOrani)).Select((bir) => (object)bir).ToList();
         }
 
         /// <summary>

@@ -72,7 +72,7 @@ public class httpTerminal : _innerHttpClass
 
         code = bundan.KoduTxt.SafeString();
         name = bundan.Adi.SafeString();
-        type = bundan.Tipi.toStrStatus();
+        type = SttsUserType.toStrStatus(bundan.Tipi);
         // Each permission set becomes a separate forbid/allow pair, so clients can't mix up
         // warehouse, book, customer and product rules.
         permission_book = _innerHttpForbidAllowPair.fromThis(bundan.ayrIzin_Hesap);
