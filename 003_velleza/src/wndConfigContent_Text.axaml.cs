@@ -16,7 +16,7 @@ using Evletec;
 
 namespace velleza
 {
-    public partial class wndConfigContent_Text : MyDialogPresenter
+    public partial class wndConfigContent_Text : cyrivio.MyDialogPresenter
     {
         private vmConfigContent_Text modelBu;
         private I_VisualContentHolder originalHolder;

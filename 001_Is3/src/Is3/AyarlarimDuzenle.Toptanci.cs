@@ -7,7 +7,6 @@ using Avalonia.Interactivity;
 using Avalonia.Layout;
 using Avalonia.Markup.Xaml;
 using Avalonia.Media;
-using AvnD;
 
 namespace Is3;
 public partial class ucUrun_ToptanDegistir : UserControl

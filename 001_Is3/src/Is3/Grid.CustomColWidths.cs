@@ -1,4 +1,3 @@
-using AvnD;
 using Avalonia.Controls;
 using Is3.Islemler;
 using System.Linq;

@@ -20,6 +20,18 @@ namespace Is3.Converters
         /// shrinks and is not synchronised across threads.
         /// </summary>
         static Dictionary<Color, SolidColorBrush> _islenenler = new();
+        /// <summary>The named colours' shared brushes.</summary>
+        public static SolidColorBrush BrTransparent => VerBrush(Colors.Transparent);
+        public static SolidColorBrush BrBlue => VerBrush(Colors.Blue);
+        public static SolidColorBrush BrWhite => VerBrush(Colors.White);
+        public static SolidColorBrush BrBlack => VerBrush(Colors.Black);
+        public static SolidColorBrush BrRed => VerBrush(Colors.Red);
+        public static SolidColorBrush BrCornsilk => VerBrush(Colors.Cornsilk);
+        public static SolidColorBrush BrGreen => VerBrush(Colors.Green);
+        public static SolidColorBrush BrYellow => VerBrush(Colors.Yellow);
+        public static SolidColorBrush BrSpringGreen => VerBrush(Colors.SpringGreen);
+        public static SolidColorBrush BrGray => VerBrush(Colors.Gray);
+        public static SolidColorBrush BrSteelBlue => VerBrush(Colors.SteelBlue);
         public static SolidColorBrush VerBrush(string _htmlRenk)
         {
             // Color.Parse throws on text it cannot read as a colour.

@@ -17,9 +17,7 @@ using Avalonia.Layout;
 using Avalonia.Media;
 using Is3.Behaviors;
 using Is3.Converters;
-using IkonFontDesktop.CheatSheet;
 using static Is3.Islemler.HataBelirsiz;
-using MyIkonFontDesktop;
 using Is3.Tipler;
 
 

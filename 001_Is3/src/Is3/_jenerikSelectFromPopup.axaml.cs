@@ -65,7 +65,7 @@ public partial class _jenerikSelectFromPopup : UserControl
     {
         lstSecenekler = _lstSecenekler;
     }
-    public _jenerikSelectFromPopup(List<Obnero.Ortak.IdToString<long>> _lstSecenekler) : this(_lstSecenekler.Cast<_I_IdAdi<long>>().ToList())
+    public _jenerikSelectFromPopup(List<UtilsTorrizo.IdToString<long>> _lstSecenekler) : this(_lstSecenekler.Cast<_I_IdAdi<long>>().ToList())
     {
     }
 

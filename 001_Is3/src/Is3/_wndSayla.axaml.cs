@@ -10,6 +10,8 @@ using Is3.Islemler;
 using Is3.Converters;
 using System.Collections.ObjectModel;
 using System.Collections;
+using UtilsTorrizo;
+using cyrivio;
 
 namespace Is3
 {

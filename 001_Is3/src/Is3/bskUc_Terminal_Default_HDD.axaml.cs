@@ -1,7 +1,6 @@
 using Avalonia.Controls;
 using Avalonia.Interactivity;
 using Avalonia.Platform;
-using Obnero.Data.Repos;
 using Obnero.Ortak;
 using System;
 using System.Collections.Generic;

@@ -5,6 +5,7 @@ using Is3.Input;
 using Obnero.Ortak;
 using Avalonia.Input;
 using static Obnero.Ortak.UzantilarOrtak;
+using cyrivio;
 
 namespace Is3;
 

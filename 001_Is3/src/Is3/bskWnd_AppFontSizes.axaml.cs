@@ -1,6 +1,7 @@
 using Avalonia.Controls;
 using Avalonia.Interactivity;
 using LANTAFEN;
+using cyrivio;
 
 namespace Is3;
 

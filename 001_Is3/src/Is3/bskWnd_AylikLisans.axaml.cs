@@ -1,6 +1,5 @@
 using Avalonia.Input;
 using Avalonia.Interactivity;
-using MyDialog;
 using System;
 using ZXing.ImageSharp;
 using ZXing;
@@ -14,6 +13,7 @@ using Obnero.Ortak;
 
 using static Obnero.Ortak.UzantilarOrtak;
 using static Obnero.Ortak.OrtElz;
+using cyrivio;
 
 namespace Is3;
 

@@ -7,6 +7,7 @@ using Obnero.Ortak;
 using System;
 using System.Collections.Generic;
 using static Obnero.Ortak.Uzantilar_String;
+using cyrivio;
 
 namespace Is3
 {

@@ -4,6 +4,7 @@ using Is3.Behaviors;
 using Is3.Islemler;
 using Obnero.AutoUpdate;
 using Obnero.Ortak;
+using cyrivio;
 
 namespace Is3;
 

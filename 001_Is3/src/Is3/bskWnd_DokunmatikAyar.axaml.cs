@@ -1,4 +1,5 @@
 using Avalonia.Controls;
+using cyrivio;
 
 namespace Is3
 {

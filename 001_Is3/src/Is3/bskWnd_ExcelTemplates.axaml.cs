@@ -4,6 +4,7 @@ using Is3.Islemler;
 using Obnero.Ortak;
 using System;
 using System.Linq;
+using cyrivio;
 
 namespace Is3
 {

@@ -1,6 +1,7 @@
 using Avalonia.Input;
 using Obnero;
 using Obnero.Ortak;
+using cyrivio;
 
 namespace Is3;
 

@@ -4,6 +4,7 @@ using Is3.Behaviors;
 using Is3.Input;
 using Is3.VMler;
 using System.Threading.Tasks;
+using cyrivio;
 
 namespace Is3
 {

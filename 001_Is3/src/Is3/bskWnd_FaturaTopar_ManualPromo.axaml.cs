@@ -15,6 +15,7 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using LANTAFEN;
+using cyrivio;
 
 namespace Is3
 {

@@ -6,6 +6,7 @@ using System.Collections.ObjectModel;
 using System.Collections.Generic;
 using Is3.Input;
 using Obnero.Ortak;
+using cyrivio;
 
 namespace Is3
 {

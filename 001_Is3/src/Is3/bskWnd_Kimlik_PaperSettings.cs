@@ -3,6 +3,7 @@ using Avalonia.Markup.Xaml;
 using Is3.Islemler;
 using Is3.VMler;
 using Obnero.Ortak;
+using cyrivio;
 
 namespace Is3
 {

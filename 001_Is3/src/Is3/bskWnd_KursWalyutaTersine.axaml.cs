@@ -2,6 +2,7 @@ using System.Threading.Tasks;
 using Avalonia.Interactivity;
 using Is3.Dil;
 using Obnero.Ortak;
+using cyrivio;
 
 namespace Is3
 {

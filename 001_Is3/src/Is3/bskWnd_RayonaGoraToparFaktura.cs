@@ -3,6 +3,7 @@ using Is3.Converters;
 using Is3.Islemler;
 using Is3.VMler;
 using Obnero.Ortak;
+using cyrivio;
 
 namespace Is3;
 

@@ -1,6 +1,7 @@
 using System.Threading.Tasks;
 using Avalonia.Interactivity;
 using Is3.Islemler;
+using cyrivio;
 
 
 namespace Is3

@@ -13,7 +13,7 @@ namespace Is3
     /// <summary>
     /// Eski Node<T> sınıfı
     /// </summary>
-    public class NodeBenim<T> :Ortak._TemelObje
+    public class NodeBenim<T> :Obnero.Ortak._TemelObje
     {
         public NodeBenim<T> Parent { get; set; }
         public string Label { get; set; }

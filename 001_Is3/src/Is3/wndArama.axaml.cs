@@ -12,6 +12,7 @@ using Is3.Tipler;
 using Is3.VMler;
 using Obnero.Ortak;
 using Obnero.Ortak.Arama;
+using cyrivio;
 
 namespace Is3
 {

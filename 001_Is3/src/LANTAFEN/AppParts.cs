@@ -9,6 +9,7 @@ using Is3.Dil;
 using Is3.Islemler;
 using Is3.Tabalonia.Controls;
 using Is3.VMler;
+using cyrivio;
 using Obnero.Ortak;
 using VMler = Is3.VMler;
 

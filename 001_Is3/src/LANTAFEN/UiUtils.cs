@@ -24,6 +24,7 @@ public static class UiUtils
     public static Func<Avalonia.Controls.Grid>? fnGet_TopmostGrid { get; set; } = null;
     public static Func<Avalonia.Controls.TabControl>? fnGet_TopmostTabControl { get; set; } = null;
     public static Func<Grid>? fnGet_TopmostAppPartHolder { get; set; } = null;
+    public static Func<Avalonia.Controls.Button>? fnGet_UnfocusTargetButton { get; set; } = null;
 
     public static Action<string>? DoSetMainWindowTitle { get; set; } = null;
     public static Action<string>? fnNotifyOnNarrowScreen { get; set; } = null;

@@ -1,3 +1,4 @@
+using DeviceId;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -9,6 +10,7 @@ using Avalonia.Controls;
 using Avalonia.Controls.ApplicationLifetimes;
 using Avalonia.Platform.Storage;
 using Obnero.Ortak;
+using UtilsTorrizo;
 
 namespace Obnero;
 
@@ -46,7 +48,7 @@ public class GlobalFnsDesktop : I_MyGlobalFns
     public _IslemSonucu fnNetOffice_print_excel_file(string file_name, long copies) => _lp(file_name, copies);
     public _IslemSonucu fnPrintPdfOnMacAndLinux(string pdf_file_path) => _lp(pdf_file_path);
 
-    public void fnSetUpSqliteProvider() => SQLitePCL.Batteries_V2.Init();
+    public void fnSetUpSqliteProvider() => SQLitePCL.raw.SetProvider(new SQLitePCL.SQLite3Provider_e_sqlite3());
 
     /// <summary>Write-ahead logging, so the local server can read while the app writes.</summary>
     public void fnSetUpSqlitePragmas(SQLite.SQLiteConnection dcon) => dcon.ExecuteScalar<string>("PRAGMA journal_mode=WAL");

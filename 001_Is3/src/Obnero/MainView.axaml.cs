@@ -20,6 +20,7 @@ public partial class MainView : UserControl
         UiUtils.fnGet_TopmostGrid = () => grdTopmost;
         UiUtils.fnGet_TopmostTabControl = () => tabParts;
         UiUtils.fnGet_TopmostAppPartHolder = () => grdAppPartHolder;
+        UiUtils.fnGet_UnfocusTargetButton = () => btnUnfocusTarget;
         UiUtils.DoOpenMainMenu = () => splitAnaMenu.IsPaneOpen = !splitAnaMenu.IsPaneOpen;
 
         // The dialogs (cyrivio) open over the same grids.
@@ -33,6 +34,7 @@ public partial class MainView : UserControl
         DlgUtils.GetContextMenuMinWidth = () => OrtElzNonStatic.Instance.splitViewPaneWidth;
         DlgUtils.GetContextMenuMaxWidth = () => OrtElzNonStatic.Instance.GenericColumnMinWidth - 10;
 
+        UiUtils.TabsOfTheApp ??= new();
         tabParts.ItemsSource = UiUtils.TabsOfTheApp;
         tabParts.SelectionChanged += (s, e) => AppParts.fnReactToCurrentItemChanging();
 

@@ -56,7 +56,7 @@ public partial class MainWindow : Window
                 {
                     // Any tab whose view model refuses to close stops the whole shutdown and
                     // leaves the session open.
-                    if (await Ortak.UzantilarOrtak.isHaltProcessingNeeded(Ortak.OrtElz.OnAishPlatform.CanThisVmBeClosed(_tb.DataContext), true))
+                    if (await Ortak.UzantilarOrtak.isHaltProcessingNeeded(Ortak.OrtElz.OnAishPlatform.CanThisVmBeClosed((_tb as Avalonia.Controls.Control)?.DataContext), true))
                     {
                         return;
                     }

@@ -6,6 +6,7 @@ using Is3.Tipler;
 using System.Collections.ObjectModel;
 using Is3.VMler;
 using Obnero.Ortak;
+using UtilsTorrizo;
 
 namespace Is3.Behaviors;
 

@@ -74,16 +74,16 @@ public static partial class klYazi
         enYazilar yaziBu = enYazilar.other_category_qstMarksUnknown;
         switch (tip)
         {
-            case enObjeStatusu.Active:
+            case enObjeStatusu.Aktif:
                 yaziBu = enYazilar.objectStatus_type_active;
                 break;
             case enObjeStatusu.Deleted:
                 yaziBu = enYazilar.objectStatus_type_deleted;
                 break;
-            case enObjeStatusu.Inactive:
+            case enObjeStatusu.InAktif_Temporarily:
                 yaziBu = enYazilar.objectStatus_type_inactive;
                 break;
-            case enObjeStatusu.Invalid:
+            case enObjeStatusu.Yanlis:
                 yaziBu = enYazilar.objectStatus_type_invalid;
                 break;
         }
@@ -100,22 +100,22 @@ public static partial class klYazi
         enYazilar yaziBu = enYazilar.other_category_qstMarksUnknown;
         switch (tip)
         {
-            case enYanlisDogruSoftDelete.Active:
+            case enYanlisDogruSoftDelete.aktifler:
                 yaziBu = enYazilar.objectStatus_forSearch_activeOnes;
                 break;
-            case enYanlisDogruSoftDelete.All:
+            case enYanlisDogruSoftDelete.beraber_aktif_inaktif_yanlis:
                 yaziBu = enYazilar.objectStatus_forSearch_regardlessStatus;
                 break;
-            case enYanlisDogruSoftDelete.ActiveAndInactive:
+            case enYanlisDogruSoftDelete.beraber_aktif_inaktif:
                 yaziBu = enYazilar.objectStatus_forSearch_activeAndInactiveOnes;
                 break;
-            case enYanlisDogruSoftDelete.ActiveAndInvalid:
+            case enYanlisDogruSoftDelete.yanlislar:
                 yaziBu = enYazilar.objectStatus_forSearch_invalidOnes;
                 break;
-            case enYanlisDogruSoftDelete.ActiveAndDeleted:
+            case enYanlisDogruSoftDelete.silinenler:
                 yaziBu = enYazilar.objectStatus_forSearch_deletedOnes;
                 break;
-            case enYanlisDogruSoftDelete.NonActive:
+            case enYanlisDogruSoftDelete.inaktifler:
                 yaziBu = enYazilar.objectStatus_forSearch_inactiveOnes;
                 break;
         }
@@ -138,14 +138,14 @@ public static partial class klYazi
 
         switch (tip)
         {
-            case enYanlisDogru.Active:
+            case enYanlisDogru.sadeceDogrular:
                 str = enYazilar.search_transactions_doShowOnlyValidOnes.ToYazi();
                 break;
-            case enYanlisDogru.Inactive:
+            case enYanlisDogru.sadeceYanlislar:
                 str = enYazilar.search_transactions_doShowOnlyInvalidatedOnes.ToYazi();
                 break;
             // Both shows the valid and invalidated labels joined by a comma, in that order.
-            case enYanlisDogru.Both:
+            case enYanlisDogru.beraber:
                 str = enYazilar.search_transactions_doShowOnlyValidOnes.ToYazi() + ErStr.VIRGUL +
                       enYazilar.search_transactions_doShowOnlyInvalidatedOnes.ToYazi();
                 break;
@@ -162,16 +162,16 @@ public static partial class klYazi
         var yaziBu = enYazilar.other_category_qstMarksUnknown;
         switch (tip)
         {
-            case enWakaTipi.Added:
+            case enWakaTipi.ekd_added:
                 yaziBu = enYazilar.wakatipi_ekd_added;
                 break;
-            case enWakaTipi.Canceled:
+            case enWakaTipi.ekd_deleted:
                 yaziBu = enYazilar.wakatipi_ekd_deleted;
                 break;
-            case enWakaTipi.Edited:
+            case enWakaTipi.ekd_edited:
                 yaziBu = enYazilar.wakatipi_ekd_edited;
                 break;
-            case enWakaTipi.MarkedInvalid:
+            case enWakaTipi.ekd_yanlisisharetlendi:
                 yaziBu = enYazilar.wakatipi_ekd_yanlisisaretlendi;
                 break;
             case enWakaTipi.imherenow:
@@ -184,24 +184,24 @@ public static partial class klYazi
                 yaziBu = enYazilar.wakaTipi_tryToLoginIncorrectPassword;
                 break;
             
-            case enWakaTipi.sessionClosed:
+            case enWakaTipi.session_wasClosed:
                 yaziBu = enYazilar.wakaTipi_sessionWasClosed;
                 break;
             
-            case enWakaTipi.sessionOpened:
+            case enWakaTipi.session_wasOpened:
                 yaziBu = enYazilar.wakaTipi_sessionWasOpened;
                 break;
             
-            case enWakaTipi.LoggedIn:
+            case enWakaTipi.logged_in:
                 yaziBu = enYazilar.wakatipi_logged_in;
                 break;
-            case enWakaTipi.LoggedOut:
+            case enWakaTipi.logged_out:
                 yaziBu = enYazilar.wakatipi_logged_out;
                 break;
-            case enWakaTipi.TableIsOpen:
+            case enWakaTipi.masa_acildi:
                 yaziBu = enYazilar.wakatipi_masa_acildi;
                 break;
-            case enWakaTipi.TableIsClosed:
+            case enWakaTipi.masa_kapandi:
                 yaziBu = enYazilar.wakatipi_masa_kapandi;
                 break;
         }
@@ -212,12 +212,12 @@ public static partial class klYazi
     /// <summary>
     /// The cast is unchecked, so the description lookup receives whatever integer is passed in.
     /// </summary>
-    public static string KasaIslTipi(long tip, bool kisaOlsun = false)
+    public static string KasaIslTipi(this long tip, bool kisaOlsun = false)
     {
         return KasaIslTipi((enKasIslTipi)tip, kisaOlsun);
     }
 
-    public static string KasaIslTipi(enKasIslTipi tip, bool kisaOlsun = false)
+    public static string KasaIslTipi(this enKasIslTipi tip, bool kisaOlsun = false)
     {
         // The description object supplies both the long and the short text keys; kisaOlsun picks
         // the short one.
@@ -233,17 +233,17 @@ public static partial class klYazi
         var yaziBu = enYazilar.other_category_qstMarksUnknown;
         switch (tip)
         {
-            case enUrunTipi.Ordinary:
+            case enUrunTipi.Normal:
                 yaziBu = enYazilar.UI_Frm_Urun_tipi_ordinary;
                 break;
-            case enUrunTipi.Produced:
+            case enUrunTipi.Uretilen:
                 yaziBu = enYazilar.UI_Frm_Urun_tipi_uretilen;
                 break;
-            case enUrunTipi.Service:
+            case enUrunTipi.Hizmet:
                 yaziBu = enYazilar.UI_Frm_Urun_tipi_hizmet;
                 break;
 
-            case enUrunTipi.skuGroup_hungarian:
+            case enUrunTipi.UrunGrubu:
                 yaziBu = enYazilar.UI_Frm_Urun_tipi_skuGroup;
                 break;
         }
@@ -261,40 +261,40 @@ public static partial class klYazi
         switch (tip)
         {
             // Ölcü tipi
-            case enOlcuTipleri.Adet:
+            case enOlcuTipleri.AnaOlcu:
                 yaziBu = enYazilar.urunSayisi_olcusu_00;
                 break;
-            case enOlcuTipleri.Bidon:
+            case enOlcuTipleri.EkOlcu01:
                 yaziBu = enYazilar.urunSayisi_olcusu_01;
                 break;
-            case enOlcuTipleri.Bobin:
+            case enOlcuTipleri.EkOlcu02:
                 yaziBu = enYazilar.urunSayisi_olcusu_02;
                 break;
-            case enOlcuTipleri.Cuval:
+            case enOlcuTipleri.EkOlcu03:
                 yaziBu = enYazilar.urunSayisi_olcusu_03;
                 break;
-            case enOlcuTipleri.Kasa:
+            case enOlcuTipleri.EkOlcu04:
                 yaziBu = enYazilar.urunSayisi_olcusu_04;
                 break;
-            case enOlcuTipleri.Kg:
+            case enOlcuTipleri.EkOlcu05:
                 yaziBu = enYazilar.urunSayisi_olcusu_05;
                 break;
-            case enOlcuTipleri.Kutu:
+            case enOlcuTipleri.EkOlcu06:
                 yaziBu = enYazilar.urunSayisi_olcusu_06;
                 break;
-            case enOlcuTipleri.Metre:
+            case enOlcuTipleri.EkOlcu07:
                 yaziBu = enYazilar.urunSayisi_olcusu_07;
                 break;
-            case enOlcuTipleri.Koli:
+            case enOlcuTipleri.EkOlcu08:
                 yaziBu = enYazilar.urunSayisi_olcusu_08;
                 break;
-            case enOlcuTipleri.Paket:
+            case enOlcuTipleri.EkOlcu09:
                 yaziBu = enYazilar.urunSayisi_olcusu_09;
                 break;
-            case enOlcuTipleri.Palet:
+            case enOlcuTipleri.EkOlcu10:
                 yaziBu = enYazilar.urunSayisi_olcusu_10;
                 break;
-            case enOlcuTipleri.Sise:
+            case enOlcuTipleri.EkOlcu11:
                 yaziBu = enYazilar.urunSayisi_olcusu_11;
                 break;
         }
@@ -302,12 +302,12 @@ public static partial class klYazi
         return yaziBu.ToYazi();
     }
 
-    public static string FatTipi(long tip, bool kisaOlsun)
+    public static string FatTipi(this long tip, bool kisaOlsun = false)
     {
         return FatTipi((enFatTipi)tip, kisaOlsun);
     }
 
-    public static string FatTipi(enFatTipi tip, bool kisaOlsun)
+    public static string FatTipi(this enFatTipi tip, bool kisaOlsun = false)
     {
         var klzTipi = GiveDescription.fnDescFat(tip);
         return kisaOlsun
@@ -330,16 +330,16 @@ public static partial class klYazi
         var yaziBu = enYazilar.other_category_qstMarksUnknown;
         switch (tip)
         {
-            case enFatTipi_Odemenin.All:
+            case enFatTipi_Odemenin.Hepsi:
                 yaziBu = enYazilar.common_allnone_all;
                 break;
-            case enFatTipi_Odemenin.Cash_partially:
+            case enFatTipi_Odemenin.Parca:
                 yaziBu = enYazilar.UI_Frm_Fat_OdemeTipi_NagtDal;
                 break;
-            case enFatTipi_Odemenin.Cash:
+            case enFatTipi_Odemenin.Nakit:
                 yaziBu = enYazilar.UI_Frm_Fat_OdemeTipi_Nagt;
                 break;
-            case enFatTipi_Odemenin.Debt:
+            case enFatTipi_Odemenin.Veresiye:
                 yaziBu = enYazilar.UI_Frm_Fat_OdemeTipi_BolekToleg;
                 break;
         }
@@ -715,8 +715,8 @@ public static partial class klYazi
     public static string inBrackets(this enYazilar bunu) => bunu.ToYazi().inBrackets();
     public static string inSqBrackets(this enYazilar bunu) => bunu.ToYazi().inSqBrackets();
     public static string inCurlyBrackets(this enYazilar bunu) => bunu.ToYazi().inCurlyBrackets();
-    public static string inAngleBrackets(this enYazilar bunu) => bunu.ToYazi().inAngleBrackets();
-    public static string inStars(this enYazilar bunu) => bunu.ToYazi().inStars();
+    public static string inAngleBrackets(this enYazilar bunu) => UtilsTorrizo.ExtensionsWrapIn.inAngleBrackets(bunu.ToYazi());
+    public static string inStars(this enYazilar bunu) => UtilsTorrizo.ExtensionsWrapIn.inStars(bunu.ToYazi());
 
 
     public static string hasaplamakBashartmady(this enYazilar yaziHaliyleTipin) =>

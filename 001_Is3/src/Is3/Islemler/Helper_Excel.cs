@@ -48,67 +48,67 @@ namespace Is3.Islemler
             return Obnero.Ortak.OrtElz.GlobalFns.fnNetOffice_print_excel_file(islemSonucu.fnGetTag<string>(), copies);
         }
 
-        public static async System.Threading.Tasks.Task<Obnero.Ortak.lantafenStorageItem> VerDosyaAdini_OpenIcin()
+        public static async System.Threading.Tasks.Task<AvaCommon.lantafenStorageItem> VerDosyaAdini_OpenIcin()
         {
             return await Obnero.Ortak.OrtElz.OnZalsafenPlatform.VerDosyaAdini_OpenIcin_Generic(TiplerCols.FileFilter_ExcelFiles);
         }
 
-        public static async System.Threading.Tasks.Task<Obnero.Ortak.lantafenStorageItem> VerDosyaAdini_OpenIcin_JSON()
+        public static async System.Threading.Tasks.Task<AvaCommon.lantafenStorageItem> VerDosyaAdini_OpenIcin_JSON()
         {
             return await Obnero.Ortak.OrtElz.OnZalsafenPlatform.VerDosyaAdini_OpenIcin_Generic(TiplerCols.FileFilter_JsonFiles);
         }
 
-        public static async System.Threading.Tasks.Task<Obnero.Ortak.lantafenStorageItem> VerDosyaAdini_OpenIcin_ZIP()
+        public static async System.Threading.Tasks.Task<AvaCommon.lantafenStorageItem> VerDosyaAdini_OpenIcin_ZIP()
         {
             return await Obnero.Ortak.OrtElz.OnZalsafenPlatform.VerDosyaAdini_OpenIcin_Generic(TiplerCols.FileFilter_ZipFiles);
         }
 
-        public static async System.Threading.Tasks.Task<Obnero.Ortak.lantafenStorageItem> VerDosyaAdini_OpenIcin_Attachment()
+        public static async System.Threading.Tasks.Task<AvaCommon.lantafenStorageItem> VerDosyaAdini_OpenIcin_Attachment()
         {
             return await Obnero.Ortak.OrtElz.OnZalsafenPlatform.VerDosyaAdini_OpenIcin_Generic(TiplerCols.FileFilter_AttachmentFiles);
         }
 
-        public static async System.Threading.Tasks.Task<Obnero.Ortak.lantafenStorageItem> VerDosyaAdini_OpenIcin_Resim()
+        public static async System.Threading.Tasks.Task<AvaCommon.lantafenStorageItem> VerDosyaAdini_OpenIcin_Resim()
         {
             return await Obnero.Ortak.OrtElz.OnZalsafenPlatform.VerDosyaAdini_OpenIcin_Generic(TiplerCols.FileFilter_ImageFiles);
         }
 
-        public static async System.Threading.Tasks.Task<Obnero.Ortak.lantafenStorageItem> VerDosyaAdini_OpenIcin_TsennikOsenTemplate()
+        public static async System.Threading.Tasks.Task<AvaCommon.lantafenStorageItem> VerDosyaAdini_OpenIcin_TsennikOsenTemplate()
         {
             return await Obnero.Ortak.OrtElz.OnZalsafenPlatform.VerDosyaAdini_OpenIcin_Generic(TiplerCols.FileFilter_TsennikOsenTemplate);
         }
 
-        public static async System.Threading.Tasks.Task<Obnero.Ortak.lantafenStorageItem> VerDosyaAdini_SaveIcin_XLSX(string default_name = null)
+        public static async System.Threading.Tasks.Task<AvaCommon.lantafenStorageItem> VerDosyaAdini_SaveIcin_XLSX(string default_name = null)
         {
             return await VerDosyaAdini_SaveIcin_Yeni(Dil.klYazi.ToYazi(enYazilar.common_filetypes_excel2007), Obnero.Ortak.OrtElz.EXTEN_XLSX, default_name);
         }
 
-        public static async System.Threading.Tasks.Task<Obnero.Ortak.lantafenStorageItem> VerDosyaAdini_SaveIcin_KML(string default_name = null)
+        public static async System.Threading.Tasks.Task<AvaCommon.lantafenStorageItem> VerDosyaAdini_SaveIcin_KML(string default_name = null)
         {
             return await VerDosyaAdini_SaveIcin_Yeni(Dil.klYazi.ToYazi(enYazilar.common_filetypes_kml), Obnero.Ortak.OrtElz.EXTEN_KML, default_name);
         }
 
-        public static async System.Threading.Tasks.Task<Obnero.Ortak.lantafenStorageItem> VerDosyaAdini_SaveIcin_PDF(string default_name = null)
+        public static async System.Threading.Tasks.Task<AvaCommon.lantafenStorageItem> VerDosyaAdini_SaveIcin_PDF(string default_name = null)
         {
             return await VerDosyaAdini_SaveIcin_Yeni(Dil.klYazi.ToYazi(enYazilar.common_filetypes_pdf), Obnero.Ortak.OrtElz.EXTEN_PDF, default_name);
         }
 
-        public static async System.Threading.Tasks.Task<Obnero.Ortak.lantafenStorageItem> VerDosyaAdini_SaveIcin_JSON(string default_name = null)
+        public static async System.Threading.Tasks.Task<AvaCommon.lantafenStorageItem> VerDosyaAdini_SaveIcin_JSON(string default_name = null)
         {
             return await VerDosyaAdini_SaveIcin_Yeni(Dil.klYazi.ToYazi(enYazilar.common_filetypes_json), Obnero.Ortak.OrtElz.EXTEN_JSON, default_name);
         }
 
-        public static async System.Threading.Tasks.Task<Obnero.Ortak.lantafenStorageItem> VerDosyaAdini_SaveIcin_ZIP(string defaultFileName = null)
+        public static async System.Threading.Tasks.Task<AvaCommon.lantafenStorageItem> VerDosyaAdini_SaveIcin_ZIP(string defaultFileName = null)
         {
             return await VerDosyaAdini_SaveIcin_Yeni(Dil.klYazi.ToYazi(enYazilar.common_filetypes_zip), Obnero.Ortak.OrtElz.EXTEN_ZIP, defaultFileName);
         }
 
-        public static async System.Threading.Tasks.Task<Obnero.Ortak.lantafenStorageItem> VerDosyaAdini_SaveIcin_DB3(string defaultFileName = null)
+        public static async System.Threading.Tasks.Task<AvaCommon.lantafenStorageItem> VerDosyaAdini_SaveIcin_DB3(string defaultFileName = null)
         {
             return await VerDosyaAdini_SaveIcin_Yeni("SQLite DB3", Obnero.Ortak.OrtElz.EXTEN_DB3, defaultFileName);
         }
 
-        public static async System.Threading.Tasks.Task<Obnero.Ortak.lantafenStorageItem> VerDosyaAdini_SaveIcin_TsennikOsenTemplate(string default_name = null)
+        public static async System.Threading.Tasks.Task<AvaCommon.lantafenStorageItem> VerDosyaAdini_SaveIcin_TsennikOsenTemplate(string default_name = null)
         {
             // Only the first entry of the template filter and the first extension in its list are
             // used for saving; any further extensions are ignored here.
@@ -116,7 +116,7 @@ namespace Is3.Islemler
             return await VerDosyaAdini_SaveIcin_Yeni(fileType.Key, fileType.Value.First(), default_name);
         }
 
-        public static async System.Threading.Tasks.Task<Obnero.Ortak.lantafenStorageItem> VerDosyaAdini_SaveIcin_Yeni(string description = null, string uzanti = null, string defaultFileName = null)
+        public static async System.Threading.Tasks.Task<AvaCommon.lantafenStorageItem> VerDosyaAdini_SaveIcin_Yeni(string description = null, string uzanti = null, string defaultFileName = null)
         {
             // Each null argument falls back to the Excel 2007 description, EXTEN_XLSX and BOSH, so
             // calling with no arguments gives an xlsx save dialog.

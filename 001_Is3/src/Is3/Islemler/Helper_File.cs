@@ -7,6 +7,7 @@ using static Obnero.Ortak.OrtElz;
 using Is3.VMler;
 using Newtonsoft.Json;
 using LorvoZo;
+using AvaCommon;
 
 namespace Is3.Islemler
 {
@@ -141,7 +142,7 @@ namespace Is3.Islemler
         }
 
         #region "Show/Hide Columns of GridView"
-        public static bool fnWrite_ReporColumnPrintSettings(string ofWhat, ReportPrintSettings ayar)
+        public static bool fnWrite_ReporColumnPrintSettings(string ofWhat, HelperDataGrid.ReportPrintSettings ayar)
         {
             // The key is hashed so any report name maps to a valid, fixed-length file name; the
             // same key always finds the same file.
@@ -149,7 +150,7 @@ namespace Is3.Islemler
             return Helper_File.fnWriteAllText(System.IO.Path.Combine(Yollar.SutunInleriPapkasy, filename), ayar.JsonSerialize());
         }
 
-        public static ReportPrintSettings? fnRead_ReporColumnPrintSettings(string ofWhat)
+        public static HelperDataGrid.ReportPrintSettings? fnRead_ReporColumnPrintSettings(string ofWhat)
         {
             string filename = "printreport_" + ofWhat.fnSha256Hash() + ".json";
             var gazyr = System.IO.Path.Combine(Yollar.SutunInleriPapkasy, filename);
@@ -157,7 +158,7 @@ namespace Is3.Islemler
             {
                 // A missing file reads back as the empty string, and any parse failure yields
                 // null, meaning no saved settings.
-                return fnReadAllText(gazyr).Deserialize<ReportPrintSettings>();
+                return fnReadAllText(gazyr).Deserialize<HelperDataGrid.ReportPrintSettings>();
             }
             catch (Exception) { }
             return null;

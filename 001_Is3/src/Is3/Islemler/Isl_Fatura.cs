@@ -4,6 +4,7 @@ using Is3.Tipler;
 using Is3.VMler;
 using Obnero.Ortak;
 using System.Linq;
+using AvaCommon;
 
 namespace Is3.Islemler
 {

@@ -672,7 +672,7 @@ namespace Is3.Islemler
 				// the members carrying a JSON property attribute are copied into a fresh object,
 				// so the copy holds the saved settings and none of the runtime state. If anything
 				// throws, the fresh object is still returned, holding constructor defaults.
-				HelperYAX.DeSerialize<OrtElzNonStatic>(HelperYAX.Serialize<OrtElzNonStatic>(Instance)).DoIfNotNull(gelen =>
+				OrtElz.DoIfNotNull(HelperYAX.DeSerialize<OrtElzNonStatic>(HelperYAX.Serialize<OrtElzNonStatic>(Instance)), gelen =>
 				{
 					OrtElz.fnCopyFrom_HavingJsonPropertyAttrib(gelen, cevap);
 				});
@@ -697,7 +697,7 @@ namespace Is3.Islemler
 				// Only members with a JSON property attribute are copied onto the existing
 				// Instance, so runtime values such as screen size, counters and busy state survive
 				// a reload.
-				HelperYAX.DeSerialize<OrtElzNonStatic>(Helper_File.fnReadAllText(Yollar.yol_GUI_Genel)).DoIfNotNull(gelen =>
+				OrtElz.DoIfNotNull(HelperYAX.DeSerialize<OrtElzNonStatic>(Helper_File.fnReadAllText(Yollar.yol_GUI_Genel)), gelen =>
 				{
 					OrtElz.fnCopyFrom_HavingJsonPropertyAttrib(gelen, Instance);
 				});

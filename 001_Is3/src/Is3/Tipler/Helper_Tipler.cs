@@ -6,6 +6,7 @@ using Is3.POS;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using UtilsTorrizo;
 
 namespace Is3.Tipler
 {

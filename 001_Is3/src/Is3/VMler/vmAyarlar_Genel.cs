@@ -13,6 +13,7 @@ using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
 using static Is3.Islemler.BazDbInfo;
+using AvaCommon;
 
 namespace Is3.VMler
 {

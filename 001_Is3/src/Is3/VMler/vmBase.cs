@@ -147,7 +147,7 @@ namespace Is3.VMler
 			(
 				command_origin,
 				toEkle,
-				garala: true
+				doRefreshCacheBeforeAndAfter: true
 			);
 
 			// When enabled, the outcome is written to HataBelirsiz so callers can show it.
@@ -183,7 +183,7 @@ namespace Is3.VMler
 			(
 				command_origin,
 				toEkle,
-				garala: true
+				doRefreshCacheBeforeAndAfter: true
 			);
 
 			if (doYaz_EKD_NetijeyiToHataBelirsiz)

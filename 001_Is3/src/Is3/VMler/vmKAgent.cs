@@ -1,3 +1,5 @@
+using Is3.Islemler;
+using Obnero.Ortak;
 namespace Is3.VMler;
 
 public class vmKAgent : vmBase

@@ -10,6 +10,7 @@ using Syncfusion.XlsIO;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using AvaCommon;
 
 namespace Is3.VMler
 {

@@ -1194,7 +1194,7 @@ namespace Is3.VMler
 		}
 
 
-		static async Task _fnExcele_Inner(enAppPart raporTipi, vmRapor_Base parHesaplama, _is.lantafenStorageItem dosya_adi, IList lcvNetije)
+		static async Task _fnExcele_Inner(enAppPart raporTipi, vmRapor_Base parHesaplama, AvaCommon.lantafenStorageItem dosya_adi, IList lcvNetije)
 		{
 			await _is.OrtElz.OnZalsafenPlatform.fnBeklePenceresi_Start(enYazilar.common_pleaseWaitProcessingIsDone);
 			var barlag = await _fnExcel_TempFile(raporTipi, parHesaplama, lcvNetije);

@@ -132,7 +132,7 @@ namespace Obnero.Ortak
 
 
 
-        public static T DerinKopyaFromJObject<T>(object obj, bool fBasarisizIseNullReturn = false)
+        public static T DerinKopyaFromJObject<T>(this object obj, bool fBasarisizIseNullReturn = false)
                where T : class
         {
             return HelperJson.Deserialize<T>(HelperJson.Serialize(obj, true), fBasarisizIseNullReturn);

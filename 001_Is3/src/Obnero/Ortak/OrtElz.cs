@@ -198,7 +198,7 @@ public static partial class OrtElz
         public static string defaultCmdBoldOff { get; } = "27,69,0";
     }
 
-    public static class Baska
+    public static partial class Baska
     {
         public static string bindaddress_local => ConstantsTorrizo.Misc.bindaddress_local;
         public static string bindaddress_global => ConstantsTorrizo.Misc.bindaddress_global;

@@ -7,7 +7,9 @@ using static Is3.Islemler.YerliAyar;
 using Is3.Lisans;
 using Is3.Tipler;
 using Is3.VMler;
+using cyrivio;
 using static Is3.Lisans.Utils;
+using AvaCommon;
 
 namespace Obnero.Ortak;
 
@@ -15,7 +17,7 @@ public class Platform_Aish : I_PlatformZalsafen
 {
     public async Task<_IslemSonucu> AnahtarKontrolu_HDD2016()
     {
-        return await Lisans._CheckInner_Anahtari_HDD();
+        return await OrtElz.Lisans._CheckInner_Anahtari_HDD();
     }
 
     public async Task<string> fn_GetProposedCouchdbDabaseLocation()
@@ -325,7 +327,7 @@ public class Platform_Aish : I_PlatformZalsafen
 
         // The code is drawn at 300x300; with the 20 margin on each side and the size set to 320,
         // the image is scaled down inside the 320 box.
-        var barcode = Helper_ZXing.fnRenderBarcodeQrCode(ZXing.BarcodeFormat.QR_CODE, width: 300, height: 300, tmp);
+        var barcode = Helper_ZXing.fnRenderBarcodeQrCode(ZXing.BarcodeFormat.QR_CODE, enPixel: 300, boyPixel: 300, tmp);
         barcode.Margin = new Avalonia.Thickness(20);
         barcode.Width = 320;
         barcode.Height = 320;

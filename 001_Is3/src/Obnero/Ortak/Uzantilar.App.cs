@@ -68,6 +68,23 @@ public static partial class Uzantilar
         bool bGosterHataMesj = true, bool detaylarGosterilsin = false, bool inCaseUpdatesExists = false) => UzantilarOrtak.isHaltProcessingNeeded(netije, hideBeklePenceresiIfSuccess, bGosterHataMesj, detaylarGosterilsin, inCaseUpdatesExists);
     public static Task<bool> isHaltProcessingNeeded(this Task<_IslemSonucu> netije, bool hideBeklePenceresiIfSuccess = true) => UzantilarOrtak.isHaltProcessingNeeded(netije, hideBeklePenceresiIfSuccess);
     public static string FormatlaTarihi(this DateTime tarih, bool saatIle = false, bool triggerAutomaticDateAndTime = false) => UzantilarOrtak.FormatlaTarihi(tarih, saatIle, triggerAutomaticDateAndTime);
+    public static string FormatlaTarihi(this DateTimeOffset tarih, bool saatIle = false, bool triggerAutomaticDateAndTime = false) => UzantilarOrtak.FormatlaTarihi(tarih.LocalDateTime, saatIle, triggerAutomaticDateAndTime);
+    /// <summary>The day written out for reading: its number, month name, year and weekday.</summary>
+    public static string FormatlaTarihi_OkunakliGun(this DateTime tarih) => tarih.ToString("dd MMMM yyyy, dddd");
+    /// <summary>Makes the folder when it is missing; false when it can't be made.</summary>
+    public static bool fnCreateDirIfNotExistent(this string yol)
+    {
+        try
+        {
+            if (!System.IO.Directory.Exists(yol))
+                System.IO.Directory.CreateDirectory(yol);
+            return true;
+        }
+        catch (Exception)
+        {
+            return false;
+        }
+    }
     public static string FormatlaSaati(this DateTime tarih, bool saniyeIle = true) => UzantilarOrtak.FormatlaSaati(tarih, saniyeIle);
     public static string ParayiTmParayaCevir(this decimal miktar, string idDefter = null) => UzantilarOrtak.ParayiTmParayaCevir(miktar, idDefter);
     public static string toHttpId(this string id) => UzantilarOrtak.toHttpId(id);

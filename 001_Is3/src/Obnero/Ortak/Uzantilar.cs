@@ -181,6 +181,9 @@ public static partial class Uzantilar
     public static (decimal, decimal) ver_TamCarpani_ve_ModuladanKalintiyi(this decimal girdi, decimal divider) => UzantilarOrtak.ver_TamCarpani_ve_ModuladanKalintiyi(girdi, divider);
     public static decimal toDovuzAna(this decimal miktarEkWalyuta, decimal conversionRateFromEkWalyutaToAnaWalyuta) => UzantilarOrtak.toDovuzAna(miktarEkWalyuta, conversionRateFromEkWalyutaToAnaWalyuta);
     public static bool isMaxOrMinDateTime(this DateTime tarih) => UzantilarOrtak.isMaxOrMinDateTime(tarih);
+    public static bool isMaxOrMinDateTime(this DateTimeOffset tarih) => UzantilarOrtak.isMaxOrMinDateTime(tarih.DateTime);
+    /// <summary>The date as the ISO day ("2026-05-20") that the arbitrary properties hold.</summary>
+    public static string seriToZalsafenDate(this DateTime tarih) => tarih.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
     public static DateTime toTarihBas(this DateTime tarih) => UzantilarOrtak.toTarihBas(tarih);
     public static DateTime toTarihSon(this DateTime tarih) => UzantilarOrtak.toTarihSon(tarih);
     public static bool fnIsIPv4address(this string girdi) => UzantilarOrtak.fnIsIPv4address(girdi);

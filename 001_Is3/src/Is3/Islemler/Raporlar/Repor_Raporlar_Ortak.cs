@@ -13,6 +13,7 @@ using Is3.Tipler;
 using Obnero.Ortak;
 using Newtonsoft.Json;
 using Syncfusion.XlsIO;
+using AvaCommon;
 
 
 namespace Is3.Islemler.Raporlar
