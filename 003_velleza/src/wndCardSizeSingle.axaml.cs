@@ -10,7 +10,7 @@ using Is3.Input;
 
 namespace velleza;
 
-public partial class wndCardSizeSingle : cyrivio.MyDialogPresenter {
+public partial class wndCardSizeSingle : MyDialogPresenter {
 
     public bool IsOkTiklandi { get; private set; }
 

@@ -15,7 +15,7 @@ namespace velleza
     /// <summary>
     /// Dialog for configuring barcode options (GS1/ECI toggles, ECC level and fill color).
     /// </summary>
-    public partial class wndConfigContent_Barcode : cyrivio.MyDialogPresenter
+    public partial class wndConfigContent_Barcode : MyDialogPresenter
     {
         #region Constructors
         #region Avalonia-essentials

@@ -10,7 +10,7 @@ using System.Windows.Input;
 
 namespace velleza;
 
-public partial class wndConfigContent_Shape : cyrivio.MyDialogPresenter
+public partial class wndConfigContent_Shape : MyDialogPresenter
 {
   vmConfigContent_Shape modelBu;
   I_VisualContentHolder originalHolder;

@@ -16,7 +16,7 @@ using Evletec;
 
 namespace velleza
 {
-    public partial class wndConfigContent_Text : cyrivio.MyDialogPresenter
+    public partial class wndConfigContent_Text : MyDialogPresenter
     {
         private vmConfigContent_Text modelBu;
         private I_VisualContentHolder originalHolder;

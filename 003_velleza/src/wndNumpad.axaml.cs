@@ -20,7 +20,7 @@ using Evletec;
 
 namespace velleza
 {
-    public partial class wndNumpad : cyrivio.MyDialogPresenter
+    public partial class wndNumpad : MyDialogPresenter
     {
         PresetDecimal? preset;
 

@@ -12,7 +12,7 @@ using UtilsTorrizo;
 
 namespace velleza;
 
-public partial class wndPaperSettings : cyrivio.MyDialogPresenter
+public partial class wndPaperSettings : MyDialogPresenter
 {
     private vmLabel modelBu = null;
 
