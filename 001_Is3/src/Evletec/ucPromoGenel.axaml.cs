@@ -9,6 +9,7 @@ using Is3.VMler;
 
 using System;
 using System.Collections.Generic;
+using AvaCommon;
 
 namespace Is3;
 

@@ -7,6 +7,7 @@ using Is3.Converters;
 using Is3.Islemler;
 using Obnero.Ortak;
 using System;
+using AvaCommon;
 
 namespace Is3
 {

@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using Is3.Input;
 using Obnero.Ortak;
 using cyrivio;
+using AvaCommon;
 
 namespace Is3
 {

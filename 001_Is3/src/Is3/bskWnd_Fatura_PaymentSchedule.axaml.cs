@@ -11,6 +11,7 @@ using System.Linq;
 using System.Reflection.PortableExecutable;
 using System.Threading.Tasks;
 using cyrivio;
+using AvaCommon;
 
 namespace Is3
 {

@@ -4,6 +4,7 @@ using Is3.Islemler;
 using Is3.VMler;
 using Obnero.Ortak;
 using cyrivio;
+using AvaCommon;
 
 namespace Is3;
 

@@ -6,6 +6,7 @@ using Obnero.Ortak;
 using Is3.Dil;
 using Is3.Islemler;
 using Is3.VMler;
+using AvaCommon;
 
 namespace Is3;
 

@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using Avalonia.Interactivity;
 using Avalonia.Input;
+using AvaCommon;
 
 namespace Is3
 {

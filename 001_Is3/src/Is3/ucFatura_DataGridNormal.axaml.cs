@@ -8,6 +8,7 @@ using Obnero.Ortak;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using AvaCommon;
 
 namespace Is3
 {

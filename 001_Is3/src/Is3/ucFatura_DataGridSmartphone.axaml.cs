@@ -1,6 +1,7 @@
 using Obnero.Ortak;
 using Avalonia.Controls;
 using Avalonia.Interactivity;
+using AvaCommon;
 
 namespace Is3
 {

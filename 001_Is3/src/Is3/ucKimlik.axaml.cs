@@ -11,6 +11,7 @@ using Avalonia.Controls;
 using Avalonia.Input;
 using Avalonia.Interactivity;
 using Avalonia.Layout;
+using AvaCommon;
 
 public partial class ucKimlik : UserControl {
   vmKimlik modelBu;

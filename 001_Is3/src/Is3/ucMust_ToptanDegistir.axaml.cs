@@ -12,6 +12,7 @@ using Is3.Dil;
 using Is3.Islemler;
 using Is3.VMler;
 using Obnero.Ortak;
+using AvaCommon;
 
 namespace Is3;
 public partial class ucMust_ToptanDegistir : UserControl

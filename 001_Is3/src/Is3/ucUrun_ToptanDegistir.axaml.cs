@@ -19,6 +19,7 @@ using Avalonia.Layout;
 using Avalonia.Data;
 using Avalonia.Data.Converters;
 using Avalonia.Media;
+using AvaCommon;
 
 namespace Is3
 {

@@ -237,6 +237,15 @@ public static partial class OrtElz
     /// <summary>Adds a row of a report's summary list.</summary>
     public static void AddInfo(List<RowInfo> liste, string id, string forShowing, long tipi)
         => liste.Add(new RowInfo { Id = id, ForShowing = forShowing, Type = tipi });
+    /// <summary>A row of text only.</summary>
+    public static void AddInfo(List<RowInfo> liste, string forShowing)
+        => liste.Add(new RowInfo { ForShowing = forShowing });
+    /// <summary>A row of text set off by the prefix before it.</summary>
+    public static void AddInfo(List<RowInfo> liste, string forShowing, string onEk)
+        => liste.Add(new RowInfo { ForShowing = onEk + forShowing });
+    /// <summary>A row with its amount.</summary>
+    public static void AddInfo(List<RowInfo> liste, string id, decimal sum, string forShowing, long tipi)
+        => liste.Add(new RowInfo { Id = id, Sum = sum, ForShowing = forShowing, Type = tipi });
 
     /// <summary>Orders enum values given as their numbers in the order the enum declares them; others go last.</summary>
     public static List<string> Sirala_Enum(IEnumerable<string> girdi, Type enumTipi)
