@@ -6,7 +6,6 @@ using Obnero.Ortak;
 using Is3.Dil;
 using Is3.Islemler;
 using Is3.Tipler;
-using UtilsTorrizo;
 
 namespace Is3
 {
@@ -19,49 +18,49 @@ namespace Is3
         /// ,yyi STATIK CONSTRUCTOR YAPILDI. PROGRAM BASLANGICINDA TiplerCols.fnReInitializeTypes() CAGIRILDI!
         /// 
         /// </summary>
-        public static List<IdToString<long>> oc_Fatura_Tipleri_Hepsi { get; private set; }
+        public static List<UtilsTorrizo.IdToString<long>> oc_Fatura_Tipleri_Hepsi { get; private set; }
 
         /// <summary>
         /// 
         /// ,yyi STATIK CONSTRUCTOR YAPILDI. PROGRAM BASLANGICINDA TiplerCols.fnReInitializeTypes() CAGIRILDI!
         /// 
         /// </summary>
-        public static List<IdToString<long>> oc_Fatura_Tipleri_Olusturulabilen { get; private set; }
+        public static List<UtilsTorrizo.IdToString<long>> oc_Fatura_Tipleri_Olusturulabilen { get; private set; }
 
         /// <summary>
         /// 
         /// ,yyi STATIK CONSTRUCTOR YAPILDI. PROGRAM BASLANGICINDA TiplerCols.fnReInitializeTypes() CAGIRILDI!
         /// 
         /// </summary>
-        public static List<IdToString<long>> oc_KasaIslemi_Tipleri_Hepsi { get; private set; }
+        public static List<UtilsTorrizo.IdToString<long>> oc_KasaIslemi_Tipleri_Hepsi { get; private set; }
 
         /// <summary>
         /// 
         /// ,yyi STATIK CONSTRUCTOR YAPILDI. PROGRAM BASLANGICINDA TiplerCols.fnReInitializeTypes() CAGIRILDI!
         /// 
         /// </summary>
-        public static List<IdToString<long>> oc_KasaIslemi_Tipleri_Olusturulabilen { get; private set; }
+        public static List<UtilsTorrizo.IdToString<long>> oc_KasaIslemi_Tipleri_Olusturulabilen { get; private set; }
 
         /// <summary>
         /// 
         /// ,yyi STATIK CONSTRUCTOR YAPILDI. PROGRAM BASLANGICINDA TiplerCols.fnReInitializeTypes() CAGIRILDI!
         /// 
         /// </summary>
-        public static List<IdToString<long>> oc_KasaIslemi_Tipleri_ToparUcin { get; private set; }
+        public static List<UtilsTorrizo.IdToString<long>> oc_KasaIslemi_Tipleri_ToparUcin { get; private set; }
 
         /// <summary>
         /// 
         /// ,yyi STATIK CONSTRUCTOR YAPILDI. PROGRAM BASLANGICINDA TiplerCols.fnReInitializeTypes() CAGIRILDI!
         /// 
         /// </summary>
-        public static List<IdToString<long>> oc_OdemeTipleri_Hepsi { get; private set; }
+        public static List<UtilsTorrizo.IdToString<long>> oc_OdemeTipleri_Hepsi { get; private set; }
 
         /// <summary>
         /// 
         /// ,yyi STATIK CONSTRUCTOR YAPILDI. PROGRAM BASLANGICINDA TiplerCols.fnReInitializeTypes() CAGIRILDI!
         /// 
         /// </summary>
-        public static List<IdToString<long>> oc_OdemeTipleri_Olusturulabilen { get; private set; }
+        public static List<UtilsTorrizo.IdToString<long>> oc_OdemeTipleri_Olusturulabilen { get; private set; }
 
 
         /// <summary>
@@ -70,8 +69,8 @@ namespace Is3
         /// </summary>
         public static void fnReInitializeTypes()
         {
-            oc_Fatura_Tipleri_Hepsi = new List<IdToString<long>>();
-            oc_Fatura_Tipleri_Olusturulabilen = new List<IdToString<long>>();
+            oc_Fatura_Tipleri_Hepsi = new List<UtilsTorrizo.IdToString<long>>();
+            oc_Fatura_Tipleri_Olusturulabilen = new List<UtilsTorrizo.IdToString<long>>();
             foreach (long kId in descFatura.tipler_Hepsi)
             {
                 // The texts and flags for each invoice type come from its description. The loop
@@ -82,7 +81,7 @@ namespace Is3
                 string asama2text = klYazi.FatTipi(descFat.FaturaTipi, true);
                 // Yazi holds the text from FatTipi(..., false) and Yazi2 the text from
                 // FatTipi(..., true). Both are kept so a screen can pick either form.
-                IdToString<long> kom = new IdToString<long>() { Id = kId, Yazi = asama1text, Yazi2 = asama2text };
+                UtilsTorrizo.IdToString<long> kom = new UtilsTorrizo.IdToString<long>() { Id = kId, Yazi = asama1text, Yazi2 = asama2text };
                 oc_Fatura_Tipleri_Hepsi.Add(kom);
                 if (descFat.isOlusturulabilenTip)
                 {
@@ -94,42 +93,42 @@ namespace Is3
 
 
             // Both payment-type lists are rebuilt on every run, just like the invoice lists.
-            oc_OdemeTipleri_Hepsi = new List<IdToString<long>>();
-            oc_OdemeTipleri_Olusturulabilen = new List<IdToString<long>>();
+            oc_OdemeTipleri_Hepsi = new List<UtilsTorrizo.IdToString<long>>();
+            oc_OdemeTipleri_Olusturulabilen = new List<UtilsTorrizo.IdToString<long>>();
             {
                 // Kasadan goes only into the full list, so it can be shown for existing records
                 // but not picked when creating one. Its id comes from Degeri(), not from the raw
                 // cast in kId.
-                long kId = (long)enFatTipi_Odemenin.Hepsi; string asama1text = klYazi.FatOdemeTipi((enFatTipi_Odemenin)kId, false); IdToString<long> kom = new IdToString<long>(((enFatTipi_Odemenin)kId).Degeri(), asama1text);
+                long kId = (long)enFatTipi_Odemenin.Hepsi; string asama1text = klYazi.FatOdemeTipi((enFatTipi_Odemenin)kId, false); UtilsTorrizo.IdToString<long> kom = new UtilsTorrizo.IdToString<long>(((enFatTipi_Odemenin)kId).Degeri(), asama1text);
                 oc_OdemeTipleri_Hepsi.Add(kom);
             }
             {
                 // Kasaya, Havale and Aciklanmamis go into both the full list and the creatable
                 // list, in this order.
-                long kId = (long)enFatTipi_Odemenin.Nakit; string asama1text = klYazi.FatOdemeTipi((enFatTipi_Odemenin)kId, false); IdToString<long> kom = new IdToString<long>(((enFatTipi_Odemenin)kId).Degeri(), asama1text);
+                long kId = (long)enFatTipi_Odemenin.Nakit; string asama1text = klYazi.FatOdemeTipi((enFatTipi_Odemenin)kId, false); UtilsTorrizo.IdToString<long> kom = new UtilsTorrizo.IdToString<long>(((enFatTipi_Odemenin)kId).Degeri(), asama1text);
                 oc_OdemeTipleri_Hepsi.Add(kom);
                 oc_OdemeTipleri_Olusturulabilen.Add(kom);
             }
             {
-                long kId = (long)enFatTipi_Odemenin.Parca; string asama1text = klYazi.FatOdemeTipi((enFatTipi_Odemenin)kId, false); IdToString<long> kom = new IdToString<long>(((enFatTipi_Odemenin)kId).Degeri(), asama1text);
+                long kId = (long)enFatTipi_Odemenin.Parca; string asama1text = klYazi.FatOdemeTipi((enFatTipi_Odemenin)kId, false); UtilsTorrizo.IdToString<long> kom = new UtilsTorrizo.IdToString<long>(((enFatTipi_Odemenin)kId).Degeri(), asama1text);
                 oc_OdemeTipleri_Hepsi.Add(kom);
                 oc_OdemeTipleri_Olusturulabilen.Add(kom);
             }
             {
-                long kId = (long)enFatTipi_Odemenin.Veresiye; string asama1text = klYazi.FatOdemeTipi((enFatTipi_Odemenin)kId, false); IdToString<long> kom = new IdToString<long>(((enFatTipi_Odemenin)kId).Degeri(), asama1text);
+                long kId = (long)enFatTipi_Odemenin.Veresiye; string asama1text = klYazi.FatOdemeTipi((enFatTipi_Odemenin)kId, false); UtilsTorrizo.IdToString<long> kom = new UtilsTorrizo.IdToString<long>(((enFatTipi_Odemenin)kId).Degeri(), asama1text);
                 oc_OdemeTipleri_Hepsi.Add(kom);
                 oc_OdemeTipleri_Olusturulabilen.Add(kom);
             }
 
-            oc_KasaIslemi_Tipleri_Hepsi = new List<IdToString<long>>();
-            oc_KasaIslemi_Tipleri_Olusturulabilen = new List<IdToString<long>>();
-            oc_KasaIslemi_Tipleri_ToparUcin = new List<IdToString<long>>();
+            oc_KasaIslemi_Tipleri_Hepsi = new List<UtilsTorrizo.IdToString<long>>();
+            oc_KasaIslemi_Tipleri_Olusturulabilen = new List<UtilsTorrizo.IdToString<long>>();
+            oc_KasaIslemi_Tipleri_ToparUcin = new List<UtilsTorrizo.IdToString<long>>();
             foreach (long kId in descKasaIslemi.tipler_Hepsi)
             {
                 descKasaIslemi descKsa = GiveDescription.fnDescKasa(kId);
                 // Yazi is KasaIslTipi(kId, false) and Yazi2 is KasaIslTipi(kId, true), the same
                 // pairing used for invoice types.
-                IdToString<long> kom = new IdToString<long>(kId, klYazi.KasaIslTipi(kId, false));
+                UtilsTorrizo.IdToString<long> kom = new UtilsTorrizo.IdToString<long>(kId, klYazi.KasaIslTipi(kId, false));
                 kom.Yazi2 = klYazi.KasaIslTipi(kId, true);
                 oc_KasaIslemi_Tipleri_Hepsi.Add(kom);
                 // Only creatable cash types can reach the creatable list and the ToparUcin list.
@@ -173,18 +172,18 @@ namespace Is3
         /// Builds a new list on every get, so callers may change the result without touching anyone
         /// else's copy.
         /// </summary>
-        public static List<IdToString<long>> lst_siranolu_olcu
+        public static List<UtilsTorrizo.IdToString<long>> lst_siranolu_olcu
         {
             get
             {
-                List<IdToString<long>> jogap = new List<IdToString<long>>();
+                List<UtilsTorrizo.IdToString<long>> jogap = new List<UtilsTorrizo.IdToString<long>>();
                 // The ids 0 to 11 are cast straight to enOlcuTipleri. Casting an int to an enum
                 // never throws, so a value missing from the enum still gets a row and whatever
                 // text OlcuTipi gives it.
                 for (long kId = 0; kId < 12; kId++)
                 {
                     enOlcuTipleri olcuTip = (enOlcuTipleri)(kId);
-                    IdToString<long> kom = new IdToString<long>(kId, klYazi.OlcuTipi(olcuTip));
+                    UtilsTorrizo.IdToString<long> kom = new UtilsTorrizo.IdToString<long>(kId, klYazi.OlcuTipi(olcuTip));
                     jogap.Add(kom);
                 }
                 return jogap;
@@ -195,16 +194,16 @@ namespace Is3
         /// Each get returns a fresh list. The ids come from Degeri(), and the list order is the
         /// order shown on screen.
         /// </summary>
-        public static List<IdToString<long>> lst_stretchTipleri
+        public static List<UtilsTorrizo.IdToString<long>> lst_stretchTipleri
         {
             get
             {
 
-                return new List<IdToString<long>> {
-                    new IdToString<long>(enStretch.Fill.Degeri(), klYazi.ToYazi(enYazilar.priceLabel_stretch_fill, false)),
-                    new IdToString<long>(enStretch.None.Degeri(), klYazi.ToYazi(enYazilar.priceLabel_stretch_none, false)),
-                    new IdToString<long>(enStretch.Uniform.Degeri(), klYazi.ToYazi(enYazilar.priceLabel_stretch_uniformNormal, false)),
-                    new IdToString<long>(enStretch.UniformToFill.Degeri(), klYazi.ToYazi(enYazilar.priceLabel_stretch_uniformToFill, false))
+                return new List<UtilsTorrizo.IdToString<long>> {
+                    new UtilsTorrizo.IdToString<long>(enStretch.Fill.Degeri(), klYazi.ToYazi(enYazilar.priceLabel_stretch_fill, false)),
+                    new UtilsTorrizo.IdToString<long>(enStretch.None.Degeri(), klYazi.ToYazi(enYazilar.priceLabel_stretch_none, false)),
+                    new UtilsTorrizo.IdToString<long>(enStretch.Uniform.Degeri(), klYazi.ToYazi(enYazilar.priceLabel_stretch_uniformNormal, false)),
+                    new UtilsTorrizo.IdToString<long>(enStretch.UniformToFill.Degeri(), klYazi.ToYazi(enYazilar.priceLabel_stretch_uniformToFill, false))
                 };
             }
         }
@@ -214,30 +213,30 @@ namespace Is3
         /// Hepsi uses the common "all" text, so this filter shares its wording with other "all"
         /// choices.
         /// </summary>
-        public static List<IdToString<long>> lst_filtreKarZarar
+        public static List<UtilsTorrizo.IdToString<long>> lst_filtreKarZarar
         {
             get
             {
 
-                return new List<IdToString<long>> {
-                    new IdToString<long>(enFiltreKarZarar.Hepsi.Degeri(), klYazi.ToYazi(enYazilar.common_allnone_all, false)),
-                    new IdToString<long>(enFiltreKarZarar.Kar.Degeri(), klYazi.ToYazi(enYazilar.profitloss_profit, false)),
-                    new IdToString<long>(enFiltreKarZarar.Zarar.Degeri(), klYazi.ToYazi(enYazilar.profitloss_loss, false)),
-                    new IdToString<long>(enFiltreKarZarar.YokKarYaZarar.Degeri(), klYazi.ToYazi(enYazilar.profitloss_noLossOrProfit, false))
+                return new List<UtilsTorrizo.IdToString<long>> {
+                    new UtilsTorrizo.IdToString<long>(enFiltreKarZarar.Hepsi.Degeri(), klYazi.ToYazi(enYazilar.common_allnone_all, false)),
+                    new UtilsTorrizo.IdToString<long>(enFiltreKarZarar.Kar.Degeri(), klYazi.ToYazi(enYazilar.profitloss_profit, false)),
+                    new UtilsTorrizo.IdToString<long>(enFiltreKarZarar.Zarar.Degeri(), klYazi.ToYazi(enYazilar.profitloss_loss, false)),
+                    new UtilsTorrizo.IdToString<long>(enFiltreKarZarar.YokKarYaZarar.Degeri(), klYazi.ToYazi(enYazilar.profitloss_noLossOrProfit, false))
                 };
 
             }
         }
 
 
-        public static List<IdToString<long>> lst_zalsafenTextAlignment
+        public static List<UtilsTorrizo.IdToString<long>> lst_zalsafenTextAlignment
         {
             get
             {
-                return new List<IdToString<long>> {
-                new IdToString<long>( enZalsafenTextAlign.Left.Degeri() , klYazi.ToYazi( enYazilar.priceLabel_ui_font_align_left,false)),
-                new IdToString<long>( enZalsafenTextAlign.Center.Degeri() , klYazi.ToYazi( enYazilar.priceLabel_ui_font_align_center,false)),
-                new IdToString<long>( enZalsafenTextAlign.Right.Degeri() , klYazi.ToYazi( enYazilar.priceLabel_ui_font_align_right,false))
+                return new List<UtilsTorrizo.IdToString<long>> {
+                new UtilsTorrizo.IdToString<long>( enZalsafenTextAlign.Left.Degeri() , klYazi.ToYazi( enYazilar.priceLabel_ui_font_align_left,false)),
+                new UtilsTorrizo.IdToString<long>( enZalsafenTextAlign.Center.Degeri() , klYazi.ToYazi( enYazilar.priceLabel_ui_font_align_center,false)),
+                new UtilsTorrizo.IdToString<long>( enZalsafenTextAlign.Right.Degeri() , klYazi.ToYazi( enYazilar.priceLabel_ui_font_align_right,false))
             };
             }
         }
@@ -248,13 +247,13 @@ namespace Is3
         /// The ids are the plain numbers 0 for the name and 1 for the code, not enum values. Code
         /// that reads the selection must compare against these same numbers.
         /// </summary>
-        public static List<IdToString<long>> lst_adiVeyaKodu
+        public static List<UtilsTorrizo.IdToString<long>> lst_adiVeyaKodu
         {
             get
             {
-                return new List<IdToString<long>> {
-                new IdToString<long>( (0) , klYazi.ToYazi( enYazilar.common_label_name,false)),
-                new IdToString<long>( (1) , klYazi.ToYazi( enYazilar.common_label_codeOf,false))
+                return new List<UtilsTorrizo.IdToString<long>> {
+                new UtilsTorrizo.IdToString<long>( (0) , klYazi.ToYazi( enYazilar.common_label_name,false)),
+                new UtilsTorrizo.IdToString<long>( (1) , klYazi.ToYazi( enYazilar.common_label_codeOf,false))
             };
             }
         }
@@ -264,16 +263,16 @@ namespace Is3
         /// The first entry has OrtElz.BOSH as its id and shows no text. The other entries use the
         /// same letter for both id and text.
         /// </summary>
-        public static List<IdToString<string>> lst_FaturaSubtypes
+        public static List<UtilsTorrizo.IdToString<string>> lst_FaturaSubtypes
         {
             get
             {
-                return new List<IdToString<string>> {
-                new IdToString<string>( (OrtElz.BOSH) , ""),
-                new IdToString<string>( ("A") , "A"),
-                new IdToString<string>( ("B") , "B"),
-                new IdToString<string>( ("E") , "E"),
-                new IdToString<string>( ("F") , "F")
+                return new List<UtilsTorrizo.IdToString<string>> {
+                new UtilsTorrizo.IdToString<string>( (OrtElz.BOSH) , ""),
+                new UtilsTorrizo.IdToString<string>( ("A") , "A"),
+                new UtilsTorrizo.IdToString<string>( ("B") , "B"),
+                new UtilsTorrizo.IdToString<string>( ("E") , "E"),
+                new UtilsTorrizo.IdToString<string>( ("F") , "F")
             };
             }
         }
@@ -283,22 +282,22 @@ namespace Is3
 
 
 
-        public static List<IdToString<long>> lst_kagentTipleri
+        public static List<UtilsTorrizo.IdToString<long>> lst_kagentTipleri
         {
             get
             {
-                List<IdToString<long>> jogap = new List<IdToString<long>>();
+                List<UtilsTorrizo.IdToString<long>> jogap = new List<UtilsTorrizo.IdToString<long>>();
                 string bir = klYazi.ToYazi(enYazilar.common_customerSingular, false);
                 string iki = klYazi.ToYazi(enYazilar.common_employeeSingular, false);
                 // The combined label joins the customer and employee texts with a plus sign
                 // between them.
                 string uc = bir + OrtElz.inProbel(OrtElz.PLUS) + iki;
-                IdToString<long> kom;
+                UtilsTorrizo.IdToString<long> kom;
                 // The list order is Musteri, then both together, then Isci. This is the display
                 // order, not the order of the enum values.
-                kom = new IdToString<long>(enAgentTipi.Musteri.Degeri(), bir); jogap.Add(kom);
-                kom = new IdToString<long>(enAgentTipi.IsciMusteriBeraber.Degeri(), uc); jogap.Add(kom);
-                kom = new IdToString<long>(enAgentTipi.Isci.Degeri(), iki); jogap.Add(kom);
+                kom = new UtilsTorrizo.IdToString<long>(enAgentTipi.Musteri.Degeri(), bir); jogap.Add(kom);
+                kom = new UtilsTorrizo.IdToString<long>(enAgentTipi.IsciMusteriBeraber.Degeri(), uc); jogap.Add(kom);
+                kom = new UtilsTorrizo.IdToString<long>(enAgentTipi.Isci.Degeri(), iki); jogap.Add(kom);
 
                 return jogap;
             }
@@ -309,14 +308,14 @@ namespace Is3
         /// The "all" choice uses OrtElz.LongNoId as its id instead of a _enAramaBarkodObjenin
         /// value. Code that reads the selection must check for that id separately.
         /// </summary>
-        public static List<IdToString<long>> lst_barkodAramaIcin
+        public static List<UtilsTorrizo.IdToString<long>> lst_barkodAramaIcin
         {
             get
             {
-                return new List<IdToString<long>> {
-                new IdToString<long>( OrtElz.LongNoId , klYazi.ToYazi(enYazilar.common_allnone_all ,false)),
-                new IdToString<long>( _enAramaBarkodObjenin.var_barkod.Degeri() , klYazi.ToYazi(enYazilar.UI_Frm_Aramak_BarkoduOlanlar ,false)),
-                new IdToString<long>( _enAramaBarkodObjenin.yok_barkod.Degeri() , klYazi.ToYazi(enYazilar.UI_Frm_Aramak_BarkoduYoklar,false))
+                return new List<UtilsTorrizo.IdToString<long>> {
+                new UtilsTorrizo.IdToString<long>( OrtElz.LongNoId , klYazi.ToYazi(enYazilar.common_allnone_all ,false)),
+                new UtilsTorrizo.IdToString<long>( _enAramaBarkodObjenin.var_barkod.Degeri() , klYazi.ToYazi(enYazilar.UI_Frm_Aramak_BarkoduOlanlar ,false)),
+                new UtilsTorrizo.IdToString<long>( _enAramaBarkodObjenin.yok_barkod.Degeri() , klYazi.ToYazi(enYazilar.UI_Frm_Aramak_BarkoduYoklar,false))
             };
             }
         }
@@ -326,41 +325,41 @@ namespace Is3
         /// <summary>
         /// // SLUJ_KagentMustSdsr
         /// </summary>
-        public static List<IdToString<long>> lst_ObjeStatuslariAramaIcin
+        public static List<UtilsTorrizo.IdToString<long>> lst_ObjeStatuslariAramaIcin
         {
             get
             {
                 // Six search choices are added in this fixed order: the four single statuses
                 // first, then the two combined ones.
-                List<IdToString<long>> jogap = new List<IdToString<long>>();
+                List<UtilsTorrizo.IdToString<long>> jogap = new List<UtilsTorrizo.IdToString<long>>();
                 {
                     enYanlisDogruSoftDelete enum2Sec = enYanlisDogruSoftDelete.aktifler;
-                    IdToString<long> kom = new IdToString<long>(enum2Sec.Degeri(), klYazi.fnObjeStatusuTipiAramaIcin2Str(enum2Sec));
+                    UtilsTorrizo.IdToString<long> kom = new UtilsTorrizo.IdToString<long>(enum2Sec.Degeri(), klYazi.fnObjeStatusuTipiAramaIcin2Str(enum2Sec));
                     jogap.Add(kom);
                 }
                 {
                     enYanlisDogruSoftDelete enum2Sec = enYanlisDogruSoftDelete.inaktifler;
-                    IdToString<long> kom = new IdToString<long>(enum2Sec.Degeri(), klYazi.fnObjeStatusuTipiAramaIcin2Str(enum2Sec));
+                    UtilsTorrizo.IdToString<long> kom = new UtilsTorrizo.IdToString<long>(enum2Sec.Degeri(), klYazi.fnObjeStatusuTipiAramaIcin2Str(enum2Sec));
                     jogap.Add(kom);
                 }
                 {
                     enYanlisDogruSoftDelete enum2Sec = enYanlisDogruSoftDelete.yanlislar;
-                    IdToString<long> kom = new IdToString<long>(enum2Sec.Degeri(), klYazi.fnObjeStatusuTipiAramaIcin2Str(enum2Sec));
+                    UtilsTorrizo.IdToString<long> kom = new UtilsTorrizo.IdToString<long>(enum2Sec.Degeri(), klYazi.fnObjeStatusuTipiAramaIcin2Str(enum2Sec));
                     jogap.Add(kom);
                 }
                 {
                     enYanlisDogruSoftDelete enum2Sec = enYanlisDogruSoftDelete.silinenler;
-                    IdToString<long> kom = new IdToString<long>(enum2Sec.Degeri(), klYazi.fnObjeStatusuTipiAramaIcin2Str(enum2Sec));
+                    UtilsTorrizo.IdToString<long> kom = new UtilsTorrizo.IdToString<long>(enum2Sec.Degeri(), klYazi.fnObjeStatusuTipiAramaIcin2Str(enum2Sec));
                     jogap.Add(kom);
                 }
                 {
                     enYanlisDogruSoftDelete enum2Sec = enYanlisDogruSoftDelete.beraber_aktif_inaktif;
-                    IdToString<long> kom = new IdToString<long>(enum2Sec.Degeri(), klYazi.fnObjeStatusuTipiAramaIcin2Str(enum2Sec));
+                    UtilsTorrizo.IdToString<long> kom = new UtilsTorrizo.IdToString<long>(enum2Sec.Degeri(), klYazi.fnObjeStatusuTipiAramaIcin2Str(enum2Sec));
                     jogap.Add(kom);
                 }
                 {
                     enYanlisDogruSoftDelete enum2Sec = enYanlisDogruSoftDelete.beraber_aktif_inaktif_yanlis;
-                    IdToString<long> kom = new IdToString<long>(enum2Sec.Degeri(), klYazi.fnObjeStatusuTipiAramaIcin2Str(enum2Sec));
+                    UtilsTorrizo.IdToString<long> kom = new UtilsTorrizo.IdToString<long>(enum2Sec.Degeri(), klYazi.fnObjeStatusuTipiAramaIcin2Str(enum2Sec));
                     jogap.Add(kom);
                 }
 
@@ -405,21 +404,21 @@ namespace Is3
         /// <summary>
         /// //ozel yeni arakesiti
         /// </summary>
-        public static List<IdToString<long>> lst_GaralamaYygnalanStatuslary
+        public static List<UtilsTorrizo.IdToString<long>> lst_GaralamaYygnalanStatuslary
         {
             get
             {
                 // Only two of the enYanlisDogruSoftDelete choices are offered here: aktifler and
                 // silinenler.
-                List<IdToString<long>> jogap = new List<IdToString<long>>();
+                List<UtilsTorrizo.IdToString<long>> jogap = new List<UtilsTorrizo.IdToString<long>>();
                 {
                     enYanlisDogruSoftDelete enum2Sec = enYanlisDogruSoftDelete.aktifler;
-                    IdToString<long> kom = new IdToString<long>(enum2Sec.Degeri(), klYazi.fnObjeStatusuTipiAramaIcin2Str(enum2Sec));
+                    UtilsTorrizo.IdToString<long> kom = new UtilsTorrizo.IdToString<long>(enum2Sec.Degeri(), klYazi.fnObjeStatusuTipiAramaIcin2Str(enum2Sec));
                     jogap.Add(kom);
                 }
                 {
                     enYanlisDogruSoftDelete enum2Sec = enYanlisDogruSoftDelete.silinenler;
-                    IdToString<long> kom = new IdToString<long>(enum2Sec.Degeri(), klYazi.fnObjeStatusuTipiAramaIcin2Str(enum2Sec));
+                    UtilsTorrizo.IdToString<long> kom = new UtilsTorrizo.IdToString<long>(enum2Sec.Degeri(), klYazi.fnObjeStatusuTipiAramaIcin2Str(enum2Sec));
                     jogap.Add(kom);
                 }
 
@@ -449,26 +448,26 @@ namespace Is3
         /// <summary>
         /// SLUJ_KasaFatMust
         /// </summary>
-        public static List<IdToString<long>> lst_FatKasaStatuslariAramaIcin
+        public static List<UtilsTorrizo.IdToString<long>> lst_FatKasaStatuslariAramaIcin
         {
             get
             {
                 // These are three choices from enYanlisDogru: only the true ones, only the wrong
                 // ones, or both together.
-                List<IdToString<long>> jogap = new List<IdToString<long>>();
+                List<UtilsTorrizo.IdToString<long>> jogap = new List<UtilsTorrizo.IdToString<long>>();
                 {
                     enYanlisDogru enum2Sec = enYanlisDogru.sadeceDogrular;
-                    IdToString<long> kom = new IdToString<long>(enum2Sec.Degeri(), klYazi.fnFatKasaYanlisTipiAramaIcin2Str(enum2Sec));
+                    UtilsTorrizo.IdToString<long> kom = new UtilsTorrizo.IdToString<long>(enum2Sec.Degeri(), klYazi.fnFatKasaYanlisTipiAramaIcin2Str(enum2Sec));
                     jogap.Add(kom);
                 }
                 {
                     enYanlisDogru enum2Sec = enYanlisDogru.sadeceYanlislar;
-                    IdToString<long> kom = new IdToString<long>(enum2Sec.Degeri(), klYazi.fnFatKasaYanlisTipiAramaIcin2Str(enum2Sec));
+                    UtilsTorrizo.IdToString<long> kom = new UtilsTorrizo.IdToString<long>(enum2Sec.Degeri(), klYazi.fnFatKasaYanlisTipiAramaIcin2Str(enum2Sec));
                     jogap.Add(kom);
                 }
                 {
                     enYanlisDogru enum2Sec = enYanlisDogru.beraber;
-                    IdToString<long> kom = new IdToString<long>(enum2Sec.Degeri(), klYazi.fnFatKasaYanlisTipiAramaIcin2Str(enum2Sec));
+                    UtilsTorrizo.IdToString<long> kom = new UtilsTorrizo.IdToString<long>(enum2Sec.Degeri(), klYazi.fnFatKasaYanlisTipiAramaIcin2Str(enum2Sec));
                     jogap.Add(kom);
                 }
 
@@ -480,7 +479,7 @@ namespace Is3
 
         #region fnAylikAnahtar
 
-        public static List<IdToString<long>> lstAylikAnahtar_Yillar
+        public static List<UtilsTorrizo.IdToString<long>> lstAylikAnahtar_Yillar
         {
             get
             {
@@ -490,12 +489,12 @@ namespace Is3
                 int yaziletabitas = DateTime.Today.Year;
                 if (yaziletabitas < 2023) { yaziletabitas = 2023; }
                 // Each id is the year itself, and each text is the year written as a string.
-                List<IdToString<long>> jogap = Enumerable.Range(yaziletabitas, 4).Select(tek => new IdToString<long>(tek, tek.ToString())).ToList();
+                List<UtilsTorrizo.IdToString<long>> jogap = Enumerable.Range(yaziletabitas, 4).Select(tek => new UtilsTorrizo.IdToString<long>(tek, tek.ToString())).ToList();
                 return jogap;
             }
         }
 
-        public static List<IdToString<long>> fnAylikAnahtar_Aylar_WithYearAndQuarters
+        public static List<UtilsTorrizo.IdToString<long>> fnAylikAnahtar_Aylar_WithYearAndQuarters
         {
             get
             {
@@ -504,11 +503,11 @@ namespace Is3
             }
         }
 
-        public static List<IdToString<long>> fnAylikAnahtar_Aylar(bool doAddLongNodIdForFullYear = false)
+        public static List<UtilsTorrizo.IdToString<long>> fnAylikAnahtar_Aylar(bool doAddLongNodIdForFullYear = false)
         {
-            List<IdToString<long>> jogap = new List<IdToString<long>>();
+            List<UtilsTorrizo.IdToString<long>> jogap = new List<UtilsTorrizo.IdToString<long>>();
             // The ids 1 to 12 are the month numbers, and Ay_Adi is called with false for them.
-            jogap.AddRange(Enumerable.Range(1, 12).Select(tek => new IdToString<long>(tek, klYazi.Ay_Adi(tek, false))));
+            jogap.AddRange(Enumerable.Range(1, 12).Select(tek => new UtilsTorrizo.IdToString<long>(tek, klYazi.Ay_Adi(tek, false))));
             if (doAddLongNodIdForFullYear)
             {
                 // When the flag is set, the full-year id and the four quarter ids are added after
@@ -516,7 +515,7 @@ namespace Is3
                 List<long> lstDoAdd = new List<long>() { OrtElz.LongNoId, OrtElz.quarter1, OrtElz.quarter2, OrtElz.quarter3, OrtElz.quarter4 };
                 lstDoAdd.ForEach(tek =>
                 {
-                    jogap.Add(new IdToString<long>(tek, klYazi.Ay_Adi(tek, true)));
+                    jogap.Add(new UtilsTorrizo.IdToString<long>(tek, klYazi.Ay_Adi(tek, true)));
                 });
 
             }
@@ -535,7 +534,7 @@ namespace Is3
         /// An extension method that returns the ids as strings in the same order as the input. An
         /// empty input gives an empty list.
         /// </summary>
-        public static List<string> _fnIdlerAsString(this IEnumerable<IdToString<long>> bundan)
+        public static List<string> _fnIdlerAsString(this IEnumerable<UtilsTorrizo.IdToString<long>> bundan)
         {
             return bundan.Select(bir => bir.Id.ToString()).ToList();
         }

@@ -6,7 +6,6 @@ using Is3.Tipler;
 using System.Collections.ObjectModel;
 using Is3.VMler;
 using Obnero.Ortak;
-using UtilsTorrizo;
 
 namespace Is3.Behaviors;
 
@@ -21,7 +20,7 @@ public class AutoBoxBehavior
     /// The sender passed to handlers is the chosen id, not this object.
     /// </summary>
     public event EventHandler OnIdSecilince;
-    ObservableCollection<IdToString<string>> _myCurrentItems;
+    ObservableCollection<UtilsTorrizo.IdToString<string>> _myCurrentItems;
 
     public neAraniyor ArananShey { get; set; }
 
@@ -47,9 +46,9 @@ public class AutoBoxBehavior
 
         AssociatedObject.DropDownClosed += async (sender, e) =>
         {
-            IdToString<string> gelen;
+            UtilsTorrizo.IdToString<string> gelen;
 
-            gelen = AssociatedObject.SelectedItem as IdToString<string>;
+            gelen = AssociatedObject.SelectedItem as UtilsTorrizo.IdToString<string>;
 
             if (gelen is not null)
             {
@@ -103,10 +102,10 @@ public class AutoBoxBehavior
         return _myCurrentItems;
     }
 
-    ObservableCollection<IdToString<string>>
+    ObservableCollection<UtilsTorrizo.IdToString<string>>
     _fnLoadAllObjects(string gozleg)
     {
-        List<IdToString<string>> gelecek = [];
+        List<UtilsTorrizo.IdToString<string>> gelecek = [];
 
         var gozlegl = gozleg.fnTokenizeSearchText();
 
@@ -144,7 +143,7 @@ public class AutoBoxBehavior
                 .OrderBy(bir => bir.lowered_adi)
                 .Take(toTake)
                 .ToList()
-                .Select(bir => new IdToString<string>(bir.id, bir.adi))
+                .Select(bir => new UtilsTorrizo.IdToString<string>(bir.id, bir.adi))
                 .ToList();
         }
         else if (ArananShey == neAraniyor.Urun)
@@ -165,7 +164,7 @@ public class AutoBoxBehavior
                     .OrderBy(bir => bir.lowered_adi)
                     .Take(toTake)
                     .ToList()
-                    .Select(bir => new IdToString<string>(bir.id, klYazi.Anx_SPC(OrtElz.inSqBrackets(bir.koduTxt)) + bir.adi))
+                    .Select(bir => new UtilsTorrizo.IdToString<string>(bir.id, klYazi.Anx_SPC(OrtElz.inSqBrackets(bir.koduTxt)) + bir.adi))
                     .ToList();
             }
             else
@@ -179,7 +178,7 @@ public class AutoBoxBehavior
                     .OrderBy(bir => bir.lowered_adi)
                     .Take(toTake)
                     .ToList()
-                    .Select(bir => new IdToString<string>(bir.id, bir.adi))
+                    .Select(bir => new UtilsTorrizo.IdToString<string>(bir.id, bir.adi))
                     .ToList();
             }
         }
@@ -188,6 +187,6 @@ public class AutoBoxBehavior
             throw new Exception("unrecognized type for AutoBoxBehavior");
         }
 
-        return new ObservableCollection<IdToString<string>>(gelecek);
+        return new ObservableCollection<UtilsTorrizo.IdToString<string>>(gelecek);
     }
 }
