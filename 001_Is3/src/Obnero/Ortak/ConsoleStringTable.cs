@@ -231,7 +231,7 @@ public class ConsoleStringTable
                             //goshluk gerek yaly dur
                             if (AlignmentHorizontal == HAlign.Center)
                             {
-                                buSetir = buSetir.PadBoth(Width);
+                                buSetir = UtilsTorrizo.ExtensionsTorrizo.PadBoth(buSetir, Width);
                             }
                             else if (AlignmentHorizontal == HAlign.Right)
                             {

@@ -43,7 +43,7 @@ namespace Obnero.Ortak
         public static string fnGenerateNewInfoOnemli()
         {
             // Three random 3-letter groups joined with dashes, in the form "abc-def-ghi".
-            string dbidentity = HarfRandom.verHarfleri(3) + "-" + HarfRandom.verHarfleri(3) + "-" + HarfRandom.verHarfleri(3);
+            string dbidentity = UtilsTorrizo.HarfRandom.verHarfleri(3) + "-" + UtilsTorrizo.HarfRandom.verHarfleri(3) + "-" + UtilsTorrizo.HarfRandom.verHarfleri(3);
 
             return "{ \"$dokuman_tipi\": \"info_onemli\", \"$dokuman_versiyonu\": 114," +
                 "\"_id\": \"" + OrtElz.IdSluj.InfoOnemli + "\",  " +

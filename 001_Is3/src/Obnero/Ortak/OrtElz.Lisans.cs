@@ -49,12 +49,6 @@ public static partial class OrtElz
         await OnZalsafenPlatform.MsgBox_Basit(s);
     }
 
-    public static partial class Baska
-    {
-        /// <summary>The date format the licence tracking record signs its last-seen date with.</summary>
-        public static string TarihFormatiForTakibatForKisaLinans { get; } = "yyyy-MM-ddTHH:mm:ssZ";
-    }
-
     /// <summary>
     /// The licence checks. A key is valid only with a signature that verifies against the maker's
     /// public key; that key is not part of this source, so no key verifies here and every check fails

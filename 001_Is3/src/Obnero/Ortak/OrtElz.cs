@@ -198,7 +198,7 @@ public static partial class OrtElz
         public static string defaultCmdBoldOff { get; } = "27,69,0";
     }
 
-    public static partial class Baska
+    public static class Baska
     {
         public static string bindaddress_local => ConstantsTorrizo.Misc.bindaddress_local;
         public static string bindaddress_global => ConstantsTorrizo.Misc.bindaddress_global;
@@ -223,6 +223,11 @@ public static partial class OrtElz
         public static string RegExToRemoveMultipleSpaces { get; } = "[ ]{2,}";
         /// <summary>The password the local server and its clients share unless one is set.</summary>
         public static string yerliServerPasswordStandard { get; } = "YERLISERVER_PASSWORD_PLACEHOLDER";
+
+        /// <summary>The date format the licence tracking record signs its last-seen date with.</summary>
+        public static string TarihFormatiForTakibatForKisaLinans { get; } = "yyyy-MM-ddTHH:mm:ssZ";
+        /// <summary>The soft hyphen that ends a product's parts in its search name: invisible, a place to break.</summary>
+        public static string BolucuSoftYen { get; } = "\u00AD";
 
         public static string ZarfParse_IdParcasi_fat { get; } = "fat";
         public static string ZarfParse_IdParcasi_kasa { get; } = "kasa";

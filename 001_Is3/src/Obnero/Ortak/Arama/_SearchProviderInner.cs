@@ -92,7 +92,7 @@ namespace Obnero.Ortak.Arama
 
         protected void fnPrepareForIsMarked(List<AramaNetije_TekSatir> page)
         {
-            if (Is3.Uzantilar_String.isVarElemanBunda(page))
+            if (Obnero.Ortak.Uzantilar_String.isVarElemanBunda(page))
             {
                 // Each row keeps this provider so it can query and toggle its own tick.
                 page.ForEach(uno => uno.fnAramaIsMarked = this);
