@@ -543,7 +543,7 @@ namespace Is3.Desc
                 // A Hepsi type groups its member types through lstIcindekiTipler. It cannot be
                 // created and has no entity slots, so it fails no slot check and affects no
                 // balance.
-                case enKasIslTipi.basDurum_Hepsi:
+                case enKasIslTipi.basDurum__Hepsi:
                     IsOlusturulabilenTip = false;
                     IsHepsiTipi = true;
                     lstIcindekiTipler = new List<long>()
@@ -577,7 +577,7 @@ namespace Is3.Desc
 					};
                     break;
 
-                case enKasIslTipi.hrtCkn_BahaUytGedi:
+                case enKasIslTipi.hrtCkn__BahaUytgedi:
                     IsOlusturulabilenTip = false;
                     IsHepsiTipi = true;
                     lstIcindekiTipler = new List<long>()
@@ -587,7 +587,7 @@ namespace Is3.Desc
 					};
                     break;
 
-                case enKasIslTipi.hrtGln_BahaUytGedi:
+                case enKasIslTipi.hrtGln__BahaUytgedi:
                     IsOlusturulabilenTip = false;
                     IsHepsiTipi = true;
                     lstIcindekiTipler = new List<long>()
@@ -597,7 +597,7 @@ namespace Is3.Desc
 					};
                     break;
 
-                case enKasIslTipi.hizmet_Hepsi:
+                case enKasIslTipi.hizmet__Genel:
                     IsOlusturulabilenTip = false;
                     IsHepsiTipi = true;
                     lstIcindekiTipler = new List<long>()
@@ -624,7 +624,7 @@ namespace Is3.Desc
                     NAME_SHORT = enYazilar.tipkasa_basDurum_borc_kisa;
                     Tutorial_Sample_Itself = enYazilar.tutorial_txTypeKasa_sample_basDurum_Borc;
                     break;
-                case enKasIslTipi.basDurum_Hepsi:
+                case enKasIslTipi.basDurum__Hepsi:
                     NAME = enYazilar.tipkasa_basDurum_hepsi;
                     NAME_SHORT = NAME;
                     break;
@@ -691,7 +691,7 @@ namespace Is3.Desc
                     NAME_SHORT = enYazilar.tipkasa_hrtckn_arzanlady_kisa;
                     Tutorial_Sample_Itself = enYazilar.tutorial_txTypeKasa_sample_hrtCkn_Arzanlady;
                     break;
-                case enKasIslTipi.hrtCkn_BahaUytGedi:
+                case enKasIslTipi.hrtCkn__BahaUytgedi:
                     NAME = enYazilar.tipkasa_hrtckn_bahauytgedi;
                     NAME_SHORT = NAME;
                     break;
@@ -705,7 +705,7 @@ namespace Is3.Desc
                     NAME_SHORT = enYazilar.tipkasa_hrtgln_arzanlady_kisa;
                     Tutorial_Sample_Itself = enYazilar.tutorial_txTypeKasa_sample_hrtGln_Arzanlady;
                     break;
-                case enKasIslTipi.hrtGln_BahaUytGedi:
+                case enKasIslTipi.hrtGln__BahaUytgedi:
                     NAME = enYazilar.tipkasa_hrtgln_bahauytgedi;
                     NAME_SHORT = NAME;
                     break;
@@ -719,7 +719,7 @@ namespace Is3.Desc
                     NAME_SHORT = enYazilar.tipkasa_hizmet_alindi_kisa;
                     Tutorial_Sample_Itself = enYazilar.tutorial_txTypeKasa_sample_hizmet_Alindi;
                     break;
-                case enKasIslTipi.hizmet_Hepsi:
+                case enKasIslTipi.hizmet__Genel:
                     NAME = enYazilar.tipkasa_hizmet_hepsi;
                     NAME_SHORT = NAME;
                     break;

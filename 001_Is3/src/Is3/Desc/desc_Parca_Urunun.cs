@@ -45,62 +45,62 @@ namespace Is3.Desc
             {
                 // Static fields are marked external, so they are left out of the internal list and
                 // have no value in getDeger_Object.
-                case _enParca_Urun.x000_StaticField:
+                case _enParca_Urun.m99_StaticField:
                     IsExternalProperty = true;
                     Caption = klYazi.ToYazi(enYazilar.common_sequenceNumber_generally);
                     break;
                 // Sequence number is both sortable and decimal; the price fields are decimal but
                 // not sortable.
-                case _enParca_Urun.x001_TertipNomeri:
+                case _enParca_Urun.m01_ToparSiraNo:
                     IsSortableByProperty = true;
                     IsDecimalProperty = true;
                     Caption = klYazi.ToYazi(enYazilar.UI_Frm_Urun_tertipNomeri);
                     break;
-                case _enParca_Urun.x002_CodeTxt:
+                case _enParca_Urun.m02_KoduTxt:
                     IsSortableByProperty = true;
                     Caption = klYazi.ToYazi(enYazilar.common_label_codeOf);
                     break;
-                case _enParca_Urun.x003_Adi:
+                case _enParca_Urun.m03_Adi:
                     IsSortableByProperty = true;
                     Caption = klYazi.ToYazi(enYazilar.UI_Frm_Urun_Adi);
                     break;
-                case _enParca_Urun.x004_OlcuBirimi:
+                case _enParca_Urun.m04_OlcAna:
                     Caption = klYazi.ToYazi(enYazilar.UI_Frm_Urun_OlcuBirimi_EsasOlcuBirimi);
                     break;
-                case _enParca_Urun.x005_Fiyat:
+                case _enParca_Urun.m05_Fiyat_Satis_Ana:
                 // x005 and x006 share the main sale price caption and, in getDeger_Object, the
                 // same value.
-                case _enParca_Urun.x006_Fiyat_Satis_Temel:
+                case _enParca_Urun.m06_Fiyat_Satis_Ek1:
                     IsDecimalProperty = true;
                     Caption = klYazi.ToYazi(enYazilar.price_skuCard_type_mainSalePrice);
                     break;
-                case _enParca_Urun.x007_Fiyat_Satis_Minimum:
+                case _enParca_Urun.m08_Fiyat_Satis_Minimum:
                     IsDecimalProperty = true;
                     Caption = klYazi.ToYazi(enYazilar.price_skuCard_type_minimumSalePrice);
                     break;
-                case _enParca_Urun.x008_Fiyat_Alis_Temel:
+                case _enParca_Urun.m07_Fiyat_Alis_Ana:
                     IsDecimalProperty = true;
                     Caption = klYazi.ToYazi(enYazilar.price_skuCard_type_mainPurchasePrice);
                     break;
-                case _enParca_Urun.x009_OzelKod1:
+                case _enParca_Urun.m11_OzelKod_1:
                     Caption = klYazi.ToYazi(enYazilar.UI_Frm_Urun_OzelKod1);
                     break;
-                case _enParca_Urun.x010_OzelKod2:
+                case _enParca_Urun.m12_OzelKod_2:
                     Caption = klYazi.ToYazi(enYazilar.UI_Frm_Urun_OzelKod2);
                     break;
-                case _enParca_Urun.x011_OzelKod3:
+                case _enParca_Urun.m13_OzelKod_3:
                     Caption = klYazi.ToYazi(enYazilar.UI_Frm_Urun_OzelKod3);
                     break;
-                case _enParca_Urun.x012_OzelKod4:
+                case _enParca_Urun.m14_OzelKod_4:
                     Caption = klYazi.ToYazi(enYazilar.UI_Frm_Urun_OzelKod4);
                     break;
-                case _enParca_Urun.x013_OzelKod5:
+                case _enParca_Urun.m15_OzelKod_5:
                     Caption = klYazi.ToYazi(enYazilar.UI_Frm_Urun_OzelKod5);
                     break;
-                case _enParca_Urun.x014_Barkod1:
+                case _enParca_Urun.m20_Barkod_Bir:
                     Caption = klYazi.ToYazi(enYazilar.UI_Frm_Urun_1njiBarkod);
                     break;
-                case _enParca_Urun.x015_Barkodlar:
+                case _enParca_Urun.m21_Barkod_Hepsi:
                     Caption = klYazi.ToYazi(enYazilar.UI_Frm_Urun_barkodlarinHepsi);
                     break;
                 case _enParca_Urun.m99_StaticField:
@@ -161,44 +161,44 @@ namespace Is3.Desc
         {
             switch (hangiParcanin)
             {
-                case _enParca_Urun.x001_TertipNomeri:
+                case _enParca_Urun.m01_ToparSiraNo:
                     return obje.toparFakturaSiraNo;
-                case _enParca_Urun.x002_CodeTxt:
+                case _enParca_Urun.m02_KoduTxt:
                     return obje.KoduTxt.SafeString();
-                case _enParca_Urun.x003_Adi:
+                case _enParca_Urun.m03_Adi:
                     return obje.Adi.SafeString();
-                case _enParca_Urun.x004_OlcuBirimi:
+                case _enParca_Urun.m04_OlcAna:
                     // The unit is shown by its cached name, not by its raw value.
-                    return Kesh.Get._name(obje.OlcuBirimi);
-                case _enParca_Urun.x005_Fiyat:
-                case _enParca_Urun.x006_Fiyat_Satis_Temel:
+                    return Kesh.Get._name<Olcu_Birimi>(obje.OlcuBirimi);
+                case _enParca_Urun.m05_Fiyat_Satis_Ana:
+                case _enParca_Urun.m06_Fiyat_Satis_Ek1:
                     return obje.temelSatisFiyati;
-                case _enParca_Urun.x007_Fiyat_Satis_Minimum:
+                case _enParca_Urun.m08_Fiyat_Satis_Minimum:
                     return obje.minimumSatisFiyati;
-                case _enParca_Urun.x008_Fiyat_Alis_Temel:
+                case _enParca_Urun.m07_Fiyat_Alis_Ana:
                     return obje.temelAlisFiyati;
-                case _enParca_Urun.x009_OzelKod1:
+                case _enParca_Urun.m11_OzelKod_1:
                     // Special codes are numbered from 1 to 5.
                     return obje.slujFn_verOz(1);
-                case _enParca_Urun.x010_OzelKod2:
+                case _enParca_Urun.m12_OzelKod_2:
                     return obje.slujFn_verOz(2);
-                case _enParca_Urun.x011_OzelKod3:
+                case _enParca_Urun.m13_OzelKod_3:
                     return obje.slujFn_verOz(3);
-                case _enParca_Urun.x012_OzelKod4:
+                case _enParca_Urun.m14_OzelKod_4:
                     return obje.slujFn_verOz(4);
-                case _enParca_Urun.x013_OzelKod5:
+                case _enParca_Urun.m15_OzelKod_5:
                     return obje.slujFn_verOz(5);
-                case _enParca_Urun.x014_Barkod1:
+                case _enParca_Urun.m20_Barkod_Bir:
                     // Passes index 1 to tryGetAt. Whether that is the first or second barcode
                     // depends on tryGetAt.
                     return obje.lst_Barkodlar.tryGetAt(1);
-                case _enParca_Urun.x015_Barkodlar:
+                case _enParca_Urun.m21_Barkod_Hepsi:
                     // All barcodes joined by semicolons; with no barcodes this gives an empty
                     // string.
                     return string.Join(Obnero.Ortak.OrtElz.SEMICOLON, obje.lst_Barkodlar);
 
                 // External fields have no value on the product object, so asking for one throws.
-                case _enParca_Urun.x000_StaticField:
+                case _enParca_Urun.m99_StaticField:
                 case _enParca_Urun.m99_StaticField:
                 default:
                     throw new Exception(klYazi.Anx_CLN(hangiParcanin.ToString()) + klYazi.ToYazi(enYazilar.other_urunParcasi_innerHata_buParcaTaninamadi));

@@ -36,16 +36,16 @@ namespace Is3.Desc
             // should fall back themselves.
             switch (statusBu)
             {
-                case enObjeStatusu.Live:
+                case enObjeStatusu.Aktif:
                     FonRengi = "#00FF7F";
                     break;
                 case enObjeStatusu.Deleted:
                     FonRengi = "#D3D3D3";
                     break;
-                case enObjeStatusu.Closed:
+                case enObjeStatusu.InAktif_Temporarily:
                     FonRengi = "#FFFF00";
                     break;
-                case enObjeStatusu.Invalid:
+                case enObjeStatusu.Yanlis:
                     FonRengi = "#FF0000";
                     break;
             }
