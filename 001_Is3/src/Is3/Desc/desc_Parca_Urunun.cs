@@ -45,7 +45,7 @@ namespace Is3.Desc
             {
                 // Static fields are marked external, so they are left out of the internal list and
                 // have no value in getDeger_Object.
-                case _enParca_Urun.m99_StaticField:
+                case _enParca_Urun.m00_SiraNo_OzelParca:
                     IsExternalProperty = true;
                     Caption = klYazi.ToYazi(enYazilar.common_sequenceNumber_generally);
                     break;
@@ -198,7 +198,7 @@ namespace Is3.Desc
                     return string.Join(Obnero.Ortak.OrtElz.SEMICOLON, obje.lst_Barkodlar);
 
                 // External fields have no value on the product object, so asking for one throws.
-                case _enParca_Urun.m99_StaticField:
+                case _enParca_Urun.m00_SiraNo_OzelParca:
                 case _enParca_Urun.m99_StaticField:
                 default:
                     throw new Exception(klYazi.Anx_CLN(hangiParcanin.ToString()) + klYazi.ToYazi(enYazilar.other_urunParcasi_innerHata_buParcaTaninamadi));

@@ -30,8 +30,8 @@ public class _bilgiLisans
     {
         bu.USB_UniqueSerial = bu.USB_UniqueSerial.SafeString();
         bu.GENERATED_SERIAL = bu.GENERATED_SERIAL.SafeString();
-        if (bu.USB_UniqueSerial == OrtElz.BOSH) return _IslemSonucu.fnCiktiHata(enYazilar.anahtar_uniqueSerialIsEmpty);
-        if (bu.GENERATED_SERIAL == OrtElz.BOSH) return _IslemSonucu.fnCiktiHata(enYazilar.anahtar_generatedSerialIsEmpty);
+        if (bu.USB_UniqueSerial == OrtElz.BOSH) return _IslemSonucu.fnCiktiHata(enYazilar.licensekey_error_uniqueSerialOfFileIsEmpty);
+        if (bu.GENERATED_SERIAL == OrtElz.BOSH) return _IslemSonucu.fnCiktiHata(enYazilar.licensekey_error_generatedSerialOfFileIsEmpty);
         return _IslemSonucu.verOlumluCevap();
     }
 }

@@ -148,10 +148,10 @@ namespace Is3.Tipler
             {
                 return new List<IdToString<long>>
                 {
-                    new IdToString<long>(   YrdStrFormat.Degeri(enTip_PoleDisplay._NoneExisist), klYazi.ToYazi(enYazilar.posDeviceType_noneExists,false) ),
-                    new IdToString<long>(   YrdStrFormat.Degeri(enTip_PoleDisplay.GsanLed8singleLine), klYazi.ToYazi(enYazilar.poleDisplayType_gsanLed8singleLine ,false) ),
-                    new IdToString<long>(   YrdStrFormat.Degeri(enTip_PoleDisplay.GenericText2lines), klYazi.ToYazi(enYazilar.poleDisplayType_genericText2lines ,false) ),
-                    new IdToString<long>(   YrdStrFormat.Degeri(enTip_PoleDisplay.ShowInIndependentWindow), klYazi.ToYazi(enYazilar.poleDisplayType_showInIndependentWindow ,false) ),
+                    new IdToString<long>(   YrdStrFormat.Degeri(enTip_PoleDisplay.NoneExists), klYazi.ToYazi(enYazilar.posDeviceType_noneExists,false) ),
+                    new IdToString<long>(   YrdStrFormat.Degeri(enTip_PoleDisplay.GSanLed8NsingleLine), klYazi.ToYazi(enYazilar.poleDisplayType_gsanLed8singleLine ,false) ),
+                    new IdToString<long>(   YrdStrFormat.Degeri(enTip_PoleDisplay.GenericText2Lines), klYazi.ToYazi(enYazilar.poleDisplayType_genericText2lines ,false) ),
+                    new IdToString<long>(   YrdStrFormat.Degeri(enTip_PoleDisplay.Screen), klYazi.ToYazi(enYazilar.poleDisplayType_showInIndependentWindow ,false) ),
                 };
             }
         }
@@ -161,8 +161,8 @@ namespace Is3.Tipler
             {
                 return new List<IdToString<long>>
                 {
-                    new IdToString<long>(   YrdStrFormat.Degeri(enTip_CashDrawer._NoneExists), klYazi.ToYazi(enYazilar.posDeviceType_noneExists,false) ),
-                    new IdToString<long>(   YrdStrFormat.Degeri(enTip_CashDrawer.ConnectedToReceiptPrinter), klYazi.ToYazi(enYazilar.cashDrawer_type_connectedToReceiptPrinter, false) ),
+                    new IdToString<long>(   YrdStrFormat.Degeri(enTip_CashDrawer.NoneExists), klYazi.ToYazi(enYazilar.posDeviceType_noneExists,false) ),
+                    new IdToString<long>(   YrdStrFormat.Degeri(enTip_CashDrawer.ConnectedThroughReceiptPrinter), klYazi.ToYazi(enYazilar.cashDrawer_type_connectedToReceiptPrinter, false) ),
                     new IdToString<long>(   YrdStrFormat.Degeri(enTip_CashDrawer.OtherProgramOpensIt), klYazi.ToYazi(enYazilar.cashDrawer_type_otherProgramOpensIt ,false) ),
                 };
             }
@@ -182,7 +182,7 @@ namespace Is3.Tipler
             {
                 return new List<IdToString<long>>
                 {
-                    new IdToString<long>(   YrdStrFormat.Degeri(enTip_ReceiptPrinter.None), klYazi.ToYazi(enYazilar.receiptPrinterType_none,false) ),
+                    new IdToString<long>(   YrdStrFormat.Degeri(enTip_ReceiptPrinter.NoneExists), klYazi.ToYazi(enYazilar.receiptPrinterType_none,false) ),
                     new IdToString<long>(   YrdStrFormat.Degeri(enTip_ReceiptPrinter.GenericText), klYazi.ToYazi(enYazilar.receiptPrinterType_genericText, false) ),
                     new IdToString<long>(   YrdStrFormat.Degeri(enTip_ReceiptPrinter.Network), klYazi.ToYazi(enYazilar.receiptPrinterType_Network ,false) ),
                 };

@@ -25,7 +25,7 @@ namespace Obnero.Ortak
                 serializerJSON = new SerializerJSON();
             }
         }
-        public static string Serialize(object input, bool formatOutput = true)
+        public static string Serialize(this object input, bool formatOutput = true)
         {
             return serializerJSON.Serialize(input, formatOutput);
         }
@@ -56,7 +56,7 @@ namespace Obnero.Ortak
         /// Never throws on bad input; unless fBasarisizIseNullReturn is true, a failure gives a new
         /// T from its parameterless constructor, so T needs one.
         /// </summary>
-        public static T Deserialize<T>(string input, bool fBasarisizIseNullReturn = false)
+        public static T Deserialize<T>(this string input, bool fBasarisizIseNullReturn = false)
                 where T : class
         {
             T output = null;

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System;
 using System.Threading.Tasks;
 using Is3;
@@ -88,4 +89,10 @@ public static partial class Uzantilar
     public static string FormatlaSaati(this DateTime tarih, bool saniyeIle = true) => UzantilarOrtak.FormatlaSaati(tarih, saniyeIle);
     public static string ParayiTmParayaCevir(this decimal miktar, string idDefter = null) => UzantilarOrtak.ParayiTmParayaCevir(miktar, idDefter);
     public static string toHttpId(this string id) => UzantilarOrtak.toHttpId(id);
+    public static bool trueIfNull(this bool? girdi) => UtilsTorrizo.ExtensionsTorrizo.trueIfNull(girdi);
+    public static string fnMD5hash(this string girdi) => UtilsTorrizo.ExtensionsTorrizo.fnMD5hash(girdi);
+    public static string EkleBunaBoshDegilse(this string buna, string bunu, string onEk = null) => UtilsTorrizo.ExtensionsTorrizo.EkleBunaBoshDegilse(buna, bunu, onEk);
+    public static bool isBoshOrMinus(this object girdi) => UtilsTorrizo.ExtensionsTorrizo.isBoshOrMinus(girdi);
+    public static List<string> fnTokenizeSearchText(this string searchText) => UtilsTorrizo.ExtensionsTorrizo.fnTokenizeSearchText(searchText);
+    public static void DoForEach<T>(this IEnumerable<T> obsColl, Action<T> aksiyon) => UtilsTorrizo.ExtensionsTorrizo.DoForEach(obsColl, aksiyon);
 }
