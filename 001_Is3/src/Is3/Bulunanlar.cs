@@ -133,7 +133,7 @@ namespace Is3
 						YerliDb.DoDatabaseJob((ses) =>
 						{
 							var lst_fat_idler = Helper_Sqlite.Query_Aramalar_Idler_Fat(Aramalar.fnSrg_search_tx_fatura(tmp), "Id");
-							netije = lst_fat_idler.ExecuteQuery<IdToString<long>>().Select((bir) => bir.Yazi).ToList();
+							netije = lst_fat_idler.ExecuteQuery<UtilsTorrizo.IdToString<long>>().Select((bir) => bir.Yazi).ToList();
 						});
 					}
 					else if (pTipi == typeof(AraPar_Kasa))
@@ -142,7 +142,7 @@ namespace Is3
 						YerliDb.DoDatabaseJob((ses) =>
 						{
 							var lst_kasa_idler = Helper_Sqlite.Query_Aramalar_Idler_Kasa(Aramalar.fnSrg_search_tx_kasa(tmp), "Id");
-							netije = lst_kasa_idler.ExecuteQuery<IdToString<long>>().Select((bir) => bir.Yazi).ToList();
+							netije = lst_kasa_idler.ExecuteQuery<UtilsTorrizo.IdToString<long>>().Select((bir) => bir.Yazi).ToList();
 						});
 					}
 					else if (pTipi == typeof(AraPar_GaralamaFaktura))
@@ -151,7 +151,7 @@ namespace Is3
 						{
 							// Garalama and Waka return the IdInCouchdb column rather than Id.
 							var lst_idler = Helper_Sqlite.Query_Aramalar_Idler_GaralamaFaktura(Aramalar.fnSrg_searchGaralama(_par as AraPar_GaralamaFaktura), "IdInCouchdb");
-							netije = lst_idler.ExecuteQuery<IdToString<long>>().Select((bir) => bir.Yazi).ToList();
+							netije = lst_idler.ExecuteQuery<UtilsTorrizo.IdToString<long>>().Select((bir) => bir.Yazi).ToList();
 						});
 					}
 					else if (pTipi == typeof(AraPar_KAgent))
@@ -191,7 +191,7 @@ namespace Is3
 						// Unlike the other local queries, this one runs outside
 						// YerliDb.DoDatabaseJob.
 						var co = Helper_Sqlite.Query_Aramalar_Idler_Waka(Aramalar.fnSrg_searchEventWaka(_par as AraPar_Waka), "IdInCouchDb");
-						netije = co.ExecuteQuery<IdToString<long>>().Select((bir) => bir.Yazi).ToList();
+						netije = co.ExecuteQuery<UtilsTorrizo.IdToString<long>>().Select((bir) => bir.Yazi).ToList();
 					}
 
 					return (netije);

@@ -19,6 +19,7 @@ using Is3.Behaviors;
 using Is3.Converters;
 using static Is3.Islemler.HataBelirsiz;
 using Is3.Tipler;
+using cyrivio;
 
 
 
