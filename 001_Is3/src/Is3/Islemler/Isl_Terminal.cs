@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Obnero.Ortak;
 using Is3.POS;
-using Evletec.POS;
 using Is3.Islemler;
 
 namespace Is3.Islemler

@@ -6,7 +6,6 @@ using Is3.EkObjeler;
 using Is3.Dil;
 using Is3.VMler;
 using Obnero.Ortak;
-using CsvHelper.Configuration.Attributes;
 using YAXLib;
 using SQLite;
 using System.Linq.Expressions;
