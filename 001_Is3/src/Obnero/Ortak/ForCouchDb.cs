@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Is3;
+using UtilsTorrizo;
 
 namespace Obnero.Ortak
 {

@@ -1,0 +1,87 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using Newtonsoft.Json.Linq;
+using UtilsTorrizo;
+
+namespace Obnero.Ortak;
+
+/// <summary>List, text and number helpers the business parts call; the logic is the one of UtilsTorrizo.ExtensionsTorrizo.</summary>
+public static partial class UzantilarOrtak
+{
+    public static void fnAddHint(List<string> hints, string hint) => ExtensionsTorrizo.fnAddHint(hints, hint);
+    public static bool fnHasHint(List<string> bunda, string hint) => ExtensionsTorrizo.fnHasHint(bunda, hint);
+    public static Dictionary<TKey, TValue> AyirVarsa<TKey, TValue>(Dictionary<TKey, TValue> bundan, TKey anahtar) => ExtensionsTorrizo.AyirVarsa(bundan, anahtar);
+    public static List<T> AyirVarsa<T>(List<T> bunda, T bunu) => ExtensionsTorrizo.AyirVarsa(bunda, bunu);
+    public static void fnAddList<T>(ObservableCollection<T> bu, List<T> liste) => ExtensionsTorrizo.fnAddList(bu, liste);
+    public static void fnAddList<T>(ObservableCollection<T> bu, ObservableCollection<T> liste) => ExtensionsTorrizo.fnAddList(bu, liste);
+    public static TValue fnGetValMandatory<TKey, TValue>(Dictionary<TKey, TValue> dicBu, TKey anahtar) where TValue : class, new() => ExtensionsTorrizo.fnGetValMandatory(dicBu, anahtar);
+    public static List<string> _fnMakeUniqueAndSort(IEnumerable<string> bunu, bool doRemoveEmptyStrings = true, bool isListeBashindaBoshlukOlsun = false) => ExtensionsTorrizo._fnMakeUniqueAndSort(bunu, doRemoveEmptyStrings, isListeBashindaBoshlukOlsun);
+    public static string fnRemoveFrom_End(string girdi, string bunu) => ExtensionsTorrizo.fnRemoveFrom_End(girdi, bunu);
+    public static string fnRemoveFrom_Beginning(string girdi, string bunu) => ExtensionsTorrizo.fnRemoveFrom_Beginning(girdi, bunu);
+    public static string ilkBuncaKarakter(string girdi, int uzunluk = 15, bool addTrailing3nokta = false) => ExtensionsTorrizo.ilkBuncaKarakter(girdi, uzunluk, addTrailing3nokta);
+
+    /// <summary>The amount rounded to that many decimals (half away from zero, as amounts are shown).</summary>
+    public static decimal Rndp(decimal bunu, int decimalPlaces = 2) => Math.Round(bunu, decimalPlaces, MidpointRounding.AwayFromZero);
+
+    /// <summary>The whole number as a decimal, for comparing amounts with literals (0.M(), 1.M()).</summary>
+    public static decimal M(int bunu) => bunu;
+
+    /// <summary>
+    /// Whether bunda equals aranan, ignoring case and diacritics; an empty search text matches
+    /// everything (a filter that was not filled in).
+    /// </summary>
+    public static bool VarmiIcinde_Esitmi(string bunda, string aranan)
+    {
+        var ara = aranan.fnToInvariantSinDiacritics();
+        if (ara == string.Empty) return true;
+        return bunda.fnToInvariantSinDiacritics() == ara;
+    }
+
+    /// <summary>A local (not replicated) document of the database: "_local/...".</summary>
+    public static bool isLocalId(string id) => id.SafeString().StartsWith(ForCouchDb._Id_LocalDoc_Prefix, StringComparison.Ordinal);
+
+    /// <summary>A design document of the database: "_design/...".</summary>
+    public static bool isDesignId(string id) => id.SafeString().StartsWith(ForCouchDb._Id_DesignDoc_Prefix, StringComparison.Ordinal);
+}
+
+/// <summary>The JSON (Newtonsoft JObject) helpers of the stored documents.</summary>
+public static class Uzantilar_Json
+{
+    /// <summary>The text parsed as one JSON object; dates stay text, as they were stored.</summary>
+    public static JObject parse_to_JObject(string girdi)
+    {
+        using var okuyucu = new Newtonsoft.Json.JsonTextReader(new System.IO.StringReader(girdi.SafeString())) { DateParseHandling = Newtonsoft.Json.DateParseHandling.None };
+        return JObject.Load(okuyucu);
+    }
+
+    public static bool isVarField(JObject bunda, string fieldBu) => bunda != null && bunda.ContainsKey(fieldBu);
+    public static bool isYokField(JObject bunda, string fieldBu) => !isVarField(bunda, fieldBu);
+    public static bool isVarField_id(JObject bunda) => isVarField(bunda, ForCouchDb.FLD._id);
+    public static bool isVarField_rev(JObject bunda) => isVarField(bunda, ForCouchDb.FLD._rev);
+}
+
+public static partial class Uzantilar
+{
+    public static void fnAddHint(this List<string> hints, string hint) => UzantilarOrtak.fnAddHint(hints, hint);
+    public static bool fnHasHint(this List<string> bunda, string hint) => UzantilarOrtak.fnHasHint(bunda, hint);
+    public static Dictionary<TKey, TValue> AyirVarsa<TKey, TValue>(this Dictionary<TKey, TValue> bundan, TKey anahtar) => UzantilarOrtak.AyirVarsa(bundan, anahtar);
+    public static List<T> AyirVarsa<T>(this List<T> bunda, T bunu) => UzantilarOrtak.AyirVarsa(bunda, bunu);
+    public static void fnAddList<T>(this ObservableCollection<T> bu, List<T> liste) => UzantilarOrtak.fnAddList(bu, liste);
+    public static void fnAddList<T>(this ObservableCollection<T> bu, ObservableCollection<T> liste) => UzantilarOrtak.fnAddList(bu, liste);
+    public static TValue fnGetValMandatory<TKey, TValue>(this Dictionary<TKey, TValue> dicBu, TKey anahtar) where TValue : class, new() => UzantilarOrtak.fnGetValMandatory(dicBu, anahtar);
+    public static List<string> _fnMakeUniqueAndSort(this IEnumerable<string> bunu, bool doRemoveEmptyStrings = true, bool isListeBashindaBoshlukOlsun = false) => UzantilarOrtak._fnMakeUniqueAndSort(bunu, doRemoveEmptyStrings, isListeBashindaBoshlukOlsun);
+    public static string fnRemoveFrom_End(this string girdi, string bunu) => UzantilarOrtak.fnRemoveFrom_End(girdi, bunu);
+    public static string fnRemoveFrom_Beginning(this string girdi, string bunu) => UzantilarOrtak.fnRemoveFrom_Beginning(girdi, bunu);
+    public static string ilkBuncaKarakter(this string girdi, int uzunluk = 15, bool addTrailing3nokta = false) => UzantilarOrtak.ilkBuncaKarakter(girdi, uzunluk, addTrailing3nokta);
+    public static decimal Rndp(this decimal bunu, int decimalPlaces = 2) => UzantilarOrtak.Rndp(bunu, decimalPlaces);
+    public static decimal M(this int bunu) => UzantilarOrtak.M(bunu);
+    public static bool VarmiIcinde_Esitmi(this string bunda, string aranan) => UzantilarOrtak.VarmiIcinde_Esitmi(bunda, aranan);
+    public static bool isLocalId(this string id) => UzantilarOrtak.isLocalId(id);
+    public static bool isDesignId(this string id) => UzantilarOrtak.isDesignId(id);
+    public static JObject parse_to_JObject(this string girdi) => Uzantilar_Json.parse_to_JObject(girdi);
+    public static bool isVarField(this JObject bunda, string fieldBu) => Uzantilar_Json.isVarField(bunda, fieldBu);
+    public static bool isYokField(this JObject bunda, string fieldBu) => Uzantilar_Json.isYokField(bunda, fieldBu);
+    public static bool isVarField_id(this JObject bunda) => Uzantilar_Json.isVarField_id(bunda);
+    public static bool isVarField_rev(this JObject bunda) => Uzantilar_Json.isVarField_rev(bunda);
+}
