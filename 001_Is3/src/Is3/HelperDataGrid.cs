@@ -8,6 +8,7 @@ using Avalonia.Media;
 using Is3.Dil;
 using Is3.Filtre;
 using Is3.Islemler;
+using Is3.Tipler;
 using Is3.JenerikExcelExport;
 using Obnero;
 using Obnero.Ortak;

@@ -142,7 +142,7 @@ namespace Is3
                     {
                         // A type whose effect on the hesapDan side is sifirEtki is left out even
                         // when all four side checks pass.
-                        if (descKsa.sluj_Etkisi_HesapDAN != enEtkiTuru.sifirEtki)
+                        if (descKsa.sluj_Etkisi_HesapDAN != enEtki.NoChange)
                         {
                             oc_KasaIslemi_Tipleri_ToparUcin.Add(kom);
                         }

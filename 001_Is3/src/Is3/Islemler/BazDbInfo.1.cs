@@ -182,6 +182,10 @@ namespace Is3.Islemler
 
             public bool IsRuntimeCachedType { get; private set; }
             /// <summary>
+            /// A lock record (global or per customer).
+            /// </summary>
+            public bool Is_Swerka => RealType == typeof(Swerka_Gulp);
+            /// <summary>
             /// What an event of this type can be searched as.
             /// </summary>
             public List<neAraniyor> lstWakaNelerAranabilir { get; private set; } = new List<neAraniyor>();

@@ -81,7 +81,7 @@ public static class Helper_Crypt
     }
 
 
-    static public string DecryptString(string EncryptedText)
+    static public string DecryptString(this string EncryptedText)
     {
         byte[] EncryptedTextBytes = System.Convert.FromBase64String(EncryptedText);
         MemoryStream ms = new MemoryStream();

@@ -205,7 +205,7 @@ namespace Is3.Islemler
                 var color1 = OrtElz.OnZalsafenPlatform.ToPlatformColor(renk);
                 if (color1 is Color color)
                 {
-                    tb.Foreground = color.VerBrush();
+                    tb.Foreground = RenkCevirici.VerBrush(color);
                 }
             }
             return tb;
@@ -270,7 +270,7 @@ namespace Is3.Islemler
                 grid.Children.Add(viewBox);
             }
 
-            RenderTargetBitmap? rtb = ResimIsle.ver_BmpImg(grid, 300, 300);
+            Bitmap? rtb = ResimIsle.ver_BmpImg(grid, 300, 300);
             var stream = ResimIsle.ver_memStreamHalini(rtb);
             byte[]? allBytes = stream.ToArray();
             return allBytes;

@@ -204,7 +204,7 @@ namespace Is3.Islemler {
         /// </summary>
         private static string _fnGlobalUyariEkle(string mesaj, Action aksiyon)
         {
-            var sonuc = klYazi.Anx_CLN(UzantilarOrtak.FormatlaTarihi(DateTime.Now, isEkranGosterim:true)) + mesaj;
+            var sonuc = klYazi.Anx_CLN(UzantilarOrtak.FormatlaTarihi(DateTime.Now, saatIle:true)) + mesaj;
             lstGlobalUyarilar.Add(new Ikili<string, Action>(sonuc, aksiyon));
             HasGlobalUyari = true;
             return mesaj;

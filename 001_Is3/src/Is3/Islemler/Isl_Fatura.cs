@@ -382,7 +382,7 @@ namespace Is3.Islemler
                     YerliDb.DoDatabaseJob((dCon) =>
                     {
                         List<string> lstKodluKyDB = Obnero.Ortak.Helper_Sqlite.Query_ForFatKodlarTxt(dCon.Table<Fatura>().Where(fatBir => fatBir.sluj_fat_kodutxt_lowered.StartsWith(kycax))
-                            .OrderBy(fatBir => fatBir.sluj_fat_kodutxt_lowered)).ExecuteQuery<IdToString<long>>().Select(bir => bir.Yazi).ToList();
+                            .OrderBy(fatBir => fatBir.sluj_fat_kodutxt_lowered)).ExecuteQuery<UtilsTorrizo.IdToString<long>>().Select(bir => bir.Yazi).ToList();
 
 
                         // Codes this session has already added are merged with the database ones,

@@ -84,7 +84,7 @@ namespace Is3.Islemler
      {
       dicDurumsAfterHareket[id_kag] += tek.Miktari;
      }
-     else if (mustNasilEtkileniyor == enEtki.Subt)
+     else if (mustNasilEtkileniyor == enEtki.Subtract)
      {
       dicDurumsAfterHareket[id_kag] -= tek.Miktari;
      }
@@ -132,7 +132,7 @@ namespace Is3.Islemler
      {
       ekle = true;
      }
-     else if (mustNasilEtkileniyor == enEtki.Subt && durumAfterHareket < 0)
+     else if (mustNasilEtkileniyor == enEtki.Subtract && durumAfterHareket < 0)
      {
       ekle = true;
      }

@@ -202,7 +202,7 @@ namespace Is3.Islemler
         /// <summary>
         /// Orders ids by the sort rule of what they are.
         /// </summary>
-        public static List<string> _Sirala(IEnumerable<string> idler, neAraniyor neyin)
+        public static List<string> _Sirala(this IEnumerable<string> idler, neAraniyor neyin)
         {
             return BazDbInfo.verDescNeAraniyor(neyin).fn_sort_by_id(idler) ?? new List<string>();
         }

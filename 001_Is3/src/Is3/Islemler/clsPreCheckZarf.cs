@@ -798,11 +798,11 @@ namespace Is3.Islemler
 
             // The check runs only when the invoice type requires a customer and its effect is set
             // to check customer balance in this book.
-            if ((intDnsAlandaDurumKopXV.musteri == null) || (intDnsAlandaDurumKopXV.musteri.FieldGerekliligi != enTransLineBazinda_Gereklilikleri.ZORUNLU))
+            if ((intDnsAlandaDurumKopXV.musteri == null) || (intDnsAlandaDurumKopXV.musteri.FieldGerekliligi != enGrk.Hokmany))
             {
                 return _IslemSonucu.verOlumluCevap();
             }
-            if (intDnsAlandaDurumKopXV.musteri.NasilEtkileniyor != enTransLineBazinda_NasilEtkilenir.MusteriDurumunu_MUST_A_gore_ALAN_HESABI_KONTROL_ET)
+            if (intDnsAlandaDurumKopXV.musteri.NasilEtkileniyor != enEtki.Subtract)
             {
                 return _IslemSonucu.verOlumluCevap();
             }

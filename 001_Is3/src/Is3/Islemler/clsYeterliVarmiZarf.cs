@@ -1,3 +1,4 @@
+using Is3.Desc;
 using Obnero.Ortak;
 using System;
 using System.Collections.Generic;

@@ -31,7 +31,7 @@ namespace Obnero.Ortak
         /// Text of 5 characters or fewer is not parsed; girdi must not be null, because its Length
         /// is read first.
         /// </summary>
-        public static T DeSerialize<T>(string girdi, bool nullGeriVeriBasarisizIse = false)
+        public static T DeSerialize<T>(this string girdi, bool nullGeriVeriBasarisizIse = false)
             where T : class
         {
             T output = null;

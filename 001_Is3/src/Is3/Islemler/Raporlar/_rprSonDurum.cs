@@ -1513,13 +1513,13 @@ namespace Is3.Islemler.Raporlar
                         {
                             var fatla_mustu_uyanik = new Dictionary<Fatura, List<string>>();
                             var fatla_mustu_tutulmayan = new Dictionary<Fatura, List<string>>();
-                            var dic_fatla_uyanik_kasa = new Dictionary<string, List<IdToString<string>>>();
+                            var dic_fatla_uyanik_kasa = new Dictionary<string, List<UtilsTorrizo.IdToString<string>>>();
                             foreach (var tek in lst)
                             {
                                 string kasa_specialCode = tek.Grup;
                                 if (!dic_fatla_uyanik_kasa.ContainsKey(kasa_specialCode))
                                 {
-                                    dic_fatla_uyanik_kasa.Add(kasa_specialCode, new List<IdToString<string>>());
+                                    dic_fatla_uyanik_kasa.Add(kasa_specialCode, new List<UtilsTorrizo.IdToString<string>>());
                                 }
                                 dic_fatla_uyanik_kasa[kasa_specialCode].Add(tek);
 
