@@ -93,7 +93,7 @@ namespace Is3
             // An empty result raises an error message, and the export stops only when the halt
             // check says so.
             if (ana_srg.FirstOrDefault()== null) {
-                if (await UzantilarOrtak.isHaltProcessingNeeded<_IslemSonucu>(_IslemSonucu.fnCiktiHata(enYazilar.common_error_nothingToSaveToFile), true)) return;
+                if (await UzantilarOrtak.isHaltProcessingNeeded(_IslemSonucu.fnCiktiHata(enYazilar.common_error_nothingToSaveToFile), true)) return;
             }
 
             // Null means the save dialog was cancelled; this returns before the wait window opens.

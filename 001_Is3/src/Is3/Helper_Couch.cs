@@ -73,7 +73,7 @@ namespace Is3
                     return _IslemSonucu.fnCiktiHata(enYazilar.couchdb_versionFieldIsEmptyInTheServersReply);
 
                 couchDbServerInfo.OriginalInfo = jsonDoc;
-                return _IslemSonucu.verOlumluCevap().fnSetTag(tag: couchDbServerInfo);
+                return _IslemSonucu.verOlumluCevap().fnSetTag(couchDbServerInfo);
             }
             catch (Exception ehata)
             {

@@ -82,7 +82,7 @@ namespace Is3
                 // form.
                 hys.Custom = new Dictionary<string, string>()
                 {
-                    { "view", zalsafen_designDoc_name + "/" + zalsafen_designDoc_view }
+                    { "view", aish_designDoc_name + "/" + aish_designDoc_view }
                 };
             }
 

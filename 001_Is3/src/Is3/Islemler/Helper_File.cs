@@ -190,7 +190,7 @@ namespace Is3.Islemler
             return Helper_File.fnWriteAllText(System.IO.Path.Combine(Yollar.SutunInleriPapkasy, filename), lst.JsonSerialize());
         }
 
-        public static List<CustomColumnWidths.ColumnTek>? fnRead_ColumnWidths(string ofWhat)
+        public static List<CustomColumnWidths.ColumnTek>? fnRead_ColumnWidths(this string ofWhat)
         {
             string filename = "widths_" + ofWhat.fnSha256Hash() + ".json";
             var gazyr = System.IO.Path.Combine(Yollar.SutunInleriPapkasy, filename);

@@ -584,4 +584,15 @@ public static class Helper_Zip
         }
 
     }
+
+    /// <summary>
+    /// The text an entry of the archive holds (as Ekle_Arhiwe wrote it).
+    /// </summary>
+    public static string verZipArchiveEntryIcerigini(this System.IO.Compression.ZipArchiveEntry entry)
+    {
+        using (StreamReader reader = new StreamReader(entry.Open()))
+        {
+            return reader.ReadToEnd();
+        }
+    }
 }
