@@ -5,10 +5,10 @@ using Avalonia.Threading;
 using Is3.Islemler;
 using System;
 using Obnero.Ortak;
-using UtilsTorrizo;
 using Avalonia.Controls.Documents;
 
 namespace Evletec;
+using UtilsTorrizo;
 
 /// <summary>
 /// A TextBlock whose content is rebuilt as inlines from ActualText, with the terms from SearchText

@@ -11,9 +11,9 @@ using Is3.Converters;
 using Is3.Dil;
 using Is3.Islemler;
 using Obnero.Ortak;
-using UtilsTorrizo;
 
 namespace Is3;
+using UtilsTorrizo;
 
 public partial class _jenerikSelectFromPopup : UserControl
 {

@@ -11,10 +11,10 @@ using Is3.Converters;
 using System.Collections.ObjectModel;
 using System.Collections;
 using cyrivio;
-using UtilsTorrizo;
 
 namespace Is3
 {
+    using UtilsTorrizo;
     public partial class _wndSayla : MyDialogPresenter
     {
         /// <summary>

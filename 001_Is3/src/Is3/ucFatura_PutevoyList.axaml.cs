@@ -13,9 +13,9 @@ using Obnero.Ortak;
 using System;
 using RalleLio.WPF.Controls;
 using cyrivio;
-using UtilsTorrizo;
 
 namespace Is3;
+using UtilsTorrizo;
 
 public partial class ucFatura_PutevoyList : BaseUserControl
 {

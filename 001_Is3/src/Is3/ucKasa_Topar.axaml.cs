@@ -10,10 +10,10 @@ using Avalonia.VisualTree;
 using Avalonia.Input;
 using Obnero.Ortak;
 using Is3.VMler;
-using UtilsTorrizo;
 
 namespace Is3
 {
+    using UtilsTorrizo;
     public partial class ucKasa_Topar : UserControl
     {
         private bool _wasUcInitalized = false;

@@ -1,7 +1,6 @@
 using Is3.VMler;
 using Obnero;
 using Obnero.Ortak;
-using UtilsTorrizo;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,6 +8,7 @@ using System.Linq;
 
 namespace Obnero
 {
+    using UtilsTorrizo;
     /// <summary>
     /// View model for the internal licence key tool: picks a year and a period, then signs a dotted
     /// message with a key read from disk.

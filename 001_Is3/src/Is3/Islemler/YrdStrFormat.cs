@@ -1,9 +1,9 @@
 using Is3.Islemler;
 using Obnero.Ortak;
-using UtilsTorrizo;
 
 namespace Is3
 {
+    using UtilsTorrizo;
     /// <summary>
     /// Number, money and enum-value formatting used by cards, invoices and reports; the decimal
     /// helpers also serve as extension methods.

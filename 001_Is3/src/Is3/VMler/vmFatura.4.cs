@@ -18,11 +18,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
-using UtilsTorrizo;
 
 
 namespace Is3.VMler
 {
+    using UtilsTorrizo;
     /// <summary>
     /// To be used on local computers --
     /// to calculate menuItem things, and to do calculations when user makes changes in a invoice. 

@@ -46,7 +46,7 @@ public static partial class UzantilarOrtak
 }
 
 /// <summary>The JSON (Newtonsoft JObject) helpers of the stored documents.</summary>
-public static class Uzantilar_Json
+public static partial class Uzantilar_Json
 {
     /// <summary>The text parsed as one JSON object; dates stay text, as they were stored.</summary>
     public static JObject parse_to_JObject(string girdi)

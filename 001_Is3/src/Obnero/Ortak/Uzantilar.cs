@@ -12,7 +12,7 @@ namespace Obnero.Ortak;
 /// String and list extensions under the names this version calls them by; the logic is the one of
 /// UtilsTorrizo.ExtensionsTorrizo.
 /// </summary>
-public static class Uzantilar_String
+public static partial class Uzantilar_String
 {
     public static string SafeString(object girdi) => ExtensionsTorrizo.SafeString(girdi);
     public static bool isBosh(string girdi, bool doMakeSafeStringFirst = true) => ExtensionsTorrizo.isBosh(girdi, doMakeSafeStringFirst);

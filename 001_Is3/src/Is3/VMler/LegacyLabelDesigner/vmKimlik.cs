@@ -3,13 +3,13 @@ using velleza;
 using Is3.Desc;
 using Is3.Islemler;
 using Is3.Tipler;
-using UtilsTorrizo;
 using UtilsTorrizo.Serialization;
 using Obnero.Ortak;
 using Obnero.ExternalReporting;
 using AvaCommon;
 
 namespace Is3.VMler;
+using UtilsTorrizo;
 
 /// <summary>
 /// View model for a saved label template: project name, currency, price modifiers, the chosen
