@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using Newtonsoft.Json.Linq;
+using SQLite;
 using UtilsTorrizo;
 
 namespace Obnero.Ortak;
@@ -84,4 +85,37 @@ public static partial class Uzantilar
     public static bool isYokField(this JObject bunda, string fieldBu) => Uzantilar_Json.isYokField(bunda, fieldBu);
     public static bool isVarField_id(this JObject bunda) => Uzantilar_Json.isVarField_id(bunda);
     public static bool isVarField_rev(this JObject bunda) => Uzantilar_Json.isVarField_rev(bunda);
+}
+
+/// <summary>
+/// The queries the reports run with their own column list: the SQL the table query holds (its
+/// filters), with the given selection instead of "*".
+/// </summary>
+public static class Uzantilar_Sqlite
+{
+    static readonly Dictionary<Type, System.Reflection.MethodInfo> _generateCommands = new();
+
+    public static SQLiteCommand GenerateCommand<T>(this TableQuery<T> srg, string selectionList)
+    {
+        System.Reflection.MethodInfo mi;
+        lock (_generateCommands)
+        {
+            if (!_generateCommands.TryGetValue(typeof(T), out mi))
+                _generateCommands[typeof(T)] = mi = typeof(TableQuery<T>).GetMethod("GenerateCommand",
+                    System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, new[] { typeof(string) }, null);
+        }
+        return (SQLiteCommand)mi.Invoke(srg, new object[] { selectionList });
+    }
+
+    /// <summary>As GenerateCommand, grouped by the given columns (the group by goes before any order by / limit).</summary>
+    public static SQLiteCommand GenerateCommand_GroupBy<T>(this TableQuery<T> srg, string selectionList, string groupBy)
+    {
+        var cmd = srg.GenerateCommand(selectionList);
+        string sql = cmd.CommandText;
+        int yer = sql.IndexOf(" order by ", StringComparison.OrdinalIgnoreCase);
+        if (yer < 0) yer = sql.IndexOf(" limit ", StringComparison.OrdinalIgnoreCase);
+        string grp = " group by " + groupBy;
+        cmd.CommandText = yer < 0 ? sql + grp : sql.Insert(yer, grp);
+        return cmd;
+    }
 }
