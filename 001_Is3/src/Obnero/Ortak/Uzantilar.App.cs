@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System;
 using System.Threading.Tasks;
 using Is3;
@@ -68,7 +69,30 @@ public static partial class Uzantilar
         bool bGosterHataMesj = true, bool detaylarGosterilsin = false, bool inCaseUpdatesExists = false) => UzantilarOrtak.isHaltProcessingNeeded(netije, hideBeklePenceresiIfSuccess, bGosterHataMesj, detaylarGosterilsin, inCaseUpdatesExists);
     public static Task<bool> isHaltProcessingNeeded(this Task<_IslemSonucu> netije, bool hideBeklePenceresiIfSuccess = true) => UzantilarOrtak.isHaltProcessingNeeded(netije, hideBeklePenceresiIfSuccess);
     public static string FormatlaTarihi(this DateTime tarih, bool saatIle = false, bool triggerAutomaticDateAndTime = false) => UzantilarOrtak.FormatlaTarihi(tarih, saatIle, triggerAutomaticDateAndTime);
+    public static string FormatlaTarihi(this DateTimeOffset tarih, bool saatIle = false, bool triggerAutomaticDateAndTime = false) => UzantilarOrtak.FormatlaTarihi(tarih.LocalDateTime, saatIle, triggerAutomaticDateAndTime);
+    /// <summary>The day written out for reading: its number, month name, year and weekday.</summary>
+    public static string FormatlaTarihi_OkunakliGun(this DateTime tarih) => tarih.ToString("dd MMMM yyyy, dddd");
+    /// <summary>Makes the folder when it is missing; false when it can't be made.</summary>
+    public static bool fnCreateDirIfNotExistent(this string yol)
+    {
+        try
+        {
+            if (!System.IO.Directory.Exists(yol))
+                System.IO.Directory.CreateDirectory(yol);
+            return true;
+        }
+        catch (Exception)
+        {
+            return false;
+        }
+    }
     public static string FormatlaSaati(this DateTime tarih, bool saniyeIle = true) => UzantilarOrtak.FormatlaSaati(tarih, saniyeIle);
     public static string ParayiTmParayaCevir(this decimal miktar, string idDefter = null) => UzantilarOrtak.ParayiTmParayaCevir(miktar, idDefter);
     public static string toHttpId(this string id) => UzantilarOrtak.toHttpId(id);
+    public static bool trueIfNull(this bool? girdi) => UtilsTorrizo.ExtensionsTorrizo.trueIfNull(girdi);
+    public static string fnMD5hash(this string girdi) => UtilsTorrizo.ExtensionsTorrizo.fnMD5hash(girdi);
+    public static string EkleBunaBoshDegilse(this string buna, string bunu, string onEk = null) => UtilsTorrizo.ExtensionsTorrizo.EkleBunaBoshDegilse(buna, bunu, onEk);
+    public static bool isBoshOrMinus(this object girdi) => UtilsTorrizo.ExtensionsTorrizo.isBoshOrMinus(girdi);
+    public static List<string> fnTokenizeSearchText(this string searchText) => UtilsTorrizo.ExtensionsTorrizo.fnTokenizeSearchText(searchText);
+    public static void DoForEach<T>(this IEnumerable<T> obsColl, Action<T> aksiyon) => UtilsTorrizo.ExtensionsTorrizo.DoForEach(obsColl, aksiyon);
 }
