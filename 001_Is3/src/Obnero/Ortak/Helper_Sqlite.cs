@@ -555,7 +555,7 @@ namespace Obnero.Ortak
                     // The stored values are run through SafeString and deduplicated again after
                     // SQL DISTINCT. Values that differ only in ways SafeString removes collapse
                     // into one entry.
-                    netije = qwe1.Select(bir => Uzantilar_String.SafeString(bir.Yazi))._fnMakeUniqueAndSort(makeUnique: true);
+                    netije = qwe1.Select(bir => Uzantilar_String.SafeString(bir.Yazi))._fnMakeUniqueAndSort(true);
                 }
             });
             return netije;
@@ -600,7 +600,7 @@ namespace Obnero.Ortak
                 List<IdToString<string>> qwe1 = dCon.CreateCommand(preQuery).ExecuteQuery<IdToString<string>>();
                 if (qwe1.isVarElemanBunda())
                 {
-                    netije = qwe1.Select(bir => Uzantilar_String.SafeString(bir.Yazi))._fnMakeUniqueAndSort(makeUnique: true);
+                    netije = qwe1.Select(bir => Uzantilar_String.SafeString(bir.Yazi))._fnMakeUniqueAndSort(true);
                 }
             });
             return netije;
@@ -1116,6 +1116,9 @@ namespace Obnero.Ortak
             }
             while (lst.isYokElemanBunda() == false && lst.Count >= OrtElz.Take1_000);
         }
+
+        /// <summary>The same paging, called on the connection the query belongs to.</summary>
+        public static void _fnDoRunOnQuery_list<T>(this SQLiteConnection dCon, TableQuery<T> gelen_srg, Action<List<T>> runThis) => gelen_srg._fnDoRunOnQuery_list(runThis);
 
         public static void _fnDoRunOnQuery_single<T>(this TableQuery<T> gelen_srg, Action<T> runThis)
         {
