@@ -224,6 +224,10 @@ public static partial class OrtElz
         /// <summary>The password the local server and its clients share unless one is set.</summary>
         public static string yerliServerPasswordStandard { get; } = "YERLISERVER_PASSWORD_PLACEHOLDER";
 
+        /// <summary>Set by a host that can track the device's location (a session with GPS attached to visits starts/stops it); none on the desktop.</summary>
+        public static Action DoStart_GpsLocationTracking { get; set; }
+        public static Action DoStop_GpsLocationTracking { get; set; }
+
         /// <summary>The date format the licence tracking record signs its last-seen date with.</summary>
         public static string TarihFormatiForTakibatForKisaLinans { get; } = "yyyy-MM-ddTHH:mm:ssZ";
         /// <summary>The soft hyphen that ends a product's parts in its search name: invisible, a place to break.</summary>

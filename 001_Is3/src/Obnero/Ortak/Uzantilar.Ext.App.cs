@@ -17,6 +17,12 @@ public static partial class Uzantilar_String
         => miktarAnaWalyuta.fromDovuzAna(Kesh.walyuta_baska.verConversionRate(OrtElz.IdSluj.Walyuta, Isl_Hesap.ver_id_defterWalyutasinin(idDefter)));
 }
 
+public static partial class OrtElz
+{
+    /// <summary>A failed result goes to the list of unexpected errors the user is shown.</summary>
+    public static void fnOutputToHataBelirsiz(_IslemSonucu netije) => HataBelirsiz.fnMesajEkle(netije);
+}
+
 public static partial class UzantilarOrtak
 {
     /// <summary>
