@@ -1,8 +1,10 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using Newtonsoft.Json.Linq;
 using SQLite;
+using System.Text;
 using UtilsTorrizo;
 
 namespace Obnero.Ortak;
@@ -21,6 +23,11 @@ public static partial class UzantilarOrtak
     public static string fnRemoveFrom_End(string girdi, string bunu) => ExtensionsTorrizo.fnRemoveFrom_End(girdi, bunu);
     public static string fnRemoveFrom_Beginning(string girdi, string bunu) => ExtensionsTorrizo.fnRemoveFrom_Beginning(girdi, bunu);
     public static string ilkBuncaKarakter(string girdi, int uzunluk = 15, bool addTrailing3nokta = false) => ExtensionsTorrizo.ilkBuncaKarakter(girdi, uzunluk, addTrailing3nokta);
+    public static StringBuilder EkleYazi(StringBuilder buna, object yazi) => ExtensionsTorrizo.EkleYazi(buna, yazi);
+    public static StringBuilder BoshSatirEkle(StringBuilder buna) => ExtensionsTorrizo.BoshSatirEkle(buna);
+    public static string PadBoth(string str, int length) => ExtensionsTorrizo.PadBoth(str, length);
+    public static HashSet<T> fnGetNotIn<T>(IEnumerable<T> kaynak, IEnumerable<T> toCompare) => ExtensionsTorrizo.fnGetNotIn(kaynak, toCompare);
+    public static bool hasNoElements(ICollection bunda) => ExtensionsTorrizo.hasNoElements(bunda);
 
     /// <summary>The amount rounded to that many decimals (half away from zero, as amounts are shown).</summary>
     public static decimal Rndp(decimal bunu, int decimalPlaces = 2) => Math.Round(bunu, decimalPlaces, MidpointRounding.AwayFromZero);
@@ -75,6 +82,13 @@ public static partial class Uzantilar
     public static string fnRemoveFrom_End(this string girdi, string bunu) => UzantilarOrtak.fnRemoveFrom_End(girdi, bunu);
     public static string fnRemoveFrom_Beginning(this string girdi, string bunu) => UzantilarOrtak.fnRemoveFrom_Beginning(girdi, bunu);
     public static string ilkBuncaKarakter(this string girdi, int uzunluk = 15, bool addTrailing3nokta = false) => UzantilarOrtak.ilkBuncaKarakter(girdi, uzunluk, addTrailing3nokta);
+    public static StringBuilder EkleYazi(this StringBuilder buna, object yazi) => UzantilarOrtak.EkleYazi(buna, yazi);
+    public static StringBuilder BoshSatirEkle(this StringBuilder buna) => UzantilarOrtak.BoshSatirEkle(buna);
+    public static string PadBoth(this string str, int length) => UzantilarOrtak.PadBoth(str, length);
+    public static HashSet<T> fnGetNotIn<T>(this IEnumerable<T> kaynak, IEnumerable<T> toCompare) => UzantilarOrtak.fnGetNotIn(kaynak, toCompare);
+    public static bool hasNoElements(this ICollection bunda) => UzantilarOrtak.hasNoElements(bunda);
+    public static bool DoIfTrue(this bool buDeger, Action aksiyon) => OrtElz.DoIfTrue(buDeger, aksiyon);
+    public static bool DoIfFalse(this bool buDeger, Action aksiyon) => OrtElz.DoIfFalse(buDeger, aksiyon);
     public static decimal Rndp(this decimal bunu, int decimalPlaces = 2) => UzantilarOrtak.Rndp(bunu, decimalPlaces);
     public static decimal M(this int bunu) => UzantilarOrtak.M(bunu);
     public static bool VarmiIcinde_Esitmi(this string bunda, string aranan) => UzantilarOrtak.VarmiIcinde_Esitmi(bunda, aranan);
