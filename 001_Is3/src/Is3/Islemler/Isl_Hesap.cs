@@ -20,7 +20,7 @@ namespace Is3.Islemler
 			// The grand total is stored under CouchNoId, so it overwrites any bucket for unknown
 			// accounts already held under that key.
 			if (doToplaFarkliWalyutalary)
-			{ decimal _top = default; foreach (var item in di_olan) { var id_w = item.Key; var id_dovuz = di_cevrimler[id_w]; var degis = toDovuzAna(item.Value, id_dovuz); _top += degis; }; Uzantilar_String.YoksaEkle(di_olan, OrtElz.CouchNoId, decimal.Zero); di_olan[OrtElz.CouchNoId] = _top; }
+			{ decimal _top = default; foreach (var item in di_olan) { var id_w = item.Key; var id_dovuz = di_cevrimler[id_w]; var degis = Uzantilar_String.toDovuzAna(item.Value, id_dovuz); _top += degis; }; Uzantilar_String.YoksaEkle(di_olan, OrtElz.CouchNoId, decimal.Zero); di_olan[OrtElz.CouchNoId] = _top; }
 			return di_olan;
 		}
 
@@ -29,16 +29,6 @@ namespace Is3.Islemler
 		/// </summary>
 		/// <param name="defter_id"></param>
 		/// <returns></returns>
-		/// <summary>
-		/// An amount in the currency of a book, in the main currency.
-		/// </summary>
-		public static decimal toDovuzAna(this decimal miktar, string idDefter) => UzantilarOrtak.toDovuzAna(miktar, Kesh.walyuta_baska.verConversionRateToAnaDovuz(idDefter));
-
-		/// <summary>
-		/// An amount in the main currency, in the currency of a book.
-		/// </summary>
-		public static decimal fromDovuzAna(this decimal miktar, string idDefter) => Uzantilar_Biznes.fromDovuzAna(miktar, Kesh.walyuta_baska.verConversionRateToAnaDovuz(idDefter));
-
 		public static string ver_id_defterWalyutasinin(this string defter_id)
 		{ if (Kesh.Get.IsVar<Hesap>(defter_id)) { return Kesh.Get.Tek<Hesap>(defter_id).IdWalyuta; }; return OrtElz.CouchNoId; }
 		public static string ver_adini_defterWalyutasinin(this string defter_id, bool anaParaIfCouchNoId = false)
