@@ -43,7 +43,7 @@ namespace Is3
                 if (response.StatusCode == HttpStatusCode.Unauthorized)
                     return _IslemSonucu.fnCiktiHata(enYazilar.couchdb_couchdbRejectedThisUserAndPassword);
                 else if (response.StatusCode != HttpStatusCode.OK)
-                    return _IslemSonucu.fnCiktiHata(enYazilar.couchdb_errorWhileConnectingToTheServer.ToYazi() + Anx_NL(response.StatusCode.ToString()) + SafeString(response.ReasonPhrase));
+                    return _IslemSonucu.fnCiktiHata(enYazilar.couchdb_errorWhileConnectingToTheServer.ToYazi() + Dil.klYazi.Anx_NL(response.StatusCode.ToString()) + SafeString(response.ReasonPhrase));
                 string content = await response.Content.ReadAsStringAsync();
                 JObject jsonDoc = null;
                 try
@@ -104,11 +104,11 @@ namespace Is3
                     if (_resonse.StatusCode == HttpStatusCode.OK)
                         return _IslemSonucu.verOlumluCevap();
                     else
-                        return _IslemSonucu.fnCiktiHata(enYazilar.couchdb_couldNotConnectToTheServer.ToYazi() + OrtElz.NOKTA.Anx_SPC() + Anx_CLN(_resonse.StatusCode.ToString()) + SafeString(_resonse.ReasonPhrase));
+                        return _IslemSonucu.fnCiktiHata(enYazilar.couchdb_couldNotConnectToTheServer.ToYazi() + OrtElz.NOKTA.Anx_SPC() + Dil.klYazi.Anx_CLN(_resonse.StatusCode.ToString()) + SafeString(_resonse.ReasonPhrase));
                 }
 
                 else if (response.StatusCode != HttpStatusCode.OK)
-                    return _IslemSonucu.fnCiktiHata(enYazilar.couchdb_couldNotConnectToTheServer.ToYazi() + OrtElz.NOKTA.Anx_SPC() + Anx_CLN(response.StatusCode.ToString()) + SafeString(response.ReasonPhrase));
+                    return _IslemSonucu.fnCiktiHata(enYazilar.couchdb_couldNotConnectToTheServer.ToYazi() + OrtElz.NOKTA.Anx_SPC() + Dil.klYazi.Anx_CLN(response.StatusCode.ToString()) + SafeString(response.ReasonPhrase));
 
                 var _rTum = await getCouchServerInfo(buBag);
                 if (_rTum.IsFailure)
@@ -138,7 +138,7 @@ namespace Is3
                     if (response.StatusCode == HttpStatusCode.NotFound)
                         response.StatusCode = HttpStatusCode.OK;
                     else if (response.StatusCode != HttpStatusCode.OK)
-                        return _IslemSonucu.fnCiktiHata(Anx_CLN(response.ReasonPhrase) + response.StatusCode.ToString());
+                        return _IslemSonucu.fnCiktiHata(Dil.klYazi.Anx_CLN(response.ReasonPhrase) + response.StatusCode.ToString());
                     else
                         _gelenTxt = await response.Content.ReadAsStringAsync();
 

@@ -208,7 +208,7 @@ namespace Is3.Islemler.Raporlar
                 var qryCik = qryMalAkishi.Where(bir => Isl_Fatura.lstTipler_Cikan.Contains(bir.FaturaTipi));
                 // -> bu mesele şöyle, pre dön ürünlerini ayrıca piyasaya yeni/satilabilir/yenilebilir ürün olarak sunuyorum o virgülden sonrayımı almadan önce
                 //      önceASatilmis'ı dahil ederek, ancak tapawut hesabına yaramaz satilmismalzemeoncekidönemde kısmı
-                var qryCikPreDon = qryCik.Select(bir => bir);
+                var qryCikPreDon = qryCik;
 
                 if (!UzantilarOrtak.isMaxOrMinDateTime(bas_tarih)) {
                     #region ASatilmis
