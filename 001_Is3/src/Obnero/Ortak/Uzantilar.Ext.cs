@@ -5,6 +5,7 @@ using System.Collections.ObjectModel;
 using Newtonsoft.Json.Linq;
 using SQLite;
 using System.Text;
+using System.Linq;
 using UtilsTorrizo;
 
 namespace Obnero.Ortak;
@@ -67,6 +68,18 @@ public static partial class Uzantilar_Json
     public static bool isYokField(JObject bunda, string fieldBu) => !isVarField(bunda, fieldBu);
     public static bool isVarField_id(JObject bunda) => isVarField(bunda, ForCouchDb.FLD._id);
     public static bool isVarField_rev(JObject bunda) => isVarField(bunda, ForCouchDb.FLD._rev);
+
+    /// <summary>The fields of the document by name, as a copy: the document may be changed while it is gone through.</summary>
+    public static IDictionary<string, JToken> verAsDictionary(JObject bundan) => bundan.Properties().ToDictionary(bir => bir.Name, bir => bir.Value);
+
+    /// <summary>Takes the field out of the document when it has it; the same document is given back.</summary>
+    public static JObject AyirField(JObject bundan, string fieldBu)
+    {
+        bundan?.Remove(fieldBu);
+        return bundan;
+    }
+    public static JObject AyirField_rev(JObject bundan) => AyirField(bundan, ForCouchDb.FLD._rev);
+    public static JObject AyirField_revisions(JObject bundan) => AyirField(bundan, ForCouchDb.FLD._revisions);
 }
 
 public static partial class Uzantilar
@@ -88,6 +101,7 @@ public static partial class Uzantilar
     public static HashSet<T> fnGetNotIn<T>(this IEnumerable<T> kaynak, IEnumerable<T> toCompare) => UzantilarOrtak.fnGetNotIn(kaynak, toCompare);
     public static bool hasNoElements(this ICollection bunda) => UzantilarOrtak.hasNoElements(bunda);
     public static bool DoIfTrue(this bool buDeger, Action aksiyon) => OrtElz.DoIfTrue(buDeger, aksiyon);
+    public static IDictionary<string, JToken> verAsDictionary(this JObject bundan) => Uzantilar_Json.verAsDictionary(bundan);
     public static bool DoIfFalse(this bool buDeger, Action aksiyon) => OrtElz.DoIfFalse(buDeger, aksiyon);
     public static decimal Rndp(this decimal bunu, int decimalPlaces = 2) => UzantilarOrtak.Rndp(bunu, decimalPlaces);
     public static decimal M(this int bunu) => UzantilarOrtak.M(bunu);
@@ -99,6 +113,8 @@ public static partial class Uzantilar
     public static bool isYokField(this JObject bunda, string fieldBu) => Uzantilar_Json.isYokField(bunda, fieldBu);
     public static bool isVarField_id(this JObject bunda) => Uzantilar_Json.isVarField_id(bunda);
     public static bool isVarField_rev(this JObject bunda) => Uzantilar_Json.isVarField_rev(bunda);
+    public static JObject AyirField_rev(this JObject bundan) => Uzantilar_Json.AyirField_rev(bundan);
+    public static JObject AyirField_revisions(this JObject bundan) => Uzantilar_Json.AyirField_revisions(bundan);
 }
 
 /// <summary>
