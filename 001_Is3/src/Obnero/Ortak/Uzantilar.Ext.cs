@@ -30,6 +30,11 @@ public static partial class UzantilarOrtak
     public static HashSet<T> fnGetNotIn<T>(IEnumerable<T> kaynak, IEnumerable<T> toCompare) => ExtensionsTorrizo.fnGetNotIn(kaynak, toCompare);
     public static bool hasNoElements(ICollection bunda) => ExtensionsTorrizo.hasNoElements(bunda);
 
+    /// <summary>Whether the value is one of those given.</summary>
+    public static bool In<T>(T bu, params T[] bunlar) => bunlar != null && bunlar.Contains(bu);
+
+    public static bool _isBosh(string girdi) => Uzantilar_String.isBosh(girdi);
+
     /// <summary>The amount rounded to that many decimals (half away from zero, as amounts are shown).</summary>
     public static decimal Rndp(decimal bunu, int decimalPlaces = 2) => Math.Round(bunu, decimalPlaces, MidpointRounding.AwayFromZero);
 
@@ -101,6 +106,11 @@ public static partial class Uzantilar
     public static HashSet<T> fnGetNotIn<T>(this IEnumerable<T> kaynak, IEnumerable<T> toCompare) => UzantilarOrtak.fnGetNotIn(kaynak, toCompare);
     public static bool hasNoElements(this ICollection bunda) => UzantilarOrtak.hasNoElements(bunda);
     public static bool DoIfTrue(this bool buDeger, Action aksiyon) => OrtElz.DoIfTrue(buDeger, aksiyon);
+    public static bool In<T>(this T bu, params T[] bunlar) => UzantilarOrtak.In(bu, bunlar);
+    public static bool _isBosh(this string girdi) => UzantilarOrtak._isBosh(girdi);
+    public static string GetIdOzel(this Avalonia.Controls.DataGridColumn obj) => Is3.Filtre.AttachedOzellikler.GetIdOzel(obj);
+    public static bool GetAllowHideShow(this Avalonia.Controls.DataGridColumn obj) => Is3.Filtre.AttachedOzellikler.GetAllowHideShow(obj);
+    public static bool GetIgnoreColumnWidthSerialization(this Avalonia.Controls.DataGridColumn obj) => Is3.Filtre.AttachedOzellikler.GetIgnoreColumnWidthSerialization(obj);
     public static IDictionary<string, JToken> verAsDictionary(this JObject bundan) => Uzantilar_Json.verAsDictionary(bundan);
     public static bool DoIfFalse(this bool buDeger, Action aksiyon) => OrtElz.DoIfFalse(buDeger, aksiyon);
     public static decimal Rndp(this decimal bunu, int decimalPlaces = 2) => UzantilarOrtak.Rndp(bunu, decimalPlaces);
