@@ -65,6 +65,5 @@ public static partial class Uzantilar
     public static Task<bool> wasHaltProcessingSelected(this _IslemSonucu netije) => UzantilarOrtak.wasHaltProcessingSelected(netije);
     public static _Fatura_IslemSonucu toFaturaIslemSonucu(this _IslemSonucu netije) => UzantilarOrtak.toFaturaIslemSonucu(netije);
     public static _IslemSonucu fnVerFieldValue(this JObject bunda, string fieldBu) => Uzantilar_Json.fnVerFieldValue(bunda, fieldBu);
-    public static LorvoZo.I_DbServer getServerBu(this YerliAyar.UnifiedBag buBag) => LantafenServer.getServerBu(buBag);
     public static System.Tuple<System.DateTime, System.DateTime> TarihleriSirala(this System.DateTime bas, System.DateTime son, bool vsSaatDahilMi = false) => OrtElz.TarihleriSirala(bas, son, vsSaatDahilMi);
 }
