@@ -5,6 +5,7 @@ using System.Collections.ObjectModel;
 using Newtonsoft.Json.Linq;
 using SQLite;
 using System.Text;
+using System.Linq;
 using UtilsTorrizo;
 
 namespace Obnero.Ortak;
@@ -28,6 +29,11 @@ public static partial class UzantilarOrtak
     public static string PadBoth(string str, int length) => ExtensionsTorrizo.PadBoth(str, length);
     public static HashSet<T> fnGetNotIn<T>(IEnumerable<T> kaynak, IEnumerable<T> toCompare) => ExtensionsTorrizo.fnGetNotIn(kaynak, toCompare);
     public static bool hasNoElements(ICollection bunda) => ExtensionsTorrizo.hasNoElements(bunda);
+
+    /// <summary>Whether the value is one of those given.</summary>
+    public static bool In<T>(T bu, params T[] bunlar) => bunlar != null && bunlar.Contains(bu);
+
+    public static bool _isBosh(string girdi) => Uzantilar_String.isBosh(girdi);
 
     /// <summary>The amount rounded to that many decimals (half away from zero, as amounts are shown).</summary>
     public static decimal Rndp(decimal bunu, int decimalPlaces = 2) => Math.Round(bunu, decimalPlaces, MidpointRounding.AwayFromZero);
@@ -67,6 +73,18 @@ public static partial class Uzantilar_Json
     public static bool isYokField(JObject bunda, string fieldBu) => !isVarField(bunda, fieldBu);
     public static bool isVarField_id(JObject bunda) => isVarField(bunda, ForCouchDb.FLD._id);
     public static bool isVarField_rev(JObject bunda) => isVarField(bunda, ForCouchDb.FLD._rev);
+
+    /// <summary>The fields of the document by name, as a copy: the document may be changed while it is gone through.</summary>
+    public static IDictionary<string, JToken> verAsDictionary(JObject bundan) => bundan.Properties().ToDictionary(bir => bir.Name, bir => bir.Value);
+
+    /// <summary>Takes the field out of the document when it has it; the same document is given back.</summary>
+    public static JObject AyirField(JObject bundan, string fieldBu)
+    {
+        bundan?.Remove(fieldBu);
+        return bundan;
+    }
+    public static JObject AyirField_rev(JObject bundan) => AyirField(bundan, ForCouchDb.FLD._rev);
+    public static JObject AyirField_revisions(JObject bundan) => AyirField(bundan, ForCouchDb.FLD._revisions);
 }
 
 public static partial class Uzantilar
@@ -88,6 +106,12 @@ public static partial class Uzantilar
     public static HashSet<T> fnGetNotIn<T>(this IEnumerable<T> kaynak, IEnumerable<T> toCompare) => UzantilarOrtak.fnGetNotIn(kaynak, toCompare);
     public static bool hasNoElements(this ICollection bunda) => UzantilarOrtak.hasNoElements(bunda);
     public static bool DoIfTrue(this bool buDeger, Action aksiyon) => OrtElz.DoIfTrue(buDeger, aksiyon);
+    public static bool In<T>(this T bu, params T[] bunlar) => UzantilarOrtak.In(bu, bunlar);
+    public static bool _isBosh(this string girdi) => UzantilarOrtak._isBosh(girdi);
+    public static string GetIdOzel(this Avalonia.Controls.DataGridColumn obj) => Is3.Filtre.AttachedOzellikler.GetIdOzel(obj);
+    public static bool GetAllowHideShow(this Avalonia.Controls.DataGridColumn obj) => Is3.Filtre.AttachedOzellikler.GetAllowHideShow(obj);
+    public static bool GetIgnoreColumnWidthSerialization(this Avalonia.Controls.DataGridColumn obj) => Is3.Filtre.AttachedOzellikler.GetIgnoreColumnWidthSerialization(obj);
+    public static IDictionary<string, JToken> verAsDictionary(this JObject bundan) => Uzantilar_Json.verAsDictionary(bundan);
     public static bool DoIfFalse(this bool buDeger, Action aksiyon) => OrtElz.DoIfFalse(buDeger, aksiyon);
     public static decimal Rndp(this decimal bunu, int decimalPlaces = 2) => UzantilarOrtak.Rndp(bunu, decimalPlaces);
     public static decimal M(this int bunu) => UzantilarOrtak.M(bunu);
@@ -99,6 +123,8 @@ public static partial class Uzantilar
     public static bool isYokField(this JObject bunda, string fieldBu) => Uzantilar_Json.isYokField(bunda, fieldBu);
     public static bool isVarField_id(this JObject bunda) => Uzantilar_Json.isVarField_id(bunda);
     public static bool isVarField_rev(this JObject bunda) => Uzantilar_Json.isVarField_rev(bunda);
+    public static JObject AyirField_rev(this JObject bundan) => Uzantilar_Json.AyirField_rev(bundan);
+    public static JObject AyirField_revisions(this JObject bundan) => Uzantilar_Json.AyirField_revisions(bundan);
 }
 
 /// <summary>
