@@ -105,7 +105,7 @@ public class ServerCouchdb : I_DbServer
 				if (hata_bulkInsert == OrtElz.BOSH)
 					return _IslemSonucu.fnCiktiHata(bulkResponse.Reason + OrtElz.inProbel(OrtElz.NOKTA) + OrtElz.inBrackets(Baska.bulkAsyncError));
 				else
-					return _IslemSonucu.fnCiktiHata(hata_bulkInsert + Dil.klYazi.Anx_SPC(OrtElz.inBrackets(Baska.bulkAsyncError)) + bulkResponse.Reason);
+					return _IslemSonucu.fnCiktiHata(hata_bulkInsert + klYazi.Anx_SPC(OrtElz.inBrackets(Baska.bulkAsyncError)) + bulkResponse.Reason);
 			}
 			// A successful response can still reject single rows. Only the first row's reason is
 			// reported, plus the failed-row count when a caller message exists.
@@ -186,12 +186,12 @@ public class ServerCouchdb : I_DbServer
 		var xx = await tryGetDoc(IdSluj.InfoOnemli);
 		if (xx.IsFailure)
 		{
-			return _IslemSonucu.fnCiktiHata(Anx(Anx_CLN(dbDenOkunamadi(common_document_infoOnemli)) ,xx.fnVerHataMesajini().ToString()));
+			return _IslemSonucu.fnCiktiHata(common_document_infoOnemli.dbDenOkunamadi().Anx_CLN().Anx(xx.fnVerHataMesajini().ToString()));
 		}
 		var jgp = HelperJson.Deserialize<InfoOnemli>(xx.Tag.ToString());
 		if (jgp is null)
 		{
-			return _IslemSonucu.fnCiktiHata(Anx(Anx_CLN(dbDenOkunamadi(common_document_infoOnemli)), "Deserialize"));
+			return _IslemSonucu.fnCiktiHata(common_document_infoOnemli.dbDenOkunamadi().Anx_CLN().Anx("Deserialize"));
 		}
 		return _IslemSonucu.verOlumluCevap().fnSetTag(jgp);
 	}
@@ -258,13 +258,13 @@ public class ServerCouchdb : I_DbServer
 					
 			var changesResponse = await buBag.ses.Changes.GetAsync(requestGetChanges);
 			if (changesResponse.IsSuccess==false){
-				return _IslemSonucu.fnCiktiHata(Anx_NL(dbDenOkunamadi(common_dataInformation_generally)) + changesResponse.Reason);
+				return _IslemSonucu.fnCiktiHata(common_dataInformation_generally.dbDenOkunamadi().Anx_NL() + changesResponse.Reason);
 			}
 			return _IslemSonucu.verOlumluCevap().fnSetTag(changesResponse.Results.ToList()).fnSetTag_Hint(changesResponse.LastSeq);
 		}
 		catch (Exception ex)
 		{
-			return _IslemSonucu.fnCiktiHata(Anx_NL(dbDenOkunamadi(common_dataInformation_generally)) + ex.Message);
+			return _IslemSonucu.fnCiktiHata(common_dataInformation_generally.dbDenOkunamadi().Anx_NL() + ex.Message);
 		}
 	}
 	
@@ -280,7 +280,7 @@ public class ServerCouchdb : I_DbServer
 			if (dbResponse.IsSuccess == false)
 			{
 				if(dbResponse.StatusCode != System.Net.HttpStatusCode.NotFound)
-					return _IslemSonucu.fnCiktiHata(Anx_CLN(enYazilar.server_couldntconnecttodatabase) + dbResponse.Reason);
+					return _IslemSonucu.fnCiktiHata(enYazilar.server_couldntconnecttodatabase.Anx_CLN() + dbResponse.Reason);
 					
 				jogap.isAnExistingDb = false;
 			}
@@ -335,11 +335,11 @@ public class ServerSqlite : I_DbServer
 		var bek = await tryGetDoc(IdSluj.InfoOnemli);
 		if (bek.IsFailure) { return bek; }
 		var doc = bek.fnGetTag<string>();
-		if (doc == null) { return _IslemSonucu.fnCiktiHata(dbDenOkunamadi(common_document_infoOnemli)); }
+		if (doc == null) { return _IslemSonucu.fnCiktiHata(common_document_infoOnemli.dbDenOkunamadi()); }
 		jgp = HelperJson.Deserialize<InfoOnemli>(doc);
 		if (jgp is null)
 		{
-			return _IslemSonucu.fnCiktiHata(Anx(Anx_CLN(dbDenOkunamadi(common_document_infoOnemli)), "Deserialize"));
+			return _IslemSonucu.fnCiktiHata(common_document_infoOnemli.dbDenOkunamadi().Anx_CLN().Anx("Deserialize"));
 		}
 		return _IslemSonucu.verOlumluCevap().fnSetTag(jgp);
 	}
@@ -380,7 +380,7 @@ public class ServerSqlite : I_DbServer
 	public async Task<_IslemSonucu> tryGetChanges(string since, int batch_size, bool applyFilterIfNotFullMode = false)
 	{
 		var response_with_files = await YerliServer.Read.tryGetChanges(buBag.dbSqliteServerName, since, batch_size);
-		if (response_with_files.IsFailure) return _IslemSonucu.fnCiktiHata(Anx_NL(dbDenOkunamadi(common_dataInformation_generally)) + response_with_files.fnVerHataMesajini());
+		if (response_with_files.IsFailure) return _IslemSonucu.fnCiktiHata(common_dataInformation_generally.dbDenOkunamadi().Anx_NL() + response_with_files.fnVerHataMesajini());
 
 		var changesResponse = response_with_files.fnGetTag<MyCouch.Responses.ChangesResponse>();
 		// The local reader returns a MyCouch ChangesResponse, so callers get the same tag and hint

@@ -1,5 +1,6 @@
 using System.IO.Compression;
 using SQLite;
+using Obnero.Ortak;
 
 namespace Zenvelix {
   public static class Export {
@@ -62,7 +63,7 @@ namespace Zenvelix {
         });
         return Obnero.Ortak._IslemSonucu.fnCiktiHata(Is3.enYazilar.zenvelix_barcodesHaveToBeUnique)
           .toFaturaIslemSonucu()
-          .fnSet_HataliUrunleri(_hs_benzerler._Sirala(Is3.Islemler.neAraniyor.Urun));
+          .fnSet_HataliUrunleri(Is3.Islemler.Kesh._Sirala(_hs_benzerler, Is3.Islemler.neAraniyor.Urun));
       }
       HashSet<string> _hs_kagents = new();
       Dictionary<string, int> dicRegionCodes = new();

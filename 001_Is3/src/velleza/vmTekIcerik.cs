@@ -55,8 +55,8 @@ public class vmTekIcerik : UtilsTorrizo.Misc.BaseNotifyChanged
 		vmSingleContent toThis = new vmSingleContent();
 		// Pixels are treated as device-independent units and rounded to 2 decimal places in
 		// millimetres.
-		toThis.coordinate_left_mm = LabelUnits.dip2mm(fromThis.Koordinat_Sol, 2);
-		toThis.coordinate_top_mm = LabelUnits.dip2mm(fromThis.Koordinat_Ust, 2);
+		toThis.coordinate_left_mm = LabelUnits.dip2mm((decimal)fromThis.Koordinat_Sol, 2);
+		toThis.coordinate_top_mm = LabelUnits.dip2mm((decimal)fromThis.Koordinat_Ust, 2);
 		toThis.size_width_mm = LabelUnits.dip2mm(fromThis.RazmerEn_Pixelde, 2);
 		toThis.size_height_mm = LabelUnits.dip2mm(fromThis.RazmerBoy_Pixelde, 2);
 		toThis.customNameOfObject = fromThis.customNameOfObject;
@@ -70,18 +70,18 @@ public class vmTekIcerik : UtilsTorrizo.Misc.BaseNotifyChanged
 		switch (fromThis.Data_SourceType)
 		{
 			case zalsafenDataSource.bound:
-				toThis.Data_SourceType = Is3.Tipler.enFieldDataSource.binding;
+				toThis.Data_SourceType = enFieldDataSource.row;
 				break;
 			case zalsafenDataSource.manual:
-				toThis.Data_SourceType = Is3.Tipler.enFieldDataSource.manual;
+				toThis.Data_SourceType = enFieldDataSource.manual;
 				break;
 			case zalsafenDataSource.staticbyte:
-				toThis.Data_SourceType = Is3.Tipler.enFieldDataSource.manual;
+				toThis.Data_SourceType = enFieldDataSource.manual;
 				break;
 			// Any unlisted numeric value falls through to none, as does an explicit none.
 			default:
 			case zalsafenDataSource.none:
-				toThis.Data_SourceType = Is3.Tipler.enFieldDataSource.none;
+				toThis.Data_SourceType = enFieldDataSource.none;
 				break;
 		}
 		if ( fromThis.Data_SourceType == zalsafenDataSource.bound)

@@ -81,11 +81,11 @@ namespace velleza.Visual_Content
                 // formatted with two decimals.
                 if (num % 1 == 0)
                 {
-                    yazi = num.FormatlaGenel(0);
+                    yazi = ExtensionsTorrizo.FormatlaGenel(num, 0);
                 }
                 else
                 {
-                    yazi = num.FormatlaGenel(2);
+                    yazi = ExtensionsTorrizo.FormatlaGenel(num, 2);
 
                 }
                 // A formatted number is never cut with an ellipsis, but doSetProperties later sets

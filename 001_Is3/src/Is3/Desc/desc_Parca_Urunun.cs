@@ -20,6 +20,8 @@ namespace Is3.Desc
         public Boolean IsSortableByProperty { get; private set; }
         public Boolean IsDecimalProperty { get; private set; }
         public string Caption { get; private set; }
+        /// <summary>The group the label designer lists the field under; every product field stands in one group.</summary>
+        public string GroupOfProperty => string.Empty;
 
         public static desc_Parca_Urunun verDesc(_enParca_Urun bundan) => new desc_Parca_Urunun(bundan);
 

@@ -263,6 +263,22 @@ namespace Is3.Islemler
         public decimal slujFytStsTemelAnaDovuzde { get { return Isl_Urunler.verTemelFiyati_anaDovuzde(enUrunHangiFiyati.temel_satis_fiyati, Id); } }
         public decimal slujFytAlsTemelAnaDovuzde { get { return Isl_Urunler.verTemelFiyati_anaDovuzde(enUrunHangiFiyati.temel_alis_fiyati, Id); } }
         public decimal slujFytMinimumStsAnaDovuzde { get { return Isl_Urunler.verTemelFiyati_anaDovuzde(enUrunHangiFiyati.minimum_satis_fiyati, Id); } }
+
+        /// <summary>The chosen base price in the product's own currency; any other choice reads the sale price.</summary>
+        public decimal fnPriceGet(enUrunHangiFiyati hangisi) => hangisi switch
+        {
+            enUrunHangiFiyati.temel_alis_fiyati => temelAlisFiyati,
+            enUrunHangiFiyati.minimum_satis_fiyati => minimumSatisFiyati,
+            _ => temelSatisFiyati,
+        };
+
+        /// <summary>Sets the chosen base price; any other choice sets the sale price.</summary>
+        public void fnPriceSet(enUrunHangiFiyati hangisi, decimal fiyat)
+        {
+            if (hangisi == enUrunHangiFiyati.temel_alis_fiyati) temelAlisFiyati = fiyat;
+            else if (hangisi == enUrunHangiFiyati.minimum_satis_fiyati) minimumSatisFiyati = fiyat;
+            else temelSatisFiyati = fiyat;
+        }
         public bool? sluj_isCashSaleOnly { get { return _fn_arbitrary_bool_get(OrtElz.KEY_CashSaleOnly); } set { _fn_arbitrary_bool_set(OrtElz.KEY_CashSaleOnly, value); OnPropertyChanged("sluj_isCashSaleOnly"); } }
     }
     [JsonObject(MemberSerialization.OptIn), OptInSerialize]

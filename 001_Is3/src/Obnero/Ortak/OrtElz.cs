@@ -209,6 +209,12 @@ public static partial class OrtElz
         public static string dbAdi_ayarYerli { get; } = "ayar_yerli.db3";
         public static string dbAdi_aylikAcar { get; } = "aylik_acar.db3";
         public static string kuralDbAdi_icerebilir => ConstantsTorrizo.Alphabets.allowfor_db_name;
+        /// <summary>Marks, in an error text, a bulk write the server refused as a whole.</summary>
+        public static string bulkAsyncError { get; } = "bulk";
+        /// <summary>Marks, in an error text, rows the server refused inside an accepted bulk write.</summary>
+        public static string rowError { get; } = "row";
+        /// <summary>What a Code 128 barcode shows while it has no valid value of its own.</summary>
+        public static string sampleCode128barkode { get; } = "0123456789";
         public static string LogFileName { get; } = "log";
         public static string decimalFormatN2 { get; } = "N2";
         public static string sutunParaAdi { get; } = "_paraAdi";

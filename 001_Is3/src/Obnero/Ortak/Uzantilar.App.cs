@@ -68,6 +68,8 @@ public static partial class Uzantilar
     public static Task<bool> isHaltProcessingNeeded(this _IslemSonucu netije, bool hideBeklePenceresiIfSuccess = true,
         bool bGosterHataMesj = true, bool detaylarGosterilsin = false, bool inCaseUpdatesExists = false) => UzantilarOrtak.isHaltProcessingNeeded(netije, hideBeklePenceresiIfSuccess, bGosterHataMesj, detaylarGosterilsin, inCaseUpdatesExists);
     public static Task<bool> isHaltProcessingNeeded(this Task<_IslemSonucu> netije, bool hideBeklePenceresiIfSuccess = true) => UzantilarOrtak.isHaltProcessingNeeded(netije, hideBeklePenceresiIfSuccess);
+    public static Task<bool> isHaltProcessingNeeded(this UtilsTorrizo.ProcRsltTorrizo netije, bool hideBeklePenceresiIfSuccess = true) => velleza.HelperUi.isHaltProcessingNeeded(netije, hideBeklePenceresiIfSuccess);
+    public static async Task<bool> isHaltProcessingNeeded(this Task<UtilsTorrizo.ProcRsltTorrizo> netije, bool hideBeklePenceresiIfSuccess = true) => await (await netije).isHaltProcessingNeeded(hideBeklePenceresiIfSuccess);
     public static string FormatlaTarihi(this DateTime tarih, bool saatIle = false, bool triggerAutomaticDateAndTime = false) => UzantilarOrtak.FormatlaTarihi(tarih, saatIle, triggerAutomaticDateAndTime);
     public static string FormatlaTarihi(this DateTimeOffset tarih, bool saatIle = false, bool triggerAutomaticDateAndTime = false) => UzantilarOrtak.FormatlaTarihi(tarih.LocalDateTime, saatIle, triggerAutomaticDateAndTime);
     /// <summary>The day written out for reading: its number, month name, year and weekday.</summary>

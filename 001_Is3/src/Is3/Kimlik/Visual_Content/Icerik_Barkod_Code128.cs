@@ -37,7 +37,7 @@ namespace Is3.Kimlik.Visual_Content
             {
                 return _IslemSonucu.fnCiktiHata(klYazi.bosOlmamali(enYazilar.common_barcode_generally));
             }
-            var zPattern = Alphabets.allowedCode128Chars;
+            var zPattern = UtilsTorrizo.ConstantsTorrizo.Alphabets.allowfor_barcode_code128;
             // One character outside allowedCode128Chars rejects the whole value. The message lists
             // the full allowed set.
             if (z.Any(bir => !zPattern.Contains(bir)))

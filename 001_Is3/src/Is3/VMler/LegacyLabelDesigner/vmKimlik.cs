@@ -7,6 +7,8 @@ using UtilsTorrizo.Serialization;
 using Obnero.Ortak;
 using Obnero.ExternalReporting;
 using AvaCommon;
+using Evletec;
+
 
 namespace Is3.VMler;
 using UtilsTorrizo;
@@ -39,7 +41,7 @@ public class vmKimlik:vmBase
             lstFields.Add( new LabelRowData()
             {
                 Title = bnd.Caption,
-                Id = bnd.TipParcanin.ToString(),
+                Id = ((enSkuField)bnd.TipParcanin).ToString(),
                 Group = bnd.GroupOfProperty,
             } );
         }
@@ -56,7 +58,7 @@ public class vmKimlik:vmBase
     /// </summary>
     private void fnTemizle()
     {
-        AdiProjenin= Dil.klYazi.ToYazi( enTorrizoWriting.Untitled);
+        AdiProjenin= PriroTo.clWritingTorrizo.ToYazi(enTorrizoWriting.Untitled, Dil.klYazi.CurrentLang);
 
         Id_Walyuta= OrtElz.IdSluj.Walyuta;
 
@@ -186,35 +188,16 @@ public class vmKimlik:vmBase
                     tapylanHarytlar = (Bulunanlar<AraPar_Urun>)gzl;
                 }));
                 break;
-            case enKomutIslet.KomutYokki:
-            case enKomutIslet.ComboboxDegisti:
-            case enKomutIslet.KatagoryaGidis:
-            case enKomutIslet.KatagoryaGidis_ChildYogsa:
-            case enKomutIslet.Ara_LookupTable:
-            case enKomutIslet.Ara_NSI:
-                break;
-            case enKomutIslet.Ara_Sketch:
-                break;
-            case enKomutIslet.ToplumIdAc:
-                break;
-            case enKomutIslet.Sablon:
-                break;
-            case enKomutIslet.IdYokEt:
-                break;
-            case enKomutIslet.IdYokEt_Sem:
-                break;
-            case enKomutIslet.Temizle:
+            case enKomutIslet.Baska_Temizle:
                 fnTemizle();
                 break;
-            case enKomutIslet.Ekle_Sem:
+            case enKomutIslet.EKD_Ekle:
                 await _EKD_EkleDegistir_Ortak( true );
                 break;
-            case enKomutIslet.Degistir_Sem:
+            case enKomutIslet.EKD_Degistir:
                 await _EKD_EkleDegistir_Ortak( false );
                 break;
-            case enKomutIslet.Kapat:
-                break;
-            case enKomutIslet.Baska_Excele:
+            case enKomutIslet.Baska_ExceleExport:
                 await Baska_Excele();
                 break;
 
@@ -222,20 +205,6 @@ public class vmKimlik:vmBase
                 await Baska_Print();
                 break;
 
-            case enKomutIslet.IdYokEt_Imp:
-                break;
-            case enKomutIslet.Teplyakla:
-                break;
-            case enKomutIslet.IdAydy:
-                break;
-            case enKomutIslet.Zemin_Suwrat:
-                break;
-            case enKomutIslet.Fotosizi_Ait_Uytdyr:
-                break;
-            case enKomutIslet.Hasap_Barkod_AdatyGulerinText_Fomatla:
-                break;
-            case enKomutIslet.cmdResetPasswordDengeri:
-                break;
             default:
                 break;
         }
@@ -273,11 +242,11 @@ public class vmKimlik:vmBase
         var check=await(await _DoPrint( this, true)).isHaltProcessingNeeded(true);
         if (check)
         {
-            HataBelirsiz.fnMesajEkle(enTorrizoWriting.FileWasSavedToDownloadFolderOf_X); 
+            HataBelirsiz.fnMesajEkle( PriroTo.clWritingTorrizo.ToYazi(enTorrizoWriting.FileWasSavedToDownloadFolderOf_X, Dil.klYazi.CurrentLang) ); 
         }
         else
         {
-            HataBelirsiz.fnMesajEkle( enTorrizoWriting.LabelPrintingWasnotSuccessfull); 
+            HataBelirsiz.fnMesajEkle( PriroTo.clWritingTorrizo.ToYazi(enTorrizoWriting.LabelPrintingWasnotSuccessfull, Dil.klYazi.CurrentLang) ); 
         }
     }
     #endregion
@@ -334,11 +303,11 @@ public class vmKimlik:vmBase
 
                 if ( buRez == null )
                 {
-                    return UtilsTorrizo.ProcRsltTorrizo.fnError( Dil.klYazi.ToYazi(enTorrizoWriting.FirstKeyJson_KimlikFileVersionextractionWasNotSuccessfull ));
+                    return UtilsTorrizo.ProcRsltTorrizo.fnError( PriroTo.clWritingTorrizo.ToYazi(enTorrizoWriting.FirstKeyJson_KimlikFileVersionextractionWasNotSuccessfull, Dil.klYazi.CurrentLang));
                 }
 
                 // step(2/3):: deserialize individual objects and put back onto lager object.
-                var _listContents = System.Text.Json.JsonSerializer.Deserialize<List<vmTekIcerik>>(bu["lstIcerikler"]);
+                var _listContents = System.Text.Json.JsonSerializer.Deserialize<List<velleza.vmTekIcerik>>(bu["lstIcerikler"]);
                 
                 var _listContents_mapped = new List<vmSingleContent>();
 
@@ -386,7 +355,7 @@ public class vmKimlik:vmBase
                     foreach ( var bir in _listContents )
                     {
 
-                        var kontentr = vmTekIcerik.toLabelDesignerItem( bir );
+                        var kontentr = velleza.vmTekIcerik.toLabelDesignerItem( bir );
 
 
                         // The type check uses the old name, so it must run before IcerikTipi is
@@ -444,8 +413,8 @@ public class vmKimlik:vmBase
                 }
                 
 
-                var Kagyz_Preetxn = System.Text.Json.JsonSerializer.Deserialize<vmKimlik_Ayr_Kagyz>( bu["Kagyz"] );
-                contentTarget.Kagyz = vmKimlik_Ayr_Kagyz.toNewFormat( Kagyz_Preetxn );
+                var Kagyz_Preetxn = System.Text.Json.JsonSerializer.Deserialize<LegacyLabelDesigner.vmKimlik_Ayr_Kagyz>( bu["Kagyz"] );
+                contentTarget.Kagyz = LegacyLabelDesigner.vmKimlik_Ayr_Kagyz.toNewFormat( Kagyz_Preetxn );
                 
 
 
@@ -473,12 +442,12 @@ public class vmKimlik:vmBase
                 buRez = System.Text.Json.JsonSerializer.Deserialize<vmKimlik>( serializedHali );
                 if ( buRez == null )
                 {
-                    return UtilsTorrizo.ProcRsltTorrizo.fnError( Dil.klYazi.ToYazi(enTorrizoWriting.FirstKeyJson_KimlikFileVersionextractionWasNotSuccessfull ));
+                    return UtilsTorrizo.ProcRsltTorrizo.fnError( PriroTo.clWritingTorrizo.ToYazi(enTorrizoWriting.FirstKeyJson_KimlikFileVersionextractionWasNotSuccessfull, Dil.klYazi.CurrentLang));
                 }
 
                 if ( buRez.KimlikFileVersion > 2 )
                 {
-                    return UtilsTorrizo.ProcRsltTorrizo.fnError( Dil.klYazi.ToYazi(enTorrizoWriting.AIShowDoesnotSupportFutureKimlikFileVersions ));
+                    return UtilsTorrizo.ProcRsltTorrizo.fnError( PriroTo.clWritingTorrizo.ToYazi(enTorrizoWriting.AIShowDoesnotSupportFutureKimlikFileVersions, Dil.klYazi.CurrentLang));
                 }
                 else
                 {
@@ -529,7 +498,7 @@ public class vmKimlik:vmBase
         if ( gecerliObje == null || gecerliObje.Id.isNoId() || Kesh.Get.IsYok<BarkodSablon>(gecerliObje.Id) )
         {
             await ProcRsltTorrizo.fnError( Dil.klYazi.ilkBilenSaylan(
-                enTorrizoWriting.FirstYouneedToChooseMainRecordBeforeReplacing )
+                PriroTo.clWritingTorrizo.ToYazi(enTorrizoWriting.FirstYouneedToChooseMainRecordBeforeReplacing, Dil.klYazi.CurrentLang) )
             ).isHaltProcessingNeeded( true );
             return false;
         }
@@ -578,7 +547,7 @@ private async Task _EKD_EkleDegistir_Ortak( bool isEkleYapiliyor )
         toEkle.Sablon = fn_Serialize( this );
 
 
-        ProcRsltTorrizo netije;
+        _IslemSonucu netije;
         if ( isEkleYapiliyor )
         {
             netije = await Isl_Ortak.Ekle( enAppPart.Hasabat_Haryt_PraysListTsennik_Osen, toEkle, true, null ); 
@@ -616,7 +585,7 @@ private async Task _EKD_EkleDegistir_Ortak( bool isEkleYapiliyor )
 
         if (_isBosh(bunu.AdiProjenin.SafeString()))
         {
-            return ProcRsltTorrizo.fnError( Dil.klYazi.cantBeEmpty(  enTorrizoWriting.named ) );
+            return ProcRsltTorrizo.fnError( PriroTo._WritingExtender_02.cantBeEmpty(  enTorrizoWriting.named, Dil.klYazi.CurrentLang ) );
         }
         return ProcRsltTorrizo.fnSuccess();
     }
@@ -631,7 +600,7 @@ private async Task _EKD_EkleDegistir_Ortak( bool isEkleYapiliyor )
         // this is accepting that anyway it is not preview mode::
         if ( !await (await _DoPrint( this, false) ).isHaltProcessingNeeded( true ) )
         {
-            HataBelirsiz.fnMesajEkle( enTorrizoWriting.LabelsWereSentToPrinter );
+            HataBelirsiz.fnMesajEkle( PriroTo.clWritingTorrizo.ToYazi(enTorrizoWriting.LabelsWereSentToPrinter, Dil.klYazi.CurrentLang) );
         }
     }
 
@@ -656,7 +625,7 @@ private async Task _EKD_EkleDegistir_Ortak( bool isEkleYapiliyor )
                 .DataContext.fnConvertTo<vmLabel>().srvc_leaf_contents.Select(bir=>bir)
             .Where(bir=>!bir.RealContentType.IsPlaceholderUnknownType && bir.RealContentType.IsData_AnyTypeSupported)
             .ToList()
-            .Where(bir=>bir.Data_SourceType==enFieldDataSource.enFieldSrc_ProvidedWithLabel).ToList();
+            .Where(bir=>bir.Data_SourceType==enFieldDataSource.row).ToList();
         
         if (cagyrl.tapylanHarytlar == null || cagyrl.tapylanHarytlar.GenelSonucListesi.Count == 0)
         {
@@ -726,7 +695,7 @@ private async Task _EKD_EkleDegistir_Ortak( bool isEkleYapiliyor )
                     Enum.Parse<enSkuField>( bird_coll.Data_LiteralOrAddress );
 
                 
-                var rowDataObject = desc_Parca_Urunun.getDeger_Object( bird, goWithEnum );
+                var rowDataObject = desc_Parca_Urunun.getDeger_Object( bird, (_enParca_Urun)goWithEnum );
 
                 var validatedResult = bird_coll.RealContentType.ValidateData( rowDataObject );
 
@@ -805,7 +774,8 @@ private async Task _EKD_EkleDegistir_Ortak( bool isEkleYapiliyor )
         {
             if ( !doSaveAsFile )
             {
-                barlag = OrtElz.GlobalFns.fnPrintPdf( tmpFileName! );
+                var basNetije = OrtElz.GlobalFns.fnPrintPdfOnMacAndLinux( tmpFileName! );
+                barlag = basNetije.IsSuccess ? ProcRsltTorrizo.fnSuccess() : ProcRsltTorrizo.fnError( basNetije.fnVerHataMesajini( null ) );
             }
         }
         
