@@ -39,7 +39,7 @@ namespace Is3
             vmKimlik_Ayr_Kagyz grkMdl = DataContext as vmKimlik_Ayr_Kagyz;
             // When validation asks to halt, the dialog stays open with the copy intact so the user
             // can correct it.
-            if (await UzantilarOrtak.isHaltProcessingNeeded<_IslemSonucu>(vmKimlik_Ayr_Kagyz.ValidatePageSettings(grkMdl), true))
+            if (await UzantilarOrtak.isHaltProcessingNeeded(vmKimlik_Ayr_Kagyz.ValidatePageSettings(grkMdl), true))
             {
                 return;
             }
