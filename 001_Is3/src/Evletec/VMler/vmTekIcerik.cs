@@ -1,5 +1,6 @@
 using Avalonia.Media;
 using Is3.Desc;
+using Is3.Dil;
 using Is3.Islemler;
 using Is3.Kimlik;
 using Is3.Kimlik.Visual_Content;
@@ -68,13 +69,13 @@ namespace Is3.VMler
         /// </summary>
         public static object GiveRealData(Urun fromThis, vmTekIcerik hangiDatayi)
         {
-            if (hangiDatayi.Data_SourceType == enKimlik_DataSource.UrunPart)
+            if (hangiDatayi.Data_SourceType == enKimlik_DataSource.Binding)
             {
-                // For UrunPart, Data_PathOrValue must hold a _enParca_Urun, or this cast throws.
+                // For Binding, Data_PathOrValue must hold a _enParca_Urun, or this cast throws.
                 _enParca_Urun enPart = (_enParca_Urun)hangiDatayi.Data_PathOrValue;
                 // With no product, as in the designer preview, the field caption in angle brackets
                 // stands in for the data.
-                if (fromThis == null) return desc_Parca_Urunun.verDesc(enPart).Caption.inAngleBrackets();
+                if (fromThis == null) return UtilsTorrizo.ExtensionsWrapIn.inAngleBrackets(desc_Parca_Urunun.verDesc(enPart).Caption);
                 else
                 {
                     return desc_Parca_Urunun.getDeger_Object(fromThis, enPart);
@@ -110,9 +111,9 @@ namespace Is3.VMler
                 // empty string.
                 if (ReelTipIcerigin.IsData_AnyTypeSupported)
                 {
-                    if (this.Data_SourceType == enKimlik_DataSource.Unknown) return Obnero.Ortak.WPF_Elz.IkonFont.fas_question;
-                    else if (this.Data_SourceType == enKimlik_DataSource.UrunPart) return Obnero.Ortak.WPF_Elz.IkonFont.fas_infinity;
-                    else if (this.Data_SourceType == enKimlik_DataSource.StaticByte || this.Data_SourceType == enKimlik_DataSource.StaticString) return Obnero.Ortak.WPF_Elz.IkonFont.fas_keyboard;
+                    if (this.Data_SourceType == enKimlik_DataSource.Unknown) return IkonFont.fas_question;
+                    else if (this.Data_SourceType == enKimlik_DataSource.Binding) return IkonFont.fas_infinity;
+                    else if (this.Data_SourceType == enKimlik_DataSource.StaticByte || this.Data_SourceType == enKimlik_DataSource.StaticString) return IkonFont.fas_keyboard;
                 }
                 return OrtElz.BOSH;
             }
@@ -129,10 +130,10 @@ namespace Is3.VMler
                 string tut = OrtElz.BOSH;
                 if (!ReelTipIcerigin.IsData_AnyTypeSupported) return OrtElz.BOSH;
                 if (this.Data_SourceType == enKimlik_DataSource.Unknown) tut = klYazi.inAngleBrackets(enYazilar.other_data_none);
-                else if (this.Data_SourceType == enKimlik_DataSource.UrunPart)
+                else if (this.Data_SourceType == enKimlik_DataSource.Binding)
                 {
                     desc_Parca_Urunun x = new desc_Parca_Urunun((_enParca_Urun)(this.Data_PathOrValue));
-                    tut = x.Caption.inAngleBrackets();
+                    tut = UtilsTorrizo.ExtensionsWrapIn.inAngleBrackets(x.Caption);
                 }
                 else if (this.Data_SourceType == enKimlik_DataSource.StaticString)
                 {
@@ -158,10 +159,10 @@ namespace Is3.VMler
                 string tut = OrtElz.BOSH;
                 if (!ReelTipIcerigin.IsData_AnyTypeSupported) return OrtElz.BOSH;
                 if (this.Data_SourceType == enKimlik_DataSource.Unknown) tut = klYazi.inAngleBrackets(enYazilar.other_data_none);
-                else if (this.Data_SourceType == enKimlik_DataSource.UrunPart)
+                else if (this.Data_SourceType == enKimlik_DataSource.Binding)
                 {
                     desc_Parca_Urunun x = new desc_Parca_Urunun((_enParca_Urun)(this.Data_PathOrValue));
-                    tut = klYazi.Anx_CLN(enYazilar.other_data_dynamic) + x.Caption.inAngleBrackets();
+                    tut = klYazi.Anx_CLN(enYazilar.other_data_dynamic) + UtilsTorrizo.ExtensionsWrapIn.inAngleBrackets(x.Caption);
                 }
                 else if (this.Data_SourceType == enKimlik_DataSource.StaticString)
                 {
