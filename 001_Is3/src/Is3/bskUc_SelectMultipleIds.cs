@@ -73,6 +73,9 @@ namespace Is3 {
         private IList? _ItemsSource;
 
         private TextBlock tb_label;
+        private Button tb_link_kendisi;
+        private Button btnDeleteSearchResult;
+        private Button btnSearchYap;
 
         // MARK: PROPERTIES ---------
 
@@ -381,11 +384,11 @@ namespace Is3 {
                 // With no ItemsSource, names come from the record kind's description.
                 if (ItemsSource == null)
                     return _desc.fn_arama_adi_from_id(IDD);
-                if (ItemsSource is List<IdToString<long>> uzunListe) {
+                if (ItemsSource is List<UtilsTorrizo.IdToString<long>> uzunListe) {
                     // Picks are held as strings, so long ids are compared through their text form.
                     var bulunan = uzunListe.FirstOrDefault((uno) => uno.ToString() == IDD);
                     if (bulunan != null) return bulunan.Yazi;
-                } else if (ItemsSource is List<IdToString<string>> yaziListe) {
+                } else if (ItemsSource is List<UtilsTorrizo.IdToString<string>> yaziListe) {
                     var bulunan = yaziListe.FirstOrDefault((uno) => uno.Id == IDD);
                     if (bulunan != null) return bulunan.Yazi;
                 } else if (ItemsSource is List<string>) {

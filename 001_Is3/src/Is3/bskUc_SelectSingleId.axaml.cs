@@ -242,6 +242,9 @@ public partial class bskUc_SelectSingleId : UserControl
     #region fnsluj_Search_Is2_Orijinal
 
     private TextBlock tb_label;
+    private Button tb_link_kendisi;
+    private Button parca_btnDeleteYap;
+    private Button parca_btnSearchYap;
 
     #endregion
 
@@ -276,7 +279,7 @@ public partial class bskUc_SelectSingleId : UserControl
 
         tb_link_kendisi = new Avalonia.Controls.Button
         {
-            Content = klYazi.ToYazi(enYazilar.other_category_qstMarksUnknown, bozulmasin: false),
+            Content = klYazi.ToYazi(enYazilar.other_category_qstMarksUnknown),
             Foreground = Converters.RenkCevirici.BrBlue,
             FontWeight = Avalonia.Media.FontWeight.Bold,
             HorizontalContentAlignment = Avalonia.Layout.HorizontalAlignment.Center,
@@ -468,16 +471,16 @@ public partial class bskUc_SelectSingleId : UserControl
         {
             if (this.ItemsSource != null)
             {
-                if (this.ItemsSource is List<IdToString<long>> ohan0)
+                if (this.ItemsSource is List<UtilsTorrizo.IdToString<long>> ohan0)
                 {
-                    IdToString<long> eskisi;
+                    UtilsTorrizo.IdToString<long> eskisi;
                     // In hyperlink mode with exactly two items, one of which is the current value,
                     // a click toggles straight to the other item and no search list is shown.
                     if (SearchByMode == enSearchByMode.Hyperlink && ohan0.Count == 2 && (eskisi = ohan0.FirstOrDefault(bir => bir.Id.ToString() == Tapylan.SafeString())) != null)
                     {
                         // First cannot throw here: the list holds two items and eskisi is one of
                         // them, so the other item is present unless both are the same instance.
-                        IdToString<long> basitDegise = ohan0.First(bir => bir != eskisi);
+                        UtilsTorrizo.IdToString<long> basitDegise = ohan0.First(bir => bir != eskisi);
                         _fnsluj_set_tapylan(basitDegise.Id.ToString());
                     }
                     else
@@ -485,12 +488,12 @@ public partial class bskUc_SelectSingleId : UserControl
                         (await Islemler.Helper_Arama.fnBasitArama_ValsGeneric(ohan0, bir => bir.Yazi))?.DoIfNotNull(gelen => _fnsluj_set_tapylan(gelen.Id.ToString()));
                     }
                 }
-                else if (ItemsSource is List<IdToString<string>> ohan1)
+                else if (ItemsSource is List<UtilsTorrizo.IdToString<string>> ohan1)
                 {
-                    IdToString<string> eskisi;
+                    UtilsTorrizo.IdToString<string> eskisi;
                     if (SearchByMode == enSearchByMode.Hyperlink && ohan1.Count == 2 && (eskisi = ohan1.FirstOrDefault(bir => bir.Id.ToString() == Tapylan.SafeString())) != null)
                     {
-                        IdToString<string> basitDegise = ohan1.First(bir => bir != eskisi);
+                        UtilsTorrizo.IdToString<string> basitDegise = ohan1.First(bir => bir != eskisi);
                         _fnsluj_set_tapylan(basitDegise.Id);
                     }
                     else
@@ -524,13 +527,13 @@ public partial class bskUc_SelectSingleId : UserControl
         // before anything touches _desc.
         if (this.ArananShey == 0)
         {
-            tb_link_kendisi.Content = klYazi.ToYazi(enYazilar.other_category_qstMarksUnknown, bozulmasin: false);
+            tb_link_kendisi.Content = klYazi.ToYazi(enYazilar.other_category_qstMarksUnknown);
             return;
         }
 
         if (OrtElz.IsDesignMode)
         {
-            tb_link_kendisi.Content = klYazi.ToYazi(enYazilar.other_category_qstMarksUnknown, bozulmasin: false);
+            tb_link_kendisi.Content = klYazi.ToYazi(enYazilar.other_category_qstMarksUnknown);
             return;
         }
 
@@ -540,15 +543,15 @@ public partial class bskUc_SelectSingleId : UserControl
         if (_id.isNoId())
         {
             if (IsHepsiYazisiIfEmpty)
-                tb_link_kendisi.Content = klYazi.ToYazi(enYazilar.common_allnone_all, bozulmasin: false);
+                tb_link_kendisi.Content = klYazi.ToYazi(enYazilar.common_allnone_all);
             else
-                tb_link_kendisi.Content = klYazi.ToYazi(enYazilar.other_category_qstMarksUnknown, bozulmasin: false);
+                tb_link_kendisi.Content = klYazi.ToYazi(enYazilar.other_category_qstMarksUnknown);
 
             return;
         }
 
 
-        string yzi = klYazi.ToYazi(enYazilar.other_category_qstMarksUnknown, bozulmasin: false);
+        string yzi = klYazi.ToYazi(enYazilar.other_category_qstMarksUnknown);
 
         if (ItemsSource == null)
         {
@@ -560,18 +563,18 @@ public partial class bskUc_SelectSingleId : UserControl
             // masking takes place.
             if (sessionCur != null && terminalCur.sluj_isYasak(_id, ArananShey))
             {
-                yzi = klYazi.ToYazi(enYazilar.common_nameOfProhibitedObjectMaskHideInUI, bozulmasin: false);
+                yzi = klYazi.ToYazi(enYazilar.common_nameOfProhibitedObjectMaskHideInUI);
             }
         }
         else
         {
-            if (ItemsSource is List<IdToString<long>> qidToString)
+            if (ItemsSource is List<UtilsTorrizo.IdToString<long>> qidToString)
             {
                 // When no item matches Tapylan, the placeholder set above stays in place.
                 var hangisiAdlanacak = qidToString.FirstOrDefault(bir => bir.Id.ToString() == Tapylan.ToString());
                 if (hangisiAdlanacak != null) yzi = hangisiAdlanacak.Yazi;
             }
-            else if (ItemsSource is List<IdToString<string>> zidToString)
+            else if (ItemsSource is List<UtilsTorrizo.IdToString<string>> zidToString)
             {
                 var hangisiAdlanacak = zidToString.FirstOrDefault(bir => bir.Id.ToString() == Tapylan.ToString());
                 if (hangisiAdlanacak != null) yzi = hangisiAdlanacak.Yazi;

@@ -7,9 +7,7 @@ using Avalonia;
 using Avalonia.Input;
 using System;
 using static Is3.Islemler.Kesh;
-using static Is3.Tablolar.lstTablolar;
 using static Obnero.Ortak.UzantilarOrtak;
-using static Is3.Islemler.TMT;
 using static Is3.VMler.vmBase;
 
 namespace Is3;

@@ -402,12 +402,12 @@ public static class Aramalar {
         List<string>? Urunsler = par.buUrunlerinFatlari.GenelSonucListesi;
         if ( Urunsler != null && Urunsler.isVarElemanBunda() ) {
           var _baglantiClause = ses.Table<vwHarytHereketi>()._fnCustomWhere( ses , Urunsler , SqlMap.MalAkisi.UrunId )
-           .GenerateCommand( $"DISTINCT {SqlMap.MalAkisi.FaturaId} as Yazi" ).ExecuteQuery<IdToString<long>>();
+           .GenerateCommand( $"DISTINCT {SqlMap.MalAkisi.FaturaId} as Yazi" ).ExecuteQuery<UtilsTorrizo.IdToString<long>>();
           if ( _baglantiClause.isYokElemanBunda() ) {
             // When the product filter matches no invoice, a single placeholder row is added so the
             // Id filter below still restricts the result to nothing rather than being skipped as
             // an empty list.
-            _baglantiClause.Add( new IdToString<long>( OrtElz.LongNoId , 1.ToString().fnRepeat( 50 ) + Guid.NewGuid() ) );
+            _baglantiClause.Add( new UtilsTorrizo.IdToString<long>( OrtElz.LongNoId , 1.ToString().fnRepeat( 50 ) + Guid.NewGuid() ) );
           }
 
           _where_txFatt = _where_txFatt._fnCustomWhere( ses , _baglantiClause.Select( bir => bir.Yazi ).ToList() , "Id" );

@@ -112,7 +112,7 @@ public class vmDepo : vmBase
                 fnTemizle();
                 break;
 
-            case enKomutIslet.Baska_Ara:
+            case enKomutIslet._Ara_Generic:
                 var arama = await Helper_Arama.fnBasitAramaYap(neAraniyor.Depo);
                 if(arama != null)
                 {
@@ -204,7 +204,7 @@ public class vmEdara : vmBase
                 fnTemizle();
                 break;
 
-            case enKomutIslet.Baska_Ara:
+            case enKomutIslet._Ara_Generic:
                 var arama = await Helper_Arama.fnBasitAramaYap(neAraniyor.Edara);
                 if(arama != null)
                 {

@@ -119,7 +119,7 @@ namespace Is3.VMler
 
             if (OrtElz.terminalCur.izinler_Kasa.baska_kasaIslemiEkledenOnceTasdikIstenilsin)
             {
-                if (!await OrtElz.OnZalsafenPlatform.MsgBox_WasYesClicked(klYazi.ToYazi(enYazilar.UI_Frm_Kasa_BuIslemEklensinmiSorusu, addEndingPunctiation: false)))
+                if (!await OrtElz.OnZalsafenPlatform.MsgBox_WasYesClicked(klYazi.ToYazi(enYazilar.UI_Frm_Kasa_BuIslemEklensinmiSorusu)))
                     return;
             }
 

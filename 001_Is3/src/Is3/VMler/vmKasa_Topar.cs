@@ -111,7 +111,7 @@ namespace Is3.VMler
             {
                 foreach (var idTek in _id_listesi_gelen)
                 {
-                    var bu = await Isl_Garalama.verFromId<KassaHerekedi>(idTek, readOnly: true);
+                    var bu = await Isl_Garalama.verFromId<KassaHerekedi>(idTek, isSilinmedenAlinsin: true);
 
                     // Drafts are skipped for system customers, customers missing from the cache,
                     // and customers already taken from an earlier draft or already in the grid, so
@@ -122,7 +122,7 @@ namespace Is3.VMler
                         !lstGaralamaGelen.Any(bir => bir.id_must1 == bu.id_must1) &&
                         !_ocIslemler.Any(bir => bir.id_must1 == bu.id_must1))
                     {
-                        bu = await Isl_Garalama.verFromId<KassaHerekedi>(idTek, readOnly: false);
+                        bu = await Isl_Garalama.verFromId<KassaHerekedi>(idTek, isSilinmedenAlinsin: false);
                         lstGaralamaGelen.Add(bu);
                     }
                 }
@@ -281,7 +281,7 @@ namespace Is3.VMler
 
             if (OrtElz.terminalCur.izinler_Kasa.baska_kasaIslemiEkledenOnceTasdikIstenilsin)
             {
-                if (!await OrtElz.OnZalsafenPlatform.MsgBox_WasYesClicked(Dil.klYazi.ToYazi(enYazilar.UI_Frm_Kasa_BuIslemEklensinmiSorusu, addEndingPunctiation: false)))
+                if (!await OrtElz.OnZalsafenPlatform.MsgBox_WasYesClicked(Dil.klYazi.ToYazi(enYazilar.UI_Frm_Kasa_BuIslemEklensinmiSorusu)))
                 {
                     await OrtElz.OnZalsafenPlatform.fnBeklePenceresi_Stop();
                     return;
@@ -364,7 +364,7 @@ namespace Is3.VMler
 
         public static JenerikExcelExport.TekExcelRaporu<KassaHerekedi> _OlusturTekExcelRaporunu(string toplam)
         {
-            var raporPek = Helper_ExportExcel._OlusturTekExcelRaporu_Kasa();
+            var raporPek = Helper_ExportExcel._OlusturTekExcelRaporu_Kasa(false, 6, 1);
 
             // The header rows are company name, report title, report date and the formatted total,
             // all placed in column 1 of rows 1 to 4.

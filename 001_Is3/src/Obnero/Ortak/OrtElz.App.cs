@@ -107,10 +107,18 @@ public static partial class OrtElz
     public static bool isSilDegistir(enDbIslemi islemTipi) => islemTipi == enDbIslemi.Sil || islemTipi == enDbIslemi.Degistir;
 
     /// <summary>Runs bunu on the result when the search gave one; a cancelled search does nothing.</summary>
-    public static async Task NetijeyleDo<T>(Task<T> arama, Action<T> bunu) where T : class
+    public static async Task<bool> NetijeyleDo<T>(Task<T> arama, Action<T> bunu) where T : class
     {
         var netije = await arama;
         if (netije != null) bunu(netije);
+        return netije != null;
+    }
+
+    public static async Task<bool> NetijeyleDo<T>(Task<T> arama, Func<T, Task> bunu) where T : class
+    {
+        var netije = await arama;
+        if (netije != null) await bunu(netije);
+        return netije != null;
     }
 
     /// <summary>

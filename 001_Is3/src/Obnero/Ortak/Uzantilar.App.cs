@@ -96,7 +96,8 @@ public static partial class Uzantilar
     public static List<string> fnTokenizeSearchText(this string searchText) => UtilsTorrizo.ExtensionsTorrizo.fnTokenizeSearchText(searchText);
     public static void DoForEach<T>(this IEnumerable<T> obsColl, Action<T> aksiyon) => UtilsTorrizo.ExtensionsTorrizo.DoForEach(obsColl, aksiyon);
     public static bool DoIfNotNull<T>(this T deger, Action<T> aksiyon) => OrtElz.DoIfNotNull(deger, aksiyon);
-    public static Task NetijeyleDo<T>(this Task<T> arama, Action<T> bunu) where T : class => OrtElz.NetijeyleDo(arama, bunu);
+    public static Task<bool> NetijeyleDo<T>(this Task<T> arama, Action<T> bunu) where T : class => OrtElz.NetijeyleDo(arama, bunu);
+    public static Task<bool> NetijeyleDo<T>(this Task<T> arama, Func<T, Task> bunu) where T : class => OrtElz.NetijeyleDo(arama, bunu);
     public static bool _isSlujOrNoId(this string id) => OrtElz._isSlujOrNoId(id);
     public static void trySetAt(this IList<string> liste, int atPosition, string value) => UtilsTorrizo.ExtensionsTorrizo.trySetAt(liste, atPosition, value);
     public static bool hasElements(this System.Collections.ICollection bunda) => UtilsTorrizo.ExtensionsTorrizo.hasElements(bunda);
