@@ -73,7 +73,7 @@ public partial class _jenerikSelectFromPopup : UserControl
     public virtual void fnSetYazi_ASIL(long secilen, TextBlock _tb)
     {
         _I_IdAdi<long> bul = lstSecenekler.Where(bir => bir.I_sluj_Id == secilen).FirstOrDefault();
-        string yazi = klYazi.ToYazi(enYazilar.ortak_BelliDal);
+        string yazi = klYazi.ToYazi(enYazilar.other_category_undefined);
         if (bul != null)
         {
             yazi = bul.I_sluj_Adi;

@@ -69,7 +69,7 @@ namespace Is3
                 // Saved records only: the text gets the change time, the terminal's name, the
                 // database id and the device, each on its own labelled line.
                 myStr += OrtElz.inProbel(OrtElz.DIKCYZYK) +
-                       klYazi.Anx_NL(UzantilarOrtak.FormatlaTarihi(buObje.uytgeme_tarih)) +
+                       klYazi.Anx_NL(UzantilarOrtak.FormatlaTarihi(buObje.uytgeme_tarih.LocalDateTime)) +
                        klYazi.Anx_CLN(enYazilar.transaction_crud_byWhom) +
                        klYazi.Anx_NL(Kesh.Get._iSlujAdi<Terminal>(buObje.uytgeme_terminal)) +
                        klYazi.Anx_CLN(enYazilar.transaction_crud_fromWhichDb) +

@@ -505,7 +505,7 @@ public partial class bskUc_SelectSingleId : UserControl
             }
             else
             {
-                await Islemler.Helper_Arama.fnBasitAramaYap(ArananShey, seciliDondur: false, IsSmartphoneMode: IsSmartphoneMode, girenIlkDeger: null)
+                await Islemler.Helper_Arama.fnBasitAramaYap(ArananShey, false, isSmartphoneMode: IsSmartphoneMode)
                     .NetijeyleDo(gzl =>
                     {
                         // For long-id types the search result is turned into a long id before it

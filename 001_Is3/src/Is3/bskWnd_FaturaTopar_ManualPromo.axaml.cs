@@ -103,7 +103,7 @@ namespace Is3
 
 
             // Cleared so the dialog is not positioned from an earlier pointer release.
-            Avalonia.Dialogs.MyDialogPresenter.LastPointerReleasedCoordinates = null;
+            cyrivio.MyDialogPresenter.LastPointerReleasedCoordinates = null;
             await pnc.ShowDialog();
         }
 
@@ -178,7 +178,7 @@ namespace Is3
         private async void Tiklandi_PromoAksiya(object sender, Avalonia.Interactivity.RoutedEventArgs e)
         {
 
-            neAraniyor whereIsSearched = neAraniyor.ODEME;
+            neAraniyor whereIsSearched = neAraniyor.Urun;
             bool denemeYanilma = true;
             
 
@@ -189,9 +189,9 @@ namespace Is3
 
 
             await OrtElz.NetijeyleDo(Helper_Arama.fnBasitAramaYap(
-                                                inWhichData: whereIsSearched,
+                                                whereIsSearched,
                                                                     denemeYanilma,
-                                                xPar_Where: xPar_Where),
+                                                fnModifyParams: xPar_Where),
 
 
                                  delegate (I_Bulunanlar gzl)

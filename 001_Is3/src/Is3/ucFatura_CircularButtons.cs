@@ -77,7 +77,7 @@ public partial class ucFatura_CircularButtons : UserControl
         // The preview check runs first; in preview mode the draft-mode flag is never read.
         if (!buModel.isPreviewMode) // onizlemede yapacak bir sey yok.
         {
-            if (!Ortak.OrtElz.IsAppMode_Draft) // taslakda yapacak bir sey yok.
+            if (!OrtElz.IsAppMode_Draft) // taslakda yapacak bir sey yok.
             {
                 // Preview mode and draft app mode both skip the upload, so the 200 ms wait and the
                 // cache refresh also run only after a real command.
@@ -95,7 +95,7 @@ public partial class ucFatura_CircularButtons : UserControl
     {
         if (!buModel.isPreviewMode) // onizlemede yapacak bir sey yok.
         {
-            if (!Ortak.OrtElz.IsAppMode_Draft) // taslakda yapacak bir sey yok.
+            if (!OrtElz.IsAppMode_Draft) // taslakda yapacak bir sey yok.
             {
                 // Follows the same guard and order as the pending upload: command, 200 ms wait,
                 // cache refresh.

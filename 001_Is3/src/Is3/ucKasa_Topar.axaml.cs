@@ -184,7 +184,6 @@ namespace Is3
                             sorulanKasa.sluj_AitOlduguFaturaKoduTxt = Uzantilar_String.SafeString(item.KoduTxt);
                             // The link is kept in the fields used by the invoice column, so the
                             // row's own invoice code starts empty.
-                            sorulanKasa.FaturaKoduTxt = OrtElz.BOSH;
                         };
                     };
                 };

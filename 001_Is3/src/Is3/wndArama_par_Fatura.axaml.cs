@@ -6,6 +6,7 @@ using Avalonia.Interactivity;
 using Obnero.Ortak;
 using Is3.Islemler;
 using Is3.VMler;
+using Is3.Tipler;
 using static Is3.Islemler.Helper_Arama;
 
 
@@ -24,7 +25,7 @@ public partial class wndArama_par_Fatura : UserControl
 		List<Ikili<string, string>> yenListe = TiplerCols.lst_FaturaSubtypes.Select(bir => new Ikili<string, string>(bir.Id, bir.Yazi)).ToList();
 		// The dialog gets the complete subtype list as its choices. The result is applied only
 		// when the search returns a non-null outcome.
-		OrtElz.DoIfNotNull(await fnBasitAramaYap(neAraniyor.arbitraryIkili, true, null, innerPar =>
+		OrtElz.DoIfNotNull(await Helper_Arama.fnBasitAramaYap(neAraniyor.arbitraryIkili, true, null, innerPar =>
 		{
 			innerPar.fnConvertTo<AraPar_JenerikFromIkiliList>().lstPossibleVals = yenListe;
 		}), gzl =>

@@ -49,9 +49,9 @@ namespace Is3
             if (deger)
             {
                 List<Ikili<string, string>> yenListe = liste.Select(bir => new Ikili<string, string>(bir, bir)).ToList();
-                (await fnBasitAramaYap(neAraniyor.arbitraryIkili,
-                    theseWillSelectOneAtBeginning: true,
-                    funIcindeKulUiSortu: innerPar => innerPar.fnConvertTo<AraPar_JenerikFromIkiliList>().lstPossibleVals = yenListe
+                (await Helper_Arama.fnBasitAramaYap(neAraniyor.arbitraryIkili,
+                    true,
+                    fnModifyParams: innerPar => innerPar.fnConvertTo<AraPar_JenerikFromIkiliList>().lstPossibleVals = yenListe
                 ))
                 .DoIfNotNull(gzl =>
                 {

@@ -20,7 +20,7 @@ namespace Is3
         /// </summary>
         private async void Tiklandi_Export_ImHereWakalaryny(object sender, RoutedEventArgs e)
         {
-            var wnd = this.FindParentOfType<wndArama>();
+            var wnd = OrtElz.FindParentOfType<wndArama>(this);
             // When the control is not hosted inside a wndArama, the click does nothing.
             if (wnd != null)
             {

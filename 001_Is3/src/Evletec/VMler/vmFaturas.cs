@@ -10,6 +10,7 @@ using Is3.Islemler;
 using Obnero.Ortak;
 using Is3.Tipler;
 using LorvoZo;
+using static LorvoZo.Cmds;
 
 namespace Is3.VMler;
 

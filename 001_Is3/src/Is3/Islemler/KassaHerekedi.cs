@@ -226,6 +226,7 @@ namespace Is3.Islemler
 		public string FaturaKoduTxt => sluj_AitOlduguFaturaKoduTxt;
 		public string sluj_id_walyuta_defter1 => Isl_Hesap.ver_id_defterWalyutasinin(id_defter1);
 		public string sluj_adi_walyuta_defter1 => Isl_Hesap.ver_adini_defterWalyutasinin(id_defter1, true);
+		public string sluj_adi_walyuta_defter2 => Isl_Hesap.ver_adini_defterWalyutasinin(id_defter2, true);
 		public string sluj_walyuta_from_to => Kesh.From_To_Walyuta(sluj_id_walyuta_defter1, Isl_Hesap.ver_id_defterWalyutasinin(id_defter2));
 		public string sluj_conversion_rate => sluj_isFarkliWalyutalar ? YrdStrFormat.FormatlaGenel(Conversion_Rate, 4) : OrtElz.BOSH;
 

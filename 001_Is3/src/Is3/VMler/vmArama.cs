@@ -306,7 +306,7 @@ namespace Is3.VMler
                     {
                         ReportColumn.fnAddHyperlinkColumn(_lstColumns, this._desc.stnsInfo.adi.header, nameof(AramaNetije_TekSatir.Adi), (x, e) =>
                         {
-                            var srcLine = FromDataContext<AramaNetije_TekSatir>(x);
+                            var srcLine = AvaCommon.UtilsAvaTorrizo.FromDataContext<AramaNetije_TekSatir>(x);
                             if (srcLine != null)
                             {
                                 if (!SECENEK_AllowHyperlink)

@@ -429,7 +429,7 @@ public partial class vmFatura : vmBase
                     ItemTek tek3 = new ItemTek
                     {
                         hat = enYazilar.other_label_extendedEditing.ToYazi(),
-                        OnClick = async gelen => { await this.fnCustomUi_ExtendedKalemInfo(kalem); },
+                        OnClick = async gelen => { await fnCustomUi_ExtendedKalemInfo(kalem); },
                     };
                     toolsTxt.Add(tek3);
                 }

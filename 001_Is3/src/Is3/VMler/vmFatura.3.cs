@@ -247,7 +247,7 @@ namespace Is3.VMler
                     }
                     terminalId = bulunan.TekSonuc_Yen;
                 }
-                _IslemSonucu sonuc = await Isl_Fatura.Ekle_GaralamaFaktura(command_origin, toEkle, terminalId, isForUpload: true);
+                _IslemSonucu sonuc = await Isl_Fatura.Ekle_GaralamaFaktura(command_origin, toEkle, terminalId, yapPreEkleKontrolunu: true);
                 HataBelirsiz.DmlResultOf_Ekle(sonuc.Tag as GaralamaFaktura, sonuc);
                 if (!await sonuc.isHaltProcessingNeeded(inCaseUpdatesExists: true))
                 {
@@ -458,12 +458,12 @@ namespace Is3.VMler
                     isDegisti = !ReferenceEquals(_gecerliObje, value);
                 }
                 Fatura eskisi = _gecerliObje;
-                Isl_Fatura._fnDoSuppressCascadingChanges(value, suppress: true);
+                Isl_Fatura._fnDoSuppressCascadingChanges(value, doSuppressCascadingChanges: true);
                 // Cascading-change suppression is switched on for the incoming invoice only while
                 // the backing field is swapped, so assigning it does not set off recalculation
                 // handlers partway through the swap.
                 _gecerliObje = value;
-                Isl_Fatura._fnDoSuppressCascadingChanges(value, suppress: false);
+                Isl_Fatura._fnDoSuppressCascadingChanges(value, doSuppressCascadingChanges: false);
                 OnPropertyChanged("gecerliObje");
                 OnPropertyChanged("isVisibleDateToCloseBy");
                 ui_fnNotifyFaturaTipiDegisti?.Invoke();

@@ -217,7 +217,7 @@ namespace Is3.VMler
                 // data.
                 await Kesh.doRefreshCache();
 
-                var _netije_ilk = await clsPreCheckZarf.fnConstructEnvelope(toEkle.fnTekObjeListeHalinde());
+                var _netije_ilk = await clsPreCheckZarf.fnConstructEnvelope(toEkle.fnTekObjeListeHalinde(), false, true, new List<string>());
                 if (await UzantilarOrtak.isHaltProcessingNeeded(_netije_ilk))
                 {
                     return _netije_ilk;
@@ -398,7 +398,7 @@ namespace Is3.VMler
                                     dctNetice.YoksaEkle(OrtElz.IdSluj.Defter, 0m);
                                 }
 
-                                var dctNetije = Isl_Hesap.fnJemleWalyutaGora(dctNetice);
+                                var dctNetije = Isl_Hesap.fnJemleWalyutaGora(dctNetice, false);
                                 var bas_text = OrtElz.BOSH;
                                 // Currencies are listed by name, and only those with a total are
                                 // shown.

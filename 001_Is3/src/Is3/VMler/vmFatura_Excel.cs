@@ -456,8 +456,8 @@ namespace Is3.VMler
                     .EkleConverter("Skidka", (klm) => Isl_Fatura.toSlujDiscount(klm.iskonto, klm.iskontoAyirEkleFiyatdan))
                     .EkleConverter("Discount", (klm) => Isl_Fatura.toSlujDiscount(klm.iskonto, klm.iskontoAyirEkleFiyatdan))
 
-                    .EkleConverter("Sany", (klm) => YrdStrFormat.FormatlaGenel(klm.ekOlcu_Sayisi, OLCU_DUYYM.SAN))
-                    .EkleConverter("Quantity", (klm) => YrdStrFormat.FormatlaGenel(klm.ekOlcu_Sayisi, OLCU_DUYYM.SAN))
+                    .EkleConverter("Sany", (klm) => YrdStrFormat.FormatlaGenel(klm.ekOlcu_Sayisi, YrdStrFormat.FMTS.olanKadarBirak))
+                    .EkleConverter("Quantity", (klm) => YrdStrFormat.FormatlaGenel(klm.ekOlcu_Sayisi, YrdStrFormat.FMTS.olanKadarBirak))
 
 
 					.EkleConverter("Olceg", (klm) => Kesh.Get._name<Olcu_Birimi>(klm.Id_ekOlcu))
@@ -591,8 +591,8 @@ namespace Is3.VMler
 					})
 
 
-					.EkleConverter("totalCountInMainMeasure", (klm) => new _UrunSayisi(klm.esasOlc_SayisiToplam,klm.Id_EsasOlcu,klm.Id_EsasOlcu).fnFormatla_EskiUsulde(false))
-                    .EkleConverter("jemiSanyEsasyOlcegde", (klm) => new _UrunSayisi(klm.esasOlc_SayisiToplam, klm.Id_EsasOlcu, klm.Id_EsasOlcu).fnFormatla_EskiUsulde(false))
+					.EkleConverter("totalCountInMainMeasure", (klm) => new _UrunSayisi(klm.esasOlc_SayisiToplam,klm.Id_EsasOlcu,klm.Id_EsasOlcu, 1m).fnFormatla_EskiUsulde(false))
+                    .EkleConverter("jemiSanyEsasyOlcegde", (klm) => new _UrunSayisi(klm.esasOlc_SayisiToplam, klm.Id_EsasOlcu, klm.Id_EsasOlcu, 1m).fnFormatla_EskiUsulde(false))
 
 
 

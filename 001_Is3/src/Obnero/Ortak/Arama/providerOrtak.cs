@@ -62,7 +62,7 @@ namespace Obnero.Ortak.Arama
             else
             {
                 // With neither an id list nor a query, the count stays 0.
-                OrtElz.DoIfNotNull(savedObjectQuery, srg => _bulunanSayisi = srg.Count());
+                OrtElz.DoIfNotNull(savedObjectQuery, srg => _bulunanSayisi = ((System.Collections.IEnumerable)srg).Cast<object>().Count());
             }
 
 
