@@ -3,7 +3,7 @@ using Avalonia.Controls;
 using Avalonia.Controls.Primitives;
 using Avalonia.Data;
 using Avalonia.Interactivity;
-using static Evletec.SqlBones;
+using Is3.Islemler;
 
 namespace Evletec
 {

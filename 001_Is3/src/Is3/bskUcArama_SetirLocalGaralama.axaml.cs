@@ -11,7 +11,7 @@ using System.Collections.Generic;
 
 namespace Is3;
 
-public class bskUcArama_SetirLocalGaralama : UserControl
+public partial class bskUcArama_SetirLocalGaralama : UserControl
 {
     public bskUcArama_SetirLocalGaralama() { InitializeComponent(); }
 
@@ -96,22 +96,5 @@ public class bskUcArama_SetirLocalGaralama : UserControl
     }
 
 
-    #region For Underling AXAML Refhresh
-
-    [System.CodeDom.Compiler.GeneratedCode("Avalonia.Generators.NameGenerator.InitializeComponentCodeGenerator", "11.3.12.0")]
-    internal CheckBox chkMarkUnmark = default!;
-
-    [System.CodeDom.Compiler.GeneratedCode("Avalonia.Generators.NameGenerator.InitializeComponentCodeGenerator", "11.3.12.0")]
-    [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
-    public void InitializeComponent(bool loadXaml = true)
-    {
-        if (loadXaml)
-        {
-            global::Avalonia.Markup.Xaml.AvaloniaXamlLoader.Load(this);
-        }
-        var nameScope = global::Avalonia.Controls.NameScopeExtensions.FindNameScope(this);
-        chkMarkUnmark = nameScope?.Find<global::Avalonia.Controls.CheckBox>("chkMarkUnmark")!;
-    }
-    #endregion
 
 }

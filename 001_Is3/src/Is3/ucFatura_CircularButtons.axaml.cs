@@ -258,7 +258,7 @@ public partial class ucFatura_CircularButtons : UserControl
         button.Padding = new Thickness(10);
         // Uniform stretch scales the path's own coordinates to the button's content area minus the
         // padding of 10, keeping the aspect ratio.
-        button.Content = new Path
+        button.Content = new Avalonia.Controls.Shapes.Path
         {
             Data = Geometry.Parse(geometry),
             Fill = Brushes.Black,

@@ -1,6 +1,5 @@
 using Avalonia.Controls;
 using Avalonia.Interactivity;
-using static Is3.additional.ExtensionLogging;
 using static Is3.Islemler.OrtElzNonStatic;
 
 namespace Is3;

@@ -66,7 +66,7 @@ namespace Is3.VMler
             }
 
             int idx_buda = gecerliObje.sluj_kalems_normal.IndexOf(bu);
-            var yany = HelperJson.DerinKopyaJson(bu);
+            var yany = Obnero.Ortak.HelperJson.DerinKopyaJson(bu);
             // A JSON deep copy shares no references with the source line. The flag is cleared so
             // that edits on the copy cascade normally.
             yany.sluj_fSuppressCascadingChanges = false;
