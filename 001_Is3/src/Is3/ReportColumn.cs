@@ -2205,9 +2205,9 @@ namespace Is3
             }
             if (tip == enAppPart.Hasabat_Haryt_PraysListTsennik)
             {
-                fnAddHyperlinkColumn(myGrid, enYazilar.common_skuProductSingular, nameof(IdToString<string>.I_sluj_Adi), async (x, y) =>
+                fnAddHyperlinkColumn(myGrid, enYazilar.common_skuProductSingular, nameof(UtilsTorrizo.IdToString<string>.I_sluj_Adi), async (x, y) =>
                 {
-                    var rprGiris = x.FromDataContext<IdToString<string>>();
+                    var rprGiris = x.FromDataContext<UtilsTorrizo.IdToString<string>>();
 
                     await _HyperlinkTiklandi.JenerikTiklama(typeof(Urun), rprGiris.I_sluj_Id, false);
                 })

@@ -80,31 +80,31 @@ namespace Is3
 
                 switch (this.buModel.TipRaporun)
                 {
-                    case enAppPart.Hasabat_GelirGider_FaturaBazinda:
+                    case enAppPart.Hasabat_GirdejiCykdajy_FakturaGora:
                         this.parUcBabasi.Child = new ucRprTekPar_GelirGider_FaturaBazinda();
                         break;
-                    case enAppPart.Hasabat_GelirGider_UrunBazinda:
+                    case enAppPart.Hasabat_GirdejiCykdajy_HarydaGora:
                         this.parUcBabasi.Child = new ucRprTekPar_GelirGider_UrunBazinda();
                         break;
-                    case enAppPart.Hasabat_GelirGider_GaytarylanSatyslar:
+                    case enAppPart.Hasabat_GirdejiCykdajy_GaytarylanSatyslar:
                         this.parUcBabasi.Child = new ucRprTek_Par_GelirGider_GaytarylanSatyslar();
                         break;
-                    case enAppPart.Hasabat_GelirGider_WozwratlarSatyssyz:
+                    case enAppPart.Hasabat_GirdejiCykdajy_SatyssyzWozwratlar:
                         this.parUcBabasi.Child = new ucRprTek_Par_GelirGider_WozwratlarSatyssyz();
                         break;
-                    case enAppPart.Hasabat_Gun_Sonucu:
+                    case enAppPart.Hasabat_BirGununNetijesi:
                         this.parUcBabasi.Child = new ucRprTekPar_GunSonucu();
                         break;
-                    case enAppPart.Hasabat_Musderi_BirininDurumu:
+                    case enAppPart.Hasabat_Musderi_BirMusderininHereketleri:
                         this.parUcBabasi.Child = new ucRprTekPar_Must_BirininDurumu();
                         break;
                     case enAppPart.Hasabat_Musderi_KopMusderininYagdaylary:
                         this.parUcBabasi.Child = new ucRprTekPar_Must_CoklarinDurumu();
                         break;
-                    case enAppPart.Hasabat_Musderi_SanjyHasabaYarar:
+                    case enAppPart.Hasabat_Musderi_DoglanGunler:
                         this.parUcBabasi.Child = new ucRprTekPar_Must_DogumGunler();
                         break;
-                    case enAppPart.Hasabat_Musderi_UytgesheDegisliKarzlar:
+                    case enAppPart.Hasabat_Musderi_MusderidenGelenHarytlarynGalany:
                         this.parUcBabasi.Child = new ucRprTekPar_Must_PrihodyndanGalanOstatok();
                         break;
                     case enAppPart.Hasabat_Musderi_WagtyGecenTolegler:
@@ -116,34 +116,34 @@ namespace Is3
                     case enAppPart.Hasabat_Pul_WalyutaKurslarynUytgemegi:
                         this.parUcBabasi.Child = new ucRprTekPar_Pul_WalyutuKursTarihi();
                         break;
-                    case enAppPart.Hasabat_Haryt_Ostatok_AzalanlaryChykar:
+                    case enAppPart.Hasabat_Haryt_AzalanHarytlar:
                         this.parUcBabasi.Child = new ucRprTekPar_Urun_Azalanlar();
                         break;
-                    case enAppPart.Hasabat_Haryt_GaralamaFaturaListesi:
+                    case enAppPart.Hasabat_Haryt_GaralamaFakturalarynSanawy:
                         this.parUcBabasi.Child = new ucRprTekPar_Urun_GaralamaFaturaListesi();
                         break;
-                    case enAppPart.Hasabat_Haryt_MalAkisi:
+                    case enAppPart.Hasabat_Haryt_HarytlarynHereketi:
                         this.parUcBabasi.Child = new ucRprTekPar_Urun_MalAkisi();
                         break;
                     case enAppPart.Hasabat_Haryt_Ostatok:
                         this.parUcBabasi.Child = new ucRprTekPar_Urun_Ostatok();
                         break;
-                    case enAppPart.Hasabat_Haryt_Ostatok_Karsilastyr:
+                    case enAppPart.Hasabat_Haryt_OstatokDenesdir:
                         this.parUcBabasi.Child = new ucRprTekPar_Urun_OstatokKarsilastir();
                         break;
-                    case enAppPart.Hasabat_Haryt_PriceList:
+                    case enAppPart.Hasabat_Haryt_PraysList:
                         this.parUcBabasi.Child = new ucRprTekPar_Urun_PriceList();
                         break;
-                    case enAppPart.Hasabat_Haryt_PriceTag:
+                    case enAppPart.Hasabat_Haryt_PraysListTsennik:
                         this.parUcBabasi.Child = new ucRprTekPar_Urun_PriceTag();
                         break;
-                    case enAppPart.Hasabat_Haryt_SonKT:
+                    case enAppPart.Hasabat_Haryt_YaramlylykMohletleri:
                         this.parUcBabasi.Child = new ucRprTekPar_Urun_SonKT();
                         break;
                     case enAppPart.Hasabat_Haryt_1HarydynHereketleri:
                         this.parUcBabasi.Child = new ucRprTekPar_Urun_TekUrunMalAkisi();
                         break;
-                    case enAppPart.Hasabat_StandardAudit_Waka:
+                    case enAppPart.Hasabat_Audit:
                         this.parUcBabasi.Child = new ucRprTekPar_WakaAudit();
                         break;
                     case enAppPart.Hasabat_Yalnyslar:
@@ -355,11 +355,11 @@ namespace Is3
             if (Kesh.Get.IsYok<Hesap>(id_defter) || Islemler.Terminal.sluj_isYasakGecerliTerminalde<Hesap>(id_defter))
                 return;
 
-            await AppParts.fnOpenThisPart(enAppPart.Hasabat_Musderi_KopMusderininYagdaylary, fnInitalizeContent: async (TabItem dok) =>
+            await AppParts.fnOpenThisPart(enAppPart.Hasabat_Musderi_KopMusderininYagdaylary, afterTabItemLoaded: async (TabItem dok) =>
             {
                 if (dok != null)
                 {
-                    vmRapor_TEK model = dok.VerDataContextAsVM<vmRapor_TEK>();
+                    vmRapor_TEK model = OrtElz.VerDataContextAsVM<vmRapor_TEK>(dok);
                     var neyseCek = model.GecerliKomutHedefi as vmRapor_TEK_Par_Must_Cok;
                     neyseCek.fSonDurumuGoster = true;
                     // Prefills the single chosen account and all customers, including inactive and
@@ -400,11 +400,11 @@ namespace Is3
             if (Kesh.Get.IsYok<Kontragent>(id_must) || Islemler.Terminal.sluj_isYasakGecerliTerminalde<Kontragent>(id_must))
                 return;
 
-            await AppParts.fnOpenThisPart(enAppPart.Hasabat_Musderi_BirMusderininHereketleri, fnInitalizeContent: async (TabItem dok) =>
+            await AppParts.fnOpenThisPart(enAppPart.Hasabat_Musderi_BirMusderininHereketleri, afterTabItemLoaded: async (TabItem dok) =>
             {
                 if (dok != null)
                 {
-                    vmRapor_TEK model = dok.VerDataContextAsVM<vmRapor_TEK>();
+                    vmRapor_TEK model = OrtElz.VerDataContextAsVM<vmRapor_TEK>(dok);
                     var neyseCek = model.GecerliKomutHedefi as vmRapor_TEK_Par_Must_Tek;
                     neyseCek.Id_Must = id_must;
                     neyseCek.fnSetHesapId(id_hesap);
@@ -427,11 +427,11 @@ namespace Is3
             if (Kesh.Get.IsYok<Hesap>(id_defter) || Islemler.Terminal.sluj_isYasakGecerliTerminalde<Hesap>(id_defter))
                 return;
 
-            await AppParts.fnOpenThisPart(enAppPart.Hasabat_PulBirDepderinHereketleri, fnInitalizeContent: async (TabItem dok) =>
+            await AppParts.fnOpenThisPart(enAppPart.Hasabat_PulBirDepderinHereketleri, afterTabItemLoaded: async (TabItem dok) =>
             {
                 if (dok != null)
                 {
-                    vmRapor_TEK model = dok.VerDataContextAsVM<vmRapor_TEK>();
+                    vmRapor_TEK model = OrtElz.VerDataContextAsVM<vmRapor_TEK>(dok);
                     (model.GecerliKomutHedefi as vmRapor_TEK_Par_Para_1DepderinHereketleri).parDepder = new Bulunanlar<AraPar_Depder>()
                     {
                         lstSonuc = Obnero.Ortak.Uzantilar_String
@@ -458,11 +458,11 @@ namespace Is3
                     return;
             }
 
-            await AppParts.fnOpenThisPart(enAppPart.Hasabat_Haryt_Ostatok, fnInitalizeContent: async (TabItem dok) =>
+            await AppParts.fnOpenThisPart(enAppPart.Hasabat_Haryt_Ostatok, afterTabItemLoaded: async (TabItem dok) =>
             {
                 if (dok != null)
                 {
-                    vmRapor_TEK model = dok.VerDataContextAsVM<vmRapor_TEK>();
+                    vmRapor_TEK model = OrtElz.VerDataContextAsVM<vmRapor_TEK>(dok);
                     var pParams = (model.GecerliKomutHedefi as vmRapor_TEK_Par_Urun_Ostatok);
                     pParams.Depolar = new Bulunanlar<AraPar_Ambar>()
                     {
@@ -496,11 +496,11 @@ namespace Is3
             if (Kesh.Get.IsYok<Urun>(id_urun) || Islemler.Terminal.sluj_isYasakGecerliTerminalde<Urun>(id_urun))
                 return;
 
-            await AppParts.fnOpenThisPart(enAppPart.Hasabat_Haryt_1HarydynHereketleri, fnInitalizeContent: async (TabItem dok) =>
+            await AppParts.fnOpenThisPart(enAppPart.Hasabat_Haryt_1HarydynHereketleri, afterTabItemLoaded: async (TabItem dok) =>
             {
                 if (dok != null)
                 {
-                    vmRapor_TEK model = dok.VerDataContextAsVM<vmRapor_TEK>();
+                    vmRapor_TEK model = OrtElz.VerDataContextAsVM<vmRapor_TEK>(dok);
                     (model.GecerliKomutHedefi as vmRapor_TEK_Par_Urun_1HarydynHereketleri).Id_Urun = id_urun;
                     if (doCalculateAfterOpening)
                         await model.fnHesapla();

@@ -1,6 +1,7 @@
 using Avalonia.Controls;
 using Avalonia.Interactivity;
 using Is3.Dil;
+using AvaCommon;
 using Is3.Islemler;
 using Is3.Islemler.Raporlar;
 using Is3.Tipler;

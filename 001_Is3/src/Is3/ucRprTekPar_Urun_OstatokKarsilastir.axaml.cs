@@ -7,7 +7,7 @@ namespace Is3;
 
 public partial class ucRprTekPar_Urun_OstatokKarsilastir : UserControl
 {
-    VMler.vmRapor_TEK buModel => base.DataContext.verAs<VMler.vmRapor_TEK>();
+    VMler.vmRapor_TEK buModel => base.DataContext as VMler.vmRapor_TEK;
     /// <summary>
     /// Resolved on every access from GecerliKomutHedefi, the same object the XAML root binds as its
     /// DataContext, so the handlers act on the model the panel displays.

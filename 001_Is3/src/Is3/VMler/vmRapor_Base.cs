@@ -569,7 +569,7 @@ namespace Is3.VMler
                         .DerinKopyaJson<vmRapor_TEK_Par_Urun_PriceTag>();
 
 
-                    List<IdToString<string>> Uretije = new List<IdToString<string>>();
+                    List<UtilsTorrizo.IdToString<string>> Uretije = new List<UtilsTorrizo.IdToString<string>>();
 
 
                     var lstHarytlar = par.Urunler?.GenelSonucListesi;
@@ -642,7 +642,7 @@ namespace Is3.VMler
                             str1 = bil.Adi.SafeString();
                         }
 
-                        Uretije.Add(new IdToString<string>(bld, str1));
+                        Uretije.Add(new UtilsTorrizo.IdToString<string>(bld, str1));
                     }
 
                     _sonuc.fnSetNetije(Uretije, par);
@@ -894,7 +894,7 @@ namespace Is3.VMler
 
 
         #region helper
-        public static _RprOptionalParameter<DateTime> fnVer_Par_TarihIcin(bool doRespectParameters)
+        public static _RprOptionalParameter<DateTime> fnVer_Par_TarihIcin(bool doRespectParameters = true)
         {
             // Par_1 is today at midnight and Par_2 is the current moment.
             return new _RprOptionalParameter<DateTime>()
@@ -912,7 +912,7 @@ namespace Is3.VMler
         /// product or customer.
         /// </summary>
         public static _IslemSonucu IsVarIzin(neAraniyor tipBu, I_Bulunanlar par,
-            bool canParBeNull)
+            bool canParBeNull = true)
         {
             // When a selection is required but missing, the error names the type to choose first.
             if (canParBeNull == false && par == null)

@@ -285,7 +285,7 @@ public class vmRapor_BaseForPivot:vmBase
             if(!_par.fSenaGaramazdan)
             {
                 var tarihler = new Ikili<DateTime, DateTime> { };
-                _par.TarihBas.TarihleriSirala(_par.TarihSon).DoIfNotNull(ishlenen => {
+                OrtElz.TarihleriSirala(_par.TarihBas, _par.TarihSon).DoIfNotNull(ishlenen => {
                     tarihler.Key = ishlenen.Item1;
                     tarihler.Value = ishlenen.Item2;
                 });
@@ -551,7 +551,7 @@ public class vmRapor_BaseForPivot:vmBase
             Ikili<DateTime, DateTime>tarihler=null;
             if (!_par.fSenaGaramazdan) {
                 tarihler = new Ikili<DateTime, DateTime> { };
-                _par.TarihBas.TarihleriSirala(_par.TarihSon).DoIfNotNull(ishlenen => {
+                OrtElz.TarihleriSirala(_par.TarihBas, _par.TarihSon).DoIfNotNull(ishlenen => {
                     tarihler.Key = ishlenen.Item1;
                     tarihler.Value = ishlenen.Item2;
                 });
@@ -675,7 +675,7 @@ public class vmRapor_BaseForPivot:vmBase
         // The filter keeps only rows with an outgoing movement that were not added as zero
         // placeholders and whose product count is not negative. Later code reads
         // MalAkisi_Cikis.hesapId from these rows.
-        data = _rprKarZarar_Kendisi.fnHesapla(parSenkron).lstNetije.Where(uno => uno.MalAkisi_Cikis != null && !uno.IsCikisiOlmayip0olarakEklenen && !uno.IsUrunSayisiEkside).ToList();
+        data = _rprKarZarar_Kendisi.fnHesapla(parSenkron, false).lstNetije.Where(uno => uno.MalAkisi_Cikis != null && !uno.IsCikisiOlmayip0olarakEklenen && !uno.IsUrunSayisiEkside).ToList();
         // Top-N by the sum of sluj_TapawutDecimal. Any groupByWhat value not tested here falls to
         // the second-customer grouping.
         if (_par.groupByWhat == YrdStrFormat.Degeri(neAraniyor.Urun))
@@ -883,7 +883,7 @@ public class vmRapor_BaseForPivot:vmBase
             _parSenkronize.isAyriHareketlerOlsun = true;
             _parSenkronize.urunStoguTarihBazliOlsun = false;
             _parSenkronize.fCikisFiyatlarinaGoreGruplaraAyir = false;
-            var bOhn = _rprKarZarar_Kendisi.fnHesapla(_parSenkronize).lstNetije;
+            var bOhn = _rprKarZarar_Kendisi.fnHesapla(_parSenkronize, false).lstNetije;
             // Rows that report a problem are kept out of the pivot data and collected for messages
             // instead.
             if (bOhn.isVarElemanBunda())
@@ -924,7 +924,7 @@ public class vmRapor_BaseForPivot:vmBase
             var q_expense = trans.Table<KassaHerekedi>().Where(uno => uno.Tipi == expensetype && uno.StatusIsAktif == valid_status);
 
             if (!_par.fSenaGaramazdan) {
-                var (tarihBas,tarihSon) = _par.TarihBas.TarihleriSirala(_par.TarihSon);
+                var (tarihBas,tarihSon) = OrtElz.TarihleriSirala(_par.TarihBas, _par.TarihSon);
                 q_sale = q_sale.Where(uno => uno.Tarihi >= tarihBas && uno.Tarihi <= tarihSon);
                 q_expense = q_expense.Where(uno => uno.Tarihi >= tarihBas && uno.Tarihi <= tarihSon);
             }
@@ -1060,7 +1060,7 @@ public class vmRapor_BaseForPivot:vmBase
             var q = trans.Table<vwHarytHereketi>().Where(uno => uno.FaturaTipi == type_needed && uno.isYanlis == valid_status && uno.IsPromo == false);
             if (!_par.fSenaGaramazdan) {
                 var tarihler = new Ikili<DateTime, DateTime> { };
-                _par.TarihBas.TarihleriSirala(_par.TarihSon).DoIfNotNull(ishlenen => {
+                OrtElz.TarihleriSirala(_par.TarihBas, _par.TarihSon).DoIfNotNull(ishlenen => {
                     tarihler.Key = ishlenen.Item1;
                     tarihler.Value = ishlenen.Item2;
                 });

@@ -236,8 +236,8 @@ namespace Is3.VMler
         {
             switch (hangiKomut)
             {
-                case enKomutIslet.temizle: fnTemizle(); break;
-                case enKomutIslet.listele:
+                case enKomutIslet.Baska_Temizle: fnTemizle(); break;
+                case enKomutIslet.Ara_Fatura:
                     if (await (await Isl_Ortak.Lisans.fnKontrolEtLisansi(false)).isHaltProcessingNeeded()) return;
                     await OrtElz.NetijeyleDo(
                         Helper_Arama.fnBasitAramaYap(neAraniyor.Fatura, true),
@@ -246,8 +246,8 @@ namespace Is3.VMler
                             await fnBulunduFaturalar(gzl as Bulunanlar<AraPar_Fatura>);
                         });
                     break;
-                case enKomutIslet.excele: await fnExcele(); break;
-                case enKomutIslet.print: await fnPrint(); break;
+                case enKomutIslet.Baska_ExceleExport: await fnExcele(); break;
+                case enKomutIslet.Baska_Print: await fnPrint(); break;
             }
         }
 
@@ -338,7 +338,7 @@ namespace Is3.VMler
         /// <returns></returns>
         private TekExcelRaporu<Fatura> fnOlusturRaporu(IEnumerable<Fatura> liste_netije)
         {
-            TekExcelRaporu<Fatura> netije = Helper_ExportExcel._OlusturTekExcelRaporu_Fatura();
+            TekExcelRaporu<Fatura> netije = Helper_ExportExcel._OlusturTekExcelRaporu_Fatura(true, 5, 1);
 
             // The closing columns are added only when some row has a closing date and every row is
             // active. If one inactive row is present, all these columns are left out.

@@ -62,9 +62,9 @@ namespace Is3.VMler
                 // Hesapla here only resets the parameters. The calculation itself is fnHesapla.
                 // Commands not handled here go to the current parameter target, which must not be
                 // null.
-                case Islemler.enKomutIslet.Hesapla: fnTemizle(); break;
-                case Islemler.enKomutIslet.Excel: await fnExcele(); break;
-                case Islemler.enKomutIslet.Print: await fnPrint(); break;
+                case Islemler.enKomutIslet.Baska_Temizle: fnTemizle(); break;
+                case Islemler.enKomutIslet.Baska_ExceleExport: await fnExcele(); break;
+                case Islemler.enKomutIslet.Baska_Print: await fnPrint(); break;
                 default:
                     await GecerliKomutHedefi.I_KomutIslet_Islet(hangiKomut); return;
             }
@@ -245,7 +245,7 @@ namespace Is3.VMler
             {
 
 
-                var tempHaz = Helper_Epp.verBlankSyncfusionXlsIO();
+                var tempHaz = Helper_Epp.verBlankSyncfusionXlsIO(true);
 
 
                 var szm = tempHaz.worksheet;

@@ -151,7 +151,7 @@ namespace Is3.VMler
             // The totals line is worked out from whatever rows the collection passes to the
             // callback.
             vc_Islemler = new FilterableCollection(hereketler, typeof(KassaHerekedi),
-                lst => Raporlar._rprParaAkishlari.fnVerJemSetiri(lst.Cast<KassaHerekedi>()));
+                lst => Islemler.Raporlar._rprParaAkishlari.fnVerJemSetiri(lst.Cast<KassaHerekedi>()));
 
 
             await vmRapor_Base.fnLog_reportWasCalculated(enAppPart.Hasabat_PullarynHereketleri);
@@ -171,13 +171,13 @@ namespace Is3.VMler
                         async gzl => await fnBulunduKasaIslemleri((Bulunanlar<AraPar_Kasa>)gzl)
                     );
                     break;
-                case enKomutIslet.Temizle:
+                case enKomutIslet.Baska_Temizle:
                     fnTemizle();
                     break;
-                case enKomutIslet.Excele:
+                case enKomutIslet.Baska_ExceleExport:
                     await fnExcele();
                     break;
-                case enKomutIslet.Print:
+                case enKomutIslet.Baska_Print:
                     await fnPrint();
                     break;
                 default:

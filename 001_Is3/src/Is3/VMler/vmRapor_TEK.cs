@@ -1,5 +1,6 @@
 using Is3.Dil;
 using Is3.Islemler;
+using Is3.Tipler;
 using Is3.Islemler.Raporlar;
 using Is3.JenerikExcelExport;
 using Obnero.Ortak;
@@ -80,10 +81,10 @@ namespace Is3.VMler
 		{
 			switch (hangiKomut)
 			{
-				case Islemler.enKomutIslet.Temizle: fnTemizle(); break;
+				case Islemler.enKomutIslet.Baska_Temizle: fnTemizle(); break;
 
-				case Islemler.enKomutIslet.Excele: await fnExcele(); break;
-				case Islemler.enKomutIslet.Printe: await fnPrint(); break;
+				case Islemler.enKomutIslet.Baska_ExceleExport: await fnExcele(); break;
+				case Islemler.enKomutIslet.Baska_Print: await fnPrint(); break;
 
 				default: await GecerliKomutHedefi.I_KomutIslet_Islet(hangiKomut); break;
 			}
@@ -335,8 +336,8 @@ namespace Is3.VMler
 				rprNormal.fnEkleStatikBilgi(enYazilar.UI_EnUst_Raporlar_Must_WagtyGecenTolegler.ToYazi(), 2, 1, true, true);
 				rprNormal.fnEkleStatikBilgi(enYazilar.rpr_raporTarihi.ToYazi().Anx_CLN() + UzantilarOrtak.FormatlaTarihi(DateTime.Now, true), 3, 1, true, true);
 				_ekleCompanyCode(rprNormal);
-				rprNormal.fnEkleBilgiOkuyucu(Dil.klYazi._guiLabel_Kodu<Kontragent>(), nameof(enYazilar.common_label_codeOfcommon_customerSingular), (setir) => setir.fnFormatlaMustAdini(Kesh.Get._code<Kontragent>(setir.mustId))).formatAsText().fnWrap(true); ;
-				rprNormal.fnEkleBilgiOkuyucu(Dil.klYazi._guiLabel_Adi<Kontragent>(), nameof(enYazilar.common_label_namecommon_customerSingular), (setir) => Kesh.Get._name<Kontragent>(setir.mustId)).formatAsText();
+				rprNormal.fnEkleBilgiOkuyucu(Dil.klYazi._guiLabel_Kodu<Kontragent>(), nameof(enYazilar.common_label_codeOf) + nameof(enYazilar.common_customerSingular), (setir) => setir.fnFormatlaMustAdini(Kesh.Get._code<Kontragent>(setir.mustId))).formatAsText().fnWrap(true); ;
+				rprNormal.fnEkleBilgiOkuyucu(Dil.klYazi._guiLabel_Adi<Kontragent>(), nameof(enYazilar.common_label_name) + nameof(enYazilar.common_customerSingular), (setir) => Kesh.Get._name<Kontragent>(setir.mustId)).formatAsText();
 				rprNormal.fnEkleSutuns_MustInfo((setir) => setir.mustId, false);
 				rprNormal.fnEkleBilgiOkuyucu(enYazilar.UI_Rpr_Must_WagtyGecenTolegler_namaninBergisi, nameof(enYazilar.UI_Rpr_Must_WagtyGecenTolegler_namaninBergisi), (bir) => bir.sluj_Fatura);
 				rprNormal.fnEkleBilgiOkuyucu(enYazilar.date_dateOfEvent_generally, nameof(enYazilar.date_dateOfEvent_generally), (bir) => bir.sluj_Tarihi);
@@ -754,7 +755,7 @@ namespace Is3.VMler
 				_buRapor.fnEkleBilgiOkuyucu(enYazilar.common_noteSingular_generally, nameof(enYazilar.common_noteSingular_generally), (tek) => tek.bellik.SafeString());
 				_buRapor.fnEkleBilgiOkuyucu(enYazilar.uytgeme_db_uniqueid, nameof(enYazilar.uytgeme_db_uniqueid), (tek) => tek.uytgeme_db_uniqueid);
 				_buRapor.fnEkleBilgiOkuyucu(enYazilar.uytgeme_device, nameof(enYazilar.uytgeme_device), (tek) => tek.uytgeme_device);
-				_buRapor.fnEkleBilgiOkuyucu(enYazilar.uytgeme_tarih, nameof(enYazilar.uytgeme_tarih), (tek) => UzantilarOrtak.FormatlaTarihi(tek.uytgeme_tarih, true));
+				_buRapor.fnEkleBilgiOkuyucu(enYazilar.uytgeme_tarih, nameof(enYazilar.uytgeme_tarih), (tek) => tek.uytgeme_tarih.FormatlaTarihi(true));
 				_buRapor.fnEkleBilgiOkuyucu(enYazilar.uytgeme_terminal, nameof(enYazilar.uytgeme_terminal), (tek) => tek.sluj_uytgeme_terminal);
 				rprJenerik = _buRapor;
 			}
@@ -834,7 +835,7 @@ namespace Is3.VMler
 			// Sheet writing runs on the thread pool. Nothing in this block may touch UI state.
 			return await Task.Run(async () =>
 			{
-				var temel = Helper_Epp.verBlankSyncfusionXlsIO(focusTheFile: true);
+				var temel = Helper_Epp.verBlankSyncfusionXlsIO(doCreateNewWorksheet: true);
 				var sahypa = temel.worksheet;
 				if (isForDirectPrinting && ayarPrint != null)
 				{
@@ -860,7 +861,7 @@ namespace Is3.VMler
 
 					var iddd = lcvNetije.Cast<_rprMust_HareketTek>();
 					var probel = _is.OrtElz.inProbel(_is.OrtElz.inSqBrackets(_is.OrtElz.inProbel(_rprMust_HareketTek.fnJemSetiri(iddd))));
-					if (_is.OrtElz.shirket_adi.isNotBoshOrMinus()) probel = _is.OrtElz.shirket_adi.Anx_SPC() + probel;
+					if (Kesh.CompanyCode.isNotBoshOrMinus()) probel = Kesh.CompanyCode.Anx_SPC() + probel;
 					var lastStickerBalance = durumuTermIzneGore.toKAgDurumuYaziyla(_is.OrtElz.CouchNoId, true);
 
 					// The totals line and the balance describe all of the customer's movements, so
@@ -1017,8 +1018,8 @@ namespace Is3.VMler
 				{
 					// Price tags are placed as a grid of static cells, with no data rows. Example:
 					// 3 per row and 7 tags give rows 1, 2 and 3 holding 3, 3 and 1 tags.
-					var rprNormal = new TekExcelRaporu<_is.IdToString<string>>(1, 1, false);
-					var lcvNetijeNotTyped = lcvNetije.Cast<_is.IdToString<string>>().ToList();
+					var rprNormal = new TekExcelRaporu<UtilsTorrizo.IdToString<string>>(1, 1, false);
+					var lcvNetijeNotTyped = lcvNetije.Cast<UtilsTorrizo.IdToString<string>>().ToList();
 					var parTsennik = _jenerikPar.verAs<vmRapor_TEK_Par_Urun_PriceTag>();
 
 					var satirdaKacTsenniklarSuny = (int)parTsennik.SatirdaKacUrunOlsun;
@@ -1040,7 +1041,7 @@ namespace Is3.VMler
 						}
 					}
 					// An empty list is passed, so only the static tag cells end up in the sheet.
-					Helper_ExportExcel.fnJenerikExcelRaporu_YazBilgileri_SyncFusion(rprNormal, sahypa, new List<_is.IdToString<string>>(), false, false, false);
+					Helper_ExportExcel.fnJenerikExcelRaporu_YazBilgileri_SyncFusion(rprNormal, sahypa, new List<UtilsTorrizo.IdToString<string>>(), false, false, false);
 				}
 				if (TipRaporun == enAppPart.Hasabat_Haryt_AzalanHarytlar)
 				{
@@ -1280,7 +1281,7 @@ namespace Is3.VMler
 						var dosya_adi = await Islemler.Helper_Excel.VerDosyaAdini_SaveIcin_XLSX();
 						if (dosya_adi == null) return;
 						await _is.OrtElz.OnZalsafenPlatform.fnBeklePenceresi_Start(enYazilar.common_msg_nowSavingToFile);
-						using (var temel = Helper_Epp.verBlankSyncfusionXlsIO(focusTheFile: true))
+						using (var temel = Helper_Epp.verBlankSyncfusionXlsIO(doCreateNewWorksheet: true))
 						{
 							var sahypa = temel.worksheet;
 							await Task.Run(() =>

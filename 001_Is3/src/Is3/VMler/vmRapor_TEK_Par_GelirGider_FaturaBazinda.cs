@@ -66,7 +66,7 @@ namespace Is3.VMler
                 // One filtered query over the movements of the chosen invoices, reused for the
                 // four distinct-value queries.
                 var komut = dCon.Table<vwHarytHereketi>()._fnCustomWhere(dCon, liste, SqlMap.MalAkisi.FaturaId);
-                var listTuzgulyklar = komut.GenerateCommand("DISTINCT " + SqlMap.MalAkisi.UrunId + " AS Yazi").ExecuteQuery<IdToString<long>>().Select(bir => bir.Yazi).ToList();
+                var listTuzgulyklar = komut.GenerateCommand("DISTINCT " + SqlMap.MalAkisi.UrunId + " AS Yazi").ExecuteQuery<UtilsTorrizo.IdToString<long>>().Select(bir => bir.Yazi).ToList();
                 var listTipler = komut.GenerateCommand("DISTINCT " + SqlMap.MalAkisi.FaturaTipi + " AS Key").ExecuteQuery<Ikili<long, long>>().Select(bir => bir.Key).ToList();
                 var kunadaklar = komut.GenerateCommand("DISTINCT " + SqlMap.MalAkisi.isYanlis + " AS Key").ExecuteQuery<Ikili<long, long>>().Select(bir => bir.Key).ToList();
                 var grslrKunat = komut.GenerateCommand("DISTINCT " + SqlMap.MalAkisi.FaturaTarihi + " AS Key").ExecuteQuery<Ikili<DateTime, long>>().Select(bir => bir.Key).OrderBy(tarih => tarih).ToList();

@@ -242,11 +242,11 @@ public class vmRapor_TEK_Par_ImHereMap : vmRapor_Base
 
     public async Task fnTiklandiCustomWakaSearch()
     {
-        neAraniyor hangiArama = neAraniyor.ImHereMap;
+        neAraniyor hangiArama = neAraniyor.waka;
         bool tekSecim = true;
 
         await OrtElz.NetijeyleDo(
-                        fnBasitAramaYap(
+                        Helper_Arama.fnBasitAramaYap(
                             hangiArama,
                             tekSecim,
                             null,
@@ -300,19 +300,19 @@ public class vmRapor_TEK_Par_ImHereMap : vmRapor_Base
             if (lantafenDosyaAdi == null) return;
 
             var bizimRpt = new JenerikExcelExport.TekExcelRaporu<TekNoktaHaritada>(1, 1, true);
-            bizimRpt.fnEkleBilgiOkuyucu(lah: enYazilar.common_userSingular, ellere: "common_userSingular",
-                V: (TekNoktaHaritada tek) => tek.ByWhom_TheName, _neCevrilir: _enCellDataFormat._Belirsiz);
+            bizimRpt.fnEkleBilgiOkuyucu(header: enYazilar.common_userSingular, forIdHash: "common_userSingular",
+                sutun_atayicisi: (TekNoktaHaritada tek) => tek.ByWhom_TheName, formatOfData: _enCellDataFormat._Belirsiz);
 
-            bizimRpt.fnEkleBilgiOkuyucu(lah: enYazilar.date_dateOfEvent_generally, ellere: "date_dateOfEvent_generally",
-                V: (TekNoktaHaritada tek) => tek.TarihWhen.FormatlaTarihi(), _neCevrilir: _enCellDataFormat._Belirsiz);
+            bizimRpt.fnEkleBilgiOkuyucu(header: enYazilar.date_dateOfEvent_generally, forIdHash: "date_dateOfEvent_generally",
+                sutun_atayicisi: (TekNoktaHaritada tek) => tek.TarihWhen.FormatlaTarihi(), formatOfData: _enCellDataFormat._Belirsiz);
 
-            bizimRpt.fnEkleBilgiOkuyucu(lah: enYazilar.other_imherenow_gpsTimestamp, ellere: "other_imherenow_gpsTimestamp",
-                V: (TekNoktaHaritada tek) => tek.obj.Timestamp.ToString(), _neCevrilir: _enCellDataFormat._Belirsiz);
+            bizimRpt.fnEkleBilgiOkuyucu(header: enYazilar.other_imherenow_gpsTimestamp, forIdHash: "other_imherenow_gpsTimestamp",
+                sutun_atayicisi: (TekNoktaHaritada tek) => tek.obj.Timestamp.ToString(), formatOfData: _enCellDataFormat._Belirsiz);
 
-            bizimRpt.fnEkleBilgiOkuyucu(lah: enYazilar.UI_Frm_Agent_gps_longitude, ellere: "UI_Frm_Agent_gps_longitude",
-                V: (TekNoktaHaritada tek) => tek.obj.Longitude.ToString(), _neCevrilir: _enCellDataFormat._Belirsiz);
-            bizimRpt.fnEkleBilgiOkuyucu(lah: enYazilar.UI_Frm_Agent_gps_latitude, ellere: "UI_Frm_Agent_gps_latitude",
-                V: (TekNoktaHaritada tek) => tek.obj.Latitude.ToString(), _neCevrilir: _enCellDataFormat._Belirsiz);
+            bizimRpt.fnEkleBilgiOkuyucu(header: enYazilar.UI_Frm_Agent_gps_longitude, forIdHash: "UI_Frm_Agent_gps_longitude",
+                sutun_atayicisi: (TekNoktaHaritada tek) => tek.obj.Longitude.ToString(), formatOfData: _enCellDataFormat._Belirsiz);
+            bizimRpt.fnEkleBilgiOkuyucu(header: enYazilar.UI_Frm_Agent_gps_latitude, forIdHash: "UI_Frm_Agent_gps_latitude",
+                sutun_atayicisi: (TekNoktaHaritada tek) => tek.obj.Latitude.ToString(), formatOfData: _enCellDataFormat._Belirsiz);
 
             var file = await lantafenDosyaAdi.OpenWriteAsync();
 

@@ -92,7 +92,7 @@ namespace Is3.VMler
                 // count. DISTINCT keeps each product id once.
                 var bul = dCon.Table<vwHarytHereketi>().Where(uno => uno.FaturaTipi == tipakish && uno.isYanlis == dogru && uno.MustId == Id_Must)
                 .GenerateCommand($"DISTINCT {Obnero.Ortak.SqlMap.MalAkisi.UrunId} as Id")
-                .ExecuteQuery<IdToString<string>>();
+                .ExecuteQuery<UtilsTorrizo.IdToString<string>>();
 
                 if (bul.isVarElemanBunda())
                     _lstMustdenGelenUrunler = bul.Select(uno => uno.Id).Distinct().ToList();

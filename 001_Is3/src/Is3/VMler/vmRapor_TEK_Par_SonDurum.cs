@@ -1,5 +1,6 @@
 using Is3.Dil;
 using Is3.Islemler;
+using Is3.Tipler;
 using Is3.Islemler.Raporlar;
 using Obnero.Ortak;
 using Newtonsoft.Json;

@@ -422,7 +422,7 @@ public class vmRapor_TEK_Par_Urun_MalAkisi : vmRapor_Base
             // Totals per account are summed from the original-currency amounts; accounts whose
             // total is zero or negative are left out before the currency conversion.
             Dictionary<string, decimal> dicToWalyutaSums = liste_netije
-                .Select(bir => bir.AkisBu).GroupBy(bir => bir.hesapId).Select(tpr => new al<string, decimal>(tpr.Key, tpr.Sum(bir => bir.orj_fyt_toplam))).Where(bir => bir.jemi > 0).ToDictionary(bir => bir.defterId, bir => bir.jemi);
+                .Select(bir => bir.AkisBu).GroupBy(bir => bir.hesapId).Select(tpr => new { defterId = tpr.Key, jemi = tpr.Sum(bir => bir.orj_fyt_toplam) }).Where(bir => bir.jemi > 0).ToDictionary(bir => bir.defterId, bir => bir.jemi);
 
             if (dicToWalyutaSums.isVarElemanBunda())
             {

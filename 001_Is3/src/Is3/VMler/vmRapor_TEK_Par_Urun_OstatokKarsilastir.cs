@@ -46,7 +46,7 @@ namespace Is3.VMler
                 // Each assignment reloads buFat to match the id. A no-id value clears it, and any
                 // other value blocks on the load through .Result.
                 if (OrtElz._isSlujOrNoId(value)) buFat = null;
-                else buFat = Isl_Garalama.verFromId<Islemler.Fatura>(value).Result;
+                else buFat = Isl_Garalama.verFromId<Islemler.Fatura>(value, true).Result;
             }
         }
 
@@ -90,7 +90,7 @@ namespace Is3.VMler
             {
                 // The first loaded invoice becomes the base of the merged one, so its header
                 // fields carry over to the result.
-                var buFat = await Isl_Garalama.verFromId<Fatura>(item);
+                var buFat = await Isl_Garalama.verFromId<Fatura>(item, true);
                 if (yenFat == null) yenFat = buFat;
                 foreach (var item_kl in buFat.lstKalems)
                 {

@@ -46,6 +46,12 @@ namespace Obnero.Ortak
             return _getMapping(typeof(T)).fnStnAdi(propertyname);
         }
 
+        /// <summary>The column name of the mapped member propertyname.</summary>
+        public static string fnStnAdi(this TableMapping map, string propertyname)
+        {
+            return map.FindColumnWithPropertyName(propertyname).Name;
+        }
+
         public static string fnTableName<T>()
         {
             return _getMapping(typeof(T)).TableName;

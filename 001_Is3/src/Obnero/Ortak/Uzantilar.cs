@@ -186,6 +186,10 @@ public static partial class Uzantilar
     public static string seriToZalsafenDate(this DateTime tarih) => tarih.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
     public static DateTime toTarihBas(this DateTime tarih) => UzantilarOrtak.toTarihBas(tarih);
     public static DateTime toTarihSon(this DateTime tarih) => UzantilarOrtak.toTarihSon(tarih);
+    /// <summary>The quarter of the year the date falls in, 1 to 4.</summary>
+    public static int getQuarterNumber(this DateTime tarih) => (tarih.Month - 1) / 3 + 1;
+    /// <summary>The week of its month the date falls in, from 1; weeks begin on Monday.</summary>
+    public static int getWeekNumberOfMonth(this DateTime tarih) => (tarih.Day - 1 + ((int)new DateTime(tarih.Year, tarih.Month, 1).DayOfWeek + 6) % 7) / 7 + 1;
     public static bool fnIsIPv4address(this string girdi) => UzantilarOrtak.fnIsIPv4address(girdi);
     public static bool VarmiIcinde(this string bunda, string aranan, bool iArkadanBakma = false) => UzantilarOrtak.VarmiIcinde(bunda, aranan, iArkadanBakma);
     public static List<byte> CevirOPOS_Bytelara(this string komut) => UzantilarOrtak.CevirOPOS_Bytelara(komut);
