@@ -87,7 +87,7 @@ namespace Is3
         }
         private async void TiklandiWakaCustomSearch(object sender, EventArgs e)
         {
-            _ = await modelBu.fnTiklandiCustomWakaSearch();
+            await modelBu.fnTiklandiCustomWakaSearch();
         }
         private void TiklandiShowHideParams(object? sender, RoutedEventArgs e)
         {
