@@ -237,7 +237,7 @@ namespace Is3.VMler
             switch (hangiKomut)
             {
                 case enKomutIslet.Baska_Temizle: fnTemizle(); break;
-                case enKomutIslet.Ara_Fatura:
+                case enKomutIslet._Ara_Generic:
                     if (await (await Isl_Ortak.Lisans.fnKontrolEtLisansi(false)).isHaltProcessingNeeded()) return;
                     await OrtElz.NetijeyleDo(
                         Helper_Arama.fnBasitAramaYap(neAraniyor.Fatura, true),
