@@ -43,7 +43,7 @@ namespace Is3
                 if (response.StatusCode == HttpStatusCode.Unauthorized)
                     return _IslemSonucu.fnCiktiHata(enYazilar.couchdb_couchdbRejectedThisUserAndPassword);
                 else if (response.StatusCode != HttpStatusCode.OK)
-                    return _IslemSonucu.fnCiktiHata(enYazilar.couchdb_errorWhileConnectingToTheServer.ToYazi() + Anx_NL(response.StatusCode.ToString()) + SafeString(response.ReasonPhrase));
+                    return _IslemSonucu.fnCiktiHata(enYazilar.couchdb_errorWhileConnectingToTheServer.ToYazi() + Dil.klYazi.Anx_NL(response.StatusCode.ToString()) + SafeString(response.ReasonPhrase));
                 string content = await response.Content.ReadAsStringAsync();
                 JObject jsonDoc = null;
                 try
@@ -73,7 +73,7 @@ namespace Is3
                     return _IslemSonucu.fnCiktiHata(enYazilar.couchdb_versionFieldIsEmptyInTheServersReply);
 
                 couchDbServerInfo.OriginalInfo = jsonDoc;
-                return _IslemSonucu.verOlumluCevap().fnSetTag(tag: couchDbServerInfo);
+                return _IslemSonucu.verOlumluCevap().fnSetTag(couchDbServerInfo);
             }
             catch (Exception ehata)
             {
@@ -104,11 +104,11 @@ namespace Is3
                     if (_resonse.StatusCode == HttpStatusCode.OK)
                         return _IslemSonucu.verOlumluCevap();
                     else
-                        return _IslemSonucu.fnCiktiHata(enYazilar.couchdb_couldNotConnectToTheServer.ToYazi() + OrtElz.NOKTA.Anx_SPC() + Anx_CLN(_resonse.StatusCode.ToString()) + SafeString(_resonse.ReasonPhrase));
+                        return _IslemSonucu.fnCiktiHata(enYazilar.couchdb_couldNotConnectToTheServer.ToYazi() + OrtElz.NOKTA.Anx_SPC() + Dil.klYazi.Anx_CLN(_resonse.StatusCode.ToString()) + SafeString(_resonse.ReasonPhrase));
                 }
 
                 else if (response.StatusCode != HttpStatusCode.OK)
-                    return _IslemSonucu.fnCiktiHata(enYazilar.couchdb_couldNotConnectToTheServer.ToYazi() + OrtElz.NOKTA.Anx_SPC() + Anx_CLN(response.StatusCode.ToString()) + SafeString(response.ReasonPhrase));
+                    return _IslemSonucu.fnCiktiHata(enYazilar.couchdb_couldNotConnectToTheServer.ToYazi() + OrtElz.NOKTA.Anx_SPC() + Dil.klYazi.Anx_CLN(response.StatusCode.ToString()) + SafeString(response.ReasonPhrase));
 
                 var _rTum = await getCouchServerInfo(buBag);
                 if (_rTum.IsFailure)
@@ -138,7 +138,7 @@ namespace Is3
                     if (response.StatusCode == HttpStatusCode.NotFound)
                         response.StatusCode = HttpStatusCode.OK;
                     else if (response.StatusCode != HttpStatusCode.OK)
-                        return _IslemSonucu.fnCiktiHata(Anx_CLN(response.ReasonPhrase) + response.StatusCode.ToString());
+                        return _IslemSonucu.fnCiktiHata(Dil.klYazi.Anx_CLN(response.ReasonPhrase) + response.StatusCode.ToString());
                     else
                         _gelenTxt = await response.Content.ReadAsStringAsync();
 
@@ -585,7 +585,7 @@ namespace Is3
 
         static BasicAuthString ver_basicauthstring(YY.kayitli_CouchBag grkBag)
         {
-            return ver_basicauthstring(grkBag.Encrypted_User.DecryptString(), grkBag.Encrypted_Password.DecryptString());
+            return ver_basicauthstring(Helper_Crypt.DecryptString(grkBag.Encrypted_User), Helper_Crypt.DecryptString(grkBag.Encrypted_Password));
 
         }
 

@@ -7,10 +7,9 @@ using Avalonia.Media;
 using Is3.Converters;
 using Is3.Dil;
 using Is3.Islemler;
-using Is3.Templates;
-using Is3.Models;
 using Is3.VMler;
 using Obnero.Ortak;
+using AvaCommon;
 using System;
 using System.Collections.Generic;
 

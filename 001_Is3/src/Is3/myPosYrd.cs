@@ -917,7 +917,7 @@ namespace Is3
 
             if (sablon.isAktif_fatura_Tipi)
             {
-                if (bilgiler.buFat.subType._isBosh())
+                if (bilgiler.buFat.subType.isBosh())
                 {
                     _ekleBilgi(tbl_ust, prnAyr, klYazi.Anx_CLN(enYazilar.common_type_generally) + klYazi.FatTipi(bilgiler.buFat.Tipi, false));
                 }
@@ -947,7 +947,7 @@ namespace Is3
             if (sablon.isAktif_fatura_Hesap)
             {
                 string onEk = sablon.titleForDepderinAdy.SafeString();
-                if (onEk._isBosh())
+                if (onEk.isBosh())
                 {
                     onEk = klYazi.ToYazi(enYazilar.common_bookSingular);
                 }

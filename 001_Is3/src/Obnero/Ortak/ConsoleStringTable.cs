@@ -80,7 +80,7 @@ public class ConsoleStringTable
     /// horizontal lines are. For example, widths 5 and 3 with separator " | " give a total width of
     /// 5+3+3*1 = 11.
     /// </summary>
-    public List<string> ExportTable(string columnSeparator, bool doDrawHorizontalSetirleri)
+    public List<string> ExportTable(string columnSeparator, bool doDrawHorizontalSetirleri = false)
     {
         #region kody doly ulanjak bolsa
 

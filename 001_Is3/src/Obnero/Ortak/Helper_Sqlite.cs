@@ -538,7 +538,7 @@ namespace Obnero.Ortak
                 {
                     net2 = Is3.YrdStrFormat.Degeri(Is3.Tipler.enStatusFatKasa.Yalnys).ToString();
                 }
-                if (status == Is3.Tipler.enYanlisDogru.HepsindenSifirla) { net2 = null; }
+                if (status == Is3.Tipler.enYanlisDogru.beraber) { net2 = null; }
                 string preQuery =
                     $"SELECT DISTINCT {SqlMap.Kasa.subType} AS {"Yazi"} " +
                     $"FROM {SqlMap.Kasa.TABLE_NAME} " +
@@ -586,7 +586,7 @@ namespace Obnero.Ortak
                 {
                     net2 = Is3.YrdStrFormat.Degeri(Is3.Tipler.enStatusFatKasa.Yalnys).ToString();
                 }
-                if (status == Is3.Tipler.enYanlisDogru.HepsindenSifirla) { net2 = null; }
+                if (status == Is3.Tipler.enYanlisDogru.beraber) { net2 = null; }
                 string preQuery =
                     $"SELECT DISTINCT {SqlMap.Fat.Bellik} AS {"Yazi"} " +
                     $"FROM {SqlMap.Fat.TABLE_NAME} " +

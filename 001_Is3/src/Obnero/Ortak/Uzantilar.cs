@@ -145,6 +145,7 @@ public static partial class Uzantilar
     public static string inBrackets(this string bunu) => OrtElz.inBrackets(bunu);
     public static string inSqBrackets(this string bunu) => OrtElz.inSqBrackets(bunu);
     public static string inCurlyBrackets(this string bunu) => OrtElz.inCurlyBrackets(bunu);
+    public static string inStars(this string bunu) => UtilsTorrizo.ExtensionsWrapIn.inStars(bunu);
     public static string sayi0padded(this int sayi) => OrtElz.sayi0padded(sayi);
     public static string sayi0padded(this long sayi) => OrtElz.sayi0padded(sayi);
     public static string SafeString(this object girdi) => Uzantilar_String.SafeString(girdi);
