@@ -29,9 +29,9 @@ namespace Is3.Islemler
 		/// </summary>
 		/// <param name="defter_id"></param>
 		/// <returns></returns>
-		public static string ver_id_defterWalyutasinin(string defter_id)
+		public static string ver_id_defterWalyutasinin(this string defter_id)
 		{ if (Kesh.Get.IsVar<Hesap>(defter_id)) { return Kesh.Get.Tek<Hesap>(defter_id).IdWalyuta; }; return OrtElz.CouchNoId; }
-		public static string ver_adini_defterWalyutasinin(string defter_id, bool anaParaIfCouchNoId = false)
+		public static string ver_adini_defterWalyutasinin(this string defter_id, bool anaParaIfCouchNoId = false)
 		{
 			// A no-id account returns the main currency name only when anaParaIfCouchNoId is set;
 			// otherwise it falls through to the lookup and usually yields the unknown-currency
