@@ -18,7 +18,7 @@ namespace Obnero.Ortak
         /// <summary>
         /// 26082024_1846
         /// </summary>
-        public static LorvoZo.I_DbServer getServerBu(this Is3.Islemler.YerliAyar.kayitli_CouchBag buBag = null)
+        public static LorvoZo.I_DbServer getServerBu(this Is3.Islemler.YerliAyar.kayitli_CouchBag buBag)
         {
             // A null argument falls back to the globally held connection settings; if those are
             // also null the caller gets null, not an exception.
@@ -42,7 +42,7 @@ namespace Obnero.Ortak
         /// <summary>
         /// 26082024_1846
         /// </summary>
-        public static LorvoZo.I_DbServer getServerBu(this YerliAyar.UnifiedBag buBag = null)
+        public static LorvoZo.I_DbServer getServerBu(this YerliAyar.UnifiedBag buBag)
         {
             // Same fallback as the other overload, but the global settings are converted to the
             // unified form first; the null-conditional keeps a missing global from throwing.
