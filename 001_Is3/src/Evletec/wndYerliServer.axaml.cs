@@ -34,7 +34,7 @@ namespace Is3
 
         async void Tiklandi_ChangePassword(object sender, Avalonia.Interactivity.RoutedEventArgs e)
         {
-            await Utils.fnChangeSQLiteServerPassword();
+            await YerliServer.Utils.fnChangeSQLiteServerPassword();
         }
 
         

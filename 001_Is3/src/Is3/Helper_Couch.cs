@@ -270,7 +270,7 @@ namespace Is3
                             {
                                 // Changes are read in batches of 1000 starting from an empty
                                 // "since", i.e. from the beginning.
-                                var baras = await db.tryGetChanges(changes_Since, toTakeNumber, withIncludedDocs: false);
+                                var baras = await db.tryGetChanges(changes_Since, toTakeNumber);
                                 if (baras.IsFailure)
                                     return baras;
                                 var _lst1 = baras.fnGetTag<List<ChangesResponse<string>.Row>>();

@@ -208,7 +208,7 @@ namespace YerliServer
 								// Rows are copied from the view type into tbl_doc through
 								// serialization so fnIshleAfter_DbOkuma can run on plain tbl_doc
 								// objects.
-								lstOkunan = querySonuclar.ToList().SerializeToPagedList().DeSerializeFromPagedList<tbl_doc>();
+								lstOkunan = HelperJson.DeSerializeFromPagedList<tbl_doc>(HelperJson.SerializeToPagedList(querySonuclar.ToList()));
 								foreach(tbl_doc birTane in lstOkunan)
 								{
 									birTane.fnIshleAfter_DbOkuma();

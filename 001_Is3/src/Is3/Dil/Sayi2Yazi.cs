@@ -1,3 +1,5 @@
+using Obnero.Ortak;
+
 namespace Is3.Dil
 {
     /// <summary>

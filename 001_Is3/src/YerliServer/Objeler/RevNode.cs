@@ -51,7 +51,8 @@ namespace YerliServer.Objeler
         /// </summary>
         public Ikili<long, string> fnRevId_Parcala()
         {
-            return OrtElz.clsRevNode.fnRevId_Parcala(_rev);
+            var parca = OrtElz.clsRevNode.fnRevId_Parcala(_rev);
+            return new Ikili<long, string>(parca.Key, parca.Value);
         }
 
 

@@ -42,7 +42,7 @@ namespace Obnero.Ortak.STJ
       // 2. Check your custom interface/attribute
       if (!hasOptIn)
       {
-        hasOptIn = typeInfo.Type.IsDefined(typeof(OptInSerialize));
+        hasOptIn = typeInfo.Type.IsDefined(typeof(OptInSerializeAttribute));
       }
 
       if (!hasOptIn) return;
