@@ -31,6 +31,8 @@ public static partial class OrtElz
     public static Terminal terminalCur { get; set; }
     public static SessiyaAcykYapykTerminalin sessionCur { get; set; }
     public static bool wasLoggedInSuccessfully { get; set; }
+    /// <summary>True when the id is this app's current terminal.</summary>
+    public static bool isGecerliTerminal(string idTerminal) => terminalCur != null && notNoId(idTerminal) && terminalCur.Id == idTerminal;
 
     public static Izin_Ana izAna => terminalCur?.izinler_Genel;
     public static Izin_Fatura izFat => terminalCur?.izinler_Fatura;

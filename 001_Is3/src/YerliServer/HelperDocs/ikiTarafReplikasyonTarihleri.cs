@@ -31,8 +31,8 @@ namespace YerliServer.HelperDocs
             {
                 return OrtElz.BOSH;
             }
-                var rmt = historyAtSource.Deserialize<CheckPoint>(hataBuldurAtsin:false);
-                var lcl = historyAtTarget.Deserialize<CheckPoint>(hataBuldurAtsin:false);
+                var rmt = historyAtSource.Deserialize<CheckPoint>(fBasarisizIseNullReturn: true);
+                var lcl = historyAtTarget.Deserialize<CheckPoint>(fBasarisizIseNullReturn: true);
 
                 if (rmt == null || lcl == null)
                 {
@@ -72,7 +72,7 @@ namespace YerliServer.HelperDocs
         /// </summary>
         public CheckPoint ver_history_at_target()
         {
-            var ret = historyAtTarget.Deserialize<CheckPoint>(hataBuldurAtsin: true);
+            var ret = historyAtTarget.Deserialize<CheckPoint>(fBasarisizIseNullReturn: true);
             if (ret == null)
             {
                 ret = new CheckPoint()
@@ -84,7 +84,7 @@ namespace YerliServer.HelperDocs
         }
         public CheckPoint ver_history_at_source()
         {
-            var ret = historyAtSource.Deserialize<CheckPoint>(hataBuldurAtsin:true);
+            var ret = historyAtSource.Deserialize<CheckPoint>(fBasarisizIseNullReturn: true);
             if (ret == null)
             {
                 ret = new CheckPoint() { _id = id_of_tarih_doc };

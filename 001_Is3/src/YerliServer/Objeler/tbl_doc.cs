@@ -64,7 +64,7 @@ namespace YerliServer.Objeler
         /// </summary>
         public void fnIshleAfter_DbOkuma()
         {
-            sluj_dic_revs = doc_revs.Deserialize<Dictionary<string, RevNode>>(hataBuldurAtsin:false);
+            sluj_dic_revs = doc_revs.Deserialize<Dictionary<string, RevNode>>(fBasarisizIseNullReturn: true);
         }
         public JObject fnDoretBulkGetRevisionHistoryForThisRevision(string _revBu)
         {
