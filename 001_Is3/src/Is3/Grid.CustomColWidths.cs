@@ -27,7 +27,7 @@ namespace Is3
             Dictionary<string, DataGridColumn> ret = new Dictionary<string, DataGridColumn>();
             foreach (DataGridColumn grdKolon in grd.Columns)
             {
-                string kolonId = grdKolon.GetIdOzel().SafeString();
+                string kolonId = AttachedOzellikler.GetIdOzel(grdKolon).SafeString();
                 if (kolonId != OrtElz.BOSH)
                     ret.YoksaEkle(kolonId, grdKolon);
             }
@@ -63,12 +63,12 @@ namespace Is3
 					}
 					// Star-sized columns and columns opted out of width saving keep their layout
 					// width.
-					if (!grdKolon.Width.IsStar && !grdKolon.GetIgnoreColumnWidthSerialization())
+					if (!grdKolon.Width.IsStar && !AttachedOzellikler.GetIgnoreColumnWidthSerialization(grdKolon))
 						grdKolon.Width = new DataGridLength(col.Width);
 
 					// Visibility is restored only for columns that allow hiding, so fixed columns
 					// can't stay hidden.
-					if (grdKolon.GetAllowHideShow())
+					if (AttachedOzellikler.GetAllowHideShow(grdKolon))
 						grdKolon.IsVisible = col.isVisible;
 				}
 			}
@@ -84,7 +84,7 @@ namespace Is3
 
             OrtElz.IfNull_New(ref enlerDic);
             if (!enlerDic.ContainsKey(neyinEni))
-                enlerDic.Add(neyinEni, neyinEni.fnRead_ColumnWidths());
+                enlerDic.Add(neyinEni, Helper_File.fnRead_ColumnWidths(neyinEni));
 
             fnRestoreColumnWidths(grd, enlerDic[neyinEni]);
         }
@@ -119,7 +119,7 @@ namespace Is3
 
                 // A column is saved as hidden only when it may be hidden; all others are recorded
                 // as visible.
-                if (!column.IsVisible && column.GetAllowHideShow())
+                if (!column.IsVisible && AttachedOzellikler.GetAllowHideShow(column))
                     bu.isVisible = false;
                 else bu.isVisible = true;
 
