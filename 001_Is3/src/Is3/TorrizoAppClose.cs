@@ -12,11 +12,11 @@ namespace Is3
 		public bool AskRemoveSignInInfo { get; set; }
 		public static TorrizoAppClose fnGet(object bundan)
 		{
-			return (bundan.Get<TorrizoAppClose>());
+			return (TorrizoTag.Get<TorrizoAppClose>(bundan));
 		}
 		public static void fnSet(object buna, TorrizoAppClose instance)
 		{
-			buna.Set(instance);
+			TorrizoTag.Set(buna, instance);
 		}
 		/// <summary>
 		/// Creates and attaches a default instance when none exists, so fn_modify always gets a
