@@ -270,7 +270,7 @@ namespace Is3
                             {
                                 // Changes are read in batches of 1000 starting from an empty
                                 // "since", i.e. from the beginning.
-                                var baras = await db.tryGetChanges(changes_Since, toTakeNumber, withIncludedDocs: false);
+                                var baras = await db.tryGetChanges(changes_Since, toTakeNumber);
                                 if (baras.IsFailure)
                                     return baras;
                                 var _lst1 = baras.fnGetTag<List<ChangesResponse<string>.Row>>();
@@ -585,7 +585,7 @@ namespace Is3
 
         static BasicAuthString ver_basicauthstring(YY.kayitli_CouchBag grkBag)
         {
-            return ver_basicauthstring(grkBag.Encrypted_User.DecryptString(), grkBag.Encrypted_Password.DecryptString());
+            return ver_basicauthstring(Helper_Crypt.DecryptString(grkBag.Encrypted_User), Helper_Crypt.DecryptString(grkBag.Encrypted_Password));
 
         }
 
