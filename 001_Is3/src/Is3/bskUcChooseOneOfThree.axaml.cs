@@ -86,11 +86,11 @@ namespace Is3
                 // Only these three list types are recognised. Any other ItemsSource, or null,
                 // yields an empty list and the fallback panel below. The texts keep the source
                 // order, so a ListBox index is also a valid index into ItemsSource.
-                if (x.ItemsSource is List<IdToString<long>> l)
+                if (x.ItemsSource is List<UtilsTorrizo.IdToString<long>> l)
                 {
                     liste = l.Select(bir => bir.Yazi).ToList();
                 }
-                else if (x.ItemsSource is List<IdToString<string>> s)
+                else if (x.ItemsSource is List<UtilsTorrizo.IdToString<string>> s)
                 {
                     liste = s.Select(bir => bir.Yazi).ToList();
                 }
@@ -147,7 +147,7 @@ namespace Is3
                 }
 
                 int secilenIndex = lb_secenekler.SelectedIndex;
-                if (ItemsSource is List<IdToString<long>> l)
+                if (ItemsSource is List<UtilsTorrizo.IdToString<long>> l)
                 {
                     var eleman = l[secilenIndex];
                     if (eleman != null)
@@ -157,7 +157,7 @@ namespace Is3
                         Tapylan = eleman.Id.SafeString();
                     }
                 }
-                else if (ItemsSource is List<IdToString<string>> s)
+                else if (ItemsSource is List<UtilsTorrizo.IdToString<string>> s)
                 {
                     var eleman = s[secilenIndex];
                     if (eleman != null)
@@ -193,7 +193,7 @@ namespace Is3
         private void fnSetYazi()
         {
             int secilenIndex = -1;
-            if (this.ItemsSource is List<IdToString<long>> l)
+            if (this.ItemsSource is List<UtilsTorrizo.IdToString<long>> l)
             {
                 var eleman = l.FirstOrDefault(bir => bir.Id.ToString() == Tapylan.SafeString());
                 if (eleman != null)
@@ -201,7 +201,7 @@ namespace Is3
                     secilenIndex = l.IndexOf(eleman);
                 }
             }
-            else if (ItemsSource is List<IdToString<string>> s)
+            else if (ItemsSource is List<UtilsTorrizo.IdToString<string>> s)
             {
                 var eleman = s.FirstOrDefault(bir => bir.Id.ToString() == Tapylan.SafeString());
                 if (eleman != null)

@@ -8,6 +8,8 @@ using Is3.Dil;
 using Is3.Filtre;
 using Obnero;
 using Obnero.Ortak;
+using cyrivio;
+using AvaCommon;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,5 @@
 using Obnero.Ortak;
+using AvaCommon;
 using static Obnero.Ortak.OrtElz;
 using System;
 using System.Collections.Generic;
@@ -53,7 +54,7 @@ namespace Is3
                     try
                     {
                         await OrtElz.OnZalsafenPlatform.fnBeklePenceresi_Start();
-                        List<IdToString<string>> liste = await GlobalFns.fnFindBluetoothDevices();
+                        List<UtilsTorrizo.IdToString<string>> liste = await GlobalFns.fnFindBluetoothDevices();
                         // The wait window is closed before the empty-result check, so the error is
                         // not shown under it.
                         await OrtElz.OnZalsafenPlatform.fnBeklePenceresi_Stop();
@@ -65,7 +66,7 @@ namespace Is3
 
                         // The search lists each device by Yazi, but its Id is what gets stored as
                         // the printer name or address.
-                        IdToString<string>? sec = await Islemler.Helper_Arama.fnBasitArama_ValsGeneric<IdToString<string>>(liste, (tek) => { return tek.Yazi; }, null, null);
+                        UtilsTorrizo.IdToString<string>? sec = await Islemler.Helper_Arama.fnBasitArama_ValsGeneric<UtilsTorrizo.IdToString<string>>(liste, (tek) => { return tek.Yazi; }, null, null);
                         if (sec != null)
                             modelBu.printerNameOrIp = sec.Id;
 
@@ -92,14 +93,14 @@ namespace Is3
                     try
                     {
                         await OrtElz.OnZalsafenPlatform.fnBeklePenceresi_Start();
-                        List<IdToString<string>> liste = await GlobalFns.fnFindUsbDevices();
+                        List<UtilsTorrizo.IdToString<string>> liste = await GlobalFns.fnFindUsbDevices();
                         await OrtElz.OnZalsafenPlatform.fnBeklePenceresi_Stop();
                         if (liste.isYokElemanBunda())
                         {
                             await _IslemSonucu.fnCiktiHata(enYazilar.receiptPrinter_scanResultNoDeviceFound).isHaltProcessingNeeded(true);
                             return;
                         }
-                        IdToString<string>? sec = await Islemler.Helper_Arama.fnBasitArama_ValsGeneric<IdToString<string>>(liste, (tek) => { return tek.Yazi; }, null, null);
+                        UtilsTorrizo.IdToString<string>? sec = await Islemler.Helper_Arama.fnBasitArama_ValsGeneric<UtilsTorrizo.IdToString<string>>(liste, (tek) => { return tek.Yazi; }, null, null);
                         if (sec != null)
                             modelBu.printerNameOrIp = sec.Id;
 

@@ -3,6 +3,7 @@ using Avalonia.Controls;
 using Avalonia.Interactivity;
 using Is3.Izinler;
 using Obnero.Ortak;
+using AvaCommon;
 using System;
 using System.Threading.Tasks;
 
@@ -55,7 +56,7 @@ namespace Is3
 
             // The clipboard is keyed by global_uniq_obj_type, so paste entries appear only when an
             // object of the same type and key type T was copied.
-            var pasta_frm = Obnero.Ortak.MyCopyPaste.getObject(doper);
+            var pasta_frm = AvaCommon.MyCopyPaste.getObject(doper);
             var pasti = pasta_frm as Is3.Izinler.clYasakli_ve_Izinli<T>;
             if (pasti != null)
             {

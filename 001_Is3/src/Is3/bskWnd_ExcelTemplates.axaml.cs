@@ -2,6 +2,7 @@ using Avalonia.Input;
 using Avalonia.Interactivity;
 using Is3.Islemler;
 using Obnero.Ortak;
+using AvaCommon;
 using System;
 using System.Linq;
 using cyrivio;

@@ -13,6 +13,7 @@ using Flurl.Http;
 using Avalonia.Input;
 using Avalonia;
 using Obnero.Ortak;
+using AvaCommon;
 
 namespace Is3;
 

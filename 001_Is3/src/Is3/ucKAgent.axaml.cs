@@ -13,6 +13,7 @@ using Is3.Tipler;
 using Is3.Dil;
 using Is3.VMler;
 using Obnero.Ortak;
+using AvaCommon;
 using static Is3.Islemler.YerliDb;
 
 namespace Is3

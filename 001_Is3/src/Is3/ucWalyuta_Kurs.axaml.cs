@@ -34,8 +34,8 @@ namespace Is3
                 return;
 
             var lrSonuc = await Helper_Arama.fnBasitAramaYap(
-                     neAraniyor: neAraniyor.Kurs_Walyuta,
-                     isHepsiVeyaTek: false);
+                     gozlenyanZat: neAraniyor.Kurs_Walyuta,
+                     cokluAramaYapilsin: false);
 
             // A null result means the search produced no selection, so the loaded rate stays
             // unchanged.

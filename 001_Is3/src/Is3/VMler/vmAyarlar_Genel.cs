@@ -384,8 +384,8 @@ namespace Is3.VMler
                     }
 
 
-                    List<IdToString<long>> lstFatOn = qf.Query_BabaZarfId_fat_dan().ExecuteQuery<IdToString<long>>();
-                    List<IdToString<long>> lstKasaOn = qk.Query_BabaZarfId_kasa_dan().ExecuteQuery<IdToString<long>>();
+                    List<UtilsTorrizo.IdToString<long>> lstFatOn = qf.Query_BabaZarfId_fat_dan().ExecuteQuery<UtilsTorrizo.IdToString<long>>();
+                    List<UtilsTorrizo.IdToString<long>> lstKasaOn = qk.Query_BabaZarfId_kasa_dan().ExecuteQuery<UtilsTorrizo.IdToString<long>>();
 
                     lstFatOn.ForEach(uno => _lst_zarf_idler_to_preserve.Add(uno.Yazi));
                     lstKasaOn.ForEach(uno => _lst_zarf_idler_to_preserve.Add(uno.Yazi));

@@ -1,5 +1,8 @@
 using Is3.Islemler;
 using Obnero.Ortak;
+using Is3.Dil;
+using Is3.Tipler;
+using Raporlar = Is3.Islemler.Raporlar;
 namespace Is3.VMler;
 
 public class vmHesap : vmBase
@@ -61,7 +64,7 @@ public class vmHesap : vmBase
     {
         switch (hangiKomut)
         {
-            case enKomutIslet.Ara_Genel:
+            case enKomutIslet._Ara_Generic:
                 {
                     I_Bulunanlar mustBul = await Helper_Arama.fnBasitAramaYap(neAraniyor.Hesap);
 
@@ -184,8 +187,8 @@ public class vmHesap : vmBase
 
         #region Anlıq məlumat billələri Serverdən yenilə
         {
-            _IslemSonucu barlag = await Kesh.doRefreshCache(false);
-            if (await barlag.isHaltProcessingNeeded())
+            _IslemSonucu barlagKesh = await Kesh.doRefreshCache(false);
+            if (await barlagKesh.isHaltProcessingNeeded())
                 return;
         }
         #endregion
@@ -320,10 +323,10 @@ public class vmHesap : vmBase
                 // Each movement is validated before any is saved; the first failure halts the
                 // whole sweep, so nothing is sent for a partial list.
                 barlag = Isl_Zrf.fnKasa_EkleOncesiKontrol(toEkle, true);
-                if (await barlag.isHaltProcessingNeeded(validDondurme: true))
+                if (await barlag.isHaltProcessingNeeded(true))
                     return;
 
-                barlag = await Isl_KasaIslemi._fnMustDurumuKontrolu(toEkle.fnTekObjeListeHalinde(), toEkle.Tipi);
+                barlag = await Isl_KasaIslemi._fnMustDurumuKontrolu(toEkle.fnTekObjeListeHalinde(), toEkle.Tipi, new List<string>());
                 if (await barlag.isHaltProcessingNeeded())
                     return;
 
@@ -373,7 +376,7 @@ public class vmHesap : vmBase
             // Ids are reset on the remaining movements so they are not taken as already saved.
             _ocIslemler.DoForEach(bir => bir.Id = OrtElz.CouchNoId);
 
-            await _IslemSonucu.fnCiktiHata(sonucMesaj).isHaltProcessingNeeded(validDondurme: true);
+            await _IslemSonucu.fnCiktiHata(sonucMesaj).isHaltProcessingNeeded(true);
         }
     }
     #endregion

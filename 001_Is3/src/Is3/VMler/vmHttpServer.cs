@@ -5,6 +5,7 @@ using EmbedIO.WebApi;
 using Obnero.Ortak;
 using Obnero.toHTTPendpoint;
 using Is3.Dil;
+using Raporlar = Is3.Islemler.Raporlar;
 using Is3.Islemler;
 using Is3.Tipler;
 using SQLite;
@@ -643,7 +644,7 @@ namespace Is3.VMler
                 }
             catch (Exception ex)
                 {
-                UzantilarOrtak.isHaltProcessingNeeded(_IslemSonucu.fnCiktiHata(ex) , isAbleToUserInteract: true).ConfigureAwait(false);
+                UzantilarOrtak.isHaltProcessingNeeded(_IslemSonucu.fnCiktiHata(ex) , bGosterHataMesj: true).ConfigureAwait(false);
 
                 Logger?.Error(ex, "Attempted to start HTTP server");
 
@@ -728,7 +729,7 @@ namespace Is3.VMler
                 }
             catch (Exception ex)
                 {
-                UzantilarOrtak.isHaltProcessingNeeded(_IslemSonucu.fnCiktiHata(ex.Message), isAbleToUserInteract: true).ConfigureAwait(false);
+                UzantilarOrtak.isHaltProcessingNeeded(_IslemSonucu.fnCiktiHata(ex.Message), bGosterHataMesj: true).ConfigureAwait(false);
 
                 Logger?.Error(ex , "Attempted to stop HTTP server");
                 }

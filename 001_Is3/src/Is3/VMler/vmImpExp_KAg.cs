@@ -3,6 +3,7 @@ using Is3.Islemler;
 using Is3.Islemler.Raporlar;
 using Is3.JenerikExcelExport;
 using Obnero.Ortak;
+using AvaCommon;
 using Syncfusion.XlsIO;
 using System;
 using System.Collections.Generic;
@@ -84,7 +85,7 @@ public class vmImpExp_KAg : vmBase
 		try
 		{
 			var ayar = _ImportExportAyari.fnVerAyarMustIcin();
-			_ExcelRaporService rpr = Helper_Epp.verSyncfusionXlsIOfromFile(await yolDosyanin.OpenReadAsync());
+			Helper_Epp.ForSyncfusionExel rpr = Helper_Epp.verSyncfusionXlsIOfromFile(await yolDosyanin.OpenReadAsync());
 			IWorksheet _ws = rpr.worksheet;
 
 			_IslemSonucu barlag = ayar._01_karsilastirSutunAdlarini(_ws);

@@ -6,6 +6,7 @@ using Is3.JenerikExcelExport;
 using Is3.Tipler;
 using Is3.VMler;
 using Obnero.Ortak;
+using AvaCommon;
 using Parquet.Schema;
 using SixLabors.ImageSharp.PixelFormats;
 using Syncfusion.XlsIO;
@@ -148,7 +149,7 @@ public class vmImpExp_Urun : vmBase
 		{
 			var ayar = _ImportExportAyari.fnVerAyarUrunIcin();
 
-			_ExcelRaporService rpr = Helper_Epp.verSyncfusionXlsIOfromFile(await yolDosyanin.OpenReadAsync());
+			Helper_Epp.ForSyncfusionExel rpr = Helper_Epp.verSyncfusionXlsIOfromFile(await yolDosyanin.OpenReadAsync());
 			IWorksheet _ws = rpr.worksheet;
 
 			_IslemSonucu barlag = ayar._01_karsilastirSutunAdlarini(_ws);

@@ -1,5 +1,7 @@
 using Is3.Islemler;
 using Obnero.Ortak;
+using Is3.Dil;
+using Raporlar = Is3.Islemler.Raporlar;
 namespace Is3.VMler;
 
 public class vmKAgent : vmBase
@@ -229,7 +231,7 @@ public class vmKAgent : vmBase
         {
             // A customer search and a general search open the same counterparty search.
             case enKomutIslet.Ara_Musteri:
-            case enKomutIslet.Ara_Genel:
+            case enKomutIslet._Ara_Generic:
                 {
                     I_Bulunanlar bul = await Helper_Arama.fnBasitAramaYap(neAraniyor.Musteri);
                     if (bul != null)

@@ -34,7 +34,7 @@ namespace Is3.VMler
             var secilen = new Swerka_Gulp() { Id = tam_id };
             // Falls back to an empty record carrying only the id when the cache has none, so a
             // fresh record can be created for that id.
-            if (Kesh.Get.IsVar<Swerka_Gulp>(tam_id)) { secilen = DerinKopyaJson(Kesh.Get.Tek<Swerka_Gulp>(tam_id)); }
+            if (Kesh.Get.IsVar<Swerka_Gulp>(tam_id)) { secilen = HelperJson.DerinKopyaJson(Kesh.Get.Tek<Swerka_Gulp>(tam_id)); }
             await onObjeSecilince(secilen);
         }
 
@@ -42,11 +42,11 @@ namespace Is3.VMler
         {
             Swerka_Gulp ysrk = obj as Swerka_Gulp;
             if (ysrk == null) { return; }
-            ysrk = DerinKopyaJson(ysrk);
+            ysrk = HelperJson.DerinKopyaJson(ysrk);
             // Both lists are shown newest effective date first.
             ysrk.lstGulplar_Acyk = new ObservableCollection<YekeGulp>(ysrk.lstGulplar_Acyk.OrderByDescending(bir => bir.HangiTarihVeSaateInclusiveEtkili));
             ysrk.lstGulplar_Yapyk = new ObservableCollection<YekeGulp>(ysrk.lstGulplar_Yapyk.OrderByDescending(bir => bir.HangiTarihVeSaateInclusiveEtkili));
-            gecerliObje = DerinKopyaJson(ysrk);
+            gecerliObje = HelperJson.DerinKopyaJson(ysrk);
         }
 
         public async Task fnSecildiSwerka(string kagentId)
@@ -73,7 +73,7 @@ namespace Is3.VMler
 
             // The unlock note and time are written to a copy, leaving the caller's item unchanged
             // while the prompt is open.
-            YekeGulp toOpen = DerinKopyaJson(bunu);
+            YekeGulp toOpen = HelperJson.DerinKopyaJson(bunu);
             var yki = toOpen;
 
             string bekaSorulan = await OnAishPlatform.fn_PromptInput((enYazilar.UI_Frm_ReviseLock_pleaseProvideReasonNoteForUnlocking).ToYazi());
@@ -95,7 +95,7 @@ namespace Is3.VMler
             int hangi = gecerliObje.lstGulplar_Yapyk.IndexOf(bunu);
             // Changes go to a deep copy so the bound object stays as it was until the saved record
             // is reloaded below.
-            Swerka_Gulp kopyasi = DerinKopyaJson(gecerliObje);
+            Swerka_Gulp kopyasi = HelperJson.DerinKopyaJson(gecerliObje);
             kopyasi.lstGulplar_Yapyk.RemoveAt(hangi);
             kopyasi.lstGulplar_Acyk.Add(toOpen);
 
@@ -132,7 +132,7 @@ namespace Is3.VMler
             yki.kapama_tarih = Kesh.LastServerTimeRead;
             yki.kapama_bellik = SafeString(sluj_kilit_kapat_bellik);
 
-            Swerka_Gulp kopyasi = DerinKopyaJson(gecerliObje);
+            Swerka_Gulp kopyasi = HelperJson.DerinKopyaJson(gecerliObje);
             kopyasi.lstGulplar_Yapyk.Add(yki);
 
             // A record with no revision has never been stored, so it is added; otherwise it is
@@ -208,7 +208,7 @@ namespace Is3.VMler
         public override async Task onObjeSecilince(_TemelObje_02_Id obj)
         {
             Terminal yt = obj as Terminal;
-            if (yt != null) { gecerliObje = DerinKopyaJson(yt); }
+            if (yt != null) { gecerliObje = HelperJson.DerinKopyaJson(yt); }
             else { fnTemizle(); }
         }
 
@@ -221,21 +221,21 @@ namespace Is3.VMler
         {
             switch (hangiKomut)
             {
-                case enKomutIslet.Degistir:
-                case enKomutIslet.Sil:
-                case enKomutIslet.Yeni:
+                case enKomutIslet.EKD_Degistir:
+                case enKomutIslet.EKD_Sil:
+                case enKomutIslet.EKD_Ekle:
                 case enKomutIslet.Ara_Terminal:
                     {
                         I_Bulunanlar bulunanlar;
                         switch (hangiKomut)
                         {
-                            case enKomutIslet.Degistir:
+                            case enKomutIslet.EKD_Degistir:
                                 await fnDegistir();
                                 break;
-                            case enKomutIslet.Sil:
+                            case enKomutIslet.EKD_Sil:
                                 // Delete does nothing here.
                                 break;
-                            case enKomutIslet.Yeni:
+                            case enKomutIslet.EKD_Ekle:
                                 await fnEkle();
                                 break;
                             case enKomutIslet.Ara_Terminal:
@@ -247,7 +247,7 @@ namespace Is3.VMler
                         }
                         break;
                     }
-                case enKomutIslet.Temizle:
+                case enKomutIslet.Baska_Temizle:
                     fnTemizle();
                     break;
                 default:

@@ -120,7 +120,7 @@ namespace Is3.VMler
 
             // The list is deep-copied through JSON, so the save loop and the per-row error
             // messages work on copies rather than the rows bound to the grid.
-            lstDegisen=DerinKopyaJson_PagedListMethod(lstDegisen);
+            lstDegisen=HelperJson.DerinKopyaJson_PagedListMethod(lstDegisen);
 
 
             // The cache is refreshed before saving. If the refresh fails, nothing is saved and the
@@ -256,7 +256,7 @@ namespace Is3.VMler
                 case enKomutIslet.Ara_Musteri:
 
 
-                    await OrtElz.NetijeyleDo(fnBasitAramaYap(neAraniyor.Musteri),async (gzl) =>
+                    await OrtElz.NetijeyleDo(Helper_Arama.fnBasitAramaYap(neAraniyor.Musteri),async (gzl) =>
                         {
                         await OnAishPlatform.fnBeklePenceresi_Start();
 
@@ -273,7 +273,7 @@ namespace Is3.VMler
                                 if(c.isIsgar==false) ocGelen.Add(c);
                                 }
 
-                            netije=DerinKopyaJson_PagedListMethod(ocGelen);
+                            netije=HelperJson.DerinKopyaJson_PagedListMethod(ocGelen);
 
                             // Error messages from an earlier failed save are cleared so stale
                             // errors are not shown on the fresh rows.
@@ -369,7 +369,7 @@ namespace Is3.VMler
                         continue;
                         }
 
-                    var tap = DerinKopyaJson(dic_orj[gelen.Adi]);
+                    var tap = HelperJson.DerinKopyaJson(dic_orj[gelen.Adi]);
 
                     // A second file row resolving to the same customer is reported, but it is
                     // still added, so the grid can hold that customer twice.

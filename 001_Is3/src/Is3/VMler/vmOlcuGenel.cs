@@ -71,7 +71,7 @@ public class vmOlcuGenel : vmBase
     {
         switch (hangiKomut)
         {
-            case enKomutIslet.Ara_Genel:
+            case enKomutIslet._Ara_Generic:
                 {
                     I_Bulunanlar mustBul = await Helper_Arama.fnBasitAramaYap(neAraniyor.OlcuBirimi);
 

@@ -37,7 +37,7 @@ namespace Is3.VMler
         {
             switch (hangiKomut)
             {
-                case enKomutIslet.Git:
+                case enKomutIslet._Ara_Generic:
                     // A null search result means nothing was chosen, so the current selection
                     // stays.
                     var bulunan = await Helper_Arama.fnBasitAramaYap(neAraniyor.Printer);

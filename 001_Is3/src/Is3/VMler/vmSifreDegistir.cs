@@ -79,7 +79,7 @@ namespace Is3.VMler
                    Kesh.Get._iSlujAdi<Terminal>(this.gecerliTerminal));
 
             }
-            else if (hangiKomut == enKomutIslet.Ara_Terminal || hangiKomut == enKomutIslet.Kesh_RefreshSingle)
+            else if (hangiKomut == enKomutIslet.Ara_Terminal || hangiKomut == enKomutIslet.Baska_ForceRefreshCache)
             {
                 // Only admins get the terminal search; everyone else is pinned back to their own
                 // terminal.

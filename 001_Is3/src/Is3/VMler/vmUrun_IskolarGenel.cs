@@ -1,4 +1,6 @@
 using Obnero.Ortak;
+using Is3.Dil;
+using Is3.Tipler;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
@@ -59,7 +61,7 @@ namespace Is3.VMler
                 case Islemler.enKomutIslet.EKD_Ekle: await fnEkle(); break;
                 case Islemler.enKomutIslet.EKD_Degistir: await fnDegistir(); break;
                 case Islemler.enKomutIslet.Baska_Temizle: fnTemizle(); break;
-                case Islemler.enKomutIslet.Ara:
+                case Islemler.enKomutIslet._Ara_Generic:
                     var simdiBulan = await Islemler.Helper_Arama.fnBasitAramaYap(Islemler.neAraniyor.IskontoGenel);
                     if (simdiBulan != null)
                     {
@@ -112,7 +114,7 @@ namespace Is3.VMler
             // For any price type other than the two below, the preview shows the percentage
             // itself, not a price.
             decimal donecekFiyat = gecerliStt.yuzde;
-            if (gecerliStt.slujFiyatTipi == Tipler.enEkFiyatTipleri.TemeleAz)
+            if (gecerliStt.slujFiyatTipi == Tipler.enEkFiyatTipleri.TemeldenAyir)
             {
                 // Rounded to 4 places; for example a base price of 200 with 15 percent gives 170.
                 donecekFiyat = simdiki.slujFytStsTemelAnaDovuzde.fnPercent_Subtract(gecerliStt.yuzde, 4);

@@ -74,7 +74,7 @@ namespace Is3.VMler
                 case Islemler.enKomutIslet.EKD_Degistir: await fnEKD_Degistir(); break;
                 case Islemler.enKomutIslet.EKD_Sil: fnEKD_Sil(); break;
                 case Islemler.enKomutIslet.Baska_Temizle: fnTemizle(); break;
-                case Islemler.enKomutIslet.Ara:
+                case Islemler.enKomutIslet._Ara_Generic:
                     var simdiBulan = await Islemler.Helper_Arama.fnBasitAramaYap(Islemler.neAraniyor.PromoAksiya);
                     if (simdiBulan != null)
                     {

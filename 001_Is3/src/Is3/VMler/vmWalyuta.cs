@@ -56,7 +56,7 @@ namespace Is3.VMler
                 case Islemler.enKomutIslet.EKD_Ekle: await fnEkle(); break;
                 case Islemler.enKomutIslet.EKD_Degistir: await fnDegistir(); break;
                 case Islemler.enKomutIslet.Baska_Temizle: fnTemizle(); break;
-                case Islemler.enKomutIslet.Ara:
+                case Islemler.enKomutIslet._Ara_Generic:
                     var simdiBulan = await Islemler.Helper_Arama.fnBasitAramaYap(Islemler.neAraniyor.Walyuta);
                     if (simdiBulan != null)
                     {

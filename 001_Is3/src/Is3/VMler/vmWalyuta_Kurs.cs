@@ -89,7 +89,7 @@ namespace Is3.VMler
             switch (hangiKomut)
             {
                 case Islemler.enKomutIslet.EKD_Degistir: await fnDegistir(); break;
-                case Islemler.enKomutIslet.Ara:
+                case Islemler.enKomutIslet._Ara_Generic:
                     var simdiBulan = await Islemler.Helper_Arama.fnBasitAramaYap(Islemler.neAraniyor.Kurs_Walyuta);
                     if (simdiBulan != null)
                     {

@@ -675,13 +675,13 @@ namespace Obnero.Ortak
             List<IdToString<string>> qwe1 = dCon.CreateCommand(preQuery).ExecuteQuery<IdToString<string>>();
             return qwe1;
         }
-        public static SQLiteCommand Query_BabaZarfId_fat_dan(TableQuery<Is3.Islemler.Fatura> srg)
+        public static SQLiteCommand Query_BabaZarfId_fat_dan(this TableQuery<Is3.Islemler.Fatura> srg)
         {
             string stn_alias = "Yazi";
             var qwt = srg.GenerateCommand($"{SqlMap.Fat.sluj_babaZarfId} as {stn_alias}");
             return qwt;
         }
-        public static SQLiteCommand Query_BabaZarfId_kasa_dan(TableQuery<Is3.Islemler.KassaHerekedi> srg)
+        public static SQLiteCommand Query_BabaZarfId_kasa_dan(this TableQuery<Is3.Islemler.KassaHerekedi> srg)
         {
             string stn_alias = "Yazi";
             var qwt = srg.GenerateCommand($"{SqlMap.Fat.sluj_babaZarfId} as {stn_alias}");
