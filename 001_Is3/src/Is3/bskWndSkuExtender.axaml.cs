@@ -54,7 +54,7 @@ public partial class bskWndSkuExtender : MyDialogPresenter
     }
     private async void Tiklandi_Save(object? sender, RoutedEventArgs e)
     {
-        _ = await OrtElz.OnZalsafenPlatform.fnBeklePenceresi_Start();
+        await OrtElz.OnZalsafenPlatform.fnBeklePenceresi_Start();
 
         // The shared cache is refreshed before the write; if that fails, nothing is stored and the
         // dialog stays open.

@@ -209,7 +209,7 @@ namespace Is3
                         break;
                     case 3:
                         {
-                            if ((await _BackupRestore.doRestore(buBag)).isHaltProcessingNeeded() == false)
+                            if (await (await _BackupRestore.doRestore(buBag)).isHaltProcessingNeeded() == false)
                             {
                                 await Obnero.Ortak.OrtElz.OnZalsafenPlatform.MsgBox_Basit(Is3.Dil.klYazi.ToYazi(enYazilar.tekBag_importFromBackup_Complete));
                             }
@@ -219,7 +219,7 @@ namespace Is3
                         {
                             // The deletion runs on a worker thread so the UI stays responsive; its
                             // result decides whether the stored fingerprint is cleared.
-                            if ((await Task.Run(() => { return Is3.Islemler.YerliDb.Misc.deleteTheLocalDatabase(buBag.DbFingerPrint); })).isHaltProcessingNeeded() == false)
+                            if (await (await Task.Run(() => { return Is3.Islemler.YerliDb.Misc.deleteTheLocalDatabase(buBag.DbFingerPrint); })).isHaltProcessingNeeded() == false)
                             {
                                 // After the local database is deleted, the fingerprint is blanked
                                 // and the connection saved again, so the list and later offline
@@ -236,7 +236,7 @@ namespace Is3
                         break;
                     case 5:
                         {
-                            if ((await Isl_Ortak._fnForceMakeExistingDbV114(buBag)).isHaltProcessingNeeded() == false)
+                            if (await (await Isl_Ortak._fnForceMakeExistingDbV114(buBag)).isHaltProcessingNeeded() == false)
                             {
                                 await OrtElz.OnZalsafenPlatform.MsgBox_Basit(Is3.Dil.klYazi.ToYazi(enYazilar.tekBag_ForceMakeV114DbComplete));
                             }

@@ -46,7 +46,7 @@ namespace Is3
 
         static void fnShowTransactions(object sender)
         {
-            DoIfNotNull(FromDataContext<_rprMust_HareketTek>(sender), async (beh) =>
+            DoIfNotNull(sender.FromDataContext<_rprMust_HareketTek>(), async (beh) =>
             {
                 // A row is an invoice or, otherwise, a cash entry; each kind has its own
                 // permission, and a missing one shows a permission error instead of opening the

@@ -98,7 +98,7 @@ namespace Is3 {
             nameScope.Register("mySplitView", splitView);
             // On a mobile-sized screen the display mode comes from the converter, so the same pane
             // can switch layout without rebuilding the view.
-            splitView.Bind(SplitView.DisplayModeProperty, new Binding("IsMobileScreen") {
+            splitView.Bind(SplitView.DisplayModeProperty, new Binding("sluj_isNarrowScreen") {
                 Source = OrtElzNonStatic.Instance,
                 Mode = BindingMode.OneWay,
                 Converter = (IValueConverter)new zalsafenSplitViewOverlayMobileScreenCevirici().ProvideValue(serviceProvider)
@@ -112,7 +112,7 @@ namespace Is3 {
 
             var paneGrid = new Grid { Margin = new Thickness(3, 0, 3, 0) };
             splitView.Pane = paneGrid;
-            paneGrid.Bind(Panel.BackgroundProperty, new Binding("IsMobileScreen") {
+            paneGrid.Bind(Panel.BackgroundProperty, new Binding("sluj_isNarrowScreen") {
                 Source = OrtElzNonStatic.Instance,
                 Mode = BindingMode.OneWay,
                 Converter = (IValueConverter)new zalsafenMobileScreenBackgroundCevirici().ProvideValue(serviceProvider)

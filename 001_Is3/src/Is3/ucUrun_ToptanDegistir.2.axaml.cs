@@ -182,13 +182,13 @@ namespace Is3
             };
             Grid.SetRow(mySplitView, 1);
             nameScope.Register("mySplitView", mySplitView);
-            mySplitView.Bind(SplitView.DisplayModeProperty, new Binding("IsMobileScreen")
+            mySplitView.Bind(SplitView.DisplayModeProperty, new Binding("sluj_isNarrowScreen")
             {
                 Source = OrtElzNonStatic.Instance,
                 Mode = BindingMode.OneWay,
                 Converter = new zalsafenSplitViewOverlayMobileScreenCevirici()
             });
-            mySplitView.Bind(SplitView.OpenPaneLengthProperty, new Binding("SplitViewPaneWidth")
+            mySplitView.Bind(SplitView.OpenPaneLengthProperty, new Binding("splitViewPaneWidth")
             {
                 Source = OrtElzNonStatic.Instance,
                 Mode = BindingMode.OneWay
@@ -202,13 +202,13 @@ namespace Is3
                 Margin = new Thickness(3, 0, 3, 0)
             };
             mySplitView.Pane = pane;
-            pane.Bind(Panel.BackgroundProperty, new Binding("IsMobileScreen")
+            pane.Bind(Panel.BackgroundProperty, new Binding("sluj_isNarrowScreen")
             {
                 Source = OrtElzNonStatic.Instance,
                 Mode = BindingMode.OneWay,
                 Converter = new zalsafenMobileScreenBackgroundCevirici()
             });
-            pane.Bind(Layoutable.WidthProperty, new Binding("SplitViewPaneWidth")
+            pane.Bind(Layoutable.WidthProperty, new Binding("splitViewPaneWidth")
             {
                 Source = OrtElzNonStatic.Instance,
                 Mode = BindingMode.OneWay,
@@ -226,7 +226,7 @@ namespace Is3
             barkodPanel.Bind(IsVisibleProperty, new Binding("SelectedItem")
             {
                 ElementName = "grdBu",
-                Converter = new NullToVisibilityConverter()
+                Converter = new velleza.NullToVisibilityConverter()
             });
             pane.Children.Add(barkodPanel);
 

@@ -432,7 +432,7 @@ namespace Is3.POS
           {
             if(Is3.Islemler.Kesh.PauseSecondsBetweenPrints != 0)
             {
-              await Is3.VMler.vmBase._fnAzajykGarash(Is3.Islemler.Kesh.PauseSecondsBetweenPrints * 1000);
+              await Is3.VMler.vmBase._fnAzajykGarash((int)(Is3.Islemler.Kesh.PauseSecondsBetweenPrints * 1000));
             }
             else
             {

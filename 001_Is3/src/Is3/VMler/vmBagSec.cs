@@ -271,7 +271,7 @@ namespace Is3.VMler
 			}
 
 
-			enSessionNetije netij = await clSessionControl.fnSessionOpen(bu, sifre);
+			enSessionNetije netij = await clSessionControl.fnSessionOpen(bu, sifre, false);
 			if (netij == enSessionNetije.BelirsizHata)
 			{
 				await (_IslemSonucu.fnCiktiHata(enYazilar.generic_pleaseTryAgain))

@@ -224,7 +224,7 @@ public class vmUrun_ToptanDegistir:vmBase
             // After a partial failure the grid is replaced by the failed products only, each
             // carrying its error message, so the user can retry them.
             oc_Urunler = new ObservableCollection<Urun>(lstHatali);
-            (await _IslemSonucu.fnCiktiHata(enYazilar.UI_Frm_UrunleriToptanDeg_jobName.Anx_CLN() + enYazilar.action_error_failedToSaveModifications.Anx_SPC() + lstHatali.Count.SafeString().Anx_SPC() + enYazilar.common_skuProductSingular.ToYazi()).isHaltProcessingNeeded());
+            await _IslemSonucu.fnCiktiHata(enYazilar.UI_Frm_UrunleriToptanDeg_jobName.Anx_CLN() + enYazilar.action_error_failedToSaveModifications.Anx_SPC() + lstHatali.Count.SafeString().Anx_SPC() + enYazilar.common_skuProductSingular.ToYazi()).isHaltProcessingNeeded();
         }
         else
         {
