@@ -71,7 +71,7 @@ public partial class bskWnd_ChangeLogProgramin : MyDialogPresenter
 
         // Keeps the dialog size per windowsSizeId; both Excel template help pages share one id and
         // so share one saved size.
-        new BehaviorDlgPresenterSize_HyperlinkTiklandi(windowsSizeId, dlgPresenter: wnd);
+        new BehaviorDlgPresenterSize_HyperlinkTiklandi(windowsSizeId, wnd: wnd);
         // Replaces the Grid declared in XAML, so the placeholder TextBlock is never shown in this
         // dialog.
         wnd.Content = new myNativeWebView(bodyToDisplay);

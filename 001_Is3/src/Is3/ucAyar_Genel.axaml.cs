@@ -128,7 +128,7 @@ public partial class ucAyar_Genel : UserControl
                 neAraniyor.Urun
         }.Select(bir =>
         {
-            return new Ikili<neAraniyor, string>(bir, bir.verDescNeAraniyor().FriendlyTypeName());
+            return new Ikili<neAraniyor, string>(bir, BazDbInfo.verDescNeAraniyor(bir).FriendlyTypeName());
         }).ToList();
         (await Helper_Arama.fnBasitArama_ValsGeneric<Ikili<neAraniyor, string>>(ocAramaTurleri, bir => bir.Value))
             .DoIfNotNull(async gelen =>

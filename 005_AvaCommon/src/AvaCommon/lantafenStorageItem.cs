@@ -21,6 +21,13 @@ namespace AvaCommon
 
         public Task<Stream> OpenReadAsync() => storageItem.OpenReadAsync();
         public Task<Stream> OpenWriteAsync() => storageItem.OpenWriteAsync();
+        public async Task<byte[]> fnReadAllBytes()
+        {
+            using var okunan = await storageItem.OpenReadAsync();
+            using var bellek = new MemoryStream();
+            await okunan.CopyToAsync(bellek);
+            return bellek.ToArray();
+        }
 
         #endregion
 

@@ -59,7 +59,7 @@ namespace Is3.VMler
         /// to a deep copy so the passed profile stays unchanged until set_single succeeds.
         /// </summary>
         public _IslemSonucu fnEKD_Degistir(kayitli_CouchBag buBag) {
-            if (verMevcutAyarlariListeOlarak().isYokElemanBunda()) { return _IslemSonucu.fnCiktiHata(enYazilar.ortak_nothingToSave); }
+            if (verMevcutAyarlariListeOlarak().isYokElemanBunda()) { return _IslemSonucu.fnCiktiHata(enYazilar.common_error_nothingToSave); }
             kayitli_CouchBag yangi = HelperJson.DerinKopyaJson(buBag);
             yangi.ayarGyzyklyWakalar = HelperJson.JsonSerialize(this, true);
             return normalBag.set_single(yangi);

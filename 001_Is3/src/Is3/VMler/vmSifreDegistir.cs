@@ -85,8 +85,8 @@ namespace Is3.VMler
                 // terminal.
                 if (OrtElz.terminalCur.Tipi == enTerminalTipi.Admin.Degeri())
                 {
-                    var srcDetailsTerminal = Helper_Arama.fnBasitAramaYap(neAraniyor.sec_bekleyen_terminaller, false,
-                         filter: delegate (object par)
+                    var srcDetailsTerminal = Helper_Arama.fnBasitAramaYap(neAraniyor.Terminal, false,
+                         fnModifyParams: delegate (object par)
                          {
                              AraPar_Terminal theOne = par as AraPar_Terminal;
                              // Admin terminals are shown in the search only when the current
