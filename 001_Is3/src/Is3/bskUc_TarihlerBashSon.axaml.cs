@@ -1,4 +1,10 @@
 using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using Evletec;
+using Is3.Dil;
+using Is3.Islemler;
+using PriroTo;
 using Avalonia;
 using Avalonia.Controls;
 using Avalonia.Controls.Primitives;
@@ -88,5 +94,49 @@ public partial class bskUc_TarihlerBashSon : UserControl
             TarihBas = gelen.TarihBas;
             TarihSon = gelen.TarihSon;
         });
+    }
+}
+
+/// <summary>
+/// A named date range (today, this week, last month, ...) offered in a list for a start/end date
+/// pair; the end date is the last day of the range (callers widen it to the day's end).
+/// </summary>
+public class PredefinedTarihRange
+{
+    public string Adi { get; set; } = string.Empty;
+    public DateTime TarihBas { get; set; }
+    public DateTime TarihSon { get; set; }
+
+    /// <summary>Null when the list is closed with nothing picked.</summary>
+    public static Task<PredefinedTarihRange?> fnPickDateRange()
+        => Helper_Arama.fnBasitArama_ValsGeneric(verHepsi(DateTime.Today), bir => bir.Adi);
+
+    /// <summary>Weeks start on Monday.</summary>
+    static List<PredefinedTarihRange> verHepsi(DateTime bugun)
+    {
+        DateTime haftaBas = bugun.AddDays(-(((int)bugun.DayOfWeek + 6) % 7));
+        DateTime ayBas = new DateTime(bugun.Year, bugun.Month, 1);
+        DateTime yilBas = new DateTime(bugun.Year, 1, 1);
+        PredefinedTarihRange yap(enTorrizoWriting adi, DateTime bas, DateTime son)
+            => new PredefinedTarihRange { Adi = adi.ToYazi(klYazi.CurrentLang), TarihBas = bas, TarihSon = son };
+        return new List<PredefinedTarihRange>
+        {
+            yap(enTorrizoWriting.date_between_day_today, bugun, bugun),
+            yap(enTorrizoWriting.date_between_day_yesterday, bugun.AddDays(-1), bugun.AddDays(-1)),
+            yap(enTorrizoWriting.date_between_day_dayBeforeYesterday, bugun.AddDays(-2), bugun.AddDays(-2)),
+            yap(enTorrizoWriting.date_between_day_tomorrow, bugun.AddDays(1), bugun.AddDays(1)),
+            yap(enTorrizoWriting.date_between_beginningYesterday, bugun.AddDays(-1), bugun),
+            yap(enTorrizoWriting.date_between_beginningDayBeforeYesterday, bugun.AddDays(-2), bugun),
+            yap(enTorrizoWriting.date_between_thisWeek, haftaBas, haftaBas.AddDays(6)),
+            yap(enTorrizoWriting.date_between_lastWeek, haftaBas.AddDays(-7), haftaBas.AddDays(-1)),
+            yap(enTorrizoWriting.date_between_beginningStartOfLastWeek, haftaBas.AddDays(-7), bugun),
+            yap(enTorrizoWriting.date_between_thisMonth, ayBas, ayBas.AddMonths(1).AddDays(-1)),
+            yap(enTorrizoWriting.date_between_lastMonth, ayBas.AddMonths(-1), ayBas.AddDays(-1)),
+            yap(enTorrizoWriting.date_between_beginningStartOfLastMonth, ayBas.AddMonths(-1), bugun),
+            yap(enTorrizoWriting.date_between_thisYear, yilBas, yilBas.AddYears(1).AddDays(-1)),
+            yap(enTorrizoWriting.date_between_lastYear, yilBas.AddYears(-1), yilBas.AddDays(-1)),
+            yap(enTorrizoWriting.date_between_ofTheYear_half1st, yilBas, yilBas.AddMonths(6).AddDays(-1)),
+            yap(enTorrizoWriting.date_between_ofTheYear_half2nd, yilBas.AddMonths(6), yilBas.AddYears(1).AddDays(-1)),
+        };
     }
 }

@@ -61,7 +61,7 @@ namespace Is3.VMler
 
             await OrtElz.OnZalsafenPlatform.fnBeklePenceresi_Start();
 
-            var islemSonucu = await Isl_Ortak.Ekle(enAppPart.Kart_PrinterGenel, toEdit, miGuncelle: true);
+            var islemSonucu = await Isl_Ortak.Ekle(enAppPart.Kart_PrinterGenel, toEdit, doRefreshCacheBeforeAndAfter: true);
 
             toEdit.DmlResultOf_Ekle(islemSonucu);
             // The record is reloaded from cache by Id only when the result does not ask to halt,
@@ -83,7 +83,7 @@ namespace Is3.VMler
 
             await OrtElz.OnZalsafenPlatform.fnBeklePenceresi_Start();
 
-            var islemSonucu = await Isl_Ortak.Degistir(enAppPart.Kart_PrinterGenel, toEdit, miGuncelle: true);
+            var islemSonucu = await Isl_Ortak.Degistir(enAppPart.Kart_PrinterGenel, toEdit, doRefreshCacheBeforeAndAfter: true);
 
             toEdit.DmlResultOf_Degistir(islemSonucu);
             if (!await islemSonucu.isHaltProcessingNeeded())

@@ -43,12 +43,12 @@ namespace Obnero.Ortak
                     // expected name would normalise to empty.
                     if (gerdh == OrtElz.BOSH)
                     {
-                        netije = _IslemSonucu.fnCiktiHata();
+                        netije = _IslemSonucu.fnCiktiHata(enIslemSonucu.Ortak_BelirsizHata);
                         break;
                     }
                     if (gerdh != meyzda && UzantilarOrtak.fnToInvariantSinDiacritics(gerdh) != UzantilarOrtak.fnToInvariantSinDiacritics(meyzda))
                     {
-                        netije = _IslemSonucu.fnCiktiHata();
+                        netije = _IslemSonucu.fnCiktiHata(enIslemSonucu.Ortak_BelirsizHata);
                         break;
                     }
                 }
