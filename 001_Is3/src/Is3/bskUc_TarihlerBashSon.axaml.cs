@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using Evletec;
-using Is3.Dil;
-using Is3.Islemler;
-using PriroTo;
+using enTorrizoWriting = Evletec.enTorrizoWriting;
 using Avalonia;
 using Avalonia.Controls;
 using Avalonia.Controls.Primitives;
@@ -109,7 +106,7 @@ public class PredefinedTarihRange
 
     /// <summary>Null when the list is closed with nothing picked.</summary>
     public static Task<PredefinedTarihRange?> fnPickDateRange()
-        => Helper_Arama.fnBasitArama_ValsGeneric(verHepsi(DateTime.Today), bir => bir.Adi);
+        => Islemler.Helper_Arama.fnBasitArama_ValsGeneric(verHepsi(DateTime.Today), bir => bir.Adi);
 
     /// <summary>Weeks start on Monday.</summary>
     static List<PredefinedTarihRange> verHepsi(DateTime bugun)
@@ -118,7 +115,7 @@ public class PredefinedTarihRange
         DateTime ayBas = new DateTime(bugun.Year, bugun.Month, 1);
         DateTime yilBas = new DateTime(bugun.Year, 1, 1);
         PredefinedTarihRange yap(enTorrizoWriting adi, DateTime bas, DateTime son)
-            => new PredefinedTarihRange { Adi = adi.ToYazi(klYazi.CurrentLang), TarihBas = bas, TarihSon = son };
+            => new PredefinedTarihRange { Adi = PriroTo.clWritingTorrizo.ToYazi(adi, Dil.klYazi.CurrentLang), TarihBas = bas, TarihSon = son };
         return new List<PredefinedTarihRange>
         {
             yap(enTorrizoWriting.date_between_day_today, bugun, bugun),

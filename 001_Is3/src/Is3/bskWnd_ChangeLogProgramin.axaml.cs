@@ -28,7 +28,7 @@ public partial class bskWnd_ChangeLogProgramin : MyDialogPresenter
 
     static string fnMarkdown2Html(string markdown, string title)
     {
-        var body = CommonMark.CommonMarkConverter.Convert(markdown);
+        var body = Markdig.Markdown.ToHtml(markdown);
         // The title is passed through SafeString before going into the title element; the
         // converted body is inserted unchanged.
         body = $"<html><head><meta http-equiv='Content-Type' content='text/html;charset=UTF-8'><title>{title.SafeString()}</title></head><body>{body}</body></html>";

@@ -244,7 +244,7 @@ namespace Is3
                         break;
                     case 6:
                         {
-                            await buBag.fnTekBag_DbInfo();
+                            await Helper_Baglar.fnTekBag_DbInfo(buBag);
                         }
                         break;
                     default:

@@ -58,8 +58,7 @@ public partial class ucBuyrukUrunHazirla : UserControl
             // that lies ahead of the clock.
             if (Is3.Islemler.Kesh.OkunanSonTarih == null
                 || Math.Abs(
-                       Is3.Islemler.Kesh.OkunanSonTarih.Key
-                       - Is3.Islemler.SwHelper.sw.Elapsed.TotalSeconds) >= 20)
+                       (DateTime.Now - Is3.Islemler.Kesh.OkunanSonTarih.Value).TotalSeconds) >= 20)
             {
                 await Is3.Islemler.Kesh.doRefreshCache(true, null);
             }

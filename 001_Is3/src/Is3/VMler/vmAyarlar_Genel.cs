@@ -706,7 +706,7 @@ namespace Is3.VMler
                                 #region info
                                 // The info entry is written last, after all data entries.
                                 Helper_Zip.Ekle_Arhiwe(OrtElz.filename_infoOnemli, arjyv,
-                                               OrtElz.fnGetInfoOnemli().JsonSerialize(false));
+                                               Kesh.nfoDbUniqueId.JsonSerialize(false));
                                 #endregion
                             }
                             // Disposes the stream explicitly after the zip closes, because the zip
