@@ -1348,4 +1348,8 @@ namespace Is3.VMler
                 }
             }
         }
+    
+
+    /// <summary>The answer to an uploaded draft: the id it was saved under and whether it was saved.</summary>
+    public record ae<TId, TBasari>(TId id_of_new_draft, TBasari is_success);
     }
