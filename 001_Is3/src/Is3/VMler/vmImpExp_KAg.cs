@@ -176,7 +176,7 @@ public class vmImpExp_KAg : vmBase
 		for (int sayac = 0; sayac < kopyasi.Count; sayac++)
 		{
 			var yen = kopyasi[sayac];
-			barlag = await Isl_Ortak.Ekle(enAppPart.Basga_Import_Musderi, yen, beSilent: false);
+			barlag = await Isl_Ortak.Ekle(enAppPart.Basga_Import_Musderi, yen);
 			_oc_Mustler[sayac].sluj_impexp.HataMesaji = barlag.IsFailure ? barlag.fnVerHataMesajini() : BOSH;
 		}
 

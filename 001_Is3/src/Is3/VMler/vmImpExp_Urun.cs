@@ -276,7 +276,7 @@ public class vmImpExp_Urun : vmBase
 					string val_bandout2 = SafeString(me[24]);
 					if (val_bandout2 != BOSH)
 					{
-						var _deses = HelperJson.Deserialize<List<SkuExtender>>(val_bandout2, beSilent: true);
+						var _deses = HelperJson.Deserialize<List<SkuExtender>>(val_bandout2, fBasarisizIseNullReturn: true);
 						if (_deses != null && _deses.isVarElemanBunda()) { buZBRFIRLK.sluj_impexp.lstExtenders = _deses; }
 					}
 				}
@@ -434,7 +434,7 @@ public class vmImpExp_Urun : vmBase
 			await Isl_Ortak._After_Upsert<Urun>();
 			var yen = kopyasi[sayac];
 			var orj = _oc_Urunler[sayac];
-			barlag = await Isl_Ortak.Ekle(enAppPart.Basga_Import_Haryt, yen, beSilent: false);
+			barlag = await Isl_Ortak.Ekle(enAppPart.Basga_Import_Haryt, yen);
 			await _fnAzajykGarash();
 			if (barlag.IsFailure)
 			{
@@ -471,7 +471,7 @@ public class vmImpExp_Urun : vmBase
 						List<Ikili<_IslemSonucu, SkuExtender>> hatalar = new List<Ikili<_IslemSonucu, SkuExtender>>();
 						foreach (var xtn in yen.sluj_impexp.lstExtenders)
 						{
-							barlag = await Isl_Ortak.Ekle(enAppPart.Kart_Haryt, xtn, beSilent: false);
+							barlag = await Isl_Ortak.Ekle(enAppPart.Kart_Haryt, xtn);
 							if (barlag.IsFailure) { hatalar.Add(new Ikili<_IslemSonucu, SkuExtender>(barlag, xtn)); }
 						}
 						if (hatalar.isVarElemanBunda())

@@ -144,10 +144,10 @@ namespace Is3.VMler
                 if(isStandaloneVersion)
                     {
                     await _After_Upsert<Kontragent>();
-                    ssn=await Kesh.doRefreshCache(false); if(ssn.IsSuccess) ssn=await Isl_Ortak.Degistir(enAppPart.Basga_MustleriBirbadaUytgetmek,tek,locking:false);
+                    ssn=await Kesh.doRefreshCache(false); if(ssn.IsSuccess) ssn=await Isl_Ortak.Degistir(enAppPart.Basga_MustleriBirbadaUytgetmek,tek);
                     }
                 else
-                    ssn=await Isl_Ortak.Degistir(enAppPart.Basga_MustleriBirbadaUytgetmek,tek,locking:false);
+                    ssn=await Isl_Ortak.Degistir(enAppPart.Basga_MustleriBirbadaUytgetmek,tek);
 
                 if(ssn.IsSuccess)
                     {
