@@ -28,7 +28,7 @@ public partial class bskWnd_ChangeLogProgramin : MyDialogPresenter
 
     static string fnMarkdown2Html(string markdown, string title)
     {
-        var body = CommonMark.CommonMarkConverter.Convert(markdown);
+        var body = Markdig.Markdown.ToHtml(markdown);
         // The title is passed through SafeString before going into the title element; the
         // converted body is inserted unchanged.
         body = $"<html><head><meta http-equiv='Content-Type' content='text/html;charset=UTF-8'><title>{title.SafeString()}</title></head><body>{body}</body></html>";
@@ -71,7 +71,7 @@ public partial class bskWnd_ChangeLogProgramin : MyDialogPresenter
 
         // Keeps the dialog size per windowsSizeId; both Excel template help pages share one id and
         // so share one saved size.
-        new BehaviorDlgPresenterSize_HyperlinkTiklandi(windowsSizeId, dlgPresenter: wnd);
+        new BehaviorDlgPresenterSize_HyperlinkTiklandi(windowsSizeId, wnd: wnd);
         // Replaces the Grid declared in XAML, so the placeholder TextBlock is never shown in this
         // dialog.
         wnd.Content = new myNativeWebView(bodyToDisplay);

@@ -384,8 +384,8 @@ namespace Is3.VMler
                     }
 
 
-                    List<IdToString<long>> lstFatOn = qf.Query_BabaZarfId_fat_dan().ExecuteQuery<IdToString<long>>();
-                    List<IdToString<long>> lstKasaOn = qk.Query_BabaZarfId_kasa_dan().ExecuteQuery<IdToString<long>>();
+                    List<UtilsTorrizo.IdToString<long>> lstFatOn = qf.Query_BabaZarfId_fat_dan().ExecuteQuery<UtilsTorrizo.IdToString<long>>();
+                    List<UtilsTorrizo.IdToString<long>> lstKasaOn = qk.Query_BabaZarfId_kasa_dan().ExecuteQuery<UtilsTorrizo.IdToString<long>>();
 
                     lstFatOn.ForEach(uno => _lst_zarf_idler_to_preserve.Add(uno.Yazi));
                     lstKasaOn.ForEach(uno => _lst_zarf_idler_to_preserve.Add(uno.Yazi));
@@ -706,7 +706,7 @@ namespace Is3.VMler
                                 #region info
                                 // The info entry is written last, after all data entries.
                                 Helper_Zip.Ekle_Arhiwe(OrtElz.filename_infoOnemli, arjyv,
-                                               OrtElz.fnGetInfoOnemli().JsonSerialize(false));
+                                               Kesh.nfoDbUniqueId.JsonSerialize(false));
                                 #endregion
                             }
                             // Disposes the stream explicitly after the zip closes, because the zip

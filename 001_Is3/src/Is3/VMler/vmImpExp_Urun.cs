@@ -6,6 +6,7 @@ using Is3.JenerikExcelExport;
 using Is3.Tipler;
 using Is3.VMler;
 using Obnero.Ortak;
+using AvaCommon;
 using Parquet.Schema;
 using SixLabors.ImageSharp.PixelFormats;
 using Syncfusion.XlsIO;
@@ -148,7 +149,7 @@ public class vmImpExp_Urun : vmBase
 		{
 			var ayar = _ImportExportAyari.fnVerAyarUrunIcin();
 
-			_ExcelRaporService rpr = Helper_Epp.verSyncfusionXlsIOfromFile(await yolDosyanin.OpenReadAsync());
+			Helper_Epp.ForSyncfusionExel rpr = Helper_Epp.verSyncfusionXlsIOfromFile(await yolDosyanin.OpenReadAsync());
 			IWorksheet _ws = rpr.worksheet;
 
 			_IslemSonucu barlag = ayar._01_karsilastirSutunAdlarini(_ws);
@@ -275,7 +276,7 @@ public class vmImpExp_Urun : vmBase
 					string val_bandout2 = SafeString(me[24]);
 					if (val_bandout2 != BOSH)
 					{
-						var _deses = HelperJson.Deserialize<List<SkuExtender>>(val_bandout2, beSilent: true);
+						var _deses = HelperJson.Deserialize<List<SkuExtender>>(val_bandout2, fBasarisizIseNullReturn: true);
 						if (_deses != null && _deses.isVarElemanBunda()) { buZBRFIRLK.sluj_impexp.lstExtenders = _deses; }
 					}
 				}
@@ -433,7 +434,7 @@ public class vmImpExp_Urun : vmBase
 			await Isl_Ortak._After_Upsert<Urun>();
 			var yen = kopyasi[sayac];
 			var orj = _oc_Urunler[sayac];
-			barlag = await Isl_Ortak.Ekle(enAppPart.Basga_Import_Haryt, yen, beSilent: false);
+			barlag = await Isl_Ortak.Ekle(enAppPart.Basga_Import_Haryt, yen);
 			await _fnAzajykGarash();
 			if (barlag.IsFailure)
 			{
@@ -470,7 +471,7 @@ public class vmImpExp_Urun : vmBase
 						List<Ikili<_IslemSonucu, SkuExtender>> hatalar = new List<Ikili<_IslemSonucu, SkuExtender>>();
 						foreach (var xtn in yen.sluj_impexp.lstExtenders)
 						{
-							barlag = await Isl_Ortak.Ekle(enAppPart.Kart_Haryt, xtn, beSilent: false);
+							barlag = await Isl_Ortak.Ekle(enAppPart.Kart_Haryt, xtn);
 							if (barlag.IsFailure) { hatalar.Add(new Ikili<_IslemSonucu, SkuExtender>(barlag, xtn)); }
 						}
 						if (hatalar.isVarElemanBunda())

@@ -37,7 +37,7 @@ namespace Is3.VMler
         {
             switch (hangiKomut)
             {
-                case enKomutIslet.Git:
+                case enKomutIslet._Ara_Generic:
                     // A null search result means nothing was chosen, so the current selection
                     // stays.
                     var bulunan = await Helper_Arama.fnBasitAramaYap(neAraniyor.Printer);
@@ -61,7 +61,7 @@ namespace Is3.VMler
 
             await OrtElz.OnZalsafenPlatform.fnBeklePenceresi_Start();
 
-            var islemSonucu = await Isl_Ortak.Ekle(enAppPart.Kart_PrinterGenel, toEdit, miGuncelle: true);
+            var islemSonucu = await Isl_Ortak.Ekle(enAppPart.Kart_PrinterGenel, toEdit, doRefreshCacheBeforeAndAfter: true);
 
             toEdit.DmlResultOf_Ekle(islemSonucu);
             // The record is reloaded from cache by Id only when the result does not ask to halt,
@@ -83,7 +83,7 @@ namespace Is3.VMler
 
             await OrtElz.OnZalsafenPlatform.fnBeklePenceresi_Start();
 
-            var islemSonucu = await Isl_Ortak.Degistir(enAppPart.Kart_PrinterGenel, toEdit, miGuncelle: true);
+            var islemSonucu = await Isl_Ortak.Degistir(enAppPart.Kart_PrinterGenel, toEdit, doRefreshCacheBeforeAndAfter: true);
 
             toEdit.DmlResultOf_Degistir(islemSonucu);
             if (!await islemSonucu.isHaltProcessingNeeded())

@@ -79,14 +79,14 @@ namespace Is3.VMler
                    Kesh.Get._iSlujAdi<Terminal>(this.gecerliTerminal));
 
             }
-            else if (hangiKomut == enKomutIslet.Ara_Terminal || hangiKomut == enKomutIslet.Kesh_RefreshSingle)
+            else if (hangiKomut == enKomutIslet.Ara_Terminal || hangiKomut == enKomutIslet.Baska_ForceRefreshCache)
             {
                 // Only admins get the terminal search; everyone else is pinned back to their own
                 // terminal.
                 if (OrtElz.terminalCur.Tipi == enTerminalTipi.Admin.Degeri())
                 {
-                    var srcDetailsTerminal = Helper_Arama.fnBasitAramaYap(neAraniyor.sec_bekleyen_terminaller, false,
-                         filter: delegate (object par)
+                    var srcDetailsTerminal = Helper_Arama.fnBasitAramaYap(neAraniyor.Terminal, false,
+                         fnModifyParams: delegate (object par)
                          {
                              AraPar_Terminal theOne = par as AraPar_Terminal;
                              // Admin terminals are shown in the search only when the current
