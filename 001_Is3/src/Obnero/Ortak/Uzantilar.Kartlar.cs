@@ -9,9 +9,6 @@ namespace Obnero.Ortak;
 /// <summary>Text and list forms the card and settings screens call; the logic is the one of UtilsTorrizo.ExtensionsTorrizo.</summary>
 public static partial class Uzantilar
 {
-    public static StringBuilder EkleYazi(this StringBuilder buna, object yazi) => ExtensionsTorrizo.EkleYazi(buna, yazi);
-    public static StringBuilder BoshSatirEkle(this StringBuilder buna) => ExtensionsTorrizo.BoshSatirEkle(buna);
-    public static bool hasNoElements(this ICollection bunda) => ExtensionsTorrizo.hasNoElements(bunda);
     /// <summary>Equal regardless of case (invariant culture), as a login name is matched.</summary>
     public static bool fnIsInvariantEqual(this string? buna, string? bununla) => string.Equals(buna, bununla, StringComparison.InvariantCultureIgnoreCase);
     /// <summary>True when the text holds only digits (a starred barcode stem).</summary>
