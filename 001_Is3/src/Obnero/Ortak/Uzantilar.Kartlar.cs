@@ -1,12 +1,9 @@
 using System;
-using System.Collections;
 using System.Linq;
-using System.Text;
-using UtilsTorrizo;
 
 namespace Obnero.Ortak;
 
-/// <summary>Text and list forms the card and settings screens call; the logic is the one of UtilsTorrizo.ExtensionsTorrizo.</summary>
+/// <summary>Text forms the card and settings screens call.</summary>
 public static partial class Uzantilar
 {
     /// <summary>Equal regardless of case (invariant culture), as a login name is matched.</summary>
