@@ -1,10 +1,24 @@
+using Avalonia.Controls;
+using Avalonia.Controls.Templates;
+using Avalonia.Data;
+using Is3.Desc;
+using Is3.Dil;
+using Is3.EkObjeler;
 using Is3.Islemler;
+using Is3.Tipler;
 using Obnero.Ortak;
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Threading.Tasks;
 
 namespace Is3.VMler;
 
 /// <summary>
-/// The group invoice (waybill) sheet. This piece holds what the single-invoice save reads.
+/// The group invoice sheet: one column a product, one row a customer. The header (date, type,
+/// payment type, ledger, store, rate, note) is held in one invoice and stamped onto every row's
+/// invoice when the sheet is saved.
 /// </summary>
 public partial class vmPutevoyList : vmBase
 {
@@ -18,4 +32,352 @@ public partial class vmPutevoyList : vmBase
         if (islemSonucu?.Tag is string json && !json.isBosh()) return HelperJson.Deserialize<y_Zarf>(json);
         return null;
     }
+
+    private readonly DataGrid _grdTopar;
+    private Fatura gecerliObje;
+
+    public Dictionary<string, vmPutevoyList_Sutun>      sSoz_Urunler { get; } = new Dictionary<string, vmPutevoyList_Sutun>();
+    public ObservableCollection<vmPutevoyList_TekMust>  ocMustler    { get; } = new ObservableCollection<vmPutevoyList_TekMust>();
+    public Action aksiyonAfterBulkFaturaLoading { get; set; }
+
+    public vmPutevoyList(DataGrid grdTopar)
+    {
+        _grdTopar = grdTopar;
+        _grdTopar.ItemsSource = ocMustler;
+        fnTemizle();
+    }
+
+    public string   KoduTxt   { get => gecerliObje.KoduTxt;   set { gecerliObje.KoduTxt = value; OnPropertyChanged(nameof(KoduTxt)); } }
+    public DateTime Tarihi    { get => gecerliObje.Tarihi;    set { gecerliObje.Tarihi = value; OnPropertyChanged(nameof(Tarihi)); } }
+    public long     Tipi      { get => gecerliObje.Tipi;      set { gecerliObje.Tipi = value; OnPropertyChanged(nameof(Tipi)); } }
+    public long     odemeTipi { get => gecerliObje.odemeTipi; set { gecerliObje.odemeTipi = value; OnPropertyChanged(nameof(odemeTipi)); } }
+    public string   IdDepo    { get => gecerliObje.id_depo1;  set { gecerliObje.id_depo1 = value; OnPropertyChanged(nameof(IdDepo)); } }
+    public string   BellikNormal { get => gecerliObje.Bellik; set { gecerliObje.Bellik = value; OnPropertyChanged(nameof(BellikNormal)); } }
+    public string   IdHesap
+    {
+        get => gecerliObje.id_defter;
+        set
+        {
+            gecerliObje.id_defter = value;
+            OnPropertyChanged(nameof(IdHesap));
+            OnPropertyChanged(nameof(sluj_adi_walyuta_defter1));
+        }
+    }
+
+    /// <summary>
+    /// A new rate reaches every column template and every line already in the sheet.
+    /// </summary>
+    public decimal  conversionRateWalyuta
+    {
+        get => gecerliObje.conversionRateWalyuta;
+        set
+        {
+            gecerliObje.conversionRateWalyuta = value;
+            foreach (var sutun in sSoz_Urunler.Values) sutun.sampleUrn.fnSetNewConversionRateWalyuta(value);
+            foreach (var must in ocMustler)
+                foreach (var urunId in sSoz_Urunler.Keys)
+                    if (must[urunId].IsVarUrun()) must[urunId].bu.fnSetNewConversionRateWalyuta(value);
+            OnPropertyChanged(nameof(conversionRateWalyuta));
+        }
+    }
+    public string sluj_adi_walyuta_defter1 => gecerliObje.sluj_adi_walyuta_defter1;
+    public string sluj_adi_walyuta_defter2 => gecerliObje.sluj_adi_walyuta_defter2;
+    public descFatura verDesc => GiveDescription.fnDescFat(Tipi);
+
+    private decimal _JemiSummaUmumy;
+    public decimal JemiSummaUmumy
+    {
+        get => _JemiSummaUmumy;
+        private set { _JemiSummaUmumy = value; OnPropertyChanged(nameof(JemiSummaUmumy)); OnPropertyChanged(nameof(slujJemiSummaUmumy)); }
+    }
+    public string slujJemiSummaUmumy => JemiSummaUmumy.ParayiFormatla(IdHesap);
+
+    public void fnRecalc_Summa_UmumyJem()
+    {
+        JemiSummaUmumy = ocMustler.Sum(bir => bir.JemiSumma);
+    }
+
+    public void fnRecalc_StukSan_BirHarydynJemi(string urunId)
+    {
+        if (!sSoz_Urunler.ContainsKey(urunId)) return;
+        sSoz_Urunler[urunId].HarytJemiStukTemelOlcude = ocMustler.Where(bir => bir._fnIsVar_BuUrun(urunId))
+                                                                 .Sum(bir => bir[urunId].verStukSany);
+    }
+
+    /// <summary>
+    /// The column's template changed (a new secondary unit): every row copies it.
+    /// </summary>
+    public void _fnBaska_DegistiUrunSablonu(string urunId)
+    {
+        foreach (var must in ocMustler) must.fnDegistirUrunSablonunu(urunId);
+        fnRecalc_StukSan_BirHarydynJemi(urunId);
+    }
+
+    private void fnTemizle()
+    {
+        foreach (var sutun in sSoz_Urunler.Values) _grdTopar.Columns.Remove(sutun.colDataGrid as DataGridColumn);
+        sSoz_Urunler.Clear();
+        ocMustler.Clear();
+        gecerliObje = Isl_Fatura._fnYeniFatura();
+        JemiSummaUmumy = 0;
+        OnPropertyChanged(string.Empty);
+    }
+
+    #region Columns and rows
+    /// <summary>
+    /// Adds a product column, from the product itself or from a line that came with a saved
+    /// invoice. A product already in the sheet gets no second column.
+    /// </summary>
+    public vmPutevoyList_Sutun fnSutunEkle(string urunId, FaturaKalemi urn = null)
+    {
+        if (sSoz_Urunler.ContainsKey(urunId)) return sSoz_Urunler[urunId];
+        if (!Kesh.Get.IsVar<Urun>(urunId)) return null;
+
+        var sutun = urn == null ? new vmPutevoyList_Sutun(urunId, this) : new vmPutevoyList_Sutun(this, urn.DerinKopyaJson());
+        sutun.sampleUrn.fnSetNewConversionRateWalyuta(conversionRateWalyuta);
+        sSoz_Urunler.Add(urunId, sutun);
+        sutun.siraNo = sSoz_Urunler.Count;
+
+        var col = new DataGridTemplateColumn
+        {
+            Header = new bskUc_SutunPutevoyList { DataContext = sutun },
+            // The shown text is read from the cell, which holds no line until it is edited; the
+            // editor reads bu, which creates the line.
+            CellTemplate = new FuncDataTemplate<vmPutevoyList_TekMust>((must, _) =>
+            {
+                var tb = new TextBlock();
+                if (must != null) tb.Bind(TextBlock.TextProperty, new Binding(nameof(vmPutevoyList_Hucre.slujGrupFatura_UrunSayisi)) { Source = must[urunId], Mode = BindingMode.OneWay });
+                return tb;
+            }),
+            CellEditingTemplate = new FuncDataTemplate<vmPutevoyList_TekMust>((must, _) =>
+            {
+                var tb = new TextBox();
+                if (must != null) tb.Bind(TextBox.TextProperty, new Binding(nameof(FaturaKalemi.ekOlcu_Sayisi)) { Source = must[urunId].bu, Mode = BindingMode.TwoWay });
+                return tb;
+            }),
+        };
+        sutun.colDataGrid = col;
+        _grdTopar.Columns.Add(col);
+        return sutun;
+    }
+
+    public void fnSutun_Remove(string urunId)
+    {
+        if (!sSoz_Urunler.ContainsKey(urunId)) return;
+        _grdTopar.Columns.Remove(sSoz_Urunler[urunId].colDataGrid as DataGridColumn);
+        sSoz_Urunler.Remove(urunId);
+        foreach (var must in ocMustler) must.fnAyirUrun(urunId);
+
+        long sira = 1;
+        foreach (var sutun in sSoz_Urunler.Values) sutun.siraNo = sira++;
+        fnRecalc_Summa_UmumyJem();
+    }
+
+    /// <summary>
+    /// Adds a customer row, optionally filled from an invoice; unknown customers add nothing.
+    /// </summary>
+    public vmPutevoyList_TekMust fnMustEkle(string idMust, Fatura buFat = null)
+    {
+        if (!Kesh.Get.IsVar<Kontragent>(idMust)) return null;
+        if (buFat != null) buFat.sluj_kalems_normal.DoForEach(urn => fnSutunEkle(urn.Id_Urun, urn));
+
+        var must = new vmPutevoyList_TekMust(idMust, this, buFat);
+        must.SiraNo = ocMustler.Count + 1;
+        ocMustler.Add(must);
+        if (buFat != null)
+        {
+            foreach (var urunId in sSoz_Urunler.Keys) fnRecalc_StukSan_BirHarydynJemi(urunId);
+            fnRecalc_Summa_UmumyJem();
+        }
+        return must;
+    }
+
+    private void fnMustAyir(vmPutevoyList_TekMust must)
+    {
+        ocMustler.Remove(must);
+        int sira = 1;
+        foreach (var bir in ocMustler) bir.SiraNo = sira++;
+        foreach (var urunId in sSoz_Urunler.Keys) fnRecalc_StukSan_BirHarydynJemi(urunId);
+        fnRecalc_Summa_UmumyJem();
+    }
+    #endregion
+
+    #region Commands
+    public override async Task I_KomutIslet_Islet(enKomutIslet hangiKomut)
+    {
+        switch (hangiKomut)
+        {
+            case enKomutIslet.EKD_Ekle: await fnEkle(); break;
+            case enKomutIslet.Baska_Temizle: fnTemizle(); break;
+            case enKomutIslet.Ara_Musteri:
+                await Helper_Arama.fnBasitAramaYap(neAraniyor.Musteri, true)
+                                  .NetijeyleDo(gzl => gzl.GenelSonucListesi.DoForEach(bir => fnMustEkle(bir)));
+                break;
+            case enKomutIslet.Ara_Urun:
+                await Helper_Arama.fnBasitAramaYap(neAraniyor.Urun, true)
+                                  .NetijeyleDo(gzl => gzl.GenelSonucListesi.DoForEach(bir => fnSutunEkle(bir)));
+                break;
+        }
+    }
+
+    /// <summary>
+    /// The invoices of the rows that hold a quantity, in row order.
+    /// </summary>
+    private List<Fatura> fnVerFaturalar()
+    {
+        return ocMustler.Where(bir => bir._isVarHrktBunda).Select(bir => bir._fnFatura()).ToList();
+    }
+
+    /// <summary>
+    /// Saves every row with a quantity as one invoice for its customer, all in one envelope as a
+    /// group; the first one leads the group and takes the sheet's code.
+    /// </summary>
+    private async Task fnEkle()
+    {
+        if (isPreviewMode) return;
+        if (!OrtElz.isGectiSaniyeler(neAraniyor.Fatura, enDbIslemi.Ekle, 2)) return;
+
+        var lstFat = fnVerFaturalar();
+        if (lstFat.isYokElemanBunda())
+        {
+            await _IslemSonucu.fnCiktiHata(enYazilar.common_error_noDataForCrud_adding).isHaltProcessingNeeded(true);
+            return;
+        }
+
+        var barlag = await Kesh.doRefreshCache(true);
+        if (await barlag.isHaltProcessingNeeded()) return;
+        barlag = await clSessionControl.fnSessionCheck();
+        if (await barlag.isHaltProcessingNeeded()) return;
+
+        if (OrtElz.izFat.oto_Tarihi) Tarihi = Kesh.LastServerTimeRead;
+        lstFat.ForEach(fat => { fat.Tarihi = Tarihi; fat.isGrupParcasi = true; fat.isGruptaIlk = false; });
+        lstFat[0].isGruptaIlk = true;
+        if (!KoduTxt.isBosh()) lstFat[0].KoduTxt = KoduTxt;
+
+        var hints = new List<string>();
+        barlag = await clsPreCheckZarf.fnConstructEnvelope(lstFat, true, false, hints);
+        if (barlag.IsFailure) return;
+        y_Zarf zarf = barlag.fnGetTag<y_Zarf>();
+
+        if (OrtElz.terminalCur.izinler_Fatura.baska_fatEkledenOnceTasdikIstenilsin
+            && !await OrtElz.OnZalsafenPlatform.MsgBox_WasYesClicked(klYazi.ToYazi(enYazilar.UI_Frm_Fat_BuFaturaEklensinmiSorusu)))
+            return;
+
+        await OrtElz.OnZalsafenPlatform.fnBeklePenceresi_Start();
+        barlag = await vmFatura.fnEkle_Inner(enAppPart.Faktura_PutevoyList, zarf, hints);
+        await OrtElz.OnZalsafenPlatform.fnBeklePenceresi_Stop();
+        if (await barlag.isHaltProcessingNeeded(true)) return;
+
+        await OrtElz.AfterEkdFatKasa_UpdateVmKagent();
+        fnTemizle();
+    }
+
+    public async Task _fnBaska_YeniKod()
+    {
+        await OrtElz.OnAishPlatform.fnBeklePenceresi_Start();
+        await Kesh.doRefreshCache(false);
+        KoduTxt = Isl_Fatura.OtoKoduTxt.fnGet_NextFaturaKoduOtomatikIcin();
+        await OrtElz.OnAishPlatform.fnBeklePenceresi_Stop();
+    }
+
+    public async Task Tiklandi_DefterSec()
+    {
+        I_Bulunanlar bulunan = await Helper_Arama.fnBasitAramaYap(neAraniyor.Hesap, cokluAramaYapilsin: false);
+        if (bulunan == null || bulunan.TekSonuc_Yen == IdHesap) return;
+
+        IdHesap = bulunan.TekSonuc_Yen;
+        gecerliObje.sluj_isFarkliWalyutalar = true;
+        // The rate converts from the base currency to the new ledger's currency.
+        decimal conversionRate = Kesh.walyuta_baska.verConversionRate(OrtElz.IdSluj.Walyuta, gecerliObje.sluj_id_walyuta_defter);
+        if (conversionRate != conversionRateWalyuta) conversionRateWalyuta = conversionRate;
+    }
+
+    /// <summary>
+    /// Item counts of the whole sheet, by the secondary or the main measure, and the total weight.
+    /// </summary>
+    public async Task TiklandiHesaplaKalemAdetlerini(bool anaOlcuyeGore)
+    {
+        var lstFat = fnVerFaturalar();
+        if (lstFat.isYokElemanBunda()) return;
+
+        var ddd = myPosYrd.CekIcin_Fatura_WeightAndCount.fnCalculate(lstFat.SelectMany(bir => bir.sluj_kalems_normal), lstFat.SelectMany(bir => bir.sluj_kalems_promo));
+        string sLab = enYazilar.UI_Frm_Fat_tooltipHarytSanyJemi.ToYazi();
+        string sRet = ddd.sluj_countBy_SecondaryMeasure;
+        if (anaOlcuyeGore)
+        {
+            sLab = sLab.Anx_SPC() + enYazilar.UI_Frm_Urun_OlcuBirimi_EsasOlcuBirimi.inBrackets();
+            sRet = ddd.sluj_countBy_MainMeasure;
+        }
+        sRet = sRet.Anx_NL().Anx_NL() + enYazilar.common_weight_totalWeight.Anx_CLN() + ddd.sluj_totalWeight.inProbel().inSqBrackets();
+        await OrtElz.OnAishPlatform.MsgBox_Basit(sRet, sLab);
+    }
+
+    /// <summary>
+    /// The row menu: change the row's customer, or remove the row.
+    /// </summary>
+    public async Task fnTiklandiTekMustMenusu(vmPutevoyList_TekMust must)
+    {
+        if (must == null || isPreviewMode) return;
+        var lstMenu = new List<UtilsTorrizo.IdToString<string>>
+        {
+            new UtilsTorrizo.IdToString<string>(nameof(vmPutevoyList_TekMust._ChangeKAgent), klYazi.ToYazi(enYazilar.common_customerSingular)),
+            new UtilsTorrizo.IdToString<string>(nameof(fnMustAyir), klYazi.ToYazi(enYazilar.action_do_deleteGeneric)),
+        };
+        var secilen = await Helper_Arama.fnBasitArama_ValsGeneric(lstMenu, bir => bir.Yazi);
+        if (secilen == null) return;
+
+        if (secilen.Id == nameof(fnMustAyir))
+        {
+            fnMustAyir(must);
+            return;
+        }
+        await Helper_Arama.fnBasitAramaYap(neAraniyor.Musteri, false).NetijeyleDo(gzl => must._ChangeKAgent(gzl.TekSonuc_Yen));
+    }
+
+    /// <summary>
+    /// Loads the picked invoice drafts: one row each, with a column for each of its products.
+    /// Drafts of a customer already in the sheet are skipped.
+    /// </summary>
+    public async Task fnYukleFromGaralamalar()
+    {
+        List<string> _id_listesi_gelen = null;
+        var ishment = await Helper_Arama.fnBasitAramaYap(neAraniyor.Fatura_Garalama, true)
+                                        .NetijeyleDo(gzl => _id_listesi_gelen = gzl.GenelSonucListesi);
+        if (!ishment) return;
+
+        await OrtElz.OnZalsafenPlatform.fnBeklePenceresi_Start(enYazilar.toparFat_garalamalarBazadanOkalyar);
+        var lstGaralamaGelen = new List<Fatura>();
+        await Task.Run(async () =>
+        {
+            foreach (var idTek in _id_listesi_gelen)
+            {
+                var bu = await Isl_Garalama.verFromId<Fatura>(idTek, isSilinmedenAlinsin: true);
+                if (bu == null || lstGaralamaGelen.Any(bir => bir.id_must1 == bu.id_must1) || ocMustler.Any(bir => bir.mustId == bu.id_must1)) continue;
+                lstGaralamaGelen.Add(await Isl_Garalama.verFromId<Fatura>(idTek, isSilinmedenAlinsin: false));
+            }
+        });
+
+        foreach (var fat in lstGaralamaGelen) fnMustEkle(fat.id_must1, fat);
+        await OrtElz.OnZalsafenPlatform.fnBeklePenceresi_Stop();
+        aksiyonAfterBulkFaturaLoading?.Invoke();
+    }
+
+    /// <summary>
+    /// The sheet's invoices grouped by store and by the district of their customer, for the
+    /// combined print; null when no row holds a quantity.
+    /// </summary>
+    public async Task<List<_RayonaGoraToparFaktura>> fnRayonaGoraToparFaktura()
+    {
+        var lstFat = fnVerFaturalar();
+        if (lstFat.isYokElemanBunda())
+        {
+            await _IslemSonucu.fnCiktiHata(enYazilar.common_error_noDataForCrud_adding).isHaltProcessingNeeded(true);
+            return null;
+        }
+
+        return lstFat.GroupBy(fat => (fat.id_depo1, Kesh.Get.Tek<Kontragent>(fat.id_must1).rayon_ozi.SafeString()))
+                     .Select(grp => new _RayonaGoraToparFaktura { id_depo = grp.Key.Item1, rayon_must = grp.Key.Item2, lst_fatura = grp.ToList() })
+                     .ToList();
+    }
+    #endregion
 }
