@@ -622,5 +622,69 @@ namespace Is3.VMler
 
 
         
+        /// <summary>
+        /// The names an invoice Excel template can use, as an HTML page: the single values
+        /// (written as &lt;#name&gt;), the customers' fields and the line-item columns (written as
+        /// &lt;#T.column&gt; in the band). The lists follow fnExcel_BilgileriTabloyaYaz.
+        /// </summary>
+        public static string fnExceleSablonuHelp()
+        {
+            string[] degerler =
+            {
+            "label_invoice", "label_discount", "label_note", "label_warehouse", "label_customer",
+            "label_book", "label_employee", "label_printed", "label_row", "label_barcode", "label_product",
+            "label_amount", "label_measure", "label_priceSingle", "label_priceSingleMainMeasure",
+            "label_totalSum", "label_currency", "label_ratioToMainMeasure", "label_sum", "label_sumWritten",
+            "label_totalDiscountSum", "label_totalWithoutDiscount", "label_overduePayment",
+            "label_amountPaid", "label_customerResultBalance", "fakturaYalnysmy", "isinvalid",
+            "toleginGornusi", "paymentType", "kody", "code", "gornusi", "type", "subtype", "ambar",
+            "warehouse", "depder", "book", "musderi", "customer", "customer_2", "musderi_2", "senesi",
+            "date", "bellik", "note", "isgar", "employee", "jemiPul", "sum", "jemiPul_HatBilen",
+            "sumWritten", "umumySkidka", "totalDiscount", "jemiPulSkidkasyz", "sumWithoutDiscount",
+            "jemiSkidkaPulda", "totalDiscountSum", "umumySkidkaHakykyProsent", "totalDiscountRealPercentage",
+            "musderininSonkyYagdayy", "clientBalance", "musderininFakturadanOnkiYagdagy",
+            "clientBalanceBeforeInvoice", "senesiGysga", "date_onlydate", "autoPrintCopyCount",
+            "awtomatikiCapdaKopiyaSany", "currencyOfBook", "depderinWalyutasy", "totalWeight", "jemiAgram",
+            "totalCount_ByMainMeasure", "jemiSany_EsasyOlcegeGora", "totalCount_ByMainMeasure_NoWeight",
+            "jemiSany_EsasyOlcegeGora_Agramsyz", "totalCount_ByAdditionalMeasure",
+            "jemiSany_GosmacaOlcegeGora", "totalCount_ByAdditionalMeasure_NoWeight",
+            "jemiSany_GosmacaOlcegeGora_Agramsyz", "wagtyGecenToleg", "overdueSum", "tolanPuly",
+            "sumPaidByClient", "customer_gpsqrcode", "happyBirthdayToYou", "doglanGununizGutlyBolsun",
+            "dateToCloseBy", "yapylmalyWagty", "monthlyExpectedPayment", "aylykBolmalyToleg"
+            };
+            string[] sutunlar =
+            {
+            "No", "RowNumber", "Haryt", "Product", "Barkodlar", "Barcodes", "Skidka", "Discount", "Sany",
+            "Quantity", "Olceg", "Measure", "BirindakiSany", "RatioToMainMeasure", "Baha_Biri",
+            "PriceSingle", "Baha_Biri_SkidkadanSon", "PriceSingle_AfterDiscount",
+            "Baha_Biri_SkidkadanSonWeKartockaBaha", "PriceSingle_AfterDiscountWithReferencePrice",
+            "BirininBahasyEsasyOlcegeGora", "PriceSingleForMainMeasure", "Baha_Jemi", "PriceTotal", "pul",
+            "Currency", "Bellik", "Note", "PromoHarytmy", "IsPromo", "Haryt_Ady", "Product_Name",
+            "Haryt_Kody", "Product_Code", "itemOfLineWeight", "setirinAgramy",
+            "Product_OneMainMeasureWeightReferenceWeightInGrams", "Haryt_BirEsasyOlcegininGramdaAgramy",
+            "productProperty1", "harytAyratynlyk1", "productProperty2", "harytAyratynlyk2",
+            "productProperty3", "harytAyratynlyk3", "productProperty4", "harytAyratynlyk4",
+            "productProperty5", "harytAyratynlyk5", "productPrice_sale", "harytBahasy_satys",
+            "productPrice_sale_minimum", "harytBahasy_satys_minimum", "productPrice_purchase",
+            "harytBahasy_alys", "totalCountInMainMeasure", "jemiSanyEsasyOlcegde",
+            "PriceDiffWithReferencePrice_SingleMainMeasure",
+            "BahaTapawudyKartockaBahaBilen_YekeEsasyOlceginki",
+            "PriceDiffWithReferencePrice_SingleAddiontalMeasure",
+            "BahaTapawudyKartockaBahaBilen_YekeGosmacaOlceginki", "PriceDiffWithReferencePrice_Total",
+            "BahaTapawudyKartockaBahaBilen_Jemi"
+            };
+            var sb = new StringBuilder("<html><head><meta charset=\"utf-8\"></head><body>");
+            void _bolum(string baslik, IEnumerable<string> adlar, string onEk)
+            {
+                sb.Append("<h3>").Append(System.Net.WebUtility.HtmlEncode(baslik)).Append("</h3><p>");
+                foreach (var ad in adlar) sb.Append("<code>").Append(System.Net.WebUtility.HtmlEncode("<#" + onEk + ad + ">")).Append("</code> ");
+                sb.Append("</p>");
+            }
+            _bolum(klYazi.ToYazi(enYazilar.common_invoiceSingular_generally), degerler, OrtElz.BOSH);
+            _bolum(klYazi.ToYazi(enYazilar.common_customerSingular) + " 1", DescInfoMust.verInfos(true).Select(bir => bir.excelExportStatikFieldName), OrtElz.BOSH);
+            _bolum(klYazi.ToYazi(enYazilar.common_customerSingular) + " 2", DescInfoMust.verInfos(false).Select(bir => bir.excelExportStatikFieldName), OrtElz.BOSH);
+            _bolum(klYazi.ToYazi(enYazilar.common_skuProductSingular), sutunlar, OrtElz.Baska.tForTableName + ".");
+            return sb.Append("</body></html>").ToString();
+        }
     }
 }

@@ -7,6 +7,7 @@ using Is3.EkObjeler;
 using Is3.Islemler;
 using Is3.Tipler;
 using Obnero.Ortak;
+using OfficeOpenXml;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -380,4 +381,147 @@ public partial class vmPutevoyList : vmBase
                      .ToList();
     }
     #endregion
+
+    /// <summary>
+    /// Help for the group invoice's Excel template: every row of the group is printed as a single
+    /// invoice, through the invoice template.
+    /// </summary>
+    public static string fnExceleSablonuHelp() => vmFatura.fnExceleSablonuHelp();
+
+    /// <summary>
+    /// The combined sheets of a group of invoices: the 2011 form (customers down, products
+    /// across), by customer (each customer's lines with a subtotal) and by product (each product's
+    /// customers with a subtotal). Products run in their group-invoice order, then by name.
+    /// </summary>
+    public class _ToparExcelEksport
+    {
+        private readonly List<Fatura> lstFat;
+        private readonly string rayonMust;
+        private readonly List<string> lstUrunId;
+
+        private _ToparExcelEksport(List<Fatura> lstFat, string rayonMust)
+        {
+            this.lstFat = lstFat;
+            this.rayonMust = rayonMust.SafeString();
+            lstUrunId = lstFat.SelectMany(fat => fat.sluj_kalems_normal.Concat(fat.sluj_kalems_promo))
+                              .GroupBy(klm => klm.Id_Urun)
+                              .Select(grp => grp.First())
+                              .OrderBy(klm => klm.slujUrunBu.toparFakturaSiraNo)
+                              .ThenBy(klm => klm.slujUrunBu.Adi)
+                              .Select(klm => klm.Id_Urun)
+                              .ToList();
+        }
+
+        /// <summary>
+        /// Without a list of invoices, the sheet's own rows are taken.
+        /// </summary>
+        public static _ToparExcelEksport fnOlusturExcelleri(vmPutevoyList baba, List<Fatura> lstFat, string rayonMust)
+        {
+            return new _ToparExcelEksport(lstFat ?? baba.fnVerFaturalar(), rayonMust);
+        }
+
+        private static IEnumerable<FaturaKalemi> _kalemler(Fatura fat, string urunId)
+        {
+            return fat.sluj_kalems_normal.Concat(fat.sluj_kalems_promo).Where(klm => klm.Id_Urun == urunId);
+        }
+
+        private static string _sayisi(IEnumerable<FaturaKalemi> klmler, string urunId)
+        {
+            decimal jemi = klmler.Sum(klm => klm.esasOlc_SayisiToplam);
+            if (jemi == 0) return OrtElz.BOSH;
+            var urn = Kesh.Get.Tek<Urun>(urunId);
+            return _UrunSayisi.ver_bundan_enYakinDefOlcuyle(jemi, urn).fnFormatla_EskiUsulde(true);
+        }
+
+        private static string _para(decimal miktar, Fatura fat)
+        {
+            return OrtElzNonStatic.Instance.ToparFaktura_ParaAdiGorunsun ? miktar.ParayiFormatla(fat?.id_defter) : miktar.FormatlaGenel();
+        }
+
+        private ExcelPackage _yeni(string ad, bool fitH, bool fitV, out ExcelWorksheet ws, out int setir)
+        {
+            var pkg = new ExcelPackage();
+            ws = pkg.Workbook.Worksheets.Add(ad);
+            ws.PrinterSettings.FitToPage = fitH || fitV;
+            ws.PrinterSettings.FitToWidth = fitH ? 1 : 0;
+            ws.PrinterSettings.FitToHeight = fitV ? 1 : 0;
+            ws.Cells[1, 1].Value = rayonMust;
+            ws.Cells[1, 2].Value = lstFat.Count == 0 ? OrtElz.BOSH : lstFat[0].Tarihi.ToString("dd.MM.yyyy");
+            ws.Cells[1, 1, 1, 2].Style.Font.Bold = true;
+            setir = 3;
+            return pkg;
+        }
+
+        public ExcelPackage fnHazirlaForPrint_Is2011(bool fitH, bool fitV)
+        {
+            var pkg = _yeni("2011", fitH, fitV, out var ws, out int setir);
+            ws.Cells[setir, 1].Value = klYazi.ToYazi(enYazilar.common_rowNumber_generally);
+            ws.Cells[setir, 2].Value = klYazi.ToYazi(enYazilar.common_customerSingular);
+            for (int j = 0; j < lstUrunId.Count; j++) ws.Cells[setir, 3 + j].Value = Kesh.Get._iSlujAdi<Urun>(lstUrunId[j]);
+            ws.Cells[setir, 3 + lstUrunId.Count].Value = klYazi.ToYazi(enYazilar.totalMoney_inMoneyTotal);
+            ws.Row(setir).Style.Font.Bold = true;
+
+            for (int i = 0; i < lstFat.Count; i++)
+            {
+                setir++;
+                ws.Cells[setir, 1].Value = i + 1;
+                ws.Cells[setir, 2].Value = Kesh.Get._iSlujAdi<Kontragent>(lstFat[i].id_must1);
+                for (int j = 0; j < lstUrunId.Count; j++) ws.Cells[setir, 3 + j].Value = _sayisi(_kalemler(lstFat[i], lstUrunId[j]), lstUrunId[j]);
+                ws.Cells[setir, 3 + lstUrunId.Count].Value = _para(lstFat[i].ToplamPara, lstFat[i]);
+            }
+
+            setir++;
+            ws.Cells[setir, 2].Value = klYazi.ToYazi(enYazilar.total_generally);
+            for (int j = 0; j < lstUrunId.Count; j++) ws.Cells[setir, 3 + j].Value = _sayisi(lstFat.SelectMany(fat => _kalemler(fat, lstUrunId[j])), lstUrunId[j]);
+            ws.Cells[setir, 3 + lstUrunId.Count].Value = _para(lstFat.Sum(fat => fat.ToplamPara), lstFat.FirstOrDefault());
+            ws.Row(setir).Style.Font.Bold = true;
+            return pkg;
+        }
+
+        public ExcelPackage fnHazirlaForPrint_Topar_Must(bool fitH, bool fitV)
+        {
+            var pkg = _yeni(klYazi.ToYazi(enYazilar.common_customerSingular), fitH, fitV, out var ws, out int setir);
+            foreach (var fat in lstFat)
+            {
+                ws.Cells[setir, 1].Value = Kesh.Get._iSlujAdi<Kontragent>(fat.id_must1);
+                ws.Row(setir).Style.Font.Bold = true;
+                foreach (var urunId in lstUrunId.Where(id => _kalemler(fat, id).Any()))
+                {
+                    setir++;
+                    ws.Cells[setir, 1].Value = Kesh.Get._iSlujAdi<Urun>(urunId);
+                    ws.Cells[setir, 2].Value = _sayisi(_kalemler(fat, urunId), urunId);
+                    ws.Cells[setir, 3].Value = _para(_kalemler(fat, urunId).Sum(klm => klm.Fiyat_Toplam), fat);
+                }
+                setir++;
+                ws.Cells[setir, 2].Value = klYazi.ToYazi(enYazilar.total_generally);
+                ws.Cells[setir, 3].Value = _para(fat.ToplamPara, fat);
+                setir += 2;
+            }
+            return pkg;
+        }
+
+        public ExcelPackage fnHazirlaForPrint_Topar_Haryt(bool fitH, bool fitV)
+        {
+            var pkg = _yeni(klYazi.ToYazi(enYazilar.common_skuProductSingular), fitH, fitV, out var ws, out int setir);
+            foreach (var urunId in lstUrunId)
+            {
+                ws.Cells[setir, 1].Value = Kesh.Get._iSlujAdi<Urun>(urunId);
+                ws.Row(setir).Style.Font.Bold = true;
+                foreach (var fat in lstFat.Where(fat => _kalemler(fat, urunId).Any()))
+                {
+                    setir++;
+                    ws.Cells[setir, 1].Value = Kesh.Get._iSlujAdi<Kontragent>(fat.id_must1);
+                    ws.Cells[setir, 2].Value = _sayisi(_kalemler(fat, urunId), urunId);
+                    ws.Cells[setir, 3].Value = _para(_kalemler(fat, urunId).Sum(klm => klm.Fiyat_Toplam), fat);
+                }
+                setir++;
+                var hemmesi = lstFat.SelectMany(fat => _kalemler(fat, urunId)).ToList();
+                ws.Cells[setir, 1].Value = klYazi.ToYazi(enYazilar.total_generally);
+                ws.Cells[setir, 2].Value = _sayisi(hemmesi, urunId);
+                ws.Cells[setir, 3].Value = _para(hemmesi.Sum(klm => klm.Fiyat_Toplam), lstFat.FirstOrDefault());
+                setir += 2;
+            }
+            return pkg;
+        }
+    }
 }
