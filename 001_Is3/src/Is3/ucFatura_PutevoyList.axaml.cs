@@ -22,6 +22,9 @@ public partial class ucFatura_PutevoyList : BaseUserControl
     VMler.vmPutevoyList buModel;
     public ucFatura_PutevoyList()  {
         InitializeComponent();
+        // The row columns of .Templates.cs come first; the view model adds a column a product.
+        foreach (Func<Control> build in new Func<Control>[] { BuildMenuButtonCell, BuildSiraNoCell, () => BuildDetailCell(null), BuildPromoCell })
+            grdTopar.Columns.Add(new DataGridTemplateColumn { CellTemplate = new Avalonia.Controls.Templates.FuncDataTemplate<object>((_, _) => build()) });
         // The view model is given the grid itself, so it must exist before construction, which is
         // why this follows InitializeComponent.
         buModel = new VMler.vmPutevoyList(grdTopar);
