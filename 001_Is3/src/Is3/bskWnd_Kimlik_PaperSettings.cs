@@ -52,9 +52,9 @@ namespace Is3
         private async void Tiklandi_Select_StandardSize(object sender, RoutedEventArgs e)
         {
             vmKimlik_Ayr_Kagyz grkMdl = DataContext as vmKimlik_Ayr_Kagyz;
-            var secilen = await Helper_Arama.fnBasitArama_ValsGeneric<Ikili<string, Ikili<int, int>>>(vmKimlik.lstStandardPageSizes, bir => bir.Key, null, null);
+            var secilen = await Helper_Arama.fnBasitArama_ValsGeneric(velleza.TiplerCols.lstStandardPageSizes, bir => bir.Key, null, null);
             // A null result means nothing was picked, so width and height stay as they were.
-            OrtElz.DoIfNotNull<Ikili<string, Ikili<int, int>>>(secilen, gelen =>
+            OrtElz.DoIfNotNull(secilen, gelen =>
             {
                 grkMdl.mm_en = gelen.Value.Key;
                 grkMdl.mm_boy = gelen.Value.Value;

@@ -12,6 +12,7 @@ using Avalonia.Input;
 using Avalonia.Interactivity;
 using Avalonia.Layout;
 using AvaCommon;
+using cyrivio;
 
 public partial class ucKimlik : UserControl {
   vmKimlik modelBu;
@@ -23,6 +24,12 @@ public partial class ucKimlik : UserControl {
     this.MinHeight = 360;
     this.Padding = new Avalonia.Thickness(0d, 0d, 5d, 0d);
     this.Background = Is3.Converters.RenkCevirici.BrCornsilk;
+    // The label itself is drawn and edited by the designer; this template drives it.
+    modelBu = new vmKimlik() { InnerDesigner = () => labelDesigner, kanva = kanvaEsas };
+    DataContext = modelBu;
+    vmKimlik.fnSetAvailableBindFields(labelDesigner.FromDataContext<velleza.vmLabel>());
+    labelDesigner.fnLabel_Import = () => Tiklandi_Import(labelDesigner, new RoutedEventArgs());
+    labelDesigner.fnLabel_Export = () => Tiklandi_Export(labelDesigner, new RoutedEventArgs());
   }
 
   private void Yuklendi_CetveliCiz(object s, RoutedEventArgs e) {
@@ -212,13 +219,13 @@ public partial class ucKimlik : UserControl {
   }
 
   private async void Tiklandi_PageSettings(object sender, RoutedEventArgs e) {
-    bskWnd_Kimlik_PaperSettings frm = new bskWnd_Kimlik_PaperSettings(modelBu);
+    velleza.wndPaperSettings frm = new velleza.wndPaperSettings(modelBu.InnerDesigner.Invoke().FromDataContext<velleza.vmLabel>());
     MyDialogPresenter.LastPointerReleasedCoordinates = null;
     await frm.ShowDialog();
   }
 
   private async void Tiklandi_ChangeSize(object sender, RoutedEventArgs e) {
-    bskWnd_Kimlik_SizeOfTekKart frm = new bskWnd_Kimlik_SizeOfTekKart(modelBu);
+    velleza.wndCardSizeSingle frm = new velleza.wndCardSizeSingle(modelBu.InnerDesigner.Invoke().FromDataContext<velleza.vmLabel>());
     await frm.ShowDialog();
   }
 

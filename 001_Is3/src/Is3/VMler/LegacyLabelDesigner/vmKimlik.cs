@@ -786,4 +786,98 @@ private async Task _EKD_EkleDegistir_Ortak( bool isEkleYapiliyor )
     }
 
     #endregion
+
+    #region Legacy canvas
+
+    /// <summary>
+    /// Content kinds of the legacy canvas (Is3.Kimlik.Visual_Content), keyed by ContentId, which
+    /// is what vmTekIcerik.IcerikTipi holds.
+    /// </summary>
+    public static Dictionary<string, Kimlik.Visual_Content._Ortak_VisualContent> dic_OlabilecekIcerikler { get; } =
+        typeof(Kimlik.Visual_Content._Ortak_VisualContent).Assembly.GetTypes()
+            .Where(t => !t.IsAbstract && t.IsSubclassOf(typeof(Kimlik.Visual_Content._Ortak_VisualContent)))
+            .Select(t => (Kimlik.Visual_Content._Ortak_VisualContent)Activator.CreateInstance(t)!)
+            .ToDictionary(bir => bir.ContentId);
+
+    [System.Text.Json.Serialization.JsonIgnore]
+    public System.Collections.ObjectModel.ObservableCollection<vmTekIcerik> lstCocuklar { get; } = new();
+
+    /// <summary>The legacy canvas the items are drawn on; the view sets it.</summary>
+    [System.Text.Json.Serialization.JsonIgnore]
+    public Avalonia.Controls.Canvas? kanva { get; set; }
+
+    [System.Text.Json.Serialization.JsonIgnore]
+    public vmKimlik_Ayr_Kagyz Kagyz { get; set; } = new();
+
+    [System.Text.Json.Serialization.JsonIgnore]
+    public vmTekIcerik? seciliTekIcerik
+    {
+        get;
+        set
+        {
+            var onceki = field;
+            field = value;
+            OnPropertyChanged();
+            // IsSelected reads seciliTekIcerik, so the old and the new item both refresh.
+            if ( onceki != null ) onceki.IsSelected = false;
+            if ( value != null ) value.IsSelected = true;
+        }
+    }
+
+    /// <summary>Zoom in percent; it is the zoom of the label designer this template drives.</summary>
+    [System.Text.Json.Serialization.JsonIgnore]
+    public int sluj_ZoomDegeri
+    {
+        get => InnerDesigner?.Invoke().FromDataContext<vmLabel>()?.srvc_zoom_level ?? 100;
+        set
+        {
+            if ( InnerDesigner?.Invoke().FromDataContext<vmLabel>() is { } lbl ) lbl.srvc_zoom_level = value;
+            OnPropertyChanged();
+        }
+    }
+
+    /// <summary>
+    /// Adds an empty item of the given kind to the canvas and selects it; cozumleYerlesimVeBoyut_
+    /// gives it the 50 x 50 starting size.
+    /// </summary>
+    public void _Cocuk_Ekle_Bosunu( string contentId, bool cozumleYerlesimVeBoyut_ )
+    {
+        vmTekIcerik yeni = new() { IcerikTipi = contentId, Baba = this };
+        if ( cozumleYerlesimVeBoyut_ )
+        {
+            yeni.RazmerEn_Pixelde = 50;
+            yeni.RazmerBoy_Pixelde = 50;
+        }
+        bskUcKimlikTekYen kutu = new() { DataContext = yeni };
+        yeni.sluj_visualHali = kutu;
+        fnSetData_TekIcerikIcin( kutu, yeni.Data_SourceType, yeni.Data_PathOrValue, false );
+        lstCocuklar.Add( yeni );
+        kanva!.Children.Add( kutu );
+        seciliTekIcerik = yeni;
+    }
+
+    public void _Cocuk_Ayir( I_IcerikGorselTutucu bunu )
+    {
+        lstCocuklar.Remove( bunu.modelBu );
+        kanva!.Children.Remove( (Avalonia.Controls.Control)bunu );
+    }
+
+    /// <summary>
+    /// Stores the item's data source and value and draws it again; with validateSuccessMi the
+    /// value is first checked by the content kind and a failing value is dropped.
+    /// </summary>
+    public static void fnSetData_TekIcerikIcin( I_IcerikGorselTutucu buna, enKimlik_DataSource kaynak, object deger, bool validateSuccessMi = true )
+    {
+        vmTekIcerik icerik = buna.modelBu;
+        if ( validateSuccessMi && !icerik.ReelTipIcerigin.ValidateData( deger ).IsSuccess )
+        {
+            return;
+        }
+        icerik.Data_SourceType = kaynak;
+        icerik.Data_PathOrValue = deger;
+        buna.IcerikGorselHali = icerik.ReelTipIcerigin.fnRender( vmTekIcerik.GiveRealData( null, icerik ), icerik.RazmerEn_Pixelde, icerik.RazmerBoy_Pixelde );
+        icerik.ReelTipIcerigin.do_set_properties( buna, icerik.ayarlarJson );
+    }
+
+    #endregion
 }
