@@ -1136,6 +1136,22 @@ namespace Obnero.Ortak
         }
         #endregion
         /// <summary>
+        /// Adds a condition written in SQL (such as the IN clauses of tbl_IdlerTmp) to the query's
+        /// filters. sqlite-net turns an unknown call into "name(args)", so the condition goes in
+        /// as the name of a call whose argument is 1 ("1 and (cond) and abs(1)"); the name is
+        /// lowered there, so the condition must hold no case-sensitive literal. Null or empty adds
+        /// none.
+        /// </summary>
+        public static TableQuery<T> _fnCustomWhere<T>(this TableQuery<T> srg, string rawWhere)
+        {
+            if (string.IsNullOrWhiteSpace(rawWhere)) return srg;
+            var kosul = new System.Reflection.Emit.DynamicMethod($"({rawWhere.ToLowerInvariant()}) and abs", typeof(bool), new[] { typeof(long) });
+            var bir = System.Linq.Expressions.Expression.Parameter(typeof(T), "bir");
+            var cagri = System.Linq.Expressions.Expression.Call(kosul, System.Linq.Expressions.Expression.Constant(1L));
+            var ifade = System.Linq.Expressions.Expression.AndAlso(System.Linq.Expressions.Expression.Constant(true), cagri);
+            return srg.Where(System.Linq.Expressions.Expression.Lambda<Func<T, bool>>(ifade, bir));
+        }
+        /// <summary>
         /// An empty or null list adds no filter at all; it does not match nothing. The IN clause is
         /// built by tbl_IdlerTmp from the given ids.
         /// </summary>
