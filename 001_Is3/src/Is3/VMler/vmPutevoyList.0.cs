@@ -376,7 +376,7 @@ public partial class vmPutevoyList : vmBase
             return null;
         }
 
-        return lstFat.GroupBy(fat => (fat.id_depo1, Kesh.Get.Tek<Kontragent>(fat.id_must1).rayon_ozi.SafeString()))
+        return lstFat.GroupBy(fat => (fat.id_depo1, Kesh.Get.Tek<Kontragent>(fat.id_must1)?.rayon_ozi.SafeString()))
                      .Select(grp => new _RayonaGoraToparFaktura { id_depo = grp.Key.Item1, rayon_must = grp.Key.Item2, lst_fatura = grp.ToList() })
                      .ToList();
     }
