@@ -50,7 +50,7 @@ public partial class bskWnd_AylikLisans : MyDialogPresenter
                 // A key already stored for this year and month makes OK refuse to save another
                 // one.
                 kayitliAnahtar = await Islemler.LisansYerli.ver_lisansi(bu_ay_yil.Key, bu_ay_yil.Value);
-                lbl_hangiAyIcin.Text = Dil.klYazi.Anx_SPC(bu_ay_yil.Key.ToString()) + inSqBrackets(bu_ay_yil.Value.Ay_Adi().inProbel());
+                lbl_hangiAyIcin.Text = Dil.klYazi.Anx_SPC(bu_ay_yil.Key.ToString()) + inSqBrackets(Dil.klYazi.Ay_Adi(bu_ay_yil.Value).inProbel());
 
                 // The period is written onto grk so the copy saved in tiklandi_ok carries this
                 // year and month.

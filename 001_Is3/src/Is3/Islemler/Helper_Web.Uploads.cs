@@ -36,5 +36,36 @@ namespace Is3.Islemler
             var sakla = (await cevap.GetStringAsync()).SafeString();
             return _IslemSonucu.verOlumluCevap().fnSetTag(sakla == OrtElz.BOSH ? adi : sakla);
         }
+
+        /// <summary>The web servers whose answer's Date header gives the internet time, tried in order.</summary>
+        public static System.Collections.Generic.List<string> InternetTimeSources { get; set; } = new System.Collections.Generic.List<string>() { "https://www.nist.gov", "https://www.google.com" };
+
+        /// <summary>
+        /// The current UTC time as a web server states it (a DateTime in the Tag); a failure when
+        /// none answers with a date. With doNistedTryCatch each source is tried in its own
+        /// try/catch and a failure moves on to the next; without it the first failure is returned.
+        /// </summary>
+        public static async Task<_IslemSonucu> fnGetInternetUtcDateTime(bool doNistedTryCatch = true)
+        {
+            _IslemSonucu netice = _IslemSonucu.fnCiktiHata(nameof(fnGetInternetUtcDateTime));
+            foreach (var adres in InternetTimeSources)
+            {
+                try
+                {
+                    using var client = new System.Net.Http.HttpClient() { Timeout = System.TimeSpan.FromSeconds(15) };
+                    using var cevap = await client.SendAsync(new System.Net.Http.HttpRequestMessage(System.Net.Http.HttpMethod.Head, adres));
+                    if (cevap.Headers.Date is System.DateTimeOffset tarih)
+                        return _IslemSonucu.verOlumluCevap().fnSetTag(tarih.UtcDateTime);
+                    netice = _IslemSonucu.fnCiktiHata(nameof(fnGetInternetUtcDateTime), adres);
+                }
+                catch (System.Exception ex)
+                {
+                    netice = _IslemSonucu.fnCiktiHata(ex);
+                }
+                if (!doNistedTryCatch)
+                    break;
+            }
+            return netice;
+        }
     }
 }

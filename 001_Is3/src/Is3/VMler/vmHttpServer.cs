@@ -887,7 +887,7 @@ namespace Is3.VMler
                 {
                 await _always_call();
 
-                List<object> cevap = _process_netijani<List<object>>(await Kesh.doRefreshCache (onlyReadResultCache:true , Task.Run(() => _get_cachedobjects(since , limit , id))));
+                List<object> cevap = _process_netijani<List<object>>(await Kesh.doRefreshCache (true , Task.Run(() => _get_cachedobjects(since , limit , id))));
 
                 await _write_response_json(this.HttpContext , this.Response , cevap);
                 }

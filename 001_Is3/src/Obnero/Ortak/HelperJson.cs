@@ -30,9 +30,9 @@ namespace Obnero.Ortak
             return serializerJSON.Serialize(input, formatOutput);
         }
 
-        public static string JsonSerialize(this object input, bool formatOutput = true)
+        public static string JsonSerialize(this object input, bool isDegilSadeJson = true)
         {
-            return Serialize(input, formatOutput);
+            return Serialize(input, isDegilSadeJson);
         }
 
 

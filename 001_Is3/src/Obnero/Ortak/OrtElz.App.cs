@@ -160,3 +160,126 @@ public static partial class OrtElz
 
     public static void fnOutputToHataBelirsiz(Exception ex) => HataBelirsiz.fnMesajEkle(ex?.ToString());
 }
+
+/// <summary>
+/// Report rows of a document, the export code of an invoice type and the receipt printer's tips.
+/// </summary>
+public static partial class OrtElz
+{
+    /// <summary>A row that opens the invoice: its one-line summary after the prefix.</summary>
+    public static void AddInfo(List<RowInfo> liste, Fatura fat, string onEk)
+        => AddInfo(liste, fat.Id, onEk + fat.fnFormatla(false, true), (long)neAraniyor.Fatura);
+    /// <summary>A row that opens the cash transaction: its one-line summary after the prefix.</summary>
+    public static void AddInfo(List<RowInfo> liste, KassaHerekedi kasa, string onEk)
+        => AddInfo(liste, kasa.Id, onEk + kasa.fnFormatla(false, true), (long)neAraniyor.Kasa);
+
+    /// <summary>
+    /// The invoice type code of the export (TRCODE): purchase 1, sales return 3, purchase return 6,
+    /// sale 8; a type with none gives LongNoId.
+    /// </summary>
+    public static long fatTipiToLogoTipi(enFatTipi tipi)
+    {
+        switch (tipi)
+        {
+            case enFatTipi.GIREN_SATINALINAN: return 1;
+            case enFatTipi.GIREN_IADEEDILEN: return 3;
+            case enFatTipi.CIKAN_IADEEDILEN: return 6;
+            case enFatTipi.CIKAN_SATILAN: return 8;
+            default: return LongNoId;
+        }
+    }
+
+    /// <summary>Shows the explanations of the receipt printer's commands, one a line.</summary>
+    public static async void fnTiklandiReceiptPrinterUsefulTips()
+    {
+        var ipuclari = new[] {
+            enYazilar.receiptPrinter_ui_explanation_allCommandsShouldBeInDecimalSystemNotHex, enYazilar.receiptPrinter_ui_explanation_beepSound,
+            enYazilar.receiptPrinter_ui_explanation_charSize, enYazilar.receiptPrinter_ui_explanation_codepage_cyrillic,
+            enYazilar.receiptPrinter_ui_explanation_codepage_turkish, enYazilar.receiptPrinter_ui_explanation_codepage_turkmen,
+            enYazilar.receiptPrinter_ui_explanation_cutPaper, enYazilar.receiptPrinter_ui_explanation_openCashDrawer,
+            enYazilar.receiptPrinter_ui_explanation_printStoredNVbitImage };
+        await OnZalsafenPlatform.MsgBox_Basit(string.Join(NEWLINE, ipuclari.Select(bir => bir.ToYazi())), enYazilar.receiptPrinter_ui_label_titleForPrintCommands.ToYazi());
+    }
+}
+
+public static partial class OrtElz
+{
+    /// <summary>
+    /// The invoices left on the invoice screens when a terminal's session closes are kept in a file
+    /// of that terminal (in YolDataStorage) and put back on the same screens when its session opens
+    /// again.
+    /// </summary>
+    public static class InvcAutosave
+    {
+        /// <summary>One kept invoice: the screen it was on and the invoice with its lines.</summary>
+        public class Satir
+        {
+            public string Ekran { get; set; }
+            public string json_Faktura { get; set; }
+            public string json_Harytlar { get; set; }
+        }
+
+        static string fnDosyaYolu(string idTerminal) => System.IO.Path.Combine(YolDataStorage, "invcautosave_" + idTerminal + ".json");
+
+        static IEnumerable<KeyValuePair<string, Is3.VMler.vmFatura>> fnEkranlar()
+        {
+            yield return new KeyValuePair<string, Is3.VMler.vmFatura>(nameof(VmlerGecerli.fatNormalVm), VmlerGecerli.fatNormalVm as Is3.VMler.vmFatura);
+            yield return new KeyValuePair<string, Is3.VMler.vmFatura>(nameof(VmlerGecerli.fatPhoneVm), VmlerGecerli.fatPhoneVm as Is3.VMler.vmFatura);
+            yield return new KeyValuePair<string, Is3.VMler.vmFatura>(nameof(VmlerGecerli.fatTouchVm), VmlerGecerli.fatTouchVm as Is3.VMler.vmFatura);
+        }
+
+        /// <summary>
+        /// Keeps the invoices of the open invoice screens for the terminal (only those with lines
+        /// when sadeceKalemliler), replacing what was kept before; with doTemizleSonra the screens
+        /// are cleared after.
+        /// </summary>
+        public static void fnInvoicesAutoSave_save(string idTerminal, bool doTemizleSonra, bool sadeceKalemliler)
+        {
+            var satirlar = new List<Satir>();
+            foreach (var ekran in fnEkranlar().Where(bir => bir.Value != null && !bir.Value.isPreviewMode && bir.Value.gecerliObje != null))
+            {
+                var fat = ekran.Value.gecerliObje;
+                if (sadeceKalemliler && fat.lstKalems.isYokElemanBunda()) continue;
+                satirlar.Add(new Satir { Ekran = ekran.Key, json_Faktura = HelperJson.JsonSerialize(fat, false), json_Harytlar = HelperJson.JsonSerialize(fat.lstKalems, false) });
+                if (doTemizleSonra) _ = ekran.Value.I_KomutIslet_Islet(enKomutIslet.Baska_Temizle);
+            }
+            var yol = fnDosyaYolu(idTerminal);
+            if (satirlar.isYokElemanBunda())
+            {
+                if (System.IO.File.Exists(yol)) System.IO.File.Delete(yol);
+                return;
+            }
+            System.IO.File.WriteAllText(yol, HelperJson.JsonSerialize(satirlar, false));
+        }
+
+        /// <summary>
+        /// Puts the invoices kept for the terminal back on their screens (a screen not made yet is
+        /// made, and its tab shows the invoice when opened), then forgets them.
+        /// </summary>
+        public static void fnInvoicesAutoSave_restore(string idTerminal)
+        {
+            var yol = fnDosyaYolu(idTerminal);
+            if (!System.IO.File.Exists(yol)) return;
+            var satirlar = HelperJson.Deserialize<List<Satir>>(System.IO.File.ReadAllText(yol), true);
+            System.IO.File.Delete(yol);
+            foreach (var satir in satirlar ?? new List<Satir>())
+            {
+                var fat = HelperJson.Deserialize<Fatura>(satir.json_Faktura, true);
+                if (fat == null) continue;
+                fat.lstKalems = [.. HelperJson.Deserialize<List<FaturaKalemi>>(satir.json_Harytlar, true) ?? new List<FaturaKalemi>()];
+                Isl_Fatura._fnKalemUrunleriYukledenSonraFiltrele(fat);
+                clsCalcZarf.fnInvoiceSum(fat);
+
+                Is3.VMler.vmFatura vm;
+                if (satir.Ekran == nameof(VmlerGecerli.fatPhoneVm))
+                    vm = (Is3.VMler.vmFatura)(VmlerGecerli.fatPhoneVm ??= new Is3.VMler.vmFatura_Dummy_Smartphone { isPreviewMode = false });
+                else if (satir.Ekran == nameof(VmlerGecerli.fatTouchVm))
+                    vm = (Is3.VMler.vmFatura)(VmlerGecerli.fatTouchVm ??= new Is3.VMler.vmFatura_Dummy_Dokunmatik { isPreviewMode = false });
+                else
+                    vm = (Is3.VMler.vmFatura)(VmlerGecerli.fatNormalVm ??= new Is3.VMler.vmFatura_Dummy_Normal { isPreviewMode = false });
+                vm.gecerliObje = fat;
+                vm.ui_fnRebindInvoiceItems?.Invoke();
+            }
+        }
+    }
+}

@@ -66,4 +66,5 @@ public static partial class Uzantilar
     public static _Fatura_IslemSonucu toFaturaIslemSonucu(this _IslemSonucu netije) => UzantilarOrtak.toFaturaIslemSonucu(netije);
     public static _IslemSonucu fnVerFieldValue(this JObject bunda, string fieldBu) => Uzantilar_Json.fnVerFieldValue(bunda, fieldBu);
     public static System.Tuple<System.DateTime, System.DateTime> TarihleriSirala(this System.DateTime bas, System.DateTime son, bool vsSaatDahilMi = false) => OrtElz.TarihleriSirala(bas, son, vsSaatDahilMi);
+    public static long fatTipiToLogoTipi(this long tipi) => OrtElz.fatTipiToLogoTipi((Is3.Tipler.enFatTipi)tipi);
 }
