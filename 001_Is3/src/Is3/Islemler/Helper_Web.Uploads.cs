@@ -37,8 +37,8 @@ namespace Is3.Islemler
             return _IslemSonucu.verOlumluCevap().fnSetTag(sakla == OrtElz.BOSH ? adi : sakla);
         }
 
-        /// <summary>The web servers whose answer's Date header gives the internet time, tried in order.</summary>
-        public static System.Collections.Generic.List<string> InternetTimeSources { get; set; } = new System.Collections.Generic.List<string>() { "https://www.nist.gov", "https://www.google.com" };
+        /// <summary>The web servers whose answer's Date header gives the internet time, tried in order (fixed: the licence tracking date is set from it).</summary>
+        public static System.Collections.Generic.IReadOnlyList<string> InternetTimeSources { get; } = new[] { "https://www.nist.gov", "https://www.google.com" };
 
         /// <summary>
         /// The current UTC time as a web server states it (a DateTime in the Tag); a failure when
