@@ -1,5 +1,5 @@
 using Avalonia.Controls;
-using List_Things_To_DO;
+using cyrivio;
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -8,7 +8,6 @@ using Is3;
 using Is3.Islemler;
 using Obnero.Ortak;
 using YerliServer;
-using static Obnero.Ortak.ifJetBeyni;
 using static Obnero.Ortak.UzantilarOrtak;
 
 namespace Is3;
