@@ -1,6 +1,5 @@
-using Is3.CSGelenler;
-using Is3.CSGidenler;
 using Obnero.Ortak;
+using AvaCommon;
 using static Obnero.Ortak.Uzantilar;
 using System;
 using System.Collections.Generic;

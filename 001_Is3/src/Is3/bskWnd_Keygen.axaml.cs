@@ -1,6 +1,6 @@
 using Avalonia.Controls;
 using Obnero;
-using static Tools.vpFunctions;
+using cyrivio;
 
 namespace Is3 {
     public partial class bskWnd_Keygen : MyDialogPresenter {
