@@ -1,12 +1,9 @@
+using cyrivio;
 using Avalonia;
 using Avalonia.Controls;
 using Avalonia.Interactivity;
 using Avalonia.Markup.Xaml;
 using Is3.VMler;
-using RalleLio.WPF.CommonImpl;
-using RalleLio.WPF.Helpers;
-using RalleLio.WPF.Interfaces;
-using AvDialogs;
 using Is3.Converters;
 using Is3.Islemler;
 

@@ -1,9 +1,9 @@
+using cyrivio;
 using Avalonia.Controls;
 using Avalonia.Controls.Primitives;
 using Avalonia.Interactivity;
 using Avalonia.Media;
 using Is3.Dil;
-using Is3.Is3;
 using Obnero.Ortak;
 using System;
 using System.Collections.Generic;

@@ -1,3 +1,5 @@
+using cyrivio;
+using AvaCommon;
 using Avalonia;
 using Avalonia.Controls;
 using Avalonia.Data;
@@ -10,9 +12,6 @@ using Obnero.Ortak;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Is3.dhsProviders;
-using Obnero.Enums;
-using Obnero.TipTespiti;
 using Avalonia.Controls.Primitives;
 using Avalonia.Input;
 using Avalonia.Media;

@@ -26,6 +26,11 @@ namespace Is3
         I_Bulunanlar? _eskiAramaSonucu;
         Action<object>? _fnModifyParams;
 
+        public wndArama()
+        {
+            InitializeComponent();
+        }
+
         public wndArama(neAraniyor gozlenyanZat, I_Bulunanlar? eskiAramaSonucu, Func<string, object?>? fnGetterForTag, bool? isSmartphoneMode,
             Action<vmArama>? onCustomOk, Action<vmArama>? onExtrasClick, BazDbInfo.neAraniyorDesc original_desc)
         {
