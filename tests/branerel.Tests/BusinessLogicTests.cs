@@ -1,13 +1,22 @@
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Is3;
+using Is3.Dil;
+using Is3.Islemler;
+using Is3.Islemler.Raporlar;
+using Is3.Tipler;
+using Obnero.Ortak;
 using Xunit;
 
 namespace branerel.Tests;
 
 /// <summary>
 /// Storage and business logic of 001_Is3's Islemler, on data each test makes in a fresh local
-/// database file.
+/// database.
 /// </summary>
-public class BusinessLogicTests
+public class BusinessLogicTests : YerliOrtam
 {
     static string YeniDb() => Path.Combine(Path.GetTempPath(), "branerel_logic_" + System.Guid.NewGuid().ToString("N") + ".db");
 
@@ -22,5 +31,68 @@ public class BusinessLogicTests
         Assert.Equal(1, dCon.ExecuteScalar<int>("select count(*) from Tiles where X = 3 and Y = 4"));
         Assert.Equal(7, dCon.ExecuteScalar<int>("select count(*) from pragma_table_info('Tiles')"));
         Assert.Equal(5, dCon.Table<Obnero.Maps.aishTile>().First().Zoom);
+    }
+
+    Hesap defter = new Hesap { Adi = "Kassa" };
+    Kontragent musderi = new Kontragent { Adi = "Aman" };
+    Depo ambar = new Depo { Adi = "Ambar 1" };
+    Urun suyt = new Urun { Adi = "Suyt 1L", temelSatisFiyati = 12.5m };
+
+    async Task Kartlar()
+    {
+        await YerliServerDb();
+        Terminali(enTerminalTipi.Admin);
+        // With the cards, the database's general revise lock, one of the records a new database
+        // starts with (their resource files are not in the first commit).
+        await Kaydet(Belge(new Swerka_Gulp { Id = OrtElz.IdSluj.SwerkaGulp }), Belge(defter), Belge(musderi), Belge(ambar), Belge(suyt));
+    }
+
+    /// <summary>An invoice as the invoice part makes it (Isl_Fatura), its lines from the product card.</summary>
+    Fatura Faturasi(enFatTipi tip, decimal sany)
+    {
+        var fat = Isl_Fatura._fnYeniFatura();
+        fat.Tipi = tip.Degeri();
+        fat.odemeTipi = enFatTipi_Odemenin.Veresiye.Degeri();
+        fat.id_defter = defter.Id;
+        fat.id_must1 = musderi.Id;
+        fat.id_depo1 = ambar.Id;
+        var kalem = Isl_Fatura.verUrunuBuOlcuyle(Kesh.Get.Kopyasi<Urun>(suyt.Id));
+        kalem.ekOlcu_Sayisi = sany;
+        fat.lstKalems.Add(kalem);
+        return fat;
+    }
+
+    /// <summary>
+    /// What Isl_Zrf.Ekle does to an envelope behind its first step, the licence check (which no key
+    /// passes here), up to Isl_Ortak.Ekle; the envelope is then recorded as Kaydet says.
+    /// </summary>
+    static async Task Ekle(y_Zarf zarf)
+    {
+        clsPreAssignZarf.doAssignTerminalInfo(zarf, OrtElz.terminalCur);
+        foreach (var fat in zarf.lst_fatura ?? new List<Fatura>())
+        {
+            clsPreAssignZarf.doAssign(fat);
+            clsCalcZarf.fnInvoiceSum(fat);
+            Assert.True(clsPreCheckZarf.fnInvoice_Basic(fat, false).IsSuccess);
+        }
+        Assert.True(clsSwerkaZarf.doControl(zarf).IsSuccess);
+        await Kaydet(Belge(zarf));
+    }
+
+    [Fact]
+    public async Task An_invoice_saved_with_its_lines_changes_the_stock_and_the_customers_balance()
+    {
+        await Kartlar();
+
+        var zarf = await clsPreCheckZarf.fnConstructEnvelope(new List<Fatura> { Faturasi(enFatTipi.GIREN_SATINALINAN, 10), }, false, false, null);
+        Assert.True(zarf.IsSuccess, zarf.ErrorMessage);
+        await Ekle(zarf.fnGetTag<y_Zarf>());
+        zarf = await clsPreCheckZarf.fnConstructEnvelope(new List<Fatura> { Faturasi(enFatTipi.CIKAN_SATILAN, 3), }, false, false, null);
+        Assert.True(zarf.IsSuccess, zarf.ErrorMessage);
+        await Ekle(zarf.fnGetTag<y_Zarf>());
+
+        Assert.Equal(7m, YerliDbEnSon.fnHesapla_UrunOstatok(new List<string> { suyt.Id })[suyt.Id].sluj_fnVerStokDurumunu(ambar.Id));
+        // A purchase is owed to the customer (+10 x 12.5), a sale on credit is owed by them (-3 x 12.5).
+        Assert.Equal(125m - 37.5m, YerliDbEnSon.fnHesapla_MustOstatok(new List<string> { musderi.Id }, null)[musderi.Id].fnVerDurumu(defter.Id));
     }
 }

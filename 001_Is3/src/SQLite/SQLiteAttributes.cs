@@ -105,6 +105,9 @@ namespace SQLite
                     if (!string.IsNullOrEmpty(adi)) _set(col, "Name", adi);
                 }
                 _set(map, "Columns", sutunlar);
+                // sqlite-net lists the columns an insert writes when it makes the mapping; they follow the kept ones.
+                typeof(TableMapping).GetField("_insertColumns", _ozel).SetValue(map, sutunlar.Where(col => !col.IsAutoInc).ToArray());
+                typeof(TableMapping).GetField("_insertOrReplaceColumns", _ozel).SetValue(map, sutunlar);
                 if (!string.IsNullOrEmpty(tabloAttr.Name)) _set(map, "TableName", tabloAttr.Name);
                 _set(map, "WithoutRowId", tabloAttr.WithoutRowId);
                 _set(map, "GetByPrimaryKeySql", map.PK != null
@@ -124,15 +127,16 @@ namespace SQLite
             obje.GetType().GetField($"<{ozellik}>k__BackingField", _ozel).SetValue(obje, deger);
 
         /// <summary>
-        /// CreateTable for a table whose rows are kept as they are: when the table is already there
-        /// nothing is changed, else it is made. A type marked doNotCreate is never made here.
+        /// CreateTable for a table the program makes with its own SQL (the stock tables with their
+        /// composite keys, the passport table): with isVarIseDokunma only the mapping is taken and
+        /// the table is left to that SQL. A type marked doNotCreate is never made here.
         /// </summary>
         public static CreateTableResult CreateTable<T>(this SQLiteConnection dCon, CreateFlags createFlags, bool isVarIseDokunma)
         {
             var map = dCon.GetMapping<T>();
             if (typeof(T).GetCustomAttribute<TableAttribute>(false)?.doNotCreate == true)
                 return CreateTableResult.Migrated;
-            if (isVarIseDokunma && dCon.ExecuteScalar<int>("select count(*) from sqlite_master where name = ?", map.TableName) > 0)
+            if (isVarIseDokunma)
                 return CreateTableResult.Migrated;
             return (CreateTableResult)(int)dCon.CreateTable<T>(createFlags);
         }

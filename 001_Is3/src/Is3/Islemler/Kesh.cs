@@ -176,6 +176,9 @@ namespace Is3.Islemler
                 {
                     dCon.RunInTransaction(() =>
                     {
+                        // Each batch moves the global sequence on; the stock triggers stamp the
+                        // balance rows they change with its highest value (sekans).
+                        dCon.Insert(new YerliDb.tbl_zalsafenGlobalSequence { san = liste.Count });
                         // A document read again replaces every row it left before.
                         YerliDb.Misc.deleteStaleObjects(dCon, liste.Select(bir => bir.id).ToList());
                         foreach (var tek in liste)
