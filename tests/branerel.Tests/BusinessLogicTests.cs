@@ -62,11 +62,23 @@ public class BusinessLogicTests : YerliOrtam
         return fat;
     }
 
+    /// <summary>A cash transaction as the cash part makes it (Isl_KasaIslemi).</summary>
+    KassaHerekedi Kasasi(enKasIslTipi tip, decimal miktar)
+    {
+        var kasa = Isl_KasaIslemi._fnYeniIslem();
+        kasa.Tipi = tip.Degeri();
+        kasa.id_defter1 = defter.Id;
+        kasa.id_must1 = musderi.Id;
+        kasa.Miktari = miktar;
+        return kasa;
+    }
+
     /// <summary>
     /// What Isl_Zrf.Ekle does to an envelope behind its first step, the licence check (which no key
-    /// passes here), up to Isl_Ortak.Ekle; the envelope is then recorded as Kaydet says.
+    /// passes here), up to Isl_Ortak.Ekle: its checks of stock or of the book's money, the revise
+    /// lock, and the envelope is recorded as Kaydet says.
     /// </summary>
-    static async Task Ekle(y_Zarf zarf)
+    static async Task<_IslemSonucu> Ekle(y_Zarf zarf)
     {
         clsPreAssignZarf.doAssignTerminalInfo(zarf, OrtElz.terminalCur);
         foreach (var fat in zarf.lst_fatura ?? new List<Fatura>())
@@ -75,8 +87,27 @@ public class BusinessLogicTests : YerliOrtam
             clsCalcZarf.fnInvoiceSum(fat);
             Assert.True(clsPreCheckZarf.fnInvoice_Basic(fat, false).IsSuccess);
         }
-        Assert.True(clsSwerkaZarf.doControl(zarf).IsSuccess);
-        await Kaydet(Belge(zarf));
+        var netije = zarf.lst_kasa != null ? clsPreCheckZarf.isEnough_hesapdaPara(zarf, false) : await clsPreCheckZarf.isEnough_depodaUrun(zarf, false, new List<string>());
+        if (netije.IsSuccess) netije = clsSwerkaZarf.doControl(zarf);
+        if (netije.IsSuccess) await Kaydet(Belge(zarf));
+        return netije;
+    }
+
+    static void Basarili(_IslemSonucu netije) => Assert.True(netije.IsSuccess, netije.fnVerHataMesajini());
+
+    /// <summary>The invoice part's way to an envelope (clsPreCheckZarf), then Ekle.</summary>
+    static async Task<_IslemSonucu> Ekle(Fatura fat)
+    {
+        var zarf = await clsPreCheckZarf.fnConstructEnvelope(new List<Fatura> { fat }, false, false, null);
+        Assert.True(zarf.IsSuccess, zarf.ErrorMessage);
+        return await Ekle(zarf.fnGetTag<y_Zarf>());
+    }
+
+    /// <summary>The cash part's way (vmKasa: its check, then an envelope of one transaction), then Ekle.</summary>
+    static async Task<_IslemSonucu> Ekle(KassaHerekedi kasa)
+    {
+        var netije = Isl_Zrf.fnKasa_EkleOncesiKontrol(kasa, true);
+        return netije.IsFailure ? netije : await Ekle(clsPreCheckZarf.fnConstructEnvelope(kasa));
     }
 
     [Fact]
@@ -84,15 +115,47 @@ public class BusinessLogicTests : YerliOrtam
     {
         await Kartlar();
 
-        var zarf = await clsPreCheckZarf.fnConstructEnvelope(new List<Fatura> { Faturasi(enFatTipi.GIREN_SATINALINAN, 10), }, false, false, null);
-        Assert.True(zarf.IsSuccess, zarf.ErrorMessage);
-        await Ekle(zarf.fnGetTag<y_Zarf>());
-        zarf = await clsPreCheckZarf.fnConstructEnvelope(new List<Fatura> { Faturasi(enFatTipi.CIKAN_SATILAN, 3), }, false, false, null);
-        Assert.True(zarf.IsSuccess, zarf.ErrorMessage);
-        await Ekle(zarf.fnGetTag<y_Zarf>());
+        Basarili(await Ekle(Faturasi(enFatTipi.GIREN_SATINALINAN, 10)));
+        Basarili(await Ekle(Faturasi(enFatTipi.CIKAN_SATILAN, 3)));
 
         Assert.Equal(7m, YerliDbEnSon.fnHesapla_UrunOstatok(new List<string> { suyt.Id })[suyt.Id].sluj_fnVerStokDurumunu(ambar.Id));
         // A purchase is owed to the customer (+10 x 12.5), a sale on credit is owed by them (-3 x 12.5).
         Assert.Equal(125m - 37.5m, YerliDbEnSon.fnHesapla_MustOstatok(new List<string> { musderi.Id }, null)[musderi.Id].fnVerDurumu(defter.Id));
+    }
+
+    [Fact]
+    public async Task A_cash_transaction_changes_the_books_balance()
+    {
+        await Kartlar();
+
+        Basarili(await Ekle(Kasasi(enKasIslTipi.giren_Tolegden, 50)));
+        Basarili(await Ekle(Kasasi(enKasIslTipi.cikan_Tolege, 20)));
+
+        Assert.Equal(30m, YerliDbEnSon.fnHesapla_DefterOstatok(defter.Id)[defter.Id]);
+    }
+
+    [Fact]
+    public async Task Paying_out_more_than_the_book_holds_is_refused_and_the_balance_stays()
+    {
+        await Kartlar();
+        Basarili(await Ekle(Kasasi(enKasIslTipi.giren_Tolegden, 50)));
+
+        var netije = await Ekle(Kasasi(enKasIslTipi.cikan_Tolege, 80));
+
+        Assert.Contains(enYazilar.zarf_kasaYetersizPara.ToYazi(), netije.fnVerHataMesajini());
+        Assert.Equal(50m, YerliDbEnSon.fnHesapla_DefterOstatok(defter.Id)[defter.Id]);
+    }
+
+    [Fact]
+    public async Task A_cash_type_the_terminals_permissions_forbid_is_stopped_and_the_others_go_through()
+    {
+        await Kartlar();
+        OrtElz.terminalCur.izinler_Kasa.ayrIzinKasaTipi.hs_yasakli.Add(enKasIslTipi.cikan_Cykdajy.Degeri());
+
+        var netije = await Ekle(Kasasi(enKasIslTipi.cikan_Cykdajy, 5));
+
+        Assert.Equal(enYazilar.zarf_izinYokTerminal_buTipKasaya.ToYazi(), netije.fnVerHataMesajini());
+        Basarili(await Ekle(Kasasi(enKasIslTipi.giren_Tolegden, 5)));
+        Assert.Equal(5m, YerliDbEnSon.fnHesapla_DefterOstatok(defter.Id)[defter.Id]);
     }
 }

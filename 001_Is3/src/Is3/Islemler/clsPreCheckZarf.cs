@@ -1245,11 +1245,11 @@ namespace Is3.Islemler
 
             // Stock is only checked when one side of the invoice removes goods; a type that both
             // adds and removes is passed.
-            if ((etStmebpln != enEtki.NoChange) && (mZbdn0991 != enEtki.NoChange)) { return _IslemSonucu.verOlumluCevap(); }
+            if ((etStmebpln != enEtki.Subtract) && (mZbdn0991 != enEtki.Subtract)) { return _IslemSonucu.verOlumluCevap(); }
 
             // When the incoming side has no effect, stock is read from the second depot and promo
             // stock is not followed.
-            if (mZbdn0991 == enEtki.NoChange)
+            if (mZbdn0991 == enEtki.Subtract)
             {
                 uid_dpo = ilkFat.id_depo2;
                 izleyenMane = false;
@@ -1470,7 +1470,7 @@ namespace Is3.Islemler
             {
                 // Here YokBoyle is treated as "takes away" from the book and Add as "puts in"; any
                 // other effect leaves that book unchanged.
-                if (etki1Hesaptan == enEtki.NoChange)
+                if (etki1Hesaptan == enEtki.Subtract)
                 {
                     defter1.Value -= tek.Miktari;
                 }
@@ -1479,7 +1479,7 @@ namespace Is3.Islemler
                     defter1.Value += tek.Miktari;
                 }
 
-                if (etki1Hesaba == enEtki.NoChange)
+                if (etki1Hesaba == enEtki.Subtract)
                 {
                     defter2.Value -= tek.Miktar_VaranHesabA;
                 }
