@@ -2,11 +2,14 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
+using Avalonia.Headless.XUnit;
 using Is3;
 using Is3.Dil;
 using Is3.Islemler;
 using Is3.Islemler.Raporlar;
 using Is3.Tipler;
+using Is3.JenerikExcelExport;
+using Is3.VMler;
 using Obnero.Ortak;
 using Xunit;
 
@@ -158,4 +161,91 @@ public class BusinessLogicTests : YerliOrtam
         Basarili(await Ekle(Kasasi(enKasIslTipi.giren_Tolegden, 5)));
         Assert.Equal(5m, YerliDbEnSon.fnHesapla_DefterOstatok(defter.Id)[defter.Id]);
     }
+
+    [Fact]
+    public async Task The_current_stock_report_gives_each_warehouses_stock_and_their_total_now_and_as_of_a_date()
+    {
+        await Kartlar();
+        var ambar2 = new Depo { Adi = "Ambar 2" };
+        await Kaydet(Belge(ambar2));
+        Basarili(await Ekle(Faturasi(enFatTipi.GIREN_SATINALINAN, 10)));
+        var gecis = Faturasi(enFatTipi.DEPOLARARASI, 4);
+        gecis.id_depo2 = ambar2.Id;
+        Basarili(await Ekle(gecis));
+
+        // The stock report's engine, as vmRapor_Base runs it behind the licence check of vmRapor_TEK:
+        // now (from the balance table) and as of a date (from the movements).
+        var par = new vmRapor_TEK_Par_Urun_Ostatok { Urunler = new Bulunanlar<AraPar_Urun>().fnSetTekSecim(suyt.Id) };
+        var simdi = Assert.Single(_rprUrun_OstatokStukda.fnHesapla_UIden(par));
+        par.fSonDurumuHesapla = false;
+        par.Tarih = System.DateTime.Now;
+        var tarihde = Assert.Single(_rprUrun_OstatokStukda.fnHesapla_UIden(par));
+
+        foreach (var satir in new[] { simdi, tarihde })
+        {
+            Assert.Equal(6m, satir.sluj_fnVerStokDurumunu(ambar.Id));
+            Assert.Equal(4m, satir.sluj_fnVerStokDurumunu(ambar2.Id));
+            Assert.Equal(10m, satir.jemiAmbarlarda);
+        }
+    }
+
+    // On the UI thread: the import shows the program's wait indicator through it.
+    [AvaloniaFact]
+    public async Task A_product_list_exported_to_xlsx_and_imported_back_holds_the_same_products()
+    {
+        await YerliServerDb();
+        Terminali(enTerminalTipi.Admin);
+        var sany = new Olcu_Birimi { Adi = "sany" };
+        var birlik = Belge(sany);
+        var urunler = new[]
+        {
+            new Urun { Adi = "Suyt 1L", KoduTxt = "S1", OlcuBirimi = sany.Id, temelSatisFiyati = 12.5m, temelAlisFiyati = 10m, OzelKod1 = "sut" },
+            new Urun { Adi = "Çaý 100g", KoduTxt = "C2", OlcuBirimi = sany.Id, temelSatisFiyati = 30m, lst_Barkodlar = new() { "4820000000017" } },
+        };
+        await Kaydet(birlik, Belge(urunler[0]), Belge(urunler[1]));
+        var dosya = Path.Combine(OrtElz.YolDataStorage, System.Guid.NewGuid() + ".xlsx");
+
+        // vmImpExp_Urun.fnDoExportToFile behind its product search and save dialogs.
+        var rapor = new TekExcelRaporu<Urun>(1, 1, true);
+        foreach (var sutun in _ImportExportAyari.fnVerAyarUrunIcin().lst_sutuns.Where(bir => bir.bilgiExportEdici != null))
+            rapor.fnEkleBilgiOkuyucu(sutun.Name, null, sutun.bilgiExportEdici, sutun.dataFormat);
+        using (var yaz = File.Create(dosya))
+            Basarili(Helper_Epp.fnYazRaporuSyncfusion(rapor, yaz, Kesh.Core.ver_LST_yi<Urun>()));
+        // The import, with the file chosen in its open dialog.
+        var platforma = OrtElz.OnZalsafenPlatform;
+        OrtElz.OnZalsafenPlatform = DosyaSecilen.Bilen(platforma, dosya);
+        try
+        {
+            var netije = await vmImpExp_Urun.fnDo_ReadFromFile_Inner();
+
+            Basarili(netije);
+            Assert.Equal(urunler.Select(bir => (bir.KoduTxt, bir.Adi, bir.OlcuBirimi, bir.temelSatisFiyati, bir.temelAlisFiyati, bir.OzelKod1, string.Join(";", bir.lst_Barkodlar))),
+                netije.fnGetTag<List<Urun>>().Select(bir => (bir.KoduTxt, bir.Adi, bir.OlcuBirimi, bir.temelSatisFiyati, bir.temelAlisFiyati, bir.OzelKod1, string.Join(";", bir.lst_Barkodlar))));
+        }
+        finally { OrtElz.OnZalsafenPlatform = platforma; }
+    }
+}
+
+/// <summary>
+/// The program's platform services, but with the given file chosen in its open-file dialog (no user
+/// picks one here).
+/// </summary>
+public class DosyaSecilen : System.Reflection.DispatchProxy
+{
+    I_PlatformZalsafen asil;
+    string dosya;
+
+    public static I_PlatformZalsafen Bilen(I_PlatformZalsafen asil, string dosya)
+    {
+        var bu = Create<I_PlatformZalsafen, DosyaSecilen>();
+        ((DosyaSecilen)(object)bu).asil = asil;
+        ((DosyaSecilen)(object)bu).dosya = dosya;
+        return bu;
+    }
+
+    protected override object Invoke(System.Reflection.MethodInfo yol, object[] parametreler) =>
+        yol.Name == nameof(I_PlatformZalsafen.VerDosyaAdini_OpenIcin_Generic)
+            ? Task.FromResult(new AvaCommon.lantafenStorageItem((Avalonia.Platform.Storage.IStorageFile)System.Activator.CreateInstance(
+                typeof(Avalonia.Platform.Storage.IStorageFile).Assembly.GetType("Avalonia.Platform.Storage.FileIO.BclStorageFile"), new FileInfo(dosya))))
+            : yol.Invoke(asil, parametreler);
 }

@@ -56,7 +56,9 @@ public class YerliOrtam : IDisposable
     {
         var bag = new YerliAyar.kayitli_CouchBag { HostComputer = OrtElz.BOSH, DbName = "db" + Guid.NewGuid().ToString("N") };
         Assert.True((await YerliServer.Write.tryDbCreate(bag.DbName)).IsSuccess);
+        // As choosing a database does (vmBagSec): the connection, then the cache read afresh from it.
         Helper_Couch.bagBu = bag;
+        Assert.True((await Kesh.doRefreshCache(true)).IsSuccess);
         return bag;
     }
 

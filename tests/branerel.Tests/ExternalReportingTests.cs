@@ -1,0 +1,40 @@
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Avalonia.Headless.XUnit;
+using Is3.Islemler;
+using Is3.Tipler;
+using Obnero.ExternalReporting;
+using Obnero.Ortak;
+using Parquet.Serialization;
+using Xunit;
+
+namespace branerel.Tests;
+
+/// <summary>
+/// The external reports export (Obnero/ExternalReporting) of data made in a fresh local database.
+/// </summary>
+public class ExternalReportingTests : YerliOrtam
+{
+    // On the UI thread: the export shows the program's wait indicator through it.
+    [AvaloniaFact]
+    public async Task The_export_writes_the_cards_into_a_sqlite_file_and_a_parquet_file_a_table()
+    {
+        await YerliServerDb();
+        Terminali(enTerminalTipi.Admin);
+        await Kaydet(Belge(new Urun { Adi = "Suyt 1L", KoduTxt = "S1", temelSatisFiyati = 12.5m }), Belge(new Kontragent { Adi = "Aman" }));
+        var vm = new vmExportExternalReporting { DbPath = Path.Combine(OrtElz.YolDataStorage, "hasabat.db3") };
+
+        await vm.fnDoExportToFile();
+
+        using (var akim = File.OpenRead(Path.Combine(OrtElz.YolDataStorage, "hasabat_ProductSku.parquet")))
+        {
+            var urun = Assert.Single((await ParquetSerializer.DeserializeAsync<ProductSku>(akim)).Data);
+            Assert.Equal(("S1", "Suyt 1L", 12.5m), (urun.code, urun.name, urun.price_base_sale));
+        }
+        using (var akim = File.OpenRead(Path.Combine(OrtElz.YolDataStorage, "hasabat_Counteragent.parquet")))
+            Assert.Equal("Aman", Assert.Single((await ParquetSerializer.DeserializeAsync<Counteragent>(akim)).Data).name);
+        using var db = new SQLite.SQLiteConnection(vm.DbPath);
+        Assert.Equal(1, db.ExecuteScalar<int>("select count(*) from " + db.GetMapping<ProductSku>().TableName));
+    }
+}
