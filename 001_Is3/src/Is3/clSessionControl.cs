@@ -114,6 +114,7 @@ namespace Is3
             // terminal before lists and autosaved invoices are restored.
             simdikiHali.IdOfTerminal = birTer.Id;
             OrtElz.sessionCur = simdikiHali;
+            OrtElz.terminalCur = birTer;
             Kesh.izinliUrunMust.fnForceRecaclLists();
             OrtElz.InvcAutosave.fnInvoicesAutoSave_restore(OrtElz.sessionCur.IdOfTerminal);
             return enSessionNetije.AllCorrect;
