@@ -189,6 +189,25 @@ public class BusinessLogicTests : YerliOrtam
         }
     }
 
+    [Fact]
+    public async Task Marking_an_invoice_invalid_needs_the_terminals_permission_and_with_it_still_stops_at_the_licence_check()
+    {
+        await Kartlar();
+        Basarili(await Ekle(Faturasi(enFatTipi.GIREN_SATINALINAN, 10)));
+        string idZarf = null;
+        YerliDb.DoDatabaseJob(dCon => idZarf = dCon.Table<Fatura>().First().sluj_babaZarfId);
+
+        OrtElz.terminalCur.izinler_Genel.Fatura = true;
+        OrtElz.terminalCur.izinler_Fatura.izin_YanlisOlarakIsaretleyebilir = false;
+        var yasak = await Isl_Zrf.YanlisOlarakIsaretle(enAppPart.Faktura_Normal, idZarf, "yalnys", new List<string>());
+        OrtElz.terminalCur.izinler_Fatura.izin_YanlisOlarakIsaretleyebilir = true;
+        var izinli = await Isl_Zrf.YanlisOlarakIsaretle(enAppPart.Faktura_Normal, idZarf, "yalnys", new List<string>());
+
+        Assert.Equal(enYazilar.zarf_fatYanlisIsaretlemeyeIzninizYok.ToYazi(), yasak.fnVerHataMesajini());
+        Assert.Equal(enYazilar.licensekey_error_syntheticIDisBlank.ToYazi(), izinli.fnVerHataMesajini());
+        Assert.Equal(10m, YerliDbEnSon.fnHesapla_UrunOstatok(new List<string> { suyt.Id })[suyt.Id].jemiAmbarlarda);
+    }
+
     // On the UI thread: the import shows the program's wait indicator through it.
     [AvaloniaFact]
     public async Task A_product_list_exported_to_xlsx_and_imported_back_holds_the_same_products()
