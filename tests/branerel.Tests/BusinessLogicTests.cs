@@ -96,6 +96,9 @@ public class BusinessLogicTests : YerliOrtam
         return netije;
     }
 
+    /// <summary>What the licence check answers where no key verifies (with or without an install id).</summary>
+    static string[] Lisansda => new[] { enYazilar.licensekey_error_syntheticIDisBlank.ToYazi(), enYazilar.licensekey_msg_unlockKeyIsAbsentForPeriod.ToYazi() };
+
     static void Basarili(_IslemSonucu netije) => Assert.True(netije.IsSuccess, netije.fnVerHataMesajini());
 
     /// <summary>The invoice part's way to an envelope (clsPreCheckZarf), then Ekle.</summary>
@@ -117,6 +120,8 @@ public class BusinessLogicTests : YerliOrtam
     public async Task An_invoice_saved_with_its_lines_changes_the_stock_and_the_customers_balance()
     {
         await Kartlar();
+        // The program's save stops first at the licence check; the test goes on behind it (Ekle).
+        Assert.Contains((await Isl_Zrf.Ekle(enAppPart.Faktura_Normal, new y_Zarf(), OrtElz.terminalCur, new List<string>())).fnVerHataMesajini(), Lisansda);
 
         Basarili(await Ekle(Faturasi(enFatTipi.GIREN_SATINALINAN, 10)));
         Basarili(await Ekle(Faturasi(enFatTipi.CIKAN_SATILAN, 3)));
@@ -204,7 +209,7 @@ public class BusinessLogicTests : YerliOrtam
         var izinli = await Isl_Zrf.YanlisOlarakIsaretle(enAppPart.Faktura_Normal, idZarf, "yalnys", new List<string>());
 
         Assert.Equal(enYazilar.zarf_fatYanlisIsaretlemeyeIzninizYok.ToYazi(), yasak.fnVerHataMesajini());
-        Assert.Equal(enYazilar.licensekey_error_syntheticIDisBlank.ToYazi(), izinli.fnVerHataMesajini());
+        Assert.Contains(izinli.fnVerHataMesajini(), Lisansda);
         Assert.Equal(10m, YerliDbEnSon.fnHesapla_UrunOstatok(new List<string> { suyt.Id })[suyt.Id].jemiAmbarlarda);
     }
 
