@@ -90,7 +90,7 @@ public class BusinessLogicTests : YerliOrtam
             clsCalcZarf.fnInvoiceSum(fat);
             Assert.True(clsPreCheckZarf.fnInvoice_Basic(fat, false).IsSuccess);
         }
-        var netije = zarf.lst_kasa != null ? clsPreCheckZarf.isEnough_hesapdaPara(zarf, false) : await clsPreCheckZarf.isEnough_depodaUrun(zarf, false, new List<string>());
+        var netije = zarf.sluj_isInvoiceTx ? await clsPreCheckZarf.isEnough_depodaUrun(zarf, false, new List<string>()) : clsPreCheckZarf.isEnough_hesapdaPara(zarf, false);
         if (netije.IsSuccess) netije = clsSwerkaZarf.doControl(zarf);
         if (netije.IsSuccess) await Kaydet(Belge(zarf));
         return netije;
@@ -129,6 +129,20 @@ public class BusinessLogicTests : YerliOrtam
         Assert.Equal(7m, YerliDbEnSon.fnHesapla_UrunOstatok(new List<string> { suyt.Id })[suyt.Id].sluj_fnVerStokDurumunu(ambar.Id));
         // A purchase is owed to the customer (+10 x 12.5), a sale on credit is owed by them (-3 x 12.5).
         Assert.Equal(125m - 37.5m, YerliDbEnSon.fnHesapla_MustOstatok(new List<string> { musderi.Id }, null)[musderi.Id].fnVerDurumu(defter.Id));
+    }
+
+    [Fact]
+    public async Task A_product_that_may_not_go_negative_is_not_sold_beyond_its_stock_in_the_warehouse()
+    {
+        suyt.isEksiyeGidebilir = false;
+        await Kartlar();
+        Basarili(await Ekle(Faturasi(enFatTipi.GIREN_SATINALINAN, 2)));
+
+        var netije = await Ekle(Faturasi(enFatTipi.CIKAN_SATILAN, 3));
+
+        Assert.Equal(enYazilar.zarf_fatYetersizUrun.ToYazi(), netije.fnVerHataMesajini());
+        Basarili(await Ekle(Faturasi(enFatTipi.CIKAN_SATILAN, 2)));
+        Assert.Equal(0m, YerliDbEnSon.fnHesapla_UrunOstatok(new List<string> { suyt.Id })[suyt.Id].sluj_fnVerStokDurumunu(ambar.Id));
     }
 
     [Fact]
