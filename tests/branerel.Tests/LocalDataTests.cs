@@ -132,7 +132,7 @@ public class LocalDataTests : YerliOrtam
     }
 
     [Fact]
-    public async Task One_replication_round_pushes_the_local_servers_documents_to_a_couch_server_on_loopback()
+    public async Task One_replication_round_pushes_the_local_servers_documents_to_a_couch_server_on_loopback_and_the_next_starts_at_its_checkpoint()
     {
         var yerliBag = await YerliServerDb();
         var yaz = await YerliServer.Write.tryWriteSingleDoc(yerliBag.DbName, "{\"_id\":\"belge1\",\"deger\":\"42\"}");
@@ -149,14 +149,25 @@ public class LocalDataTests : YerliOrtam
         // fnVerReplicationTask first reads the setting row back from the replicator's database, whose
         // key comes from the encrypted resource the first commit does not hold; the round begins
         // behind that read, with the push it runs for this row.
+        var gidenler = new List<string>();
+        var ilerleme = new Ilerleme(bir => gidenler.Add(bir.ErrorMessage));
         var netije = await YerliServer.YerliServer._fnBirYon(ayar.sluj_replHash_local_id_push,
-            new YerliAyar.UnifiedBag { dbSqliteServerName = yerliBag.DbName }, uzak, ayar.batch_size, null, CancellationToken.None);
+            new YerliAyar.UnifiedBag { dbSqliteServerName = yerliBag.DbName }, uzak, ayar.batch_size, ilerleme, CancellationToken.None);
+        // A second round starts from the checkpoint the first one left on both sides: nothing to send.
+        await YerliServer.YerliServer._fnBirYon(ayar.sluj_replHash_local_id_push,
+            new YerliAyar.UnifiedBag { dbSqliteServerName = yerliBag.DbName }, uzak, ayar.batch_size, ilerleme, CancellationToken.None);
 
         Assert.True(netije.IsSuccess, netije.ErrorMessage);
+        Assert.Equal(new[] { "1 / 1" }, gidenler);
         var belge = await LantafenServer.getServerBu(uzak).tryGetDoc("belge1");
         Assert.True(belge.IsSuccess);
         Assert.Contains("\"42\"", belge.fnGetTag<string>());
         Assert.True((await LantafenServer.getServerBu(uzak).tryGetDoc(ayar.sluj_replHash_local_id_push)).IsSuccess);
+    }
+
+    class Ilerleme(Action<_IslemSonucu> bunu) : IProgress<_IslemSonucu>
+    {
+        public void Report(_IslemSonucu bu) => bunu(bu);
     }
 
     [Fact]
