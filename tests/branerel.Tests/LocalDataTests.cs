@@ -170,29 +170,69 @@ public class LocalDataTests : YerliOrtam
         public void Report(_IslemSonucu bu) => bunu(bu);
     }
 
-    [Fact]
-    public async Task A_receipt_goes_to_the_network_printer_its_saved_setting_names_with_runs_of_blank_lines_made_one()
+    /// <summary>A network receipt printer on loopback (the test's stand-in of the device): the text of each print job it got.</summary>
+    sealed class AgYazici : IDisposable
     {
-        var yazici = new TcpListener(IPAddress.Loopback, 0);
-        yazici.Start();
-        var alinan = Task.Run(async () =>
+        readonly TcpListener dinle = new(IPAddress.Loopback, 0);
+        readonly List<string> isler = new();
+        public int Port => ((IPEndPoint)dinle.LocalEndpoint).Port;
+
+        public AgYazici()
         {
-            using var tcp = await yazici.AcceptTcpClientAsync();
-            using var ms = new MemoryStream();
-            await tcp.GetStream().CopyToAsync(ms);
-            return Encoding.ASCII.GetString(ms.ToArray());
-        });
+            dinle.Start();
+            _ = Task.Run(async () =>
+            {
+                while (true)
+                {
+                    using var tcp = await dinle.AcceptTcpClientAsync();
+                    using var ms = new MemoryStream();
+                    await tcp.GetStream().CopyToAsync(ms);
+                    lock (isler) isler.Add(Encoding.ASCII.GetString(ms.ToArray()));
+                }
+            });
+        }
+
+        public async Task<List<string>> Isler(int sany)
+        {
+            for (int i = 0; i < 200 && isler.Count < sany; i++) await Task.Delay(50);
+            lock (isler) return isler.ToList();
+        }
+
+        public void Dispose() => dinle.Stop();
+    }
+
+    /// <summary>The receipt printer setting saved as the POS settings save it, pointed at this machine.</summary>
+    static Ayar_ReceiptPrinter Ayari(AgYazici yazici, int bloklar = 0, int sondanBos = 5)
+    {
         _YrdPos.nfo_ReceiptPrinter = new Ayar_ReceiptPrinter
         {
             EnjamynGornusi = YrdStrFormat.Degeri(enTip_ReceiptPrinter.Network),
             printerNameOrIp = "127.0.0.1",
-            port = ((IPEndPoint)yazici.LocalEndpoint).Port,
+            port = yazici.Port,
+            PrintInBlocksOfNumberOfLines = bloklar,
+            sondanBosSatirSayisi = sondanBos,
         };
+        return _YrdPos.nfo_ReceiptPrinter;
+    }
 
-        await Ayar_ReceiptPrinter.GonderReceiptPrintere(new YekePosPrinterIshi(_YrdPos.nfo_ReceiptPrinter, new List<string> { "Cek 1", "", "", "Jemi 5.00" }));
+    [Fact]
+    public async Task A_receipt_goes_to_the_network_printer_its_saved_setting_names_with_runs_of_blank_lines_made_one()
+    {
+        using var yazici = new AgYazici();
 
-        // The five feed lines the setting adds by default are printed as dots, so they are not trimmed.
-        Assert.Equal("Cek 1\n\nJemi 5.00" + string.Concat(Enumerable.Repeat("\n.", 5)), await alinan.WaitAsync(TimeSpan.FromSeconds(10)));
-        yazici.Stop();
+        await Ayar_ReceiptPrinter.GonderReceiptPrintere(new YekePosPrinterIshi(Ayari(yazici), new List<string> { "Cek 1", "", "", "Jemi 5.00" }));
+
+        // The setting's five feed lines are printed as dots, so they are not trimmed.
+        Assert.Equal(new[] { "Cek 1\n\nJemi 5.00" + string.Concat(Enumerable.Repeat("\n.", 5)) }, await yazici.Isler(1));
+    }
+
+    [Fact]
+    public async Task A_long_receipt_goes_in_blocks_of_the_set_number_of_lines_each_its_own_print_job()
+    {
+        using var yazici = new AgYazici();
+
+        await Ayar_ReceiptPrinter.GonderReceiptPrintere(new YekePosPrinterIshi(Ayari(yazici, 6, 0), Enumerable.Range(1, 8).Select(bir => "s" + bir).ToList()));
+
+        Assert.Equal(new[] { "s1\ns2\ns3\ns4\ns5\ns6", "s7\ns8" }, await yazici.Isler(2));
     }
 }
