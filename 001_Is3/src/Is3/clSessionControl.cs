@@ -115,6 +115,7 @@ namespace Is3
             simdikiHali.IdOfTerminal = birTer.Id;
             OrtElz.sessionCur = simdikiHali;
             OrtElz.terminalCur = birTer;
+            OrtElz.wasLoggedInSuccessfully = true;
             Kesh.izinliUrunMust.fnForceRecaclLists();
             OrtElz.InvcAutosave.fnInvoicesAutoSave_restore(OrtElz.sessionCur.IdOfTerminal);
             return enSessionNetije.AllCorrect;

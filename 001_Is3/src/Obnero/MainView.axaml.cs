@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using Avalonia.Controls;
 using cyrivio.Helpers;
 using Is3.Islemler;
@@ -38,9 +39,19 @@ public partial class MainView : UserControl
         tabParts.ItemsSource = UiUtils.TabsOfTheApp;
         tabParts.SelectionChanged += (s, e) => AppParts.fnReactToCurrentItemChanging();
 
-        fnAnaMenuyuOlustur();
+        // The menu is built once a terminal is signed in: the connection screen's tab closes then.
+        UiUtils.TabsOfTheApp.CollectionChanged += (s, e) =>
+        {
+            if (OrtElz.sessionCur != null && e.OldItems?.OfType<Control>().Any(t => t.DataContext is Is3.VMler.vmBagSec) == true)
+                fnAnaMenuyuOlustur();
+        };
 
-        this.Loaded += async (s, e) => await UiUtils.fnAfterUiFirstLoaded(this);
+        // The start opens the connection screen (pick a database, then sign in).
+        this.Loaded += async (s, e) =>
+        {
+            await UiUtils.fnAfterUiFirstLoaded(this);
+            await AppParts.fnPart_Add(new Is3.ucBagSec(false), null);
+        };
     }
 
     /// <summary>

@@ -44,7 +44,7 @@ public static partial class OrtElz
 
     /// <summary>Set when the user starts on the local copy of the database.</summary>
     public static bool isAppRun_Offline { get; set; }
-    public static bool isAppRun_Connected => wasLoggedInSuccessfully && !isAppRun_Offline;
+    public static bool isAppRun_Connected => !isAppRun_Offline;
 
     public static string Id_Sentetik { get; set; } = "";
 

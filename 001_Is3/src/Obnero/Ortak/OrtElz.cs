@@ -73,8 +73,8 @@ public static partial class OrtElz
     public static string filename_infoOnemli { get; } = "info_onemli.json";
     public static string EXCEL_STYLED_TABLENAME { get; } = "TableStyled";
     public static string EXCEL_PIVOT_TABLENAME { get; } = "TablePivot";
-    public static string appDefaultFont { get; } = "Inter, DejaVu Sans, Arial";
-    public static string FontEntypo { get; } = "EntypoPlusFont";
+    public static Avalonia.Media.FontFamily appDefaultFont { get; } = new("Inter, DejaVu Sans, Arial");
+    public static string FontEntypo { get; } = "FontEntypo";
 
     // ---- keys of the arbitrary properties
     public static string KEY_aishBeginsWith { get; } = "aish_";
@@ -185,7 +185,7 @@ public static partial class OrtElz
 
     /// <summary>The folder the program keeps its own files in (settings, local databases, templates).</summary>
     public static string YolDataStorage { get; set; } =
-        System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), APP_NAME);
+        System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), APP_NAME);
 
     public static class POS_Baska
     {
