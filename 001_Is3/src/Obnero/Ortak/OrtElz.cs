@@ -202,7 +202,7 @@ public static partial class OrtElz
     {
         public static string bindaddress_local => ConstantsTorrizo.Misc.bindaddress_local;
         public static string bindaddress_global => ConstantsTorrizo.Misc.bindaddress_global;
-        public static string server_localhost { get; } = "localhost";
+        public static string server_localhost { get; } = "http://localhost:5984";
         /// <summary>The central server; on this machine unless set otherwise.</summary>
         public static string server_merkez { get; set; } = "localhost";
         public static string dbAdi_default { get; } = "branerel";
