@@ -105,6 +105,9 @@ namespace SQLite
                     if (!string.IsNullOrEmpty(adi)) _set(col, "Name", adi);
                 }
                 _set(map, "Columns", sutunlar);
+                // The insert column lists are made in the constructor from all members, so they follow too.
+                typeof(TableMapping).GetField("_insertColumns", _ozel).SetValue(map, sutunlar.Where(col => !col.IsAutoInc).ToArray());
+                typeof(TableMapping).GetField("_insertOrReplaceColumns", _ozel).SetValue(map, sutunlar);
                 if (!string.IsNullOrEmpty(tabloAttr.Name)) _set(map, "TableName", tabloAttr.Name);
                 _set(map, "WithoutRowId", tabloAttr.WithoutRowId);
                 _set(map, "GetByPrimaryKeySql", map.PK != null
