@@ -500,6 +500,15 @@ public static class IcinCouchDb
                     return barlag;
                 }
             }
+
+            // The database's identity keys its local cache (YerliDb), so it is read once the
+            // database stands.
+            barlag = await Ortak.LantafenServer.getServerBu(bag).other_tryGetInfoOnemli();
+            if (barlag.IsFailure)
+            {
+                return barlag;
+            }
+            Islemler.Kesh.nfoDbUniqueId = barlag.fnGetTag<Islemler.InfoOnemli>();
         }
         catch (Exception ex)
         {

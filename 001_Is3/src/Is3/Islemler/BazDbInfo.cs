@@ -1638,7 +1638,7 @@ namespace Is3.Islemler
 
 
 
-				EntityInfo entInfo_InfoGlobalZarar = _GlobalOlustur<InfoOnemli>( TipCloud.infoOnemli, 1 )
+				EntityInfo entInfo_InfoGlobalZarar = _GlobalOlustur<InfoOnemli>( TipCloud.infoOnemli, 116 )
 					.fnYeniCloudType( -100 );
 				entInfo_InfoGlobalZarar.hasWakaCounterpart = false;
 				entInfo_InfoGlobalZarar.doUse2020EncryptedFormat = false;
