@@ -1,0 +1,80 @@
+using System.Net;
+using System.Net.Http;
+using System.Threading.Tasks;
+using Avalonia.Headless.XUnit;
+using Is3;
+using Obnero.Ortak;
+using Is3.Dil;
+using Is3.Islemler;
+using Is3.POS;
+using Is3.VMler;
+using Xunit;
+
+namespace branerel.Tests;
+
+/// <summary>
+/// Cards, settings and the other tools through their parts, as the main menu opens them (see
+/// Programda for where the tests begin).
+/// </summary>
+public class CardsSettingsTests : YerliOrtam
+{
+    [AvaloniaFact]
+    public async Task A_unit_card_saved_without_a_name_gets_the_programs_message()
+    {
+        await Programda.GirisYap(this);
+        var kart = await Programda.MenudenAc<vmOlcuGenel>(enAppPart.M03_Kart__CONTAINER, enAppPart.Kart_OlcuGenel);
+        kart.gecerliObje.Adi = "  ";
+
+        var mesaj = await Programda.Mesaji(() => kart.I_KomutIslet_Islet(enKomutIslet.EKD_Ekle));
+
+        Assert.Contains(klYazi.bosOlmamali(enYazilar.common_label_name), mesaj);
+    }
+
+    [AvaloniaFact]
+    public async Task Local_settings_are_saved_and_read_back_and_a_network_printer_needs_an_IPv4_address()
+    {
+        await Programda.GirisYap(this);
+        var ayar = await Programda.MenudenAc<vmAyarlar_Yerel>(enAppPart.M05_Sazlayys__CONTAINER, enAppPart.Sazlayys_Local);
+        ayar.bilgiReceiptPrinter.EnjamynGornusi = (long)enTip_ReceiptPrinter.Network;
+        ayar.bilgiReceiptPrinter.printerNameOrIp = "receipt-printer";
+
+        var mesaj = await Programda.Mesaji(() => ayar.I_KomutIslet_Islet(enKomutIslet.EKD_Degistir));
+        Assert.Contains(klYazi.ToYazi(enYazilar.common_error_shouldBeValidIPv4Format), mesaj);
+        Assert.NotEqual("receipt-printer", new vmAyarlar_Yerel().bilgiReceiptPrinter.printerNameOrIp);
+
+        ayar.bilgiReceiptPrinter.printerNameOrIp = "127.0.0.1";
+        ayar.bilgiReceiptPrinter.port = 9107;
+        await ayar.I_KomutIslet_Islet(enKomutIslet.EKD_Degistir);
+
+        // A new settings part reads them from the settings file, as after a restart.
+        var okunan = new vmAyarlar_Yerel().bilgiReceiptPrinter;
+        Assert.Equal(("127.0.0.1", 9107, (long)enTip_ReceiptPrinter.Network), (okunan.printerNameOrIp, okunan.port, okunan.EnjamynGornusi));
+    }
+
+    [AvaloniaFact]
+    public async Task The_http_server_part_answers_on_loopback_and_refuses_licence_guarded_calls()
+    {
+        await Programda.GirisYap(this);
+        OrtElz.terminalCur.izinler_Genel.Baska_HttpServer = true;
+        var server = await Programda.MenudenAc<vmHttpServer>(enAppPart.M06_Basga__CONTAINER, enAppPart.Basga_HttpServer);
+        var dinle = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+        dinle.Start();
+        Kesh.AyarBu.httpserver_port = ((IPEndPoint)dinle.LocalEndpoint).Port;
+        dinle.Stop();
+
+        server.StarOrStopSever();
+        try
+        {
+            using var http = new HttpClient();
+            var api = $"http://127.0.0.1:{Kesh.AyarBu.httpserver_port}{vmHttpServer.url_postfix}";
+
+            Assert.Equal(vmHttpServer.about_api, Newtonsoft.Json.JsonConvert.DeserializeObject<string>(await http.GetStringAsync(api + "/about")));
+            // The licence check stays in force: unlicensed, the balances are refused (fail-closed).
+            Assert.Equal(HttpStatusCode.Forbidden, (await http.GetAsync(api + "/balancesofbooks")).StatusCode);
+        }
+        finally
+        {
+            server.StarOrStopSever();
+        }
+    }
+}

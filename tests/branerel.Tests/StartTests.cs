@@ -1,0 +1,136 @@
+using System;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+using Avalonia;
+using Avalonia.Controls;
+using Avalonia.Controls.ApplicationLifetimes;
+using Avalonia.Headless.XUnit;
+using Avalonia.Interactivity;
+using Avalonia.LogicalTree;
+using Avalonia.VisualTree;
+using Is3;
+using Is3.Dil;
+using Is3.Islemler;
+using Is3.Tipler;
+using Is3.VMler;
+using LANTAFEN;
+using Obnero;
+using Obnero.Ortak;
+using Xunit;
+
+namespace branerel.Tests;
+
+/// <summary>
+/// The program as the tests reach it: started through App (each test starts it afresh), its main
+/// window up with the connection screen, and signed in behind the login. The login cannot pass here:
+/// the password check (clSessionControl.fnSessionOpen) compares an encrypted password, and the keys of
+/// Helper_Crypt come from an encrypted resource the first commit does not hold (see YerliOrtam). So
+/// the tests begin behind it, with what a login leaves (the chosen database of the local server, the
+/// open session and its terminal), and then the connection screen's own after-login step.
+/// </summary>
+static class Programda
+{
+    static MainWindow _wnd;
+
+    /// <summary>Starts the program afresh; it shows the connection screen.</summary>
+    public static async Task<MainWindow> Baslat()
+    {
+        _wnd?.Hide();
+        OrtElz.sessionCur = null;
+        OrtElz.terminalCur = null;
+
+        // What App does at a desktop start (Program.Main's classic lifetime): the program's start-up
+        // (App.Initialize, run once for the test application, runs it for each start here), then the
+        // main window. The test application has no lifetime and can take none now, so App's start
+        // runs on an instance that has the lifetime.
+        Startup.Initialize_TheApp();
+        var life = new ClassicDesktopStyleApplicationLifetime();
+        new App { ApplicationLifetime = life }.OnFrameworkInitializationCompleted();
+        var wnd = _wnd = (MainWindow)life.MainWindow;
+        wnd.Show();
+
+        // A first start asks whether the machine's time zone is right; the answer yes keeps it.
+        int dakika = (int)TimeZoneInfo.Local.GetUtcOffset(DateTime.UtcNow).TotalMinutes;
+        await Bekle(() => UiUtils.TopmostDlg != null || OrtElzNonStatic.Instance.utcOffsetInMinutes == dakika);
+        if (UiUtils.TopmostDlg is cyrivio.MessageBox soru)
+            soru.GetLogicalDescendants().OfType<Button>().First(b => (b.Content as string) == klYazi.ToYazi(enYazilar.common_yesno_yes))
+                .RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
+        Assert.True(await Bekle(() => UiUtils.AktifVm is vmBagSec), "the connection screen did not open");
+        return wnd;
+    }
+
+    /// <summary>Starts the program and signs in behind the login (see above) on a new database of the local server.</summary>
+    public static async Task GirisYap(YerliOrtam ortam, enTerminalTipi tip = enTerminalTipi.Satici)
+    {
+        await Baslat();
+        await ortam.YerliServerDb();
+        var ter = YerliOrtam.Terminali(tip);
+        OrtElz.sessionCur = new SessiyaAcykYapykTerminalin { Id = SessiyaAcykYapykTerminalin.fnVerIdFromTerminalId(ter.Id), IdOfTerminal = ter.Id, isSessionOpened = true };
+        OrtElz.wasLoggedInSuccessfully = true;
+        vmBagSec.enSonModel.fnAfterSuccessfulLogin();
+        Assert.True(await Bekle(() => !UiUtils.TabsOfTheApp.OfType<Control>().Any(t => t.DataContext is vmBagSec)));
+    }
+
+    /// <summary>Lets the UI thread run until the condition holds (at most 20 s).</summary>
+    public static async Task<bool> Bekle(Func<bool> kosul)
+    {
+        var son = DateTime.UtcNow.AddSeconds(20);
+        while (!kosul() && DateTime.UtcNow < son) await Task.Delay(20);
+        return kosul();
+    }
+
+    /// <summary>The texts of the message box on top.</summary>
+    static string Yazisi(cyrivio.MessageBox kutu)
+        => string.Join(Environment.NewLine, kutu.GetLogicalDescendants().OfType<TextBlock>().Select(t => t.Text));
+
+    /// <summary>Runs a job that ends in the program's message box: reads the message and answers OK.</summary>
+    public static async Task<string> Mesaji(Func<Task> is_)
+    {
+        var gorev = is_();
+        await Bekle(() => UiUtils.TopmostDlg is cyrivio.MessageBox || gorev.IsCompleted);
+        var kutu = UiUtils.TopmostDlg as cyrivio.MessageBox;
+        var yazi = kutu == null ? null : Yazisi(kutu);
+        kutu?.Close();
+        await gorev;
+        return yazi;
+    }
+
+    public static enAppPart? Parca(Helper_AnaMenu.ItemTek i) => (i.Tag as BazDbInfo.descParcaProgramin)?.ReelParca;
+
+    /// <summary>The main menu as the main view shows it.</summary>
+    public static Helper_AnaMenu.vmContextMenu Menu()
+    {
+        var view = _wnd.GetVisualDescendants().OfType<MainView>().First();
+        return Assert.IsType<Helper_AnaMenu.vmContextMenu>(view.GetVisualDescendants().OfType<bskUc_ContextMenu>().First().DataContext);
+    }
+
+    /// <summary>Chooses the items of the path in the main menu, then waits for the part's view model to be the active one.</summary>
+    public static async Task<T> MenudenAc<T>(params enAppPart[] yol) where T : vmBase
+    {
+        _wnd.GetVisualDescendants().OfType<MainView>().First().fnAnaMenuyuOlustur();
+        var menu = Menu();
+        foreach (var p in yol)
+            menu.fnTiklandiItem(menu.gecerliListe.Single(i => Parca(i) == p));
+        Assert.True(await Bekle(() => UiUtils.AktifVm is T), typeof(T).Name + " did not open: " + UiUtils.AktifVm
+            + (UiUtils.TopmostDlg is cyrivio.MessageBox kutu ? Yazisi(kutu) : null));
+        return (T)UiUtils.AktifVm;
+    }
+}
+
+public class StartTests : YerliOrtam
+{
+    [AvaloniaFact]
+    public async Task The_app_starts_on_its_connection_screen_and_once_signed_in_shows_the_menu_of_app_parts_whose_items_open_their_part()
+    {
+        await Programda.GirisYap(this);
+        var menu = Programda.Menu();
+
+        Assert.Equal(new enAppPart?[] { enAppPart.M01_Faktura__CONTAINER, enAppPart.M02_KassaHereketi__CONTAINER, enAppPart.M03_Kart__CONTAINER,
+            enAppPart.M04_Hasabat__CONTAINER, enAppPart.M05_Sazlayys__CONTAINER, enAppPart.M06_Basga__CONTAINER, enAppPart.CikProgramdan },
+            menu.gecerliListe.Select(Programda.Parca));
+
+        await Programda.MenudenAc<vmOlcuGenel>(enAppPart.M03_Kart__CONTAINER, enAppPart.Kart_OlcuGenel);
+        Assert.Contains(UiUtils.TabsOfTheApp, t => (t as Control)?.DataContext is vmOlcuGenel);
+    }
+}
