@@ -37,8 +37,10 @@ static class Programda
     public static async Task<MainWindow> Baslat()
     {
         _wnd?.Hide();
+        // A start is a new process: nobody signed in, no invoice part's model kept yet.
         OrtElz.sessionCur = null;
         OrtElz.terminalCur = null;
+        OrtElz.VmlerGecerli.fatNormalVm = OrtElz.VmlerGecerli.fatPhoneVm = OrtElz.VmlerGecerli.fatTouchVm = null;
 
         // What App does at a desktop start (Program.Main's classic lifetime): the program's start-up
         // (App.Initialize, run once for the test application, runs it for each start here), then the
