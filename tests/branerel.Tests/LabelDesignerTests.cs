@@ -76,3 +76,18 @@ public class LabelDesignerTests
         Assert.Equal((5, 6), (landscape._sluj_sigiyor_enine, landscape._sluj_sigiyor_boyuna));
     }
 }
+
+public class LabelDesignerInTheProgramTests : YerliOrtam
+{
+    [AvaloniaFact]
+    public async Task The_price_tag_part_of_the_menu_opens_the_label_designer_that_its_template_drives()
+    {
+        await Programda.GirisYap(this);
+
+        var sablon = await Programda.MenudenAc<Is3.VMler.vmKimlik>(Obnero.Ortak.enAppPart.M04_Hasabat__CONTAINER,
+            Obnero.Ortak.enAppPart.Hasabat_Haryt__CONTAINER, Obnero.Ortak.enAppPart.Hasabat_Haryt_PraysList__CONTAINER,
+            Obnero.Ortak.enAppPart.Hasabat_Haryt_PraysListTsennik_Osen);
+
+        Assert.IsType<vmLabel>(sablon.InnerDesigner().DataContext);
+    }
+}
