@@ -21,6 +21,7 @@ namespace branerel.Tests;
 /// </summary>
 public class BusinessLogicTests : YerliOrtam
 {
+    // The tests that make a database run on the UI thread: a start shows the program's wait indicator through it.
     static string YeniDb() => Path.Combine(Path.GetTempPath(), "branerel_logic_" + System.Guid.NewGuid().ToString("N") + ".db");
 
     [Fact]
@@ -37,17 +38,19 @@ public class BusinessLogicTests : YerliOrtam
     }
 
     Hesap defter = new Hesap { Adi = "Kassa" };
-    Kontragent musderi = new Kontragent { Adi = "Aman" };
+    Kontragent musderi = new Kontragent { Adi = "Aman", KoduTxt = "M1" };
     Depo ambar = new Depo { Adi = "Ambar 1" };
-    Urun suyt = new Urun { Adi = "Suyt 1L", temelSatisFiyati = 12.5m };
+    Urun suyt = new Urun { Adi = "Suyt 1L", KoduTxt = "S1", temelSatisFiyati = 12.5m };
 
     async Task Kartlar()
     {
         await YerliServerDb();
-        Terminali(enTerminalTipi.Admin);
-        // With the cards, the database's general revise lock, one of the records a new database
-        // starts with (their resource files are not in the first commit).
-        await Kaydet(Belge(new Swerka_Gulp { Id = OrtElz.IdSluj.SwerkaGulp }), Belge(defter), Belge(musderi), Belge(ambar), Belge(suyt));
+        await AdminGirsin();
+        // A new database has no currency: a book's needs one.
+        var para = new Walyuta { Adi = "TMT" };
+        await Kaydet(para);
+        defter.IdWalyuta = para.Id;
+        await Kaydet(defter); await Kaydet(musderi); await Kaydet(ambar); await Kaydet(suyt);
     }
 
     /// <summary>An invoice as the invoice part makes it (Isl_Fatura), its lines from the product card.</summary>
@@ -79,7 +82,8 @@ public class BusinessLogicTests : YerliOrtam
     /// <summary>
     /// What Isl_Zrf.Ekle does to an envelope behind its first step, the licence check (which no key
     /// passes here), up to Isl_Ortak.Ekle: its checks of stock or of the book's money, the revise
-    /// lock, and the envelope is recorded as Kaydet says.
+    /// lock, and the envelope is saved as Isl_Zrf.Ekle saves it (Isl_Ortak.Ekle), the cache then
+    /// read afresh as the invoice part does.
     /// </summary>
     static async Task<_IslemSonucu> Ekle(y_Zarf zarf)
     {
@@ -92,7 +96,8 @@ public class BusinessLogicTests : YerliOrtam
         }
         var netije = zarf.sluj_isInvoiceTx ? await clsPreCheckZarf.isEnough_depodaUrun(zarf, false, new List<string>()) : clsPreCheckZarf.isEnough_hesapdaPara(zarf, false);
         if (netije.IsSuccess) netije = clsSwerkaZarf.doControl(zarf);
-        if (netije.IsSuccess) await Kaydet(Belge(zarf));
+        if (netije.IsSuccess) netije = await Isl_Ortak.Ekle(enAppPart.Faktura_Normal, zarf, false, new List<string>());
+        await Kesh.doRefreshCache();
         return netije;
     }
 
@@ -116,7 +121,7 @@ public class BusinessLogicTests : YerliOrtam
         return netije.IsFailure ? netije : await Ekle(clsPreCheckZarf.fnConstructEnvelope(kasa));
     }
 
-    [Fact]
+    [AvaloniaFact]
     public async Task An_invoice_saved_with_its_lines_changes_the_stock_and_the_customers_balance()
     {
         await Kartlar();
@@ -131,7 +136,7 @@ public class BusinessLogicTests : YerliOrtam
         Assert.Equal(125m - 37.5m, YerliDbEnSon.fnHesapla_MustOstatok(new List<string> { musderi.Id }, null)[musderi.Id].fnVerDurumu(defter.Id));
     }
 
-    [Fact]
+    [AvaloniaFact]
     public async Task A_product_that_may_not_go_negative_is_not_sold_beyond_its_stock_in_the_warehouse()
     {
         suyt.isEksiyeGidebilir = false;
@@ -145,7 +150,7 @@ public class BusinessLogicTests : YerliOrtam
         Assert.Equal(0m, YerliDbEnSon.fnHesapla_UrunOstatok(new List<string> { suyt.Id })[suyt.Id].sluj_fnVerStokDurumunu(ambar.Id));
     }
 
-    [Fact]
+    [AvaloniaFact]
     public async Task A_cash_transaction_changes_the_books_balance()
     {
         await Kartlar();
@@ -156,7 +161,7 @@ public class BusinessLogicTests : YerliOrtam
         Assert.Equal(30m, YerliDbEnSon.fnHesapla_DefterOstatok(defter.Id)[defter.Id]);
     }
 
-    [Fact]
+    [AvaloniaFact]
     public async Task Paying_out_more_than_the_book_holds_is_refused_and_the_balance_stays()
     {
         await Kartlar();
@@ -168,7 +173,7 @@ public class BusinessLogicTests : YerliOrtam
         Assert.Equal(50m, YerliDbEnSon.fnHesapla_DefterOstatok(defter.Id)[defter.Id]);
     }
 
-    [Fact]
+    [AvaloniaFact]
     public async Task A_cash_type_the_terminals_permissions_forbid_is_stopped_and_the_others_go_through()
     {
         await Kartlar();
@@ -181,12 +186,12 @@ public class BusinessLogicTests : YerliOrtam
         Assert.Equal(5m, YerliDbEnSon.fnHesapla_DefterOstatok(defter.Id)[defter.Id]);
     }
 
-    [Fact]
+    [AvaloniaFact]
     public async Task The_current_stock_report_gives_each_warehouses_stock_and_their_total_now_and_as_of_a_date()
     {
         await Kartlar();
         var ambar2 = new Depo { Adi = "Ambar 2" };
-        await Kaydet(Belge(ambar2));
+        await Kaydet(ambar2);
         Basarili(await Ekle(Faturasi(enFatTipi.GIREN_SATINALINAN, 10)));
         var gecis = Faturasi(enFatTipi.DEPOLARARASI, 4);
         gecis.id_depo2 = ambar2.Id;
@@ -208,7 +213,7 @@ public class BusinessLogicTests : YerliOrtam
         }
     }
 
-    [Fact]
+    [AvaloniaFact]
     public async Task Marking_an_invoice_invalid_needs_the_terminals_permission_and_with_it_still_stops_at_the_licence_check()
     {
         await Kartlar();
@@ -227,20 +232,19 @@ public class BusinessLogicTests : YerliOrtam
         Assert.Equal(10m, YerliDbEnSon.fnHesapla_UrunOstatok(new List<string> { suyt.Id })[suyt.Id].jemiAmbarlarda);
     }
 
-    // On the UI thread: the import shows the program's wait indicator through it.
     [AvaloniaFact]
     public async Task A_product_list_exported_to_xlsx_and_imported_back_holds_the_same_products()
     {
         await YerliServerDb();
-        Terminali(enTerminalTipi.Admin);
+        await AdminGirsin();
         var sany = new Olcu_Birimi { Adi = "sany" };
-        var birlik = Belge(sany);
+        await Kaydet(sany);
         var urunler = new[]
         {
             new Urun { Adi = "Suyt 1L", KoduTxt = "S1", OlcuBirimi = sany.Id, temelSatisFiyati = 12.5m, temelAlisFiyati = 10m, OzelKod1 = "sut" },
             new Urun { Adi = "Çaý 100g", KoduTxt = "C2", OlcuBirimi = sany.Id, temelSatisFiyati = 30m, lst_Barkodlar = new() { "4820000000017" } },
         };
-        await Kaydet(birlik, Belge(urunler[0]), Belge(urunler[1]));
+        await Kaydet(urunler[0]); await Kaydet(urunler[1]);
         var dosya = Path.Combine(OrtElz.YolDataStorage, System.Guid.NewGuid() + ".xlsx");
 
         // vmImpExp_Urun.fnDoExportToFile behind its product search and save dialogs.

@@ -16,13 +16,13 @@ namespace branerel.Tests;
 /// </summary>
 public class ExternalReportingTests : YerliOrtam
 {
-    // On the UI thread: the export shows the program's wait indicator through it.
+    // On the UI thread: the database's start and the export show the program's wait indicator through it.
     [AvaloniaFact]
     public async Task The_export_writes_the_cards_into_a_sqlite_file_and_a_parquet_file_a_table()
     {
         await YerliServerDb();
-        Terminali(enTerminalTipi.Admin);
-        await Kaydet(Belge(new Urun { Adi = "Suyt 1L", KoduTxt = "S1", temelSatisFiyati = 12.5m }), Belge(new Kontragent { Adi = "Aman" }));
+        await AdminGirsin();
+        await Kaydet(new Urun { Adi = "Suyt 1L", KoduTxt = "S1", temelSatisFiyati = 12.5m }); await Kaydet(new Kontragent { Adi = "Aman", KoduTxt = "M1" });
         var vm = new vmExportExternalReporting { DbPath = Path.Combine(OrtElz.YolDataStorage, "hasabat.db3") };
 
         await vm.fnDoExportToFile();
@@ -33,7 +33,8 @@ public class ExternalReportingTests : YerliOrtam
             Assert.Equal(("S1", "Suyt 1L", 12.5m), (urun.code, urun.name, urun.price_base_sale));
         }
         using (var akim = File.OpenRead(Path.Combine(OrtElz.YolDataStorage, "hasabat_Counteragent.parquet")))
-            Assert.Equal("Aman", Assert.Single((await ParquetSerializer.DeserializeAsync<Counteragent>(akim)).Data).name);
+            // Beside the new database's built-in "no customer".
+            Assert.Single((await ParquetSerializer.DeserializeAsync<Counteragent>(akim)).Data, bir => bir.name == "Aman");
         using var db = new SQLite.SQLiteConnection(vm.DbPath);
         Assert.Equal(1, db.ExecuteScalar<int>("select count(*) from " + db.GetMapping<ProductSku>().TableName));
     }

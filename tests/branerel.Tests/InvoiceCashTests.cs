@@ -32,8 +32,8 @@ public class InvoiceCashTests : YerliOrtam
     public async Task Tapping_a_product_on_the_touch_screen_adds_it_to_the_invoice_and_a_second_tap_one_more_of_it()
     {
         await Programda.GirisYap(this);
-        var suyt = new Urun { Adi = "Suyt 1L", temelSatisFiyati = 12.5m };
-        await Kaydet(Belge(suyt));
+        var suyt = new Urun { Adi = "Suyt 1L", KoduTxt = "S1", temelSatisFiyati = 12.5m };
+        await Kaydet(suyt);
         var fatura = await Programda.MenudenAc<vmFatura_Dummy_Dokunmatik>(enAppPart.M01_Faktura__CONTAINER, enAppPart.Faktura_Dokunmatik);
         // The touch screen's product tiles, as the invoice view holds them.
         var urunler = UiUtils.fnGet_TopmostAppPartHolder().GetLogicalDescendants().OfType<bskUc_AraDokunmatikUrun>().Single()

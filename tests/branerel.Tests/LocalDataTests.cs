@@ -7,6 +7,7 @@ using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
+using Avalonia.Headless.XUnit;
 using Is3;
 using Is3.Islemler;
 using Is3.POS;
@@ -49,60 +50,43 @@ public class YerliOrtam : IDisposable
     {
         OrtElz.YolDataStorage = papka;
         Kesh.nfoDbUniqueId = new InfoOnemli();
+        // Each test starts as the program does: nobody signed in yet.
+        OrtElz.sessionCur = null;
+        OrtElz.terminalCur = null;
+        OrtElz.wasLoggedInSuccessfully = false;
     }
 
-    /// <summary>A new database of the local server (an empty host names it), chosen as the program's connection.</summary>
+    /// <summary>
+    /// A new database of the local server (an empty host names it), chosen as the program's
+    /// connection: made empty, then checked and filled as a start does it (IcinCouchDb._fnDb_InitialCheck
+    /// writes the design documents, the built-in records and the info document into an empty
+    /// database), then the cache read afresh from it (vmBagSec).
+    /// </summary>
     public async Task<YerliAyar.kayitli_CouchBag> YerliServerDb()
     {
         var bag = new YerliAyar.kayitli_CouchBag { HostComputer = OrtElz.BOSH, DbName = "db" + Guid.NewGuid().ToString("N") };
         Assert.True((await YerliServer.Write.tryDbCreate(bag.DbName)).IsSuccess);
-        // As choosing a database does (vmBagSec): the connection, then the cache read afresh from it.
+        var netije = await IcinCouchDb._fnDb_InitialCheck(bag, false);
+        Assert.True(netije.IsSuccess, netije.ErrorMessage);
         Helper_Couch.bagBu = bag;
-        Assert.True((await Kesh.doRefreshCache(true)).IsSuccess);
+        netije = await Kesh.doRefreshCache(true);
+        Assert.True(netije.IsSuccess, netije.ErrorMessage + netije.Result);
         return bag;
     }
 
-    /// <summary>
-    /// Records in the local server and, through the program's change feed (Kesh.doRefreshCache), in
-    /// the local database and the cache. Isl_Ortak.Ekle gives each record its id and change info and
-    /// then sends it as an encrypted _DTO whose key is in the encrypted resource the first commit does
-    /// not hold; so the records go behind that step, in the plain form the program also reads back
-    /// (a document with its $dokuman_tipi).
-    /// </summary>
-    public static async Task Kaydet(params string[] belgeler)
+    /// <summary>Signs in as the login screen does (clSessionControl.fnSessionOpen): the new database's admin terminal, its password empty.</summary>
+    public static async Task<Terminal> AdminGirsin()
     {
-        var yaz = await LantafenServer.getServerBu(Helper_Couch.bagBu).BulkUpdate(OrtElz.BOSH, true, belgeler);
-        Assert.True(yaz.IsSuccess, yaz.ErrorMessage);
-        var oku = await Kesh.doRefreshCache();
-        Assert.True(oku.IsSuccess, oku.ErrorMessage);
+        var admin = HelperJson.DerinKopyaJson(Kesh.Get.Tek<Terminal>(OrtElz.IdSluj.Terminal));
+        Assert.Equal(enSessionNetije.AllCorrect, await clSessionControl.fnSessionOpen(admin, OrtElz.BOSH, false));
+        return admin;
     }
 
-    public static string Belge<T>(T bu) where T : _TemelObje_02_Id
+    /// <summary>A record saved as the program saves a card (Isl_Ortak.Ekle: its id, change info, history entry, encrypted), then in the cache.</summary>
+    public static async Task Kaydet<T>(T kart) where T : _TemelObje_02_Id
     {
-        if (!bu.Id.notNoId()) bu.fnSet_Id();
-        BazDbInfo.EntityInfo._Atamalar_UytgemeInfo(bu);
-        var jo = HelperJson.DerinKopyaToJObject(bu);
-        jo.Remove(ForCouchDb.FLD._rev);
-        return jo.ToString();
-    }
-
-    /// <summary>A terminal with the program's permission presets of its type (the login that sets it is the test's start).</summary>
-    public static Terminal Terminali(enTerminalTipi tip)
-    {
-        // Terminal's constructor stores an encrypted empty password (the same missing key), so it
-        // is made without it and given what the constructor gives but the password.
-        var ter = (Terminal)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(Terminal));
-        ter.Id = "terminal_" + tip;
-        ter.Tipi = YrdStrFormat.Degeri(tip);
-        ter.izinler_Genel = new Izin_Ana(tip);
-        ter.izinler_Fatura = new Izin_Fatura(tip);
-        ter.izinler_Kasa = new Izin_Kasa(tip);
-        ter.ayrIzin_AcilabilenYerler = new Is3.Izinler.clYasakli_ve_Izinli<long>();
-        ter.ayrIzin_Depo = new Is3.Izinler.clYasakli_ve_Izinli<string>();
-        ter.ayrIzin_Hesap = new Is3.Izinler.clYasakli_ve_Izinli<string>();
-        ter.ayrIzin_KAg = new Is3.Izinler.clYasakli_ve_Izinli<string>();
-        ter.ayrIzin_Urun = new Is3.Izinler.clYasakli_ve_Izinli<string>();
-        return OrtElz.terminalCur = ter;
+        var netije = await Isl_Ortak.Ekle(enAppPart.__ENUST, kart);
+        Assert.True(netije.IsSuccess, netije.fnVerHataMesajini());
     }
 
     public void Dispose()
@@ -131,37 +115,35 @@ public class LocalDataTests : YerliOrtam
         Assert.Equal(OrtElz.YolDataStorage, Path.GetDirectoryName(YerliDb.Misc.getDbFullPath(Kesh.nfoDbUniqueId.dbIdentity)));
     }
 
-    [Fact]
+    // On the UI thread: the database's start shows the program's wait indicator through it.
+    [AvaloniaFact]
     public async Task One_replication_round_pushes_the_local_servers_documents_to_a_couch_server_on_loopback_and_the_next_starts_at_its_checkpoint()
     {
         var yerliBag = await YerliServerDb();
-        var yaz = await YerliServer.Write.tryWriteSingleDoc(yerliBag.DbName, "{\"_id\":\"belge1\",\"deger\":\"42\"}");
-        Assert.True(yaz.IsSuccess, yaz.ErrorMessage);
-
         var dinle = new TcpListener(IPAddress.Loopback, 0);
         dinle.Start();
         int port = ((IPEndPoint)dinle.LocalEndpoint).Port;
         dinle.Stop();
-        var ayar = new YerliServer.Ayar.tbl_ayarRplk { db_local = yerliBag.DbName, db_remote = $"http://127.0.0.1:{port}/uzak", do_get_pull_replication = false };
-        var uzak = new YerliAyar.UnifiedBag { ses = Helper_Couch.verKliyent_FromUrl(ayar.db_remote) };
+        string uzakAdres = $"http://127.0.0.1:{port}/uzak";
+        var uzak = new YerliAyar.UnifiedBag { ses = Helper_Couch.verKliyent_FromUrl(uzakAdres) };
         await uzak.ses.Database.PutAsync();
+        // The push-only replication of the new database, saved as its settings window saves it.
+        var vm = new Is3.VMler.vmSqliteReplicator(new YerliServer.Ayar.tbl_ayarRplk { db_local = yerliBag.DbName, do_get_pull_replication = false });
+        vm.gecerliObje.db_remote = uzakAdres;
+        var kayit = vm.fnKaydet();
+        Assert.True(kayit.IsSuccess, kayit.ErrorMessage);
+        var ayar = kayit.fnGetTag<YerliServer.Ayar.tbl_ayarRplk>();
 
-        // fnVerReplicationTask first reads the setting row back from the replicator's database, whose
-        // key comes from the encrypted resource the first commit does not hold; the round begins
-        // behind that read, with the push it runs for this row.
         var gidenler = new List<string>();
         var ilerleme = new Ilerleme(bir => gidenler.Add(bir.ErrorMessage));
-        var netije = await YerliServer.YerliServer._fnBirYon(ayar.sluj_replHash_local_id_push,
-            new YerliAyar.UnifiedBag { dbSqliteServerName = yerliBag.DbName }, uzak, ayar.batch_size, ilerleme, CancellationToken.None);
+        var netije = await YerliServer.YerliServer.fnVerReplicationTask(ayar, ilerleme, CancellationToken.None);
         // A second round starts from the checkpoint the first one left on both sides: nothing to send.
-        await YerliServer.YerliServer._fnBirYon(ayar.sluj_replHash_local_id_push,
-            new YerliAyar.UnifiedBag { dbSqliteServerName = yerliBag.DbName }, uzak, ayar.batch_size, ilerleme, CancellationToken.None);
+        Assert.True((await YerliServer.YerliServer.fnVerReplicationTask(ayar, ilerleme, CancellationToken.None)).IsSuccess);
 
         Assert.True(netije.IsSuccess, netije.ErrorMessage);
-        Assert.Equal(new[] { "1 / 1" }, gidenler);
-        var belge = await LantafenServer.getServerBu(uzak).tryGetDoc("belge1");
-        Assert.True(belge.IsSuccess);
-        Assert.Contains("\"42\"", belge.fnGetTag<string>());
+        Assert.Single(gidenler);
+        // The new database's built-in admin terminal is there, and the checkpoint.
+        Assert.True((await LantafenServer.getServerBu(uzak).tryGetDoc(OrtElz.IdSluj.Terminal)).IsSuccess);
         Assert.True((await LantafenServer.getServerBu(uzak).tryGetDoc(ayar.sluj_replHash_local_id_push)).IsSuccess);
     }
 

@@ -23,11 +23,8 @@ namespace branerel.Tests;
 
 /// <summary>
 /// The program as the tests reach it: started through App (each test starts it afresh), its main
-/// window up with the connection screen, and signed in behind the login. The login cannot pass here:
-/// the password check (clSessionControl.fnSessionOpen) compares an encrypted password, and the keys of
-/// Helper_Crypt come from an encrypted resource the first commit does not hold (see YerliOrtam). So
-/// the tests begin behind it, with what a login leaves (the chosen database of the local server, the
-/// open session and its terminal), and then the connection screen's own after-login step.
+/// window up with the connection screen, and signed in there as the first start does: a new database
+/// of the local server, created when the program asks, and its admin terminal with its empty password.
 /// </summary>
 static class Programda
 {
@@ -40,6 +37,9 @@ static class Programda
         // A start is a new process: nobody signed in, no invoice part's model kept yet.
         OrtElz.sessionCur = null;
         OrtElz.terminalCur = null;
+        OrtElz.wasLoggedInSuccessfully = false;
+        // Nor a sign-in attempt before (the program takes one 5 s after the last at the earliest).
+        ((System.Collections.IDictionary)typeof(OrtElz).GetField("_sonIslemler", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
         OrtElz.VmlerGecerli.fatNormalVm = OrtElz.VmlerGecerli.fatPhoneVm = OrtElz.VmlerGecerli.fatTouchVm = null;
 
         // What App does at a desktop start (Program.Main's classic lifetime): the program's start-up
@@ -55,23 +55,42 @@ static class Programda
         // A first start asks whether the machine's time zone is right; the answer yes keeps it.
         int dakika = (int)TimeZoneInfo.Local.GetUtcOffset(DateTime.UtcNow).TotalMinutes;
         await Bekle(() => UiUtils.TopmostDlg != null || OrtElzNonStatic.Instance.utcOffsetInMinutes == dakika);
-        if (UiUtils.TopmostDlg is cyrivio.MessageBox soru)
-            soru.GetLogicalDescendants().OfType<Button>().First(b => (b.Content as string) == klYazi.ToYazi(enYazilar.common_yesno_yes))
-                .RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
+        Yanitla(enYazilar.common_yesno_yes);
         Assert.True(await Bekle(() => UiUtils.AktifVm is vmBagSec), "the connection screen did not open");
         return wnd;
     }
 
-    /// <summary>Starts the program and signs in behind the login (see above) on a new database of the local server.</summary>
-    public static async Task GirisYap(YerliOrtam ortam, enTerminalTipi tip = enTerminalTipi.Satici)
+    /// <summary>Starts the program and signs in on a new database of the local server (an empty host names it).</summary>
+    public static async Task GirisYap(YerliOrtam ortam)
     {
         await Baslat();
-        await ortam.YerliServerDb();
-        var ter = YerliOrtam.Terminali(tip);
-        OrtElz.sessionCur = new SessiyaAcykYapykTerminalin { Id = SessiyaAcykYapykTerminalin.fnVerIdFromTerminalId(ter.Id), IdOfTerminal = ter.Id, isSessionOpened = true };
-        OrtElz.wasLoggedInSuccessfully = true;
-        vmBagSec.enSonModel.fnAfterSuccessfulLogin();
-        Assert.True(await Bekle(() => !UiUtils.TabsOfTheApp.OfType<Control>().Any(t => t.DataContext is vmBagSec)));
+        await Girer(new YerliAyar.kayitli_CouchBag { HostComputer = OrtElz.BOSH, DbName = "db" + Guid.NewGuid().ToString("N") });
+    }
+
+    /// <summary>
+    /// On the connection screen, what its buttons run: the connection's start (the database does not
+    /// exist, so the program asks whether to create it: yes), then the sign-in with the terminal it
+    /// offers and the password box left empty.
+    /// </summary>
+    public static async Task Girer(YerliAyar.kayitli_CouchBag bag)
+    {
+        var secim = (vmBagSec)UiUtils.AktifVm;
+        var baslat = secim.fn_02_tiklandiStart(bag);
+        Assert.True(await Bekle(() => UiUtils.TopmostDlg is cyrivio.MessageBox || baslat.IsCompleted));
+        Yanitla(enYazilar.common_yesno_yes);
+        var netije = await baslat;
+        Assert.True(netije.IsSuccess, netije.ErrorMessage);
+        await secim.fn_04_tryToLogIn();
+        Assert.True(await Bekle(() => !UiUtils.TabsOfTheApp.OfType<Control>().Any(t => t.DataContext is vmBagSec)),
+            "not signed in: " + (UiUtils.TopmostDlg is cyrivio.MessageBox kutu ? Yazisi(kutu) : null));
+    }
+
+    /// <summary>Answers the program's question on top with the button of that text.</summary>
+    static void Yanitla(enYazilar dugme)
+    {
+        if (UiUtils.TopmostDlg is cyrivio.MessageBox soru)
+            soru.GetLogicalDescendants().OfType<Button>().First(b => (b.Content as string) == klYazi.ToYazi(dugme))
+                .RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
     }
 
     /// <summary>Lets the UI thread run until the condition holds (at most 20 s).</summary>
@@ -123,15 +142,23 @@ static class Programda
 public class StartTests : YerliOrtam
 {
     [AvaloniaFact]
-    public async Task The_app_starts_on_its_connection_screen_and_once_signed_in_shows_the_menu_of_app_parts_whose_items_open_their_part()
+    public async Task The_first_start_signs_in_as_Admin_with_an_empty_password_on_a_new_local_database_and_shows_the_menu_of_app_parts_whose_items_open_their_part()
     {
-        await Programda.GirisYap(this);
-        var menu = Programda.Menu();
+        await Programda.Baslat();
+        // The README's first start: the one listed connection, its menu's Modify with the address
+        // cleared and saved (what the dialog's Save gives, kept as the list's handler keeps it).
+        var bag = HelperJson.DerinKopyaJson(Assert.Single(((vmBagSec)UiUtils.AktifVm).lstBaglar));
+        bag.HostComputer = OrtElz.BOSH;
+        Assert.True(YerliAyar.normalBag.fnVerifyBilgileri(bag).IsSuccess);
+        Assert.True(YerliAyar.normalBag.set_single(bag).IsSuccess);
+        ((vmBagSec)UiUtils.AktifVm).fn_01_degistiBaglarListesi();
 
+        await Programda.Girer(Assert.Single(((vmBagSec)UiUtils.AktifVm).lstBaglar));
+
+        Assert.Equal(OrtElz.IdSluj.Terminal, OrtElz.terminalCur.Id);
         Assert.Equal(new enAppPart?[] { enAppPart.M01_Faktura__CONTAINER, enAppPart.M02_KassaHereketi__CONTAINER, enAppPart.M03_Kart__CONTAINER,
             enAppPart.M04_Hasabat__CONTAINER, enAppPart.M05_Sazlayys__CONTAINER, enAppPart.M06_Basga__CONTAINER, enAppPart.CikProgramdan },
-            menu.gecerliListe.Select(Programda.Parca));
-
+            Programda.Menu().gecerliListe.Select(Programda.Parca));
         await Programda.MenudenAc<vmOlcuGenel>(enAppPart.M03_Kart__CONTAINER, enAppPart.Kart_OlcuGenel);
         Assert.Contains(UiUtils.TabsOfTheApp, t => (t as Control)?.DataContext is vmOlcuGenel);
     }
