@@ -70,16 +70,15 @@ public class YerliOrtam : IDisposable
         Assert.True(netije.IsSuccess, netije.ErrorMessage);
         Helper_Couch.bagBu = bag;
         netije = await Kesh.doRefreshCache(true);
-        Assert.True(netije.IsSuccess, netije.ErrorMessage + netije.Result);
+        Assert.True(netije.IsSuccess, netije.ErrorMessage);
         return bag;
     }
 
     /// <summary>Signs in as the login screen does (clSessionControl.fnSessionOpen): the new database's admin terminal, its password empty.</summary>
-    public static async Task<Terminal> AdminGirsin()
+    public static async Task AdminGirsin()
     {
         var admin = HelperJson.DerinKopyaJson(Kesh.Get.Tek<Terminal>(OrtElz.IdSluj.Terminal));
         Assert.Equal(enSessionNetije.AllCorrect, await clSessionControl.fnSessionOpen(admin, OrtElz.BOSH, false));
-        return admin;
     }
 
     /// <summary>A record saved as the program saves a card (Isl_Ortak.Ekle: its id, change info, history entry, encrypted), then in the cache.</summary>
