@@ -61,7 +61,12 @@ namespace Syncfusion.XlsIO
 
         public void SaveAs(Stream stream)
         {
-            Book.SaveAs(stream);
+            // ClosedXML's package also reads what it writes; the target may be write-only (a file
+            // the save dialog opened), so the workbook is written to memory first.
+            using var bellek = new MemoryStream();
+            Book.SaveAs(bellek);
+            bellek.Position = 0;
+            bellek.CopyTo(stream);
         }
     }
 

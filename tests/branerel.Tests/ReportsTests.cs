@@ -1,9 +1,15 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 using Avalonia.Headless.XUnit;
 using Is3;
 using Obnero.Ortak;
 using Is3.Dil;
 using Is3.Islemler;
+using Is3.Islemler.Raporlar;
+using Is3.Tipler;
 using Is3.VMler;
 using Xunit;
 
@@ -26,4 +32,86 @@ public class ReportsTests : YerliOrtam
 
         Assert.Null(rapor.NETIJE);
     }
+
+    [AvaloniaFact]
+    public async Task The_stock_report_gives_a_products_stock_from_its_invoices_and_exports_it_to_an_xlsx_file()
+    {
+        await Programda.GirisYap(this);
+        var ambar = new Depo { Adi = "Ambar 1" };
+        var defter = new Hesap { Adi = "Kassa" };
+        var musderi = new Kontragent { Adi = "Aman" };
+        var suyt = new Urun { Adi = "Suyt 1L", temelSatisFiyati = 12.5m };
+        await Kaydet(Belge(ambar), Belge(defter), Belge(musderi), Belge(suyt));
+        // A purchase of 10 and a sale of 3, made as the invoice part makes them (Isl_Fatura, then
+        // their envelope) at an admin terminal (a seller's may not buy); stored behind the save's
+        // licence check, as YerliOrtam.Kaydet says.
+        var satici = OrtElz.terminalCur;
+        Terminali(enTerminalTipi.Admin);
+        foreach (var (tip, sany) in new[] { (enFatTipi.GIREN_SATINALINAN, 10m), (enFatTipi.CIKAN_SATILAN, 3m) })
+        {
+            var fat = Isl_Fatura._fnYeniFatura();
+            fat.Tipi = tip.Degeri();
+            fat.odemeTipi = enFatTipi_Odemenin.Veresiye.Degeri();
+            (fat.id_defter, fat.id_must1, fat.id_depo1) = (defter.Id, musderi.Id, ambar.Id);
+            var kalem = Isl_Fatura.verUrunuBuOlcuyle(Kesh.Get.Kopyasi<Urun>(suyt.Id));
+            kalem.ekOlcu_Sayisi = sany;
+            fat.lstKalems.Add(kalem);
+            var zarf = await clsPreCheckZarf.fnConstructEnvelope(new List<Fatura> { fat }, false, false, null);
+            Assert.True(zarf.IsSuccess, zarf.ErrorMessage);
+            clsPreAssignZarf.doAssignTerminalInfo(zarf.fnGetTag<y_Zarf>(), OrtElz.terminalCur);
+            clsPreAssignZarf.doAssign(fat);
+            clsCalcZarf.fnInvoiceSum(fat);
+            await Kaydet(Belge(zarf.fnGetTag<y_Zarf>()));
+        }
+        OrtElz.terminalCur = satici;
+        var rapor = await Programda.MenudenAc<vmRapor_TEK>(enAppPart.M04_Hasabat__CONTAINER, enAppPart.Hasabat_Haryt__CONTAINER, enAppPart.Hasabat_Haryt_Ostatok);
+        ((vmRapor_TEK_Par_Urun_Ostatok)rapor.GecerliKomutHedefi).Urunler = new Bulunanlar<AraPar_Urun>().fnSetTekSecim(suyt.Id);
+
+        // Its checks pass; the licence check after them stays in force (no key verifies here).
+        Assert.Contains(enYazilar.licensekey_error_syntheticIDisBlank.ToYazi(), await Programda.Mesaji(rapor.fnHesapla));
+        // Behind it, the stock report's calculation as vmRapor_Base.fnHesapla runs it (its last step,
+        // recording the run as an event, needs the missing key too).
+        var par = (vmRapor_TEK_Par_Urun_Ostatok)rapor.GecerliKomutHedefi;
+        par.fnHesaplamaBitti(_rprUrun_OstatokStukda.fnHesapla_UIden(par));
+        rapor.NETIJE = new vmRapor_Base._HesaplamaSonucu();
+        rapor.NETIJE.fnSetNetije(par.netije_lst, par, par.netije_yaziyla);
+        var satir = Assert.IsType<_rprUrun_OstatokStukda>(Assert.Single(rapor.NETIJE.NetijeSetirler));
+        Assert.Equal((7m, 7m), (satir.jemiAmbarlarda, satir.sluj_fnVerStokDurumunu(ambar.Id)));
+
+        var dosya = Path.Combine(OrtElz.YolDataStorage, Guid.NewGuid() + ".xlsx");
+        var platforma = OrtElz.OnZalsafenPlatform;
+        OrtElz.OnZalsafenPlatform = KayitSecilen.Bilen(platforma, dosya);
+        string sonra;
+        try { sonra = await Programda.Mesaji(() => rapor.I_KomutIslet_Islet(enKomutIslet.Baska_ExceleExport)); }
+        finally { OrtElz.OnZalsafenPlatform = platforma; }
+        Assert.True(File.Exists(dosya), sonra);
+        using var kitap = new ClosedXML.Excel.XLWorkbook(dosya);
+        var hucreler = kitap.Worksheets.SelectMany(s => s.CellsUsed()).ToList();
+        Assert.Contains(hucreler, h => h.GetString() == "Suyt 1L");
+        Assert.Contains(hucreler, h => h.GetString() == "7");
+    }
+}
+
+/// <summary>
+/// The program's platform services, but with the given file chosen in its save-file dialog (no user
+/// picks one here).
+/// </summary>
+public class KayitSecilen : System.Reflection.DispatchProxy
+{
+    I_PlatformZalsafen asil;
+    string dosya;
+
+    public static I_PlatformZalsafen Bilen(I_PlatformZalsafen asil, string dosya)
+    {
+        var bu = Create<I_PlatformZalsafen, KayitSecilen>();
+        ((KayitSecilen)(object)bu).asil = asil;
+        ((KayitSecilen)(object)bu).dosya = dosya;
+        return bu;
+    }
+
+    protected override object Invoke(System.Reflection.MethodInfo yol, object[] parametreler) =>
+        yol.Name == nameof(I_PlatformZalsafen.VerDosyaAdini_SaveIcin_Generic)
+            ? Task.FromResult(new AvaCommon.lantafenStorageItem((Avalonia.Platform.Storage.IStorageFile)Activator.CreateInstance(
+                typeof(Avalonia.Platform.Storage.IStorageFile).Assembly.GetType("Avalonia.Platform.Storage.FileIO.BclStorageFile"), new FileInfo(dosya))))
+            : yol.Invoke(asil, parametreler);
 }
