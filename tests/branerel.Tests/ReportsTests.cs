@@ -69,8 +69,7 @@ public class ReportsTests : YerliOrtam
 
         // Its checks pass; the licence check after them stays in force (no key verifies here).
         Assert.Contains(enYazilar.licensekey_error_syntheticIDisBlank.ToYazi(), await Programda.Mesaji(rapor.fnHesapla));
-        // Behind it, the stock report's calculation as vmRapor_Base.fnHesapla runs it (its last step,
-        // recording the run as an event, needs the missing key too).
+        // Behind it, the stock report's calculation as vmRapor_Base.fnHesapla runs it for this report.
         var par = (vmRapor_TEK_Par_Urun_Ostatok)rapor.GecerliKomutHedefi;
         par.fnHesaplamaBitti(_rprUrun_OstatokStukda.fnHesapla_UIden(par));
         rapor.NETIJE = new vmRapor_Base._HesaplamaSonucu();

@@ -23,11 +23,8 @@ namespace branerel.Tests;
 
 /// <summary>
 /// The program as the tests reach it: started through App (each test starts it afresh), its main
-/// window up with the connection screen, and signed in behind the login. The login cannot pass here:
-/// the password check (clSessionControl.fnSessionOpen) compares an encrypted password, and the keys of
-/// Helper_Crypt come from an encrypted resource the first commit does not hold (see YerliOrtam). So
-/// the tests begin behind it, with what a login leaves (the chosen database of the local server, the
-/// open session and its terminal), and then the connection screen's own after-login step.
+/// window up with the connection screen, and signed in there as the first start does: a new database
+/// of the local server, created when the program asks, and its admin terminal with its empty password.
 /// </summary>
 static class Programda
 {
@@ -40,6 +37,7 @@ static class Programda
         // A start is a new process: nobody signed in, no invoice part's model kept yet.
         OrtElz.sessionCur = null;
         OrtElz.terminalCur = null;
+        OrtElz.wasLoggedInSuccessfully = false;
         OrtElz.VmlerGecerli.fatNormalVm = OrtElz.VmlerGecerli.fatPhoneVm = OrtElz.VmlerGecerli.fatTouchVm = null;
 
         // What App does at a desktop start (Program.Main's classic lifetime): the program's start-up
@@ -55,23 +53,39 @@ static class Programda
         // A first start asks whether the machine's time zone is right; the answer yes keeps it.
         int dakika = (int)TimeZoneInfo.Local.GetUtcOffset(DateTime.UtcNow).TotalMinutes;
         await Bekle(() => UiUtils.TopmostDlg != null || OrtElzNonStatic.Instance.utcOffsetInMinutes == dakika);
-        if (UiUtils.TopmostDlg is cyrivio.MessageBox soru)
-            soru.GetLogicalDescendants().OfType<Button>().First(b => (b.Content as string) == klYazi.ToYazi(enYazilar.common_yesno_yes))
-                .RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
+        Yanitla(enYazilar.common_yesno_yes);
         Assert.True(await Bekle(() => UiUtils.AktifVm is vmBagSec), "the connection screen did not open");
         return wnd;
     }
 
-    /// <summary>Starts the program and signs in behind the login (see above) on a new database of the local server.</summary>
-    public static async Task GirisYap(YerliOrtam ortam, enTerminalTipi tip = enTerminalTipi.Satici)
+    static DateTime _sonGiris;
+
+    /// <summary>Starts the program and signs in on a new database of the local server (an empty host names it).</summary>
+    public static async Task GirisYap(YerliOrtam ortam)
     {
         await Baslat();
-        await ortam.YerliServerDb();
-        var ter = YerliOrtam.Terminali(tip);
-        OrtElz.sessionCur = new SessiyaAcykYapykTerminalin { Id = SessiyaAcykYapykTerminalin.fnVerIdFromTerminalId(ter.Id), IdOfTerminal = ter.Id, isSessionOpened = true };
-        OrtElz.wasLoggedInSuccessfully = true;
-        vmBagSec.enSonModel.fnAfterSuccessfulLogin();
-        Assert.True(await Bekle(() => !UiUtils.TabsOfTheApp.OfType<Control>().Any(t => t.DataContext is vmBagSec)));
+        var secim = (vmBagSec)UiUtils.AktifVm;
+        var bag = new YerliAyar.kayitli_CouchBag { HostComputer = OrtElz.BOSH, DbName = "db" + Guid.NewGuid().ToString("N") };
+        // The database does not exist: the program asks whether to create it; yes.
+        var baslat = secim.fn_02_tiklandiStart(bag);
+        Assert.True(await Bekle(() => UiUtils.TopmostDlg is cyrivio.MessageBox || baslat.IsCompleted));
+        Yanitla(enYazilar.common_yesno_yes);
+        var netije = await baslat;
+        Assert.True(netije.IsSuccess, netije.ErrorMessage);
+        // The program takes a new sign-in 5 s after the last one at the earliest.
+        while (DateTime.UtcNow - _sonGiris < TimeSpan.FromSeconds(5.5)) await Task.Delay(100);
+        _sonGiris = DateTime.UtcNow;
+        await secim.fn_04_tryToLogIn();
+        Assert.True(await Bekle(() => !UiUtils.TabsOfTheApp.OfType<Control>().Any(t => t.DataContext is vmBagSec)),
+            "not signed in: " + (UiUtils.TopmostDlg is cyrivio.MessageBox kutu ? Yazisi(kutu) : null));
+    }
+
+    /// <summary>Answers the program's question on top with the button of that text.</summary>
+    static void Yanitla(enYazilar dugme)
+    {
+        if (UiUtils.TopmostDlg is cyrivio.MessageBox soru)
+            soru.GetLogicalDescendants().OfType<Button>().First(b => (b.Content as string) == klYazi.ToYazi(dugme))
+                .RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
     }
 
     /// <summary>Lets the UI thread run until the condition holds (at most 20 s).</summary>
