@@ -43,9 +43,9 @@ public class ReportsTests : YerliOrtam
         var suyt = new Urun { Adi = "Suyt 1L", temelSatisFiyati = 12.5m };
         await Kaydet(Belge(ambar), Belge(defter), Belge(musderi), Belge(suyt));
         // A purchase of 10 and a sale of 3, made as the invoice part makes them (Isl_Fatura, then
-        // their envelope) at an admin terminal (a seller's may not buy); stored behind the save's
+        // their envelope) at a terminal of the program's admin presets; stored behind the save's
         // licence check, as YerliOrtam.Kaydet says.
-        var satici = OrtElz.terminalCur;
+        var girilen = OrtElz.terminalCur;
         Terminali(enTerminalTipi.Admin);
         foreach (var (tip, sany) in new[] { (enFatTipi.GIREN_SATINALINAN, 10m), (enFatTipi.CIKAN_SATILAN, 3m) })
         {
@@ -63,7 +63,7 @@ public class ReportsTests : YerliOrtam
             clsCalcZarf.fnInvoiceSum(fat);
             await Kaydet(Belge(zarf.fnGetTag<y_Zarf>()));
         }
-        OrtElz.terminalCur = satici;
+        OrtElz.terminalCur = girilen;
         var rapor = await Programda.MenudenAc<vmRapor_TEK>(enAppPart.M04_Hasabat__CONTAINER, enAppPart.Hasabat_Haryt__CONTAINER, enAppPart.Hasabat_Haryt_Ostatok);
         ((vmRapor_TEK_Par_Urun_Ostatok)rapor.GecerliKomutHedefi).Urunler = new Bulunanlar<AraPar_Urun>().fnSetTekSecim(suyt.Id);
 
