@@ -1,0 +1,131 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Avalonia.Controls;
+using Avalonia.Headless.XUnit;
+using Is3;
+using Is3.Dil;
+using Is3.Islemler;
+using Is3.Islemler.Raporlar;
+using Is3.Tipler;
+using Is3.VMler;
+using LANTAFEN;
+using Obnero.Ortak;
+using Obnero.Ortak.Arama;
+using Xunit;
+
+namespace branerel.Tests;
+
+/// <summary>
+/// An invoice and cash transactions made in their parts as the main menu opens them, saved, and
+/// found again through the program's own search window (wndArama).
+/// </summary>
+public class InvoiceCashFlowTests : YerliOrtam
+{
+    Hesap defter = new Hesap { Adi = "Kassa" };
+    Kontragent musderi = new Kontragent { Adi = "Aman" };
+    Depo ambar = new Depo { Adi = "Ambar 1" };
+    Urun suyt = new Urun { Adi = "Suyt 1L", temelSatisFiyati = 12.5m };
+    Urun cay = new Urun { Adi = "Çaý 100g", temelSatisFiyati = 30m };
+
+    /// <summary>What the licence check answers where no key verifies (with or without an install id).</summary>
+    static void Lisansta(string mesaj) => Assert.True(System.Array.Exists(new[] { enYazilar.licensekey_error_syntheticIDisBlank, enYazilar.licensekey_msg_unlockKeyIsAbsentForPeriod },
+        bir => mesaj?.Contains(bir.ToYazi()) == true), mesaj);
+
+    /// <summary>
+    /// What Isl_Zrf.Ekle does to an envelope behind its first step, the licence check (which no key
+    /// passes here): its checks of the invoices and the stock, or of the book's money, the revise
+    /// lock, and the envelope recorded as YerliOrtam.Kaydet says.
+    /// </summary>
+    static async Task LisansinArkasinda(y_Zarf zarf)
+    {
+        clsPreAssignZarf.doAssignTerminalInfo(zarf, OrtElz.terminalCur);
+        foreach (var fat in zarf.lst_fatura ?? new List<Fatura>())
+        {
+            clsPreAssignZarf.doAssign(fat);
+            clsCalcZarf.fnInvoiceSum(fat);
+            Basarili(clsPreCheckZarf.fnInvoice_Basic(fat, false));
+        }
+        var netije = zarf.sluj_isInvoiceTx ? await clsPreCheckZarf.isEnough_depodaUrun(zarf, false, new List<string>()) : clsPreCheckZarf.isEnough_hesapdaPara(zarf, false);
+        Basarili(netije);
+        Basarili(clsSwerkaZarf.doControl(zarf));
+        await Kaydet(Belge(zarf));
+    }
+
+    static void Basarili(_IslemSonucu netije) => Assert.True(netije.IsSuccess, netije.fnVerHataMesajini());
+
+    /// <summary>Runs a job that opens the search window, chooses there as sec says, and clicks OK.</summary>
+    static async Task Aramada(Task is_, System.Action<vmArama, List<AramaNetije_TekSatir>, DataGrid> sec)
+    {
+        Assert.True(await Programda.Bekle(() => UiUtils.TopmostDlg is wndArama || is_.IsCompleted));
+        var pencere = Assert.IsType<wndArama>(UiUtils.TopmostDlg);
+        var arama = (vmArama)pencere.DataContext;
+        List<AramaNetije_TekSatir> Satirlar() => arama.lstNetijeSetirler?.Cast<AramaNetije_TekSatir>().Where(bir => bir?.Id != null).ToList() ?? new();
+        await Programda.Bekle(() => Satirlar().Count > 0);
+        sec(arama, Satirlar(), pencere.FindControl<DataGrid>("grdNetije"));
+        arama.onTiklandiResult_Ok();
+        await is_;
+    }
+
+    [AvaloniaFact]
+    public async Task A_sale_invoice_of_two_products_for_a_customer_is_saved_and_found_again_in_the_invoice_search()
+    {
+        await Programda.GirisYap(this);
+        await Kaydet(Belge(defter), Belge(musderi), Belge(ambar), Belge(suyt), Belge(cay));
+        var fatura = await Programda.MenudenAc<vmFatura_Dummy_Normal>(enAppPart.M01_Faktura__CONTAINER, enAppPart.Faktura_Normal);
+        var fat = fatura.gecerliObje;
+        fat.Tipi = enFatTipi.CIKAN_SATILAN.Degeri();
+        (fat.id_must1, fat.id_defter, fat.id_depo1) = (musderi.Id, defter.Id, ambar.Id);
+        // Each product ticked in the product search, one search each: two at once put the lines
+        // grid's quantity cell in edit mode, and the next rebind of the lines throws in the
+        // DataGrid while the App's styles hold no DataGrid theme (the grid has no template).
+        foreach (var urun in new[] { suyt, cay })
+            await Aramada(fatura.I_KomutIslet_Islet(enKomutIslet.Ara_Urun), (arama, _, _) => arama.lst_isaretliler = new() { urun.Id });
+        Assert.Equal(new[] { suyt.Id, cay.Id }, fatura.gecerliObje.sluj_kalems_normal.Select(k => k.Id_Urun));
+
+        // The save stops at the licence check (no key verifies here) with the program's message.
+        Lisansta(await Programda.Mesaji(() => fatura.I_KomutIslet_Islet(enKomutIslet.EKD_Ekle)));
+        // Behind it, the envelope vmFatura.fnEkle makes of the invoice, saved as Isl_Zrf.Ekle goes on.
+        var kaydedilen = clsCalcZarf.fnMake_invoiceForInsert(fatura.gecerliObje);
+        var zarf = await clsPreCheckZarf.fnConstructEnvelope(new List<Fatura> { kaydedilen }, true, false, new List<string>());
+        Basarili(zarf);
+        await LisansinArkasinda(zarf.fnGetTag<y_Zarf>());
+
+        // A new invoice on screen; the saved one chosen in the invoice search is loaded back.
+        await fatura.I_KomutIslet_Islet(enKomutIslet.Baska_Temizle);
+        await Aramada(fatura.I_KomutIslet_Islet(enKomutIslet.Ara_Fatura), (_, satirlar, tablo) => tablo.SelectedItem = satirlar.Single());
+        Assert.Equal(zarf.fnGetTag<y_Zarf>().Id, fatura.gecerliObje.sluj_babaZarfId);
+        Assert.Equal(musderi.Id, fatura.gecerliObje.id_must1);
+        Assert.Equal(new[] { suyt.Id, cay.Id }, fatura.gecerliObje.sluj_kalems_normal.Select(k => k.Id_Urun));
+        // Paid in cash, the terminal's payment type: the book holds the total.
+        Assert.Equal((enFatTipi_Odemenin.Nakit.Degeri(), 42.5m), (fatura.gecerliObje.odemeTipi, YerliDbEnSon.fnHesapla_DefterOstatok(defter.Id)[defter.Id]));
+    }
+
+    [AvaloniaFact]
+    public async Task A_cash_receipt_and_a_cash_payment_on_a_book_are_saved_and_change_its_balance()
+    {
+        await Programda.GirisYap(this);
+        await Kaydet(Belge(defter), Belge(musderi));
+        // The new database's admin terminal has every cash type forbidden; it is given what the
+        // program's admin preset gives (Izin_Kasa(enTerminalTipi.Admin): none forbidden).
+        OrtElz.terminalCur.izinler_Kasa.ayrIzinKasaTipi.IsHepsiYasak = false;
+        var kasa = await Programda.MenudenAc<vmKasa>(enAppPart.M02_KassaHereketi__CONTAINER, enAppPart.KassaHereketi_Normal);
+
+        foreach (var (tip, miktar) in new[] { (enKasIslTipi.giren_Tolegden, 50m), (enKasIslTipi.cikan_Tolege, 20m) })
+        {
+            var islem = kasa.gecerliObje;
+            islem.Tipi = tip.Degeri();
+            (islem.id_defter1, islem.id_must1, islem.Miktari) = (defter.Id, musderi.Id, miktar);
+            if (tip == enKasIslTipi.giren_Tolegden)
+                // The save stops at the licence check (no key verifies here) with the program's message.
+                Lisansta(await Programda.Mesaji(() => kasa.I_KomutIslet_Islet(enKomutIslet.EKD_Ekle)));
+            // Behind it, as vmKasa.fnEkle goes on: its check, the envelope of the transaction, saved.
+            var toEkle = HelperJson.DerinKopyaJson(islem);
+            Basarili(Isl_Zrf.fnKasa_EkleOncesiKontrol(toEkle, true));
+            await LisansinArkasinda(clsPreCheckZarf.fnConstructEnvelope(toEkle));
+            await kasa.I_KomutIslet_Islet(enKomutIslet.Baska_Temizle);
+        }
+
+        Assert.Equal(30m, YerliDbEnSon.fnHesapla_DefterOstatok(defter.Id)[defter.Id]);
+    }
+}
