@@ -30,7 +30,6 @@ public partial class MainView : UserControl
         DlgUtils.GetFocusManager = () => TopLevel.GetTopLevel(this)?.FocusManager;
         DlgUtils.GetIsNarrowerThanTablet = () => OrtElzNonStatic.Instance.sluj_isNarrowerThanTablet;
         DlgUtils.GetIsMobileApp = () => OrtElz.isMobileApp;
-        DlgUtils.fnGetCurrentLang = () => OrtElzNonStatic.Instance.slujUIlanguage;
         DlgUtils.SetClipboardText = (yazi) => OrtElz.OnZalsafenPlatform.Clipboard_SetText(yazi);
         DlgUtils.GetContextMenuMinWidth = () => OrtElzNonStatic.Instance.splitViewPaneWidth;
         DlgUtils.GetContextMenuMaxWidth = () => OrtElzNonStatic.Instance.GenericColumnMinWidth - 10;
