@@ -165,6 +165,25 @@ public class LocalDataTests : YerliOrtam
         Assert.True((await LantafenServer.getServerBu(uzak).tryGetDoc(ayar.sluj_replHash_local_id_push)).IsSuccess);
     }
 
+    [Fact]
+    public async Task With_a_couch_server_chosen_its_records_come_into_the_cache_through_its_changes()
+    {
+        var dinle = new TcpListener(IPAddress.Loopback, 0);
+        dinle.Start();
+        int port = ((IPEndPoint)dinle.LocalEndpoint).Port;
+        dinle.Stop();
+        var bag = new YerliAyar.kayitli_CouchBag { HostComputer = $"http://127.0.0.1:{port}", DbName = "db" + Guid.NewGuid().ToString("N"), sluj_User = "admin", sluj_Password = "secret1" };
+        Assert.True(YerliAyar.normalBag.fnVerifyBilgileri(bag).IsSuccess);
+        await bag.fnVerUnifiedBagi().ses.Database.PutAsync();
+        Helper_Couch.bagBu = bag;
+
+        Terminali(enTerminalTipi.Satici);
+        var ambar = new Depo { Adi = "Ambar 2" };
+        await Kaydet(Belge(ambar));
+
+        Assert.Equal("Ambar 2", Kesh.Get.Tek<Depo>(ambar.Id)?.Adi);
+    }
+
     class Ilerleme(Action<_IslemSonucu> bunu) : IProgress<_IslemSonucu>
     {
         public void Report(_IslemSonucu bu) => bunu(bu);

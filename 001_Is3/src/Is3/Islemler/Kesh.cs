@@ -93,9 +93,9 @@ namespace Is3.Islemler
                     sluj_WasCacheInitialized = true;
                 }
                 netije = _IslemSonucu.verOlumluCevap();
-                // A local SQLite server has no continuous feed (IcinCouchDb), so its changes are
-                // read here, in batches, from the last sequence stored locally.
-                if (do_RefllectTheChanges && Helper_Couch.bagBu != null && Helper_Couch.bagBu.sluj_isSqliteServer
+                // The server's changes (a local SQLite server's or CouchDB's) are read here, in
+                // batches, from the last sequence stored locally.
+                if (do_RefllectTheChanges && Helper_Couch.bagBu != null
                     && !OrtElz.isAppRun_Offline && !OrtElz.IsAppMode_Draft)
                 {
                     var server = LantafenServer.getServerBu(Helper_Couch.bagBu);
