@@ -1,0 +1,127 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using Avalonia.Controls;
+using Avalonia.Headless.XUnit;
+using Avalonia.LogicalTree;
+using Avalonia.VisualTree;
+using Is3;
+using Is3.Islemler;
+using Is3.VMler;
+using LANTAFEN;
+using Obnero;
+using Obnero.Ortak;
+using Xunit;
+
+namespace branerel.Tests;
+
+/// <summary>
+/// Cards saved through their parts as the main menu opens them, and found again through the
+/// program's search window (see Programda for where the tests begin). These saves (Isl_Ortak.Ekle /
+/// Degistir) meet no licence check, so they run as the program runs them.
+/// </summary>
+public class CardsFlowTests : YerliOrtam
+{
+    /// <summary>Runs a card's search: in the program's search window, chooses the row of the id and OK.</summary>
+    static async Task Sec(Func<Task> arama, string id)
+    {
+        var gorev = arama();
+        Assert.True(await Programda.Bekle(() => UiUtils.TopmostDlg is wndArama || gorev.IsCompleted), "the search window did not open");
+        var pencere = (wndArama)UiUtils.TopmostDlg;
+        var model = (vmArama)pencere.DataContext;
+        Assert.True(await Programda.Bekle(() => model.lstNetijeSetirler?.Any(s => s.Id == id) == true), "not found: " + id);
+        pencere.GetLogicalDescendants().OfType<DataGrid>().First().SelectedItem = model.lstNetijeSetirler.First(s => s.Id == id);
+        model.onTiklandiResult_Ok();
+        await gorev;
+    }
+
+    [AvaloniaFact]
+    public async Task A_product_card_saved_is_found_again_through_its_search()
+    {
+        await Programda.GirisYap(this);
+        var kart = await Programda.MenudenAc<vmUrun>(enAppPart.M03_Kart__CONTAINER, enAppPart.Kart_Haryt);
+        kart.gecerliObje.Adi = "Suyt 1L";
+        kart.gecerliObje.temelSatisFiyati = 12.5m;
+        await kart.Tiklandi_KoduTxt_Yeni(true);  // the card's new-code button
+
+        Assert.Null(await Programda.Mesaji(() => kart.I_KomutIslet_Islet(enKomutIslet.EKD_Ekle)));
+        var urun = Assert.Single(Kesh.Core.ver_LST_yi<Urun>(), u => u.Adi == "Suyt 1L");
+        Assert.Empty(kart.gecerliObje.Adi);  // a saved card is cleared for the next
+
+        await Sec(() => kart.I_KomutIslet_Islet(enKomutIslet.Ara_Urun), urun.Id);
+        Assert.Equal((urun.Id, 12.5m), (kart.gecerliObje.Id, kart.gecerliObje.temelSatisFiyati));
+    }
+
+    [AvaloniaFact]
+    public async Task A_customer_card_saved_is_found_again_through_its_search()
+    {
+        await Programda.GirisYap(this);
+        var kart = await Programda.MenudenAc<vmKAgent>(enAppPart.M03_Kart__CONTAINER, enAppPart.Kart_Musderi);
+        kart.gecerliObje.Adi = "Aman Amanow";
+        await vmKAgent.fn_yeni_kod(kart.gecerliObje);  // the card's new-code button
+
+        Assert.Null(await Programda.Mesaji(() => kart.I_KomutIslet_Islet(enKomutIslet.EKD_Ekle)));
+        var musderi = Assert.Single(Kesh.Core.ver_LST_yi<Kontragent>(), k => k.Adi == "Aman Amanow");
+
+        await Sec(() => kart.I_KomutIslet_Islet(enKomutIslet.Ara_Musteri), musderi.Id);
+        Assert.Equal(musderi.Id, kart.gecerliObje.Id);
+    }
+
+    [AvaloniaFact]
+    public async Task Currency_cards_saved_get_a_rate_from_the_rate_card_and_a_new_rate_of_the_pair_keeps_the_old_in_its_history()
+    {
+        await Programda.GirisYap(this);
+        var kart = await Programda.MenudenAc<vmWalyuta>(enAppPart.M03_Kart__CONTAINER, enAppPart.Kart_Walyuta);
+        foreach (var adi in new[] { "EUR", "USD" })
+        {
+            kart.gecerliObje.Adi = adi;
+            Assert.Null(await Programda.Mesaji(() => kart.I_KomutIslet_Islet(enKomutIslet.EKD_Ekle)));
+        }
+        var eur = Kesh.Core.ver_LST_yi<Walyuta>().Single(w => w.Adi == "EUR").Id;
+        var usd = Kesh.Core.ver_LST_yi<Walyuta>().Single(w => w.Adi == "USD").Id;
+
+        foreach (var kursu in new[] { 1.08m, 1.1m })
+        {
+            var kurs = await KursKarti();
+            (kurs.id_walyuta_from, kurs.id_walyuta_to, kurs.rate_current) = (eur, usd, kursu);
+            Assert.Null(await Programda.Mesaji(() => kurs.I_KomutIslet_Islet(enKomutIslet.EKD_Degistir)));
+            Assert.Null(UiUtils.TopmostDlg);  // saved, the rate dialog closes itself
+        }
+
+        // One record for the pair; the rate it replaced is kept in its history, and the rate card shows the new one.
+        var kayit = Assert.Single(Kesh.Core.ver_LST_yi<Kurs_Walyuta>(), k => k.IdWalyuta_From == eur);
+        Assert.Equal((1.1m, 1.08m), (kayit.RateCurrent, Assert.Single(kayit.lst_tarih_bunun).RateCurrent));
+        var acilan = await KursKarti();
+        (acilan.id_walyuta_from, acilan.id_walyuta_to) = (eur, usd);
+        Assert.Equal(1.1m, acilan.rate_current);
+        UiUtils.TopmostDlg.Close();
+    }
+
+    static async Task<vmWalyuta_Kurs> KursKarti()
+    {
+        var anaGorunus = TopLevel.GetTopLevel(UiUtils.TabsOfTheApp.OfType<Control>().First()).GetVisualDescendants().OfType<MainView>().First();
+        anaGorunus.fnAnaMenuyuOlustur();
+        var menu = Programda.Menu();
+        foreach (var p in new[] { enAppPart.M03_Kart__CONTAINER, enAppPart.Kart_Walyuta_Kurs })
+            menu.fnTiklandiItem(menu.gecerliListe.Single(i => Programda.Parca(i) == p));
+        Assert.True(await Programda.Bekle(() => UiUtils.TopmostDlg?.GetLogicalDescendants().OfType<ucWalyuta_Kurs>().Any() == true));
+        return UiUtils.TopmostDlg.GetLogicalDescendants().OfType<ucWalyuta_Kurs>().First().modelBu;
+    }
+
+    [AvaloniaFact]
+    public async Task The_general_settings_are_saved_and_read_back()
+    {
+        await Programda.GirisYap(this);
+        var ayar = await Programda.MenudenAc<vmAyarlar_Genel>(enAppPart.M05_Sazlayys__CONTAINER, enAppPart.Sazlayys_Global);
+        ayar.gecerliObje.sirketAdi = "Bereket";
+        ayar.gecerliObje.dowletTutumy = 15m;
+
+        Assert.Null(await Programda.Mesaji(() => ayar.I_KomutIslet_Islet(enKomutIslet.EKD_Degistir)));
+
+        // Read afresh from the database (as a start does), a new settings part shows them and a new
+        // product card takes the saved VAT.
+        Assert.True((await Kesh.doRefreshCache(true)).IsSuccess);
+        Assert.Equal(("Bereket", 15m), (new vmAyarlar_Genel().gecerliObje.sirketAdi, Kesh.AyarBu.dowletTutumy));
+        Assert.Equal(15m, (await Programda.MenudenAc<vmUrun>(enAppPart.M03_Kart__CONTAINER, enAppPart.Kart_Haryt)).gecerliObje.kdv);
+    }
+}
