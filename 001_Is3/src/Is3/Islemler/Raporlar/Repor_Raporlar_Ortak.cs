@@ -249,7 +249,7 @@ namespace Is3.Islemler.Raporlar
             var oFat = GiveDescription.fnDescKasa(yeni.Tipi);
             // A customer can match both id_must1 and id_must2; the later checks then overwrite the
             // effect set by the earlier ones.
-            if (oFat.sluj_Etkisi_MustDEN is enEtki.NoChange && kagentId == yeni.buKasaIslemi.id_must1)
+            if (oFat.sluj_Etkisi_MustDEN is enEtki.Subtract && kagentId == yeni.buKasaIslemi.id_must1)
                 yeni.etkisiMuste = enEtki.Subtract;
             if (oFat.sluj_Etkisi_MustDEN is enEtki.Add && kagentId == yeni.buKasaIslemi.id_must1)
                 yeni.etkisiMuste = enEtki.Add;
