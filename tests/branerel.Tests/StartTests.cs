@@ -38,6 +38,8 @@ static class Programda
         OrtElz.sessionCur = null;
         OrtElz.terminalCur = null;
         OrtElz.wasLoggedInSuccessfully = false;
+        // Nor a sign-in attempt before (the program takes one 5 s after the last at the earliest).
+        ((System.Collections.IDictionary)typeof(OrtElz).GetField("_sonIslemler", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
         OrtElz.VmlerGecerli.fatNormalVm = OrtElz.VmlerGecerli.fatPhoneVm = OrtElz.VmlerGecerli.fatTouchVm = null;
 
         // What App does at a desktop start (Program.Main's classic lifetime): the program's start-up
@@ -58,23 +60,26 @@ static class Programda
         return wnd;
     }
 
-    static DateTime _sonGiris;
-
     /// <summary>Starts the program and signs in on a new database of the local server (an empty host names it).</summary>
     public static async Task GirisYap(YerliOrtam ortam)
     {
         await Baslat();
+        await Girer(new YerliAyar.kayitli_CouchBag { HostComputer = OrtElz.BOSH, DbName = "db" + Guid.NewGuid().ToString("N") });
+    }
+
+    /// <summary>
+    /// On the connection screen, what its buttons run: the connection's start (the database does not
+    /// exist, so the program asks whether to create it: yes), then the sign-in with the terminal it
+    /// offers and the password box left empty.
+    /// </summary>
+    public static async Task Girer(YerliAyar.kayitli_CouchBag bag)
+    {
         var secim = (vmBagSec)UiUtils.AktifVm;
-        var bag = new YerliAyar.kayitli_CouchBag { HostComputer = OrtElz.BOSH, DbName = "db" + Guid.NewGuid().ToString("N") };
-        // The database does not exist: the program asks whether to create it; yes.
         var baslat = secim.fn_02_tiklandiStart(bag);
         Assert.True(await Bekle(() => UiUtils.TopmostDlg is cyrivio.MessageBox || baslat.IsCompleted));
         Yanitla(enYazilar.common_yesno_yes);
         var netije = await baslat;
         Assert.True(netije.IsSuccess, netije.ErrorMessage);
-        // The program takes a new sign-in 5 s after the last one at the earliest.
-        while (DateTime.UtcNow - _sonGiris < TimeSpan.FromSeconds(5.5)) await Task.Delay(100);
-        _sonGiris = DateTime.UtcNow;
         await secim.fn_04_tryToLogIn();
         Assert.True(await Bekle(() => !UiUtils.TabsOfTheApp.OfType<Control>().Any(t => t.DataContext is vmBagSec)),
             "not signed in: " + (UiUtils.TopmostDlg is cyrivio.MessageBox kutu ? Yazisi(kutu) : null));
@@ -137,15 +142,23 @@ static class Programda
 public class StartTests : YerliOrtam
 {
     [AvaloniaFact]
-    public async Task The_app_starts_on_its_connection_screen_and_once_signed_in_shows_the_menu_of_app_parts_whose_items_open_their_part()
+    public async Task The_first_start_signs_in_as_Admin_with_an_empty_password_on_a_new_local_database_and_shows_the_menu_of_app_parts_whose_items_open_their_part()
     {
-        await Programda.GirisYap(this);
-        var menu = Programda.Menu();
+        await Programda.Baslat();
+        // The README's first start: the one listed connection, its menu's Modify with the address
+        // cleared and saved (what the dialog's Save gives, kept as the list's handler keeps it).
+        var bag = HelperJson.DerinKopyaJson(Assert.Single(((vmBagSec)UiUtils.AktifVm).lstBaglar));
+        bag.HostComputer = OrtElz.BOSH;
+        Assert.True(YerliAyar.normalBag.fnVerifyBilgileri(bag).IsSuccess);
+        Assert.True(YerliAyar.normalBag.set_single(bag).IsSuccess);
+        ((vmBagSec)UiUtils.AktifVm).fn_01_degistiBaglarListesi();
 
+        await Programda.Girer(Assert.Single(((vmBagSec)UiUtils.AktifVm).lstBaglar));
+
+        Assert.Equal(OrtElz.IdSluj.Terminal, OrtElz.terminalCur.Id);
         Assert.Equal(new enAppPart?[] { enAppPart.M01_Faktura__CONTAINER, enAppPart.M02_KassaHereketi__CONTAINER, enAppPart.M03_Kart__CONTAINER,
             enAppPart.M04_Hasabat__CONTAINER, enAppPart.M05_Sazlayys__CONTAINER, enAppPart.M06_Basga__CONTAINER, enAppPart.CikProgramdan },
-            menu.gecerliListe.Select(Programda.Parca));
-
+            Programda.Menu().gecerliListe.Select(Programda.Parca));
         await Programda.MenudenAc<vmOlcuGenel>(enAppPart.M03_Kart__CONTAINER, enAppPart.Kart_OlcuGenel);
         Assert.Contains(UiUtils.TabsOfTheApp, t => (t as Control)?.DataContext is vmOlcuGenel);
     }
