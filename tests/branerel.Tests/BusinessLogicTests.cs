@@ -46,10 +46,6 @@ public class BusinessLogicTests : YerliOrtam
     {
         await YerliServerDb();
         await AdminGirsin();
-        // A new database has no currency: a book's needs one.
-        var para = new Walyuta { Adi = "TMT" };
-        await Kaydet(para);
-        defter.IdWalyuta = para.Id;
         await Kaydet(defter); await Kaydet(musderi); await Kaydet(ambar); await Kaydet(suyt);
     }
 

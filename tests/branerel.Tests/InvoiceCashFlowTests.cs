@@ -23,10 +23,10 @@ namespace branerel.Tests;
 public class InvoiceCashFlowTests : YerliOrtam
 {
     Hesap defter = new Hesap { Adi = "Kassa" };
-    Kontragent musderi = new Kontragent { Adi = "Aman" };
+    Kontragent musderi = new Kontragent { Adi = "Aman", KoduTxt = "M1" };
     Depo ambar = new Depo { Adi = "Ambar 1" };
-    Urun suyt = new Urun { Adi = "Suyt 1L", temelSatisFiyati = 12.5m };
-    Urun cay = new Urun { Adi = "Çaý 100g", temelSatisFiyati = 30m };
+    Urun suyt = new Urun { Adi = "Suyt 1L", KoduTxt = "S1", temelSatisFiyati = 12.5m };
+    Urun cay = new Urun { Adi = "Çaý 100g", KoduTxt = "C2", temelSatisFiyati = 30m };
 
     /// <summary>What the licence check answers where no key verifies (with or without an install id).</summary>
     static void Lisansta(string mesaj) => Assert.True(System.Array.Exists(new[] { enYazilar.licensekey_error_syntheticIDisBlank, enYazilar.licensekey_msg_unlockKeyIsAbsentForPeriod },
@@ -35,7 +35,7 @@ public class InvoiceCashFlowTests : YerliOrtam
     /// <summary>
     /// What Isl_Zrf.Ekle does to an envelope behind its first step, the licence check (which no key
     /// passes here): its checks of the invoices and the stock, or of the book's money, the revise
-    /// lock, and the envelope recorded as YerliOrtam.Kaydet says.
+    /// lock, and the envelope saved as it then saves it (Isl_Ortak.Ekle).
     /// </summary>
     static async Task LisansinArkasinda(y_Zarf zarf)
     {
@@ -49,7 +49,7 @@ public class InvoiceCashFlowTests : YerliOrtam
         var netije = zarf.sluj_isInvoiceTx ? await clsPreCheckZarf.isEnough_depodaUrun(zarf, false, new List<string>()) : clsPreCheckZarf.isEnough_hesapdaPara(zarf, false);
         Basarili(netije);
         Basarili(clsSwerkaZarf.doControl(zarf));
-        await Kaydet(Belge(zarf));
+        await Kaydet(zarf);
     }
 
     static void Basarili(_IslemSonucu netije) => Assert.True(netije.IsSuccess, netije.fnVerHataMesajini());
@@ -71,7 +71,7 @@ public class InvoiceCashFlowTests : YerliOrtam
     public async Task A_sale_invoice_of_two_products_for_a_customer_is_saved_and_found_again_in_the_invoice_search()
     {
         await Programda.GirisYap(this);
-        await Kaydet(Belge(defter), Belge(musderi), Belge(ambar), Belge(suyt), Belge(cay));
+        await Kaydet(defter); await Kaydet(musderi); await Kaydet(ambar); await Kaydet(suyt); await Kaydet(cay);
         var fatura = await Programda.MenudenAc<vmFatura_Dummy_Normal>(enAppPart.M01_Faktura__CONTAINER, enAppPart.Faktura_Normal);
         var fat = fatura.gecerliObje;
         fat.Tipi = enFatTipi.CIKAN_SATILAN.Degeri();
@@ -105,10 +105,7 @@ public class InvoiceCashFlowTests : YerliOrtam
     public async Task A_cash_receipt_and_a_cash_payment_on_a_book_are_saved_and_change_its_balance()
     {
         await Programda.GirisYap(this);
-        await Kaydet(Belge(defter), Belge(musderi));
-        // The new database's admin terminal has every cash type forbidden; it is given what the
-        // program's admin preset gives (Izin_Kasa(enTerminalTipi.Admin): none forbidden).
-        OrtElz.terminalCur.izinler_Kasa.ayrIzinKasaTipi.IsHepsiYasak = false;
+        await Kaydet(defter); await Kaydet(musderi);
         var kasa = await Programda.MenudenAc<vmKasa>(enAppPart.M02_KassaHereketi__CONTAINER, enAppPart.KassaHereketi_Normal);
 
         foreach (var (tip, miktar) in new[] { (enKasIslTipi.giren_Tolegden, 50m), (enKasIslTipi.cikan_Tolege, 20m) })

@@ -158,9 +158,10 @@ public class LocalDataTests : YerliOrtam
         await bag.fnVerUnifiedBagi().ses.Database.PutAsync();
         Helper_Couch.bagBu = bag;
 
-        Terminali(enTerminalTipi.Satici);
+        // The save's history entry names the terminal; a new one, as its constructor makes it.
+        OrtElz.terminalCur = new Terminal { Id = "terminal_1" };
         var ambar = new Depo { Adi = "Ambar 2" };
-        await Kaydet(Belge(ambar));
+        await Kaydet(ambar);
 
         Assert.Equal("Ambar 2", Kesh.Get.Tek<Depo>(ambar.Id)?.Adi);
     }

@@ -22,21 +22,19 @@ public class ReportGroupsTests : YerliOrtam
 {
     readonly Depo ambar = new() { Adi = "Ambar 1" };
     readonly Hesap defter = new() { Adi = "Kassa" };
-    readonly Kontragent musderi = new() { Adi = "Aman" };
-    readonly Urun suyt = new() { Adi = "Suyt 1L", temelSatisFiyati = 12.5m };
+    readonly Kontragent musderi = new() { Adi = "Aman", KoduTxt = "M1" };
+    readonly Urun suyt = new() { Adi = "Suyt 1L", KoduTxt = "S1", temelSatisFiyati = 12.5m };
 
     /// <summary>
     /// Signs in; then, on credit, a purchase of 10 at 10 and a sale of 3 at the card's 12.5, and the
     /// customer paying 50 into the book and getting 20 back from it: made as the invoice and cash
-    /// parts make them (Isl_Fatura / Isl_KasaIslemi, then their envelope) at a terminal of the admin
-    /// presets, and stored behind the save's licence check as YerliOrtam.Kaydet says.
+    /// parts make them (Isl_Fatura / Isl_KasaIslemi, then their envelope), and saved as Isl_Zrf.Ekle
+    /// saves them behind its licence check (Isl_Ortak.Ekle).
     /// </summary>
     async Task Veriler()
     {
         await Programda.GirisYap(this);
-        await Kaydet(Belge(ambar), Belge(defter), Belge(musderi), Belge(suyt));
-        var girilen = OrtElz.terminalCur;
-        Terminali(enTerminalTipi.Admin);
+        await Kaydet(ambar); await Kaydet(defter); await Kaydet(musderi); await Kaydet(suyt);
         foreach (var (tip, sany, fiyat) in new[] { (enFatTipi.GIREN_SATINALINAN, 10m, 10m), (enFatTipi.CIKAN_SATILAN, 3m, 12.5m) })
         {
             var fat = Isl_Fatura._fnYeniFatura();
@@ -51,7 +49,7 @@ public class ReportGroupsTests : YerliOrtam
             clsPreAssignZarf.doAssignTerminalInfo(zarf.fnGetTag<y_Zarf>(), OrtElz.terminalCur);
             clsPreAssignZarf.doAssign(fat);
             clsCalcZarf.fnInvoiceSum(fat);
-            await Kaydet(Belge(zarf.fnGetTag<y_Zarf>()));
+            await Kaydet(zarf.fnGetTag<y_Zarf>());
         }
         foreach (var (tip, miktar) in new[] { (enKasIslTipi.giren_Tolegden, 50m), (enKasIslTipi.cikan_Tolege, 20m) })
         {
@@ -61,9 +59,8 @@ public class ReportGroupsTests : YerliOrtam
             Assert.True(Isl_Zrf.fnKasa_EkleOncesiKontrol(kasa, true).IsSuccess);
             var zarf = clsPreCheckZarf.fnConstructEnvelope(kasa);
             clsPreAssignZarf.doAssignTerminalInfo(zarf, OrtElz.terminalCur);
-            await Kaydet(Belge(zarf));
+            await Kaydet(zarf);
         }
-        OrtElz.terminalCur = girilen;
     }
 
     /// <summary>

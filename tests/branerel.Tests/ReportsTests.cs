@@ -39,14 +39,11 @@ public class ReportsTests : YerliOrtam
         await Programda.GirisYap(this);
         var ambar = new Depo { Adi = "Ambar 1" };
         var defter = new Hesap { Adi = "Kassa" };
-        var musderi = new Kontragent { Adi = "Aman" };
-        var suyt = new Urun { Adi = "Suyt 1L", temelSatisFiyati = 12.5m };
-        await Kaydet(Belge(ambar), Belge(defter), Belge(musderi), Belge(suyt));
+        var musderi = new Kontragent { Adi = "Aman", KoduTxt = "M1" };
+        var suyt = new Urun { Adi = "Suyt 1L", KoduTxt = "S1", temelSatisFiyati = 12.5m };
+        await Kaydet(ambar); await Kaydet(defter); await Kaydet(musderi); await Kaydet(suyt);
         // A purchase of 10 and a sale of 3, made as the invoice part makes them (Isl_Fatura, then
-        // their envelope) at a terminal of the program's admin presets; stored behind the save's
-        // licence check, as YerliOrtam.Kaydet says.
-        var girilen = OrtElz.terminalCur;
-        Terminali(enTerminalTipi.Admin);
+        // their envelope) and saved as Isl_Zrf.Ekle saves them behind its licence check (Isl_Ortak.Ekle).
         foreach (var (tip, sany) in new[] { (enFatTipi.GIREN_SATINALINAN, 10m), (enFatTipi.CIKAN_SATILAN, 3m) })
         {
             var fat = Isl_Fatura._fnYeniFatura();
@@ -61,9 +58,8 @@ public class ReportsTests : YerliOrtam
             clsPreAssignZarf.doAssignTerminalInfo(zarf.fnGetTag<y_Zarf>(), OrtElz.terminalCur);
             clsPreAssignZarf.doAssign(fat);
             clsCalcZarf.fnInvoiceSum(fat);
-            await Kaydet(Belge(zarf.fnGetTag<y_Zarf>()));
+            await Kaydet(zarf.fnGetTag<y_Zarf>());
         }
-        OrtElz.terminalCur = girilen;
         var rapor = await Programda.MenudenAc<vmRapor_TEK>(enAppPart.M04_Hasabat__CONTAINER, enAppPart.Hasabat_Haryt__CONTAINER, enAppPart.Hasabat_Haryt_Ostatok);
         ((vmRapor_TEK_Par_Urun_Ostatok)rapor.GecerliKomutHedefi).Urunler = new Bulunanlar<AraPar_Urun>().fnSetTekSecim(suyt.Id);
 

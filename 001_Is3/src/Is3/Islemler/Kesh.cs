@@ -146,6 +146,9 @@ namespace Is3.Islemler
             {
                 MyRefl.Islet_GenStatMtd_TekPar(typeof(Kesh), grup.Key, nameof(_ekleListe), grup.ToList());
             }
+            // The main currency (a book's default, IdSluj.Walyuta) is no record of its own: it is made
+            // from the general settings.
+            if (liste.OfType<AyarUmum>().Any()) _atom<Walyuta>().AddTheList(new List<Walyuta> { AyarBu.fnMakeMainCurrency() });
             GenerationNo++;
             izinliUrunMust.fnForceRecaclLists();
         }
