@@ -265,8 +265,8 @@ public class BusinessLogicTests : YerliOrtam
 }
 
 /// <summary>
-/// The program's platform services, but with the given file chosen in its open-file dialog (no user
-/// picks one here).
+/// The program's platform services, but with the given file chosen in its open-file and save-file
+/// dialogs (no user picks one here).
 /// </summary>
 public class DosyaSecilen : System.Reflection.DispatchProxy
 {
@@ -282,7 +282,7 @@ public class DosyaSecilen : System.Reflection.DispatchProxy
     }
 
     protected override object Invoke(System.Reflection.MethodInfo yol, object[] parametreler) =>
-        yol.Name == nameof(I_PlatformZalsafen.VerDosyaAdini_OpenIcin_Generic)
+        yol.Name is nameof(I_PlatformZalsafen.VerDosyaAdini_OpenIcin_Generic) or nameof(I_PlatformZalsafen.VerDosyaAdini_SaveIcin_Generic)
             ? Task.FromResult(new AvaCommon.lantafenStorageItem((Avalonia.Platform.Storage.IStorageFile)System.Activator.CreateInstance(
                 typeof(Avalonia.Platform.Storage.IStorageFile).Assembly.GetType("Avalonia.Platform.Storage.FileIO.BclStorageFile"), new FileInfo(dosya))))
             : yol.Invoke(asil, parametreler);

@@ -75,7 +75,7 @@ public class ReportsTests : YerliOrtam
 
         var dosya = Path.Combine(OrtElz.YolDataStorage, Guid.NewGuid() + ".xlsx");
         var platforma = OrtElz.OnZalsafenPlatform;
-        OrtElz.OnZalsafenPlatform = KayitSecilen.Bilen(platforma, dosya);
+        OrtElz.OnZalsafenPlatform = DosyaSecilen.Bilen(platforma, dosya);
         string sonra;
         try { sonra = await Programda.Mesaji(() => rapor.I_KomutIslet_Islet(enKomutIslet.Baska_ExceleExport)); }
         finally { OrtElz.OnZalsafenPlatform = platforma; }
@@ -87,26 +87,3 @@ public class ReportsTests : YerliOrtam
     }
 }
 
-/// <summary>
-/// The program's platform services, but with the given file chosen in its save-file dialog (no user
-/// picks one here).
-/// </summary>
-public class KayitSecilen : System.Reflection.DispatchProxy
-{
-    I_PlatformZalsafen asil;
-    string dosya;
-
-    public static I_PlatformZalsafen Bilen(I_PlatformZalsafen asil, string dosya)
-    {
-        var bu = Create<I_PlatformZalsafen, KayitSecilen>();
-        ((KayitSecilen)(object)bu).asil = asil;
-        ((KayitSecilen)(object)bu).dosya = dosya;
-        return bu;
-    }
-
-    protected override object Invoke(System.Reflection.MethodInfo yol, object[] parametreler) =>
-        yol.Name == nameof(I_PlatformZalsafen.VerDosyaAdini_SaveIcin_Generic)
-            ? Task.FromResult(new AvaCommon.lantafenStorageItem((Avalonia.Platform.Storage.IStorageFile)Activator.CreateInstance(
-                typeof(Avalonia.Platform.Storage.IStorageFile).Assembly.GetType("Avalonia.Platform.Storage.FileIO.BclStorageFile"), new FileInfo(dosya))))
-            : yol.Invoke(asil, parametreler);
-}
