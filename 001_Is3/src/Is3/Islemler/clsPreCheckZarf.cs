@@ -1468,8 +1468,8 @@ namespace Is3.Islemler
 
             foreach (KassaHerekedi tek in lstKasaHrk)
             {
-                // Here YokBoyle is treated as "takes away" from the book and Add as "puts in"; any
-                // other effect leaves that book unchanged.
+                // Subtract takes away from the book and Add puts in; any other effect leaves that
+                // book unchanged.
                 if (etki1Hesaptan == enEtki.Subtract)
                 {
                     defter1.Value -= tek.Miktari;
