@@ -104,7 +104,20 @@ public partial class vmFatura : vmBase
         // Nothing is shown when both the normal and promotional line lists are empty.
         if (gecerliObje.sluj_kalems_normal.isYokElemanBunda() && gecerliObje.sluj_kalems_promo.isYokElemanBunda()) return;
 
-        var ddd = myPosYrd.CekIcin_Fatura_WeightAndCount.fnCalculate(gecerliObje.sluj_kalems_normal, gecerliObje.sluj_kalems_promo);
+        var (sLab, sRet) = fnKalemAdetleri(gecerliObje.sluj_kalems_normal, gecerliObje.sluj_kalems_promo, anaOlcuyeGore);
+
+        string pans = Isl_Fatura._fnCalcExpectedMonthlyPayment_Str(gecerliObje);
+        // The expected monthly payment is appended only when the helper returns a non-empty text.
+        if (pans != OrtElz.BOSH) sRet = sRet.Anx_NL().Anx_NL() + enYazilar.generic_monthlyExpectedPaymentTitle.Anx_CLN() + pans;
+        await OrtElz.OnAishPlatform.MsgBox_Basit(sRet, sLab);
+    }
+    /// <summary>
+    /// The title and text of the item counts of these lines (by the secondary measure, or by the
+    /// main one when anaOlcuyeGore is set), followed by their total weight.
+    /// </summary>
+    public static (string sLab, string sRet) fnKalemAdetleri(IEnumerable<FaturaKalemi> normaller, IEnumerable<FaturaKalemi> promolar, bool anaOlcuyeGore)
+    {
+        var ddd = myPosYrd.CekIcin_Fatura_WeightAndCount.fnCalculate(normaller, promolar);
         string sLab = enYazilar.UI_Frm_Fat_tooltipHarytSanyJemi.ToYazi();
         string sRet = ddd.sluj_countBy_SecondaryMeasure;
         if (anaOlcuyeGore)
@@ -113,11 +126,7 @@ public partial class vmFatura : vmBase
             sRet = ddd.sluj_countBy_MainMeasure;
         }
         sRet = sRet.Anx_NL().Anx_NL() + enYazilar.common_weight_totalWeight.Anx_CLN() + ddd.sluj_totalWeight.inProbel().inSqBrackets();
-
-        string pans = Isl_Fatura._fnCalcExpectedMonthlyPayment_Str(gecerliObje);
-        // The expected monthly payment is appended only when the helper returns a non-empty text.
-        if (pans != OrtElz.BOSH) sRet = sRet.Anx_NL().Anx_NL() + enYazilar.generic_monthlyExpectedPaymentTitle.Anx_CLN() + pans;
-        await OrtElz.OnAishPlatform.MsgBox_Basit(sRet, sLab);
+        return (sLab, sRet);
     }
     public async Task Tiklandi_GozleDepder()
     {

@@ -301,15 +301,7 @@ public partial class vmPutevoyList : vmBase
         var lstFat = fnVerFaturalar();
         if (lstFat.isYokElemanBunda()) return;
 
-        var ddd = myPosYrd.CekIcin_Fatura_WeightAndCount.fnCalculate(lstFat.SelectMany(bir => bir.sluj_kalems_normal), lstFat.SelectMany(bir => bir.sluj_kalems_promo));
-        string sLab = enYazilar.UI_Frm_Fat_tooltipHarytSanyJemi.ToYazi();
-        string sRet = ddd.sluj_countBy_SecondaryMeasure;
-        if (anaOlcuyeGore)
-        {
-            sLab = sLab.Anx_SPC() + enYazilar.UI_Frm_Urun_OlcuBirimi_EsasOlcuBirimi.inBrackets();
-            sRet = ddd.sluj_countBy_MainMeasure;
-        }
-        sRet = sRet.Anx_NL().Anx_NL() + enYazilar.common_weight_totalWeight.Anx_CLN() + ddd.sluj_totalWeight.inProbel().inSqBrackets();
+        var (sLab, sRet) = vmFatura.fnKalemAdetleri(lstFat.SelectMany(bir => bir.sluj_kalems_normal), lstFat.SelectMany(bir => bir.sluj_kalems_promo), anaOlcuyeGore);
         await OrtElz.OnAishPlatform.MsgBox_Basit(sRet, sLab);
     }
 
