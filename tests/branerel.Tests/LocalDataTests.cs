@@ -88,6 +88,29 @@ public class YerliOrtam : IDisposable
         Assert.True(netije.IsSuccess, netije.fnVerHataMesajini());
     }
 
+    /// <summary>
+    /// A credit invoice of one product, made as the invoice part makes it (Isl_Fatura, then its
+    /// envelope) and saved as Isl_Zrf.Ekle saves it behind its licence check (Isl_Ortak.Ekle); without
+    /// a price the line keeps the card's.
+    /// </summary>
+    public static async Task FaturaKaydet(enFatTipi tip, Hesap defter, Kontragent musderi, Depo ambar, Urun urun, decimal sany, decimal? fiyat = null)
+    {
+        var fat = Isl_Fatura._fnYeniFatura();
+        fat.Tipi = tip.Degeri();
+        fat.odemeTipi = enFatTipi_Odemenin.Veresiye.Degeri();
+        (fat.id_defter, fat.id_must1, fat.id_depo1) = (defter.Id, musderi.Id, ambar.Id);
+        var kalem = Isl_Fatura.verUrunuBuOlcuyle(Kesh.Get.Kopyasi<Urun>(urun.Id));
+        kalem.ekOlcu_Sayisi = sany;
+        if (fiyat != null) kalem.esasOlc_FiyatBiri_Iskosuz = fiyat.Value;
+        fat.lstKalems.Add(kalem);
+        var zarf = await clsPreCheckZarf.fnConstructEnvelope(new List<Fatura> { fat }, false, false, null);
+        Assert.True(zarf.IsSuccess, zarf.ErrorMessage);
+        clsPreAssignZarf.doAssignTerminalInfo(zarf.fnGetTag<y_Zarf>(), OrtElz.terminalCur);
+        clsPreAssignZarf.doAssign(fat);
+        clsCalcZarf.fnInvoiceSum(fat);
+        await Kaydet(zarf.fnGetTag<y_Zarf>());
+    }
+
     public void Dispose()
     {
         OrtElz.YolDataStorage = eskiYol;

@@ -36,21 +36,7 @@ public class ReportGroupsTests : YerliOrtam
         await Programda.GirisYap(this);
         await Kaydet(ambar); await Kaydet(defter); await Kaydet(musderi); await Kaydet(suyt);
         foreach (var (tip, sany, fiyat) in new[] { (enFatTipi.GIREN_SATINALINAN, 10m, 10m), (enFatTipi.CIKAN_SATILAN, 3m, 12.5m) })
-        {
-            var fat = Isl_Fatura._fnYeniFatura();
-            fat.Tipi = tip.Degeri();
-            fat.odemeTipi = enFatTipi_Odemenin.Veresiye.Degeri();
-            (fat.id_defter, fat.id_must1, fat.id_depo1) = (defter.Id, musderi.Id, ambar.Id);
-            var kalem = Isl_Fatura.verUrunuBuOlcuyle(Kesh.Get.Kopyasi<Urun>(suyt.Id));
-            (kalem.ekOlcu_Sayisi, kalem.esasOlc_FiyatBiri_Iskosuz) = (sany, fiyat);
-            fat.lstKalems.Add(kalem);
-            var zarf = await clsPreCheckZarf.fnConstructEnvelope(new List<Fatura> { fat }, false, false, null);
-            Assert.True(zarf.IsSuccess, zarf.ErrorMessage);
-            clsPreAssignZarf.doAssignTerminalInfo(zarf.fnGetTag<y_Zarf>(), OrtElz.terminalCur);
-            clsPreAssignZarf.doAssign(fat);
-            clsCalcZarf.fnInvoiceSum(fat);
-            await Kaydet(zarf.fnGetTag<y_Zarf>());
-        }
+            await FaturaKaydet(tip, defter, musderi, ambar, suyt, sany, fiyat);
         foreach (var (tip, miktar) in new[] { (enKasIslTipi.giren_Tolegden, 50m), (enKasIslTipi.cikan_Tolege, 20m) })
         {
             var kasa = Isl_KasaIslemi._fnYeniIslem();

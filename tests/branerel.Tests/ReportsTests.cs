@@ -45,21 +45,7 @@ public class ReportsTests : YerliOrtam
         // A purchase of 10 and a sale of 3, made as the invoice part makes them (Isl_Fatura, then
         // their envelope) and saved as Isl_Zrf.Ekle saves them behind its licence check (Isl_Ortak.Ekle).
         foreach (var (tip, sany) in new[] { (enFatTipi.GIREN_SATINALINAN, 10m), (enFatTipi.CIKAN_SATILAN, 3m) })
-        {
-            var fat = Isl_Fatura._fnYeniFatura();
-            fat.Tipi = tip.Degeri();
-            fat.odemeTipi = enFatTipi_Odemenin.Veresiye.Degeri();
-            (fat.id_defter, fat.id_must1, fat.id_depo1) = (defter.Id, musderi.Id, ambar.Id);
-            var kalem = Isl_Fatura.verUrunuBuOlcuyle(Kesh.Get.Kopyasi<Urun>(suyt.Id));
-            kalem.ekOlcu_Sayisi = sany;
-            fat.lstKalems.Add(kalem);
-            var zarf = await clsPreCheckZarf.fnConstructEnvelope(new List<Fatura> { fat }, false, false, null);
-            Assert.True(zarf.IsSuccess, zarf.ErrorMessage);
-            clsPreAssignZarf.doAssignTerminalInfo(zarf.fnGetTag<y_Zarf>(), OrtElz.terminalCur);
-            clsPreAssignZarf.doAssign(fat);
-            clsCalcZarf.fnInvoiceSum(fat);
-            await Kaydet(zarf.fnGetTag<y_Zarf>());
-        }
+            await FaturaKaydet(tip, defter, musderi, ambar, suyt, sany);
         var rapor = await Programda.MenudenAc<vmRapor_TEK>(enAppPart.M04_Hasabat__CONTAINER, enAppPart.Hasabat_Haryt__CONTAINER, enAppPart.Hasabat_Haryt_Ostatok);
         ((vmRapor_TEK_Par_Urun_Ostatok)rapor.GecerliKomutHedefi).Urunler = new Bulunanlar<AraPar_Urun>().fnSetTekSecim(suyt.Id);
 
