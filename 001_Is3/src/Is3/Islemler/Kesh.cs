@@ -168,8 +168,9 @@ namespace Is3.Islemler
         }
 
         /// <summary>
-        /// Writes incoming changes to the local database: each change's stored row, and for
-        /// envelopes their invoices, lines and cash movements.
+        /// Writes incoming changes to the local database: each change's stored row, for
+        /// envelopes their invoices, lines and cash movements, and the search rows of products,
+        /// events, drafts and orders to prepare.
         /// </summary>
         public static _IslemSonucu fnWrite2LocalDb(List<_YekeChangeFeed> liste)
         {
@@ -194,6 +195,14 @@ namespace Is3.Islemler
                                 dCon.InsertAll(tek.slujReel_Zarf.sluj_kasalar ?? new List<KassaHerekedi>());
                                 dCon.InsertAll(tek.slujReel_Zarf.sluj_akislar ?? new List<vwHarytHereketi>());
                             }
+                            if (tek.slujReel_ObjeTemel is Urun urun)
+                                dCon.Insert(new YerliDb.ForArama_Tbl_Urun(urun));
+                            if (tek.slujReel_WakaParsed != null)
+                                dCon.Insert(new YerliDb.KayitliWaka(tek, tek.slujReel_WakaParsed));
+                            if (tek.slujReel_Garalama != null)
+                                dCon.Insert(new YerliDb.KayitliGaralama(tek.id, tek.seq, tek.slujReel_Garalama));
+                            if (tek.slujReel_BuyrukUrunHazirla != null)
+                                dCon.Insert(new YerliDb.KayitliBuyrukUrunHazirla(tek, tek.slujReel_BuyrukUrunHazirla));
                         }
                     });
                 });

@@ -1273,6 +1273,20 @@ namespace Is3.Islemler
                 uytgeme_terminal = IdSluj.Terminal;
                 uytgeme_db_uniqueid = OrtElz.BOSH;
             }
+            public KayitliWaka(_YekeChangeFeed gelenSatir, Waka_Parsed parsedWaka) : this()
+            {
+                this.IdInCouchDb = gelenSatir.id;
+                this.aramasi_neyin = YrdStrFormat.Degeri(parsedWaka.aramasi_neyin);
+                this.olay_tipi = parsedWaka.oziWakanin.olay_tipi;
+                this.wakaObjesiCloudType = parsedWaka.tip_cloud_waka_objesinin;
+                this.wakaIdObjenin = parsedWaka.id_objenin;
+                this.bellik = parsedWaka.bellik;
+                this.uytgeme_terminal = parsedWaka.oziWakanin.uytgeme_terminal.SafeString();
+                this.uytgeme_device = parsedWaka.oziWakanin.uytgeme_device.SafeString();
+                // Local time, as the stored row of the same document keeps it.
+                this.uytgeme_tarih = parsedWaka.oziWakanin.uytgeme_tarih.UtcDateTime.ToLocalTime();
+                this.uytgeme_db_uniqueid = parsedWaka.oziWakanin.uytgeme_db_uniqueid.SafeString();
+            }
         }
 
 
