@@ -1321,7 +1321,11 @@ namespace Is3.Islemler
                 this.StatusIsAktif = parsedBuyruk.StatusIsAktif;
                 this.doc_rev = parsedBuyruk.dokuman_rev;
             }
-            public KayitliBuyrukUrunHazirla(_YekeChangeFeed gelenSatir, BuyrukUrunuHazirla parsedBuyruk) : this(gelenSatir.id, gelenSatir.doc_json_hali_orijinal, gelenSatir.seq, parsedBuyruk) { }
+            /// <summary>
+            /// Keeps the decrypted document: the order screen reads the order back from this text
+            /// (vmBuyrukUrunHazirla), and the document as stored is encrypted.
+            /// </summary>
+            public KayitliBuyrukUrunHazirla(_YekeChangeFeed gelenSatir, BuyrukUrunuHazirla parsedBuyruk) : this(gelenSatir.id, gelenSatir.docDecrypto.ToString(), gelenSatir.seq, parsedBuyruk) { }
 
 
             [System.Text.Json.Serialization.JsonIgnore, Newtonsoft.Json.JsonIgnore]
