@@ -110,5 +110,8 @@ public class LocalTablesTests : YerliOrtam
 
         Assert.Equal(new[] { (suyt.Id, 2m), (suyt.Id, 1m) },
             ekran.oc_buyruklar.Select(bir => (bir.sluj_Buyruk.kalemBuyrugun.Id_Urun, bir.sluj_Buyruk.kalemBuyrugun.ekOlcu_Sayisi)));
+        // With no column choice saved yet, the list shows all its columns.
+        var tablo = UiUtils.fnGet_TopmostAppPartHolder().GetLogicalDescendants().OfType<ucBuyrukUrunHazirla>().Single().FindControl<DataGrid>("grdBu");
+        Assert.All(tablo.Columns, sutun => Assert.True(sutun.IsVisible));
     }
 }

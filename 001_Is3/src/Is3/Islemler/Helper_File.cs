@@ -176,7 +176,9 @@ namespace Is3.Islemler
             var gazyr = System.IO.Path.Combine(Yollar.SutunInleriPapkasy, filename);
             try
             {
-                return fnReadAllText(gazyr).Deserialize<List<string>>();
+                // Nothing saved gives null (the grid keeps its own columns), not an empty list that
+                // would hide every column.
+                return fnReadAllText(gazyr).Deserialize<List<string>>(true);
             }
             catch (Exception) { }
             return null;
