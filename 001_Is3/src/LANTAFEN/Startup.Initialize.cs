@@ -49,6 +49,8 @@ namespace LANTAFEN
             // The label designer's texts (PriroTo) load the same way and follow the same language.
             PriroTo.clWritingTorrizo.Init();
             cyrivio.Helpers.DlgUtils.fnGetCurrentLang = () => klYazi.CurrentLang;
+            // The designer's dialogs, prompts and wait window are the program's own.
+            velleza.Helper_LabelDesigner.fnGetInnerPlatform = () => OrtElz.OnAishPlatform;
 
             fnCreateMissingDirectories();
 

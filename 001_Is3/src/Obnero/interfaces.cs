@@ -164,7 +164,7 @@ namespace Obnero.Ortak
     /// Per-platform services for sounds, dialogs, clipboard, file pickers, licence checks and
     /// main-thread dispatch used by the shared code.
     /// </summary>
-    public interface I_PlatformZalsafen
+    public interface I_PlatformZalsafen : I_InnerPlatform
     {
 
         System.Action AfterCacheInitiliazeCustom { get; set; }

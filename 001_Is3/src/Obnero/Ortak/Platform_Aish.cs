@@ -671,6 +671,15 @@ public class Platform_Aish : I_PlatformZalsafen
         return await MsgBox_WasYesClicked(klYazi.ToYazi(msj), baslik);
     }
 
+    // The label designer's (I_InnerPlatform) forms of the same boxes and prompts.
+    public async Task MsgBox_Warning(string mesaj, string? baslik = null) => await MsgBox_Basit(mesaj, baslik);
+
+    public async Task<bool> MsgBox_Confirm_SaveToExcel(string? msg = null) => await MsgBox_WasYesClicked(msg ?? klYazi.ToYazi(enYazilar.common_qst_saveToExcelFile));
+
+    public async Task<bool> MsgBox_Confirm_Clear(string? msg = null) => await MsgBox_WasYesClicked(msg ?? klYazi.ToYazi(enYazilar.action_do_clearGeneric));
+
+    public async Task<string?> fn_PromptMultiline(string title, string? data_default = null) => await _fnprompt_input_inner(title, data_default);
+
     public async Task fnOynatSesBarkodTapylmady()
     {
         await InvokeOnMainThread(async () =>

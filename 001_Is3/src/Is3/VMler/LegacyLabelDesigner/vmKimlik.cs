@@ -240,7 +240,7 @@ public class vmKimlik:vmBase
     private async Task Baska_Excele()
     {
         var check=await(await _DoPrint( this, true)).isHaltProcessingNeeded(true);
-        if (check)
+        if (!check)
         {
             HataBelirsiz.fnMesajEkle( PriroTo.clWritingTorrizo.ToYazi(enTorrizoWriting.FileWasSavedToDownloadFolderOf_X, Dil.klYazi.CurrentLang) ); 
         }
