@@ -1,6 +1,7 @@
 using Avalonia;
 using Avalonia.Controls;
 using Avalonia.Controls.Primitives;
+using Avalonia.Controls.Templates;
 using Avalonia.Data;
 using Avalonia.Layout;
 using Avalonia.Media;
@@ -34,10 +35,13 @@ namespace velleza
             DataContextChanged += (s, e) => turn.Bind(RotateTransform.AngleProperty, new Binding(nameof(vmSingleContent.DonmeAcisi)) { Source = DataContext });
 
             var move = new Thumb { Background = Brushes.Transparent, Opacity = 0 };
-            var resize = new Thumb { Width = 8, Height = 8, HorizontalAlignment = HorizontalAlignment.Right, VerticalAlignment = VerticalAlignment.Bottom };
-            var rotate = new Thumb { Width = 8, Height = 8, HorizontalAlignment = HorizontalAlignment.Right, VerticalAlignment = VerticalAlignment.Top };
+            var resize = new Thumb { Width = 8, Height = 8, HorizontalAlignment = HorizontalAlignment.Right, VerticalAlignment = VerticalAlignment.Bottom, Background = Brushes.DodgerBlue };
+            var rotate = new Thumb { Width = 8, Height = 8, HorizontalAlignment = HorizontalAlignment.Right, VerticalAlignment = VerticalAlignment.Top, Background = Brushes.DodgerBlue };
             foreach (var t in new[] { resize, rotate })
                 t.Bind(IsVisibleProperty, new Binding(nameof(vmSingleContent.IsSelected)));
+            // The theme gives a Thumb no look, and a thumb with none takes no pointer: each draws its background.
+            foreach (var t in new[] { move, resize, rotate })
+                t.Template = new FuncControlTemplate<Thumb>((th, _) => new Border { [!Border.BackgroundProperty] = th[!BackgroundProperty] });
 
             var frame = new Border { BorderThickness = new Thickness(1), BorderBrush = Brushes.DodgerBlue, IsHitTestVisible = false };
             frame.Bind(IsVisibleProperty, new Binding(nameof(vmSingleContent.IsSelected)));

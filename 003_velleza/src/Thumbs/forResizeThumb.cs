@@ -137,7 +137,7 @@ namespace velleza.Thumbs
             if (rotateTransform is not null) angle = rotateTransform.Angle * Math.PI / 180.0;
             else angle = 0.0;
 
-            preEdit = model;
+            preEdit = model.CopyShallow();
 
 
         }
