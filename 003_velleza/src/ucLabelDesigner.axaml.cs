@@ -8,6 +8,8 @@ namespace velleza
     using Avalonia.Controls;
     using Avalonia.Input;
     using Avalonia.Interactivity;
+    using Avalonia.VisualTree;
+    using Evletec;
     using System;
     using System.Collections.Generic;
     using System.Linq;
@@ -49,6 +51,76 @@ namespace velleza
             this.PointerWheelChanged += (s, e) => onParentMouseWheelChanged(s, e);
 
             this.KeyUp += (s, e) => onParentKeyDown(s, e);
+
+            // A double tap on an element opens its menu: its data and its editor.
+            kanvaEsas.AddHandler(DoubleTappedEvent, (s, e) =>
+            {
+                if ((e.Source as Avalonia.Visual)?.FindAncestorOfType<ucVisualContentSingle>(true) is { } kutu)
+                    Tiklandi_IcerikMenusu(kutu);
+            });
+        }
+
+        /// <summary>
+        /// The element's menu, offering what its content type supports: data typed by hand, a field
+        /// of the printed row (lstFields) bound to it, and its editor (wndConfigContent_*), which
+        /// writes to the element as its values change.
+        /// </summary>
+        private async void Tiklandi_IcerikMenusu(ucVisualContentSingle kutu)
+        {
+            var icerik = (vmSingleContent)kutu.DataContext;
+            var tipi = icerik.RealContentType;
+            var lst = new List<MenuEntry>();
+
+            if (tipi.IsData_Static_ManualStringSupported)
+            {
+                lst.Add(new MenuEntry()
+                {
+                    HeaderText = HelperUi.ToYazi(enTorrizoWriting.other_data_manual_input),
+                    OnClick = async (tmp) =>
+                    {
+                        var yazi = await Helper_LabelDesigner.fnGetInnerPlatform().fn_PromptInput(HelperUi.ToYazi(enTorrizoWriting.other_data_manual_input),
+                            icerik.Data_SourceType == enFieldDataSource.manual ? icerik.Data_LiteralOrAddress : null);
+                        // A cancelled prompt keeps the data; a value the element can't show is refused with its reason.
+                        if (yazi == null || await HelperUi.isHaltProcessingNeeded(tipi.ValidateData(yazi), false))
+                            return;
+                        vmLabel.fnSetData_TekIcerikIcin(kutu, enFieldDataSource.manual, yazi);
+                    }
+                });
+            }
+
+            if (tipi.IsData_BindingSupported && modelBu.lstFields.isVarElemanBunda())
+            {
+                var baglama = new MenuEntry() { HeaderText = HelperUi.ToYazi(enTorrizoWriting.other_data_dynamic_binding), lstCocuklari = new List<MenuEntry>() };
+                foreach (var alan in modelBu.lstFields)
+                {
+                    baglama.lstCocuklari.Add(new MenuEntry()
+                    {
+                        HeaderText = alan.Title,
+                        OnClick = (tmp) => vmLabel.fnSetData_TekIcerikIcin(kutu, enFieldDataSource.row, alan.Id)
+                    });
+                }
+                lst.Add(baglama);
+            }
+
+            if (tipi.IsEditOf_PropertiesSupported)
+            {
+                lst.Add(new MenuEntry()
+                {
+                    HeaderText = HelperUi.ToYazi(enTorrizoWriting.common_arbitrary_props),
+                    OnClick = async (tmp) =>
+                    {
+                        MyDialogPresenter wnd = tipi switch
+                        {
+                            Content_Text => new wndConfigContent_Text(kutu, null),
+                            Content_Barcode => new wndConfigContent_Barcode(kutu, null),
+                            _ => new wndConfigContent_Shape(kutu, null),
+                        };
+                        await wnd.ShowDialog();
+                    }
+                });
+            }
+
+            await vmContextMenu.fnPopup_ContextMenu(lst);
         }
 
         public void onParentKeyDown(object? sender, KeyEventArgs e)
