@@ -229,7 +229,7 @@ public class vmKimlik:vmBase
 
         // Works on a deep copy so that the designer and gecerliObje do not share state with the
         // caller's object.
-        _grk = HelperJson.DeepCopyJson(_grk, false);
+        _grk = _grk.DerinKopyaJson();
 
         // load from string.
         await fn_DeSerialize_Buraya(_grk.Sablon,this).isHaltProcessingNeeded( true );
@@ -556,7 +556,7 @@ private async Task _EKD_EkleDegistir_Ortak( bool isEkleYapiliyor )
         {
             // The update copies the loaded record and changes only its content and name, so its id
             // and other fields stay the same.
-            BarkodSablon _pre = HelperJson.DeepCopyJson( gecerliObje, false );
+            BarkodSablon _pre = gecerliObje.DerinKopyaJson();
             _pre.Sablon = toEkle.Sablon; // replace it.
             _pre.Adi = toEkle.Adi;
             toEkle = _pre;
@@ -643,7 +643,7 @@ private async Task _EKD_EkleDegistir_Ortak( bool isEkleYapiliyor )
         
         
         var goWithLimits = _neededList.
-            DeepCopyJson_PagedListMethod(getMaxLimit);
+            DerinKopyaJson_PagedListMethod(getMaxLimit);
         
         string? walyuta = cagyrl.Id_Walyuta;
         foreach ( var urn in goWithLimits )

@@ -1,0 +1,155 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Avalonia;
+using Avalonia.Headless;
+using Avalonia.Headless.XUnit;
+using Is3;
+using Is3.Islemler;
+using Is3.Tipler;
+using Is3.VMler;
+using Obnero.Ortak;
+using Evletec;
+using velleza;
+using velleza.Visual_Content;
+using Xunit;
+
+namespace branerel.Tests;
+
+/// <summary>
+/// The price tags' label designer as the program opens it (Raporlar > products > price list > Osen):
+/// a template of a text and an EAN-13 barcode saved, reopened, exported and printed.
+/// </summary>
+public class PriceTagTests : YerliOrtam
+{
+    static async Task<vmKimlik> Osen() => await Programda.MenudenAc<vmKimlik>(enAppPart.M04_Hasabat__CONTAINER,
+        enAppPart.Hasabat_Haryt__CONTAINER, enAppPart.Hasabat_Haryt_PraysList__CONTAINER, enAppPart.Hasabat_Haryt_PraysListTsennik_Osen);
+
+    /// <summary>A text and an EAN-13 barcode put on the label, their data as the element's menu sets it.</summary>
+    static vmLabel Tasarla(vmKimlik sablon, enFieldDataSource kaynak, string yazi, string barkod)
+    {
+        var label = (vmLabel)sablon.InnerDesigner().DataContext;
+        label._Cocuk_Ekle_Bosunu(Content_Text.canonic_content_id);
+        vmLabel.fnSetData_TekIcerikIcin(label.seciliTekIcerik.ContainerBox, kaynak, yazi);
+        label._Cocuk_Ekle_Bosunu("barcode_ean_8_13");
+        vmLabel.fnSetData_TekIcerikIcin(label.seciliTekIcerik.ContainerBox, kaynak, barkod);
+        return label;
+    }
+
+    [AvaloniaFact]
+    public async Task A_label_of_a_text_and_an_EAN13_barcode_is_saved_as_a_template_and_reopened_with_both()
+    {
+        await Programda.GirisYap(this);
+        var sablon = await Osen();
+        Tasarla(sablon, enFieldDataSource.manual, "Fresh today", "4894220019272");
+        sablon.AdiProjenin = "Shelf tag";
+
+        await sablon.I_KomutIslet_Islet(enKomutIslet.EKD_Ekle);
+        var id = sablon.gecerliObje.Id;
+        await sablon.I_KomutIslet_Islet(enKomutIslet.Baska_Temizle);
+        Assert.Null(await Programda.Mesaji(() => sablon.onIdSecilince(id)));
+
+        var label = (vmLabel)sablon.InnerDesigner().DataContext;
+        Assert.Equal("Shelf tag", sablon.AdiProjenin);
+        Assert.Equal(new[] { "Fresh today", "4894220019272" }, label.srvc_leaf_contents.Select(c => c.Data_LiteralOrAddress));
+    }
+
+    [AvaloniaFact]
+    public async Task The_template_exported_to_a_file_is_imported_back_with_both_elements()
+    {
+        await Programda.GirisYap(this);
+        var sablon = await Osen();
+        var designer = sablon.InnerDesigner();
+        Tasarla(sablon, enFieldDataSource.manual, "Fresh today", "4894220019272");
+        var dosya = Path.Combine(Path.GetTempPath(), "osen_" + Guid.NewGuid().ToString("N") + ".json");
+        var platforma = OrtElz.OnZalsafenPlatform;
+        OrtElz.OnZalsafenPlatform = DosyaSecilen.Bilen(platforma, dosya);
+        try
+        {
+            // The designer's export and import buttons.
+            designer.fnLabel_Export();
+            Assert.True(await Programda.Bekle(() => File.Exists(dosya) && new FileInfo(dosya).Length > 0));
+            await sablon.I_KomutIslet_Islet(enKomutIslet.Baska_Temizle);
+            designer.fnLabel_Import();
+            // The import puts a new label into the designer.
+            Assert.True(await Programda.Bekle(() => ((vmLabel)designer.DataContext).srvc_leaf_contents.Count == 2));
+            var label = (vmLabel)designer.DataContext;
+            Assert.Equal(new[] { "Fresh today", "4894220019272" }, label.srvc_leaf_contents.Select(c => c.Data_LiteralOrAddress));
+        }
+        finally { OrtElz.OnZalsafenPlatform = platforma; File.Delete(dosya); }
+    }
+
+    [AvaloniaFact]
+    public async Task Two_products_are_printed_to_a_PDF_file_one_tag_each_and_the_save_is_reported_done()
+    {
+        await Programda.GirisYap(this);
+        var suyt = new Urun { Adi = "Suyt 1L", KoduTxt = "S1", temelSatisFiyati = 12.5m, lst_Barkodlar = ["4894220019272"] };
+        var cay = new Urun { Adi = "Çaý 100g", KoduTxt = "C2", temelSatisFiyati = 30m, lst_Barkodlar = ["5901234123457"] };
+        await Kaydet(suyt); await Kaydet(cay);
+        var sablon = await Osen();
+        var label = Tasarla(sablon, enFieldDataSource.row, nameof(enSkuField.m03_name), nameof(enSkuField.m20_barcode_single));
+        label._Cocuk_Ekle_Bosunu(Content_Text.canonic_content_id);
+        vmLabel.fnSetData_TekIcerikIcin(label.seciliTekIcerik.ContainerBox, enFieldDataSource.row, nameof(enSkuField.m05_priceBase_sale));
+        sablon.tapylanHarytlar = new Bulunanlar<AraPar_Urun>().fnSetCokluSecim([suyt.Id, cay.Id]);
+        var dosya = Path.Combine(Path.GetTempPath(), "osen_" + Guid.NewGuid().ToString("N") + ".pdf");
+        var platforma = OrtElz.OnZalsafenPlatform;
+        OrtElz.OnZalsafenPlatform = DosyaSecilen.Bilen(platforma, dosya);
+        try
+        {
+            Assert.Null(await Programda.Mesaji(() => sablon.I_KomutIslet_Islet(enKomutIslet.Baska_ExceleExport)));
+            Assert.StartsWith("%PDF", File.ReadAllText(dosya));
+            Assert.True(await Programda.Bekle(() => HataBelirsiz.mesajlar.Any(m => m.Contains(PriroTo.clWritingTorrizo.ToYazi(enTorrizoWriting.FileWasSavedToDownloadFolderOf_X, Is3.Dil.klYazi.CurrentLang)))));
+        }
+        finally { OrtElz.OnZalsafenPlatform = platforma; File.Delete(dosya); }
+    }
+
+    /// <summary>The element's box on the label and a point of it in its window.</summary>
+    static async Task<(Avalonia.Controls.TopLevel, Point)> Kutusu(vmSingleContent icerik)
+    {
+        Assert.True(await Programda.Bekle(() => Avalonia.Controls.TopLevel.GetTopLevel(icerik.ContainerBox) is { } p && icerik.ContainerBox.TranslatePoint(default, p) != null));
+        // The chosen element is drawn above the others.
+        icerik.Baba.seciliTekIcerik = icerik;
+        var pencere = Avalonia.Controls.TopLevel.GetTopLevel(icerik.ContainerBox);
+        return (pencere, icerik.ContainerBox.TranslatePoint(new Point(10, 10), pencere).Value);
+    }
+
+    [AvaloniaFact]
+    public async Task An_element_dragged_on_the_label_moves_there()
+    {
+        await Programda.GirisYap(this);
+        var label = Tasarla(await Osen(), enFieldDataSource.manual, "Fresh today", "4894220019272");
+        var yazi = label.srvc_leaf_contents[0];
+        var (pencere, nokta) = await Kutusu(yazi);
+
+        pencere.MouseDown(nokta, Avalonia.Input.MouseButton.Left);
+        pencere.MouseMove(nokta + new Avalonia.Point(20, 10));
+        pencere.MouseMove(nokta + new Avalonia.Point(40, 20));
+        pencere.MouseUp(nokta + new Avalonia.Point(40, 20), Avalonia.Input.MouseButton.Left);
+
+        Assert.True(yazi.coordinate_left_mm > 5 && yazi.coordinate_top_mm > 2, yazi.coordinate_left_mm + " " + yazi.coordinate_top_mm);
+    }
+
+    [AvaloniaFact]
+    public async Task A_double_tap_on_a_text_opens_its_menu_whose_properties_open_the_text_editor_that_restyles_it()
+    {
+        await Programda.GirisYap(this);
+        var label = Tasarla(await Osen(), enFieldDataSource.manual, "Fresh today", "4894220019272");
+        var yazi = label.srvc_leaf_contents[0];
+        var (pencere, nokta) = await Kutusu(yazi);
+
+        pencere.MouseDown(nokta, Avalonia.Input.MouseButton.Left);
+        pencere.MouseUp(nokta, Avalonia.Input.MouseButton.Left);
+        pencere.MouseDown(nokta, Avalonia.Input.MouseButton.Left);
+        pencere.MouseUp(nokta, Avalonia.Input.MouseButton.Left);
+        Assert.True(await Programda.Bekle(() => LANTAFEN.UiUtils.TopmostDlg?.DataContext is cyrivio.vmContextMenu));
+        var menu = (cyrivio.vmContextMenu)LANTAFEN.UiUtils.TopmostDlg.DataContext;
+        menu.OnItemClick(menu.gecerliListe.Single(m => m.HeaderText == PriroTo.clWritingTorrizo.ToYazi(enTorrizoWriting.common_arbitrary_props, Is3.Dil.klYazi.CurrentLang)));
+
+        Assert.True(await Programda.Bekle(() => LANTAFEN.UiUtils.TopmostDlg is wndConfigContent_Text { DataContext: not null }));
+        var editor = (wndConfigContent_Text)LANTAFEN.UiUtils.TopmostDlg;
+        Avalonia.VisualTree.VisualExtensions.GetVisualDescendants(editor).OfType<ucNumberStepper>().First().Value = 14;
+        editor.Close();
+        Assert.Equal("14", yazi.arbitrary_props[LabelConstants.field_text_font_size]);
+    }
+}
