@@ -56,6 +56,7 @@ namespace Is3
             buModel.onTiklandiResult_All = fnHepsiSecildi;
             buModel.arananShey = gozlenyanZat;
             DataContext = buModel;
+            MinHeight = buModel._desc.MinHeight;
 
             grdNetije.DoubleTapped += (s, e) => buModel.onTiklandiResult_Ok?.Invoke();
             grdNetije.KeyDown += (s, e) =>
@@ -144,13 +145,7 @@ namespace Is3
                     grdNetije.Columns.Add(new DataGridTemplateColumn
                     {
                         Header = stnBu.ColumnHeader?.Invoke(),
-                        CellTemplate = new Avalonia.Controls.Templates.FuncDataTemplate<object>((_, _) =>
-                        {
-                            var btn = new Button();
-                            btn.Bind(ContentControl.ContentProperty, new Binding(stnBu.BindToProperty));
-                            btn.Click += (s, e) => stnBu.OnHyperlinkClick?.Invoke(s, e);
-                            return btn;
-                        }),
+                        CellTemplate = new Avalonia.Controls.Templates.FuncDataTemplate<object>((item, _) => HelperDataGrid._fnMakeContent_Hyperlink(stnBu, item)),
                     });
                 }
                 else
