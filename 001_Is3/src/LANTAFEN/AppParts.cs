@@ -154,8 +154,13 @@ namespace LANTAFEN
                 case enAppPart.Hasabat_Musderi_Top10satislar:
                 case enAppPart.Hasabat_GirdejiCykdajy_Top10:
                 case enAppPart.Hasabat_Pul_Top10hereketler:
+                case enAppPart.Hasabat_SalesAndExpenses:
                     result = new ucRpr_PivotTable(app_part);
                     await vmRapor_Base.fnBeforeHesapla(app_part, true);
+                    break;
+                case enAppPart.Hasabat_Haryt_FakturalarynSanawy:
+                case enAppPart.Hasabat_PullarynHereketleri:
+                    result = new ucRpr_ListOf(app_part);
                     break;
                 default:
                     // The other reports of this version are the generic ones: their entry names

@@ -71,7 +71,7 @@ public static partial class UzantilarOrtak
 
     public static bool isMaxOrMinDateTime(DateTime tarih) => tarih == DateTime.MaxValue || tarih == DateTime.MinValue;
     public static DateTime toTarihBas(DateTime tarih) => tarih.Date;
-    public static DateTime toTarihSon(DateTime tarih) => tarih.Date.AddDays(1).AddTicks(-1);
+    public static DateTime toTarihSon(DateTime tarih) => tarih.Date.AddTicks(TimeSpan.TicksPerDay - 1);
 
     public static bool isDateBetween(DateTime tarih, DateTime bas, DateTime son, bool bCkinsinlar = false)
     {
