@@ -21,8 +21,8 @@ namespace branerel.Tests;
 public class ReportGroupsTests : YerliOrtam
 {
     readonly Depo ambar = new() { Adi = "Ambar 1" };
-    readonly Hesap defter = new() { Adi = "Kassa" };
-    readonly Kontragent musderi = new() { Adi = "Aman", KoduTxt = "M1" };
+    internal readonly Hesap defter = new() { Adi = "Kassa" };
+    internal readonly Kontragent musderi = new() { Adi = "Aman", KoduTxt = "M1" };
     readonly Urun suyt = new() { Adi = "Suyt 1L", KoduTxt = "S1", temelSatisFiyati = 12.5m };
 
     /// <summary>
@@ -31,7 +31,7 @@ public class ReportGroupsTests : YerliOrtam
     /// parts make them (Isl_Fatura / Isl_KasaIslemi, then their envelope), and saved as Isl_Zrf.Ekle
     /// saves them behind its licence check (Isl_Ortak.Ekle).
     /// </summary>
-    async Task Veriler()
+    internal async Task Veriler()
     {
         await Programda.GirisYap(this);
         await Kaydet(ambar); await Kaydet(defter); await Kaydet(musderi); await Kaydet(suyt);
@@ -53,7 +53,7 @@ public class ReportGroupsTests : YerliOrtam
     /// Opens the report from the main menu and sets its parameters; its calculation passes the
     /// report's own checks and stops at the licence check after them (no key verifies here).
     /// </summary>
-    static async Task<(vmRapor_TEK, T)> Ac<T>(enAppPart grup, enAppPart tip, Action<T> ayarla) where T : vmRapor_Base
+    internal static async Task<(vmRapor_TEK, T)> Ac<T>(enAppPart grup, enAppPart tip, Action<T> ayarla) where T : vmRapor_Base
     {
         var rapor = await Programda.MenudenAc<vmRapor_TEK>(enAppPart.M04_Hasabat__CONTAINER, grup, tip);
         var par = Assert.IsType<T>(rapor.GecerliKomutHedefi);

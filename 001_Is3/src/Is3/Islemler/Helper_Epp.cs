@@ -33,7 +33,8 @@ namespace Is3.Islemler
 			public void Dispose()
 			{ worksheet = null; workbook = null; application = null; if (excelEngine != null) { excelEngine.Dispose(); }; excelEngine = null; if (FsSource != null) { FsSource.Dispose(); } }
 
-			public IWorksheet fnEkleSayfa(string adi) { return workbook.Worksheets.Create(adi); }
+			// A sheet's name holds at most 31 letters (the xlsx format's limit); a longer report title is cut there.
+			public IWorksheet fnEkleSayfa(string adi) { return workbook.Worksheets.Create(adi.fnGetFromBeginning(31)); }
 		}//class ForSyncfusionExel : IDisposable
 
 		public static ForSyncfusionExel verBlankSyncfusionXlsIO(bool doCreateNewWorksheet)
