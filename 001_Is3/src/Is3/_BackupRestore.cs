@@ -95,10 +95,11 @@ namespace Is3
                                         {
                                             var _id = tek[FLD._id].SafeString();
                                             // Entries with an empty _id are skipped. Design
-                                            // documents are skipped too, because the design
-                                            // documents from the resource are written after the
-                                            // data.
-                                            if (_id == OrtElz.BOSH || _id.StartsWith(ForCouchDb._Id_DesignDoc_Prefix))
+                                            // documents and the backup's info document are skipped
+                                            // too, because the design documents from the resource
+                                            // and a newly generated info document are written after
+                                            // the data.
+                                            if (_id == OrtElz.BOSH || _id.StartsWith(ForCouchDb._Id_DesignDoc_Prefix) || _id == OrtElz.IdSluj.InfoOnemli)
                                                 return; // devam
 
                                             // A document without _rev gets a generated one.
