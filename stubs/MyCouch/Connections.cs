@@ -39,6 +39,14 @@ namespace MyCouch
             if (!address.EndsWith("/"))
                 address += "/";
             Address = new Uri(address);
+            // As MyCouch does: user info in the address (user:password@) is taken out of it and
+            // sent as basic authentication.
+            if (!string.IsNullOrWhiteSpace(Address.UserInfo))
+            {
+                var parts = Address.UserInfo.Split(':', StringSplitOptions.RemoveEmptyEntries).Select(Uri.UnescapeDataString).ToArray();
+                BasicAuth = new BasicAuthString(parts[0], parts[1]);
+                Address = new Uri(Address.GetComponents(UriComponents.AbsoluteUri & ~UriComponents.UserInfo, UriFormat.UriEscaped));
+            }
         }
 
         public Uri Address { get; protected set; }

@@ -502,7 +502,8 @@ namespace Is3
         {
             #region ust
             var (address, dba) = fnDecostructUrl(url);
-            // Clients built from a URL never carry credentials, even if the URL has user info.
+            // No credentials are added here: the URL's own user info (user:password@) is sent as
+            // basic authentication by the client's connection.
             var dbInfo = _fnVerOrtakDbConnectionInfo(address, dba, BOSH, BOSH, timeoutMilliseconds);
             return new MyCouchClient(dbInfo);
             #endregion
