@@ -425,11 +425,11 @@ public static class IcinCouchDb
 
                 if (!isServerUygun)
                 {
-                    return _IslemSonucu.fnCiktiHata(enYazilar.server_databasenotfound);
+                    return _IslemSonucu.fnCiktiHata(Dil.klYazi.formatla(enYazilar.server_databasenotfound, buBag.DbName));
                 }
 
                 // Declining creation returns a special-case failure rather than a plain error.
-                if (!await Ortak.OrtElz.OnAishPlatform.MsgBox_WasYesClicked(Dil.klYazi.Anx(Dil.klYazi.Anx_NL(Dil.klYazi.Anx_NL(enYazilar.server_databasenotfound)), enYazilar.server_questioncreatenewdatabase), null))
+                if (!await Ortak.OrtElz.OnAishPlatform.MsgBox_WasYesClicked(Dil.klYazi.Anx(Dil.klYazi.Anx_NL(Dil.klYazi.Anx_NL(Dil.klYazi.formatla(enYazilar.server_databasenotfound, buBag.DbName))), enYazilar.server_questioncreatenewdatabase), null))
                 {
                     return _IslemSonucu.fnCiktiHata_OzelDurumDevamEdilmesin();
                 }
