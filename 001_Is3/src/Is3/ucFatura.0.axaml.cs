@@ -39,6 +39,8 @@ namespace Is3
             buModel.ui_fnSetFocusToUrunAramaInput = _alAnket_BeforeCalculatedAnket;
             buModel.ui_onBeforeDetachingFromUI = backupCurrentItemInfo;
             buModel.ui_onAfterAttachingToUI = rebindCurrentItemInfo;
+            // The model made its invoice before this view gave it the hook, so its lines are bound here.
+            buModel.ui_fnRebindInvoiceItems();
             buModel.PropertyChanged += (s, e) =>
             {
                 if (e.PropertyName == nameof(vmBase.isPreviewMode) || e.PropertyName == nameof(vmFatura.IsDokunmatikMod))
