@@ -29,7 +29,7 @@ namespace Is3.VMler
                     fnTemizle();
                     break;
                 case enKomutIslet.Baska_ExceleExport: await fnExcele(); break;
-                case enKomutIslet.Baska_Print: await fnPrint_Static_YeniFn(gecerliObje, false, PrintKopyaSayisi); break;
+                case enKomutIslet.Baska_Print: await fnPrint_Static_YeniFn(clsCalcZarf.fnMake_invoiceForInsert(gecerliObje), false, PrintKopyaSayisi); break;
                 case enKomutIslet.OpenCashDrawer: await Ayar_CashDrawer.fnOpenTheDrawer(); break;
                 case enKomutIslet._Ara_Generic:
                 case enKomutIslet.Ara_Fatura:
