@@ -301,7 +301,7 @@ public partial class vmPutevoyList : vmBase
         var lstFat = fnVerFaturalar();
         if (lstFat.isYokElemanBunda()) return;
 
-        var (sLab, sRet) = vmFatura.fnKalemAdetleri(lstFat.SelectMany(bir => bir.sluj_kalems_normal), lstFat.SelectMany(bir => bir.sluj_kalems_promo), anaOlcuyeGore);
+        var (sLab, sRet) = vmFatura.fnKalemAdetleri(lstFat.SelectMany(bir => bir.lstKalems.Where(klm => !klm.IsPromo)), lstFat.SelectMany(bir => bir.lstKalems.Where(klm => klm.IsPromo)), anaOlcuyeGore);
         await OrtElz.OnAishPlatform.MsgBox_Basit(sRet, sLab);
     }
 
@@ -395,7 +395,7 @@ public partial class vmPutevoyList : vmBase
         {
             this.lstFat = lstFat;
             this.rayonMust = rayonMust.SafeString();
-            lstUrunId = lstFat.SelectMany(fat => fat.sluj_kalems_normal.Concat(fat.sluj_kalems_promo))
+            lstUrunId = lstFat.SelectMany(fat => fat.lstKalems)
                               .GroupBy(klm => klm.Id_Urun)
                               .Select(grp => grp.First())
                               .OrderBy(klm => klm.slujUrunBu.toparFakturaSiraNo)
@@ -414,7 +414,7 @@ public partial class vmPutevoyList : vmBase
 
         private static IEnumerable<FaturaKalemi> _kalemler(Fatura fat, string urunId)
         {
-            return fat.sluj_kalems_normal.Concat(fat.sluj_kalems_promo).Where(klm => klm.Id_Urun == urunId);
+            return fat.lstKalems.Where(klm => klm.Id_Urun == urunId);
         }
 
         private static string _sayisi(IEnumerable<FaturaKalemi> klmler, string urunId)
