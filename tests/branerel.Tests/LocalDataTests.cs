@@ -195,7 +195,7 @@ public class LocalDataTests : YerliOrtam
     }
 
     /// <summary>A network receipt printer on loopback (the test's stand-in of the device): the text of each print job it got.</summary>
-    sealed class AgYazici : IDisposable
+    internal sealed class AgYazici : IDisposable
     {
         readonly TcpListener dinle = new(IPAddress.Loopback, 0);
         readonly List<string> isler = new();
@@ -226,7 +226,7 @@ public class LocalDataTests : YerliOrtam
     }
 
     /// <summary>The receipt printer setting saved as the POS settings save it, pointed at this machine.</summary>
-    static Ayar_ReceiptPrinter Ayari(AgYazici yazici, int bloklar = 0, int sondanBos = 5)
+    internal static Ayar_ReceiptPrinter Ayari(AgYazici yazici, int bloklar = 0, int sondanBos = 5)
     {
         _YrdPos.nfo_ReceiptPrinter = new Ayar_ReceiptPrinter
         {

@@ -1,0 +1,98 @@
+using System.Linq;
+using System.Threading.Tasks;
+using Avalonia.Headless.XUnit;
+using Avalonia.LogicalTree;
+using Is3;
+using Is3.Islemler;
+using Is3.VMler;
+using LANTAFEN;
+using Obnero.Ortak;
+using Xunit;
+
+namespace branerel.Tests;
+
+/// <summary>
+/// The invoice, group invoice and group cash screens as the main menu opens them: what they show
+/// and print of the lines put on them.
+/// </summary>
+public class InvoiceScreensTests : YerliOrtam
+{
+    Urun suyt = new Urun { Adi = "Suyt 1L", KoduTxt = "S1", temelSatisFiyati = 12.5m };
+    Urun cay = new Urun { Adi = "Cay 100g", KoduTxt = "C2", temelSatisFiyati = 30m };
+    Kontragent aman = new Kontragent { Adi = "Aman", KoduTxt = "M1" };
+    Kontragent bahar = new Kontragent { Adi = "Bahar", KoduTxt = "M2" };
+
+    static T Gorunusi<T>() => UiUtils.fnGet_TopmostAppPartHolder().GetLogicalDescendants().OfType<T>().Single();
+
+    [AvaloniaFact]
+    public async Task A_new_invoice_screen_shows_the_products_added_to_it_in_its_lines_grid()
+    {
+        await Programda.GirisYap(this);
+        await Kaydet(suyt); await Kaydet(cay);
+        var fatura = await Programda.MenudenAc<vmFatura_Dummy_Normal>(enAppPart.M01_Faktura__CONTAINER, enAppPart.Faktura_Normal);
+
+        await fatura.UrunEkle_Aramadan(suyt.Id);
+        await fatura.UrunEkle_Aramadan(cay.Id);
+
+        var setirler = Gorunusi<ucFatura>().grdSetirlerNormal.grdBu;
+        Assert.True(await Programda.Bekle(() => setirler.ItemsSource?.Cast<FaturaKalemi>().Count() == 2));
+    }
+
+    [AvaloniaFact]
+    public async Task F12_prints_the_invoice_on_screen_with_its_product_lines_to_the_receipt_printer()
+    {
+        await Programda.GirisYap(this);
+        await Kaydet(suyt); await Kaydet(cay);
+        using var yazici = new LocalDataTests.AgYazici();
+        LocalDataTests.Ayari(yazici);
+        var fatura = await Programda.MenudenAc<vmFatura_Dummy_Normal>(enAppPart.M01_Faktura__CONTAINER, enAppPart.Faktura_Normal);
+        await fatura.UrunEkle_Aramadan(suyt.Id);
+        await fatura.UrunEkle_Aramadan(cay.Id);
+
+        await fatura.I_KomutIslet_Islet(enKomutIslet.Baska_Print);
+
+        var cek = Assert.Single(await yazici.Isler(1));
+        Assert.Contains("Suyt 1L", cek);
+        Assert.Contains("Cay 100g", cek);
+    }
+
+    [AvaloniaFact]
+    public async Task The_group_invoice_counts_its_items_and_its_sheets_and_column_totals_hold_the_product_quantities()
+    {
+        await Programda.GirisYap(this);
+        await Kaydet(suyt); await Kaydet(cay); await Kaydet(aman); await Kaydet(bahar);
+        var topar = await Programda.MenudenAc<vmPutevoyList>(enAppPart.M01_Faktura__CONTAINER, enAppPart.Faktura_PutevoyList);
+        var sutun = topar.fnSutunEkle(cay.Id);
+        topar.fnSutunEkle(suyt.Id);
+        topar.fnMustEkle(aman.Id)[cay.Id].bu.ekOlcu_Sayisi = 2;
+        topar.fnMustEkle(bahar.Id)[cay.Id].bu.ekOlcu_Sayisi = 5;
+        topar.ocMustler[0][suyt.Id].bu.ekOlcu_Sayisi = 3;
+
+        Assert.Contains("10", await Programda.Mesaji(() => topar.TiklandiHesaplaKalemAdetlerini(true)));
+        Assert.Contains("7", sutun.sluj_HarytJemiStuk_ToplamYazisiyla);
+        // The combined sheet F4 prints for the group: a column a product, a row a customer.
+        var grup = Assert.Single(await topar.fnRayonaGoraToparFaktura());
+        var sahypa = vmPutevoyList._ToparExcelEksport.fnOlusturExcelleri(null, grup.lst_fatura, grup.rayon_must)
+            .fnHazirlaForPrint_Is2011(false, false).Workbook.Worksheets.First();
+        Assert.Equal(("Cay 100g", "Suyt 1L"), (sahypa.Cells[3, 3].Text, sahypa.Cells[3, 4].Text));
+        Assert.Contains("3", sahypa.Cells[4, 4].Text);
+    }
+
+    [AvaloniaFact]
+    public async Task Group_cash_shows_its_columns_on_a_fresh_start_and_its_save_question_gives_each_customers_balance_after_it()
+    {
+        await Programda.GirisYap(this);
+        await Kaydet(aman); await Kaydet(bahar);
+        var kasa = await Programda.MenudenAc<vmKasa_Topar>(enAppPart.M02_KassaHereketi__CONTAINER, enAppPart.KassaHereketi_Topar);
+        var tablo = Gorunusi<ucKasa_Topar>().grdKasa;
+        Assert.True(await Programda.Bekle(() => tablo.IsLoaded));
+        Assert.All(tablo.Columns.Where(Is3.Filtre.AttachedOzellikler.GetAllowHideShow), sutun => Assert.True(sutun.IsVisible));
+
+        kasa.fnMustEkle(aman.Id).Miktari = 10m;
+        kasa.fnMustEkle(bahar.Id).Miktari = 15m;
+        var sorag = await Programda.Mesaji(() => kasa.I_KomutIslet_Islet(enKomutIslet.EKD_Ekle));
+
+        Assert.Contains("10.00", sorag);
+        Assert.Contains("15.00", sorag);
+    }
+}
