@@ -226,6 +226,7 @@ namespace Is3
             barkodPanel.Bind(IsVisibleProperty, new Binding("SelectedItem")
             {
                 ElementName = "grdBu",
+                NameScope = new WeakReference<INameScope?>(nameScope),
                 Converter = new velleza.NullToVisibilityConverter()
             });
             pane.Children.Add(barkodPanel);
@@ -240,7 +241,7 @@ namespace Is3
 
             var barkodlar = new bskUcBarkodlar { MinHeight = 320 };
             barkodlar.afterEdit += OnAfterBarcodesEdit;
-            barkodlar.Bind(DataContextProperty, new Binding("SelectedItem.Barkodlar") { ElementName = "grdBu" });
+            barkodlar.Bind(DataContextProperty, new Binding("SelectedItem.Barkodlar") { ElementName = "grdBu", NameScope = new WeakReference<INameScope?>(nameScope) });
             barkodPanel.Children.Add(barkodlar);
 
             var btnDegistir = new Button

@@ -233,6 +233,7 @@ namespace LANTAFEN
                 if (UiUtils.TabsOfTheApp.isVarElemanBunda())
                 {
                     await _IslemSonucu.fnCiktiHata(enYazilar.UI_EnUst_ilkiBilenPrograminHemmeParcalariniKapatin).isHaltProcessingNeeded(true);
+                    return;
                 }
                 else
                 {

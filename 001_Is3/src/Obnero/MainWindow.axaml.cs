@@ -36,6 +36,9 @@ public partial class MainWindow : Window
 
         };
 
+        // The menu's Exit app closes the window, so it goes through the same close path below.
+        UiUtils.DoReactToCloseAppRequest = Close;
+
         this.Closing += async (s, e) =>
         {
             // While a modal dialog is open the close is refused and the modal warning is played

@@ -120,7 +120,7 @@ namespace Is3.VMler
             if (gecerliObje == null) { return _IslemSonucu.fnCiktiHata(klYazi.ilkBilenSaylan(enYazilar.reviseLock_generally)); }
             // Only one closed lock may fall on each calendar day; comparison is by date only, so
             // two locks on the same day with different hours still clash.
-            if (gecerliObje.lstGulplar_Yapyk.Any(bir => bir.kapama_tarih.Date == sluj_kilit_kapat_tarih.Date)) { return _IslemSonucu.fnCiktiHata(enYazilar.UI_Frm_ReviseLock_thisDateAlreadyHasAnActiveLock); }
+            if (gecerliObje.lstGulplar_Yapyk.Any(bir => bir.HangiTarihVeSaateInclusiveEtkili.Date == sluj_kilit_kapat_tarih.Date)) { return _IslemSonucu.fnCiktiHata(enYazilar.UI_Frm_ReviseLock_thisDateAlreadyHasAnActiveLock); }
 
             sluj_kilit_kapat_bellik = SafeString(sluj_kilit_kapat_bellik);
             if (sluj_kilit_kapat_bellik == BOSH) { return _IslemSonucu.fnCiktiHata(enYazilar.UI_Frm_ReviseLock_lockReasonNoteShouldNotBeEmpty); }
@@ -171,11 +171,22 @@ namespace Is3.VMler
 
                 _gecerliObje = value;
                 OnPropertyChanged("gecerliObje");
+                sluj_Sifre = BOSH;
             }
         }
+
+        /// <summary>
+        /// The password as typed on the card. Terminal.Password holds only its encrypted form, so it
+        /// is encrypted into it on save (as Isl_Ortak.fnSifreyiDegistir does); left empty on a
+        /// change, the stored password stays.
+        /// </summary>
+        string _sluj_Sifre = BOSH;
+        public string sluj_Sifre { get { return _sluj_Sifre; } set { _sluj_Sifre = value; OnPropertyChanged("sluj_Sifre"); } }
+
         async Task fnEkle()
         {
             await OnAishPlatform.fnBeklePenceresi_Start();
+            gecerliObje.Password = Helper_Crypt.EncryptString(SafeString(sluj_Sifre));
             _IslemSonucu io = await Isl_Ortak.Ekle(Obnero.Ortak.enAppPart.Kart_Terminal, gecerliObje);
             HataBelirsiz.DmlResultOf_Ekle(gecerliObje, io);
             // On failure the id is reset so the next save is still treated as a new record; on
@@ -188,6 +199,7 @@ namespace Is3.VMler
         async Task fnDegistir()
         {
             await OnAishPlatform.fnBeklePenceresi_Start();
+            if (SafeString(sluj_Sifre) != BOSH) { gecerliObje.Password = Helper_Crypt.EncryptString(sluj_Sifre); }
             _IslemSonucu io = await Isl_Ortak.Degistir(Obnero.Ortak.enAppPart.Kart_Terminal, gecerliObje);
             HataBelirsiz.DmlResultOf_Degistir(gecerliObje, io);
             if (await io.isHaltProcessingNeeded(true)) { await OnAishPlatform.fnBeklePenceresi_Stop(); return; }
