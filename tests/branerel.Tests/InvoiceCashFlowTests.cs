@@ -55,7 +55,7 @@ public class InvoiceCashFlowTests : YerliOrtam
     static void Basarili(_IslemSonucu netije) => Assert.True(netije.IsSuccess, netije.fnVerHataMesajini());
 
     /// <summary>Runs a job that opens the search window, chooses there as sec says, and clicks OK.</summary>
-    static async Task Aramada(Task is_, System.Action<vmArama, List<AramaNetije_TekSatir>, DataGrid> sec)
+    internal static async Task Aramada(Task is_, System.Action<vmArama, List<AramaNetije_TekSatir>, DataGrid> sec)
     {
         Assert.True(await Programda.Bekle(() => UiUtils.TopmostDlg is wndArama || is_.IsCompleted));
         var pencere = Assert.IsType<wndArama>(UiUtils.TopmostDlg);

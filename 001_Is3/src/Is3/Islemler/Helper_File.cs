@@ -176,7 +176,7 @@ namespace Is3.Islemler
             var gazyr = System.IO.Path.Combine(Yollar.SutunInleriPapkasy, filename);
             try
             {
-                return fnReadAllText(gazyr).Deserialize<List<string>>();
+                return fnReadAllText(gazyr).Deserialize<List<string>>(true);
             }
             catch (Exception) { }
             return null;
