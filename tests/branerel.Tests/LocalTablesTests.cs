@@ -82,7 +82,7 @@ public class LocalTablesTests : YerliOrtam
         var fat = fatura.gecerliObje;
         fat.Tipi = enFatTipi.CIKAN_SATILAN.Degeri();
         (fat.id_must1, fat.id_defter, fat.id_depo1) = (musderi.Id, defter.Id, ambar.Id);
-        fatura.UrunEkle_Aramadan(suyt.Id, silinenleriGelsinmi: false, del360Check: true);
+        await fatura.UrunEkle_Aramadan(suyt.Id, silinenleriGelsinmi: false, del360Check: true);
         // The draft upload asks which terminal gets the draft (no rule names one): this one.
         await InvoiceCashFlowTests.Aramada(fatura.I_KomutIslet_Islet(enKomutIslet.Fatura_GaralamaFatura_Upload),
             (_, satirlar, tablo) => tablo.SelectedItem = satirlar.Single(bir => bir.Id == OrtElz.terminalCur.Id));
