@@ -27,7 +27,7 @@ public class ReportPartsTests : YerliOrtam
     static string Lisans => enYazilar.licensekey_error_syntheticIDisBlank.ToYazi();
 
     /// <summary>The report's Excel export to a file the save dialog gives: its sheets' names and its cells' texts.</summary>
-    static async Task<(List<string>, List<string>)> Excele(vmBase rapor)
+    internal static async Task<(List<string>, List<string>)> Excele(vmBase rapor)
     {
         var dosya = Path.Combine(OrtElz.YolDataStorage, Guid.NewGuid() + ".xlsx");
         var platforma = OrtElz.OnZalsafenPlatform;

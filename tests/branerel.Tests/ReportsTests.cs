@@ -59,17 +59,9 @@ public class ReportsTests : YerliOrtam
         var satir = Assert.IsType<_rprUrun_OstatokStukda>(Assert.Single(rapor.NETIJE.NetijeSetirler));
         Assert.Equal((7m, 7m), (satir.jemiAmbarlarda, satir.sluj_fnVerStokDurumunu(ambar.Id)));
 
-        var dosya = Path.Combine(OrtElz.YolDataStorage, Guid.NewGuid() + ".xlsx");
-        var platforma = OrtElz.OnZalsafenPlatform;
-        OrtElz.OnZalsafenPlatform = DosyaSecilen.Bilen(platforma, dosya);
-        string sonra;
-        try { sonra = await Programda.Mesaji(() => rapor.I_KomutIslet_Islet(enKomutIslet.Baska_ExceleExport)); }
-        finally { OrtElz.OnZalsafenPlatform = platforma; }
-        Assert.True(File.Exists(dosya), sonra);
-        using var kitap = new ClosedXML.Excel.XLWorkbook(dosya);
-        var hucreler = kitap.Worksheets.SelectMany(s => s.CellsUsed()).ToList();
-        Assert.Contains(hucreler, h => h.GetString() == "Suyt 1L");
-        Assert.Contains(hucreler, h => h.GetString() == "7");
+        var (_, hucreler) = await ReportPartsTests.Excele(rapor);
+        Assert.Contains("Suyt 1L", hucreler);
+        Assert.Contains("7", hucreler);
     }
 }
 
