@@ -24,6 +24,10 @@ namespace branerel.Tests;
 /// </summary>
 public class SearchWindowTests : YerliOrtam
 {
+    // The default size is what these tests see: no size kept by another test's window of the same search
+    // (the window stores its size when it closes).
+    public SearchWindowTests() { using var bag = YerliAyar.verBag(); bag.DeleteAll<YerliAyar.kayitli_sizesWndArama>(); }
+
     static void Tikla(Control c, Point yer)
     {
         var top = TopLevel.GetTopLevel(c);
