@@ -9,6 +9,7 @@ using Is3.Islemler;
 using Is3.Islemler.Raporlar;
 using Is3.Tipler;
 using Is3.VMler;
+using static LorvoZo.Cmds;
 using Obnero.Ortak;
 using Xunit;
 
@@ -126,5 +127,24 @@ public class ReportGroupsTests : YerliOrtam
         var walyuta = Isl_Hesap.ver_id_defterWalyutasinin(defter.Id);
         Assert.Equal(new[] { YrdStrFormat.WalyutanyFormatla(30m, walyuta), YrdStrFormat.WalyutanyFormatla(50m, walyuta) },
             satirlar.Select(bir => bir.sluj_DurumHarekettenSonra));
+    }
+    [AvaloniaFact]
+    public async Task The_errors_report_gives_a_sale_and_a_purchase_marked_invalid_their_own_short_type_names()
+    {
+        await Veriler();
+        // Behind Isl_Zrf.YanlisOlarakIsaretle's licence check: each invoice's envelope marked as it marks it.
+        List<string> zarflar = null;
+        YerliDb.DoDatabaseJob(dCon => zarflar = dCon.Table<Fatura>().ToList().Select(bir => bir.sluj_babaZarfId).ToList());
+        foreach (var id in zarflar)
+        {
+            var zarf = await LantafenServer.GetObjectById_FromServer<y_Zarf>(id);
+            (zarf.StatusIsAktif, zarf.yln_bellik, zarf.yln_terminal) = (enStatusFatKasa.Yalnys.Degeri(), "yalnys", OrtElz.terminalCur.Id);
+            Assert.True((await Isl_Ortak.Degistir(enAppPart.Faktura_Normal, zarf, true, new List<string> { Hint.Other_doMarkAsInvalid })).IsSuccess);
+        }
+        var (rapor, par) = await Ac<vmRapor_TEK_Par_Yanlislar>(enAppPart.Hasabat_Yalnyslar__CONTAINER, enAppPart.Hasabat_Yalnyslar, par => { });
+
+        var satirlar = Netije(rapor, await _rprYanlislar.fnHesapla(par));
+
+        Assert.Equal(new[] { enFatTipi.GIREN_SATINALINAN.FatTipi(), enFatTipi.CIKAN_SATILAN.FatTipi() }, satirlar.Select(bir => bir.sluj_Tipi));
     }
 }
