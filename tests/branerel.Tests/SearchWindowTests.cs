@@ -59,7 +59,7 @@ public class SearchWindowTests : YerliOrtam
         Assert.True(new Rect(pencere.Bounds.Size).Contains(Yeri(ok, pencere)), "OK at " + Yeri(ok, pencere) + " in " + pencere.Bounds.Size);
         Assert.True(TopLevel.GetTopLevel(pencere).Bounds.Contains(Yeri(pencere, TopLevel.GetTopLevel(pencere))));
 
-        var hucreler = Satir().GetVisualDescendants().OfType<DataGridCell>().ToList();
+        var hucreler = Satir().GetVisualDescendants().OfType<DataGridCell>().Where(h => h.Content is not CheckBox).ToList();  // not by its tick
         var hucre = adininYaninda || hucreler.Count == 1 ? hucreler[0] : hucreler[1];
         var baglanti = hucre.GetVisualDescendants().OfType<Button>().FirstOrDefault();
         double x = baglanti == null ? hucre.Bounds.Width / 2 : (Yeri(baglanti, hucre).Right + hucre.Bounds.Width) / 2;
@@ -68,6 +68,60 @@ public class SearchWindowTests : YerliOrtam
         Assert.Equal(id, (izgara.SelectedItem as Obnero.Ortak.Arama.AramaNetije_TekSatir)?.Id);
         Tikla(ok, new Point(ok.Bounds.Width / 2, ok.Bounds.Height / 2));
         await is_;
+    }
+
+    /// <summary>
+    /// In the several-choice window the job opens: the ids ticked when it opens, then the check boxes of the ids
+    /// given clicked (a tick toggles) and OK clicked.
+    /// </summary>
+    static async Task<string[]> Isaretle(Task is_, params string[] idler)
+    {
+        Assert.True(await Programda.Bekle(() => UiUtils.TopmostDlg is wndArama || is_.IsCompleted), "the search window did not open");
+        var pencere = (wndArama)UiUtils.TopmostDlg;
+        var kutular = new System.Collections.Generic.Dictionary<string, CheckBox>();
+        Assert.True(await Programda.Bekle(() =>
+        {
+            foreach (var r in pencere.GetVisualDescendants().OfType<DataGridRow>().Where(r => r.DataContext is Obnero.Ortak.Arama.AramaNetije_TekSatir))
+                kutular[((Obnero.Ortak.Arama.AramaNetije_TekSatir)r.DataContext).Id] = r.GetVisualDescendants().OfType<CheckBox>().Single();
+            return pencere.IsLoaded && kutular.Count == 3 && kutular.Values.All(k => k.IsEffectivelyVisible && k.Bounds.Width > 0);
+        }), "no tick column");
+        var isaretliler = kutular.Where(k => k.Value.IsChecked == true).Select(k => k.Key).OrderBy(id => id).ToArray();
+        foreach (var id in idler) Tikla(kutular[id], new Point(kutular[id].Bounds.Width / 2, kutular[id].Bounds.Height / 2));
+        var ok = pencere.GetVisualDescendants().OfType<Button>().Single(b => "OK".Equals(b.Content));
+        Tikla(ok, new Point(ok.Bounds.Width / 2, ok.Bounds.Height / 2));
+        await is_;
+        return isaretliler;
+    }
+
+    [AvaloniaFact]
+    public async Task The_discount_cards_product_chooser_takes_the_rows_ticked_and_shows_them_ticked_when_reopened()
+    {
+        await Programda.GirisYap(this);
+        var urunler = new[] { "Suyt 1L", "Çaý 250g", "Nan" }.Select((ad, i) => new Urun { Adi = ad, KoduTxt = "K" + i }).ToArray();
+        foreach (var urun in urunler) await Kaydet(urun);
+        var kart = await Programda.MenudenAc<vmUrun_IskolarGenel>(enAppPart.M03_Kart__CONTAINER, enAppPart.Kart_IskoGenel);
+        var ikisi = new[] { urunler[0].Id, urunler[2].Id }.OrderBy(id => id).ToArray();
+
+        Assert.Empty(await Isaretle(kart.fnSearch_Urun_Izinli(), ikisi));
+        Assert.Equal(ikisi, kart.buObj.izinli_Urun.GenelSonucListesi.OrderBy(id => id));
+        Assert.Equal(ikisi, await Isaretle(kart.fnSearch_Urun_Izinli(), urunler[0].Id));  // reopened: both ticked; one unticked
+        Assert.Equal(urunler[2].Id, kart.buObj.izinli_Urun.GenelSonucListesi.Single());
+    }
+
+    [AvaloniaFact]
+    public async Task The_customer_cards_single_choice_search_shows_no_tick_column()
+    {
+        await Programda.GirisYap(this);
+        var musderi = new Kontragent { Adi = "Aman", KoduTxt = "M1" };
+        await Kaydet(musderi);
+        var kart = await Programda.MenudenAc<vmKAgent>(enAppPart.M03_Kart__CONTAINER, enAppPart.Kart_Musderi);
+        var is_ = kart.I_KomutIslet_Islet(enKomutIslet.Ara_Musteri);
+        Assert.True(await Programda.Bekle(() => UiUtils.TopmostDlg is wndArama));
+        var pencere = (wndArama)UiUtils.TopmostDlg;
+        Assert.True(await Programda.Bekle(() => pencere.GetVisualDescendants().OfType<DataGridRow>().Any(r => r.Bounds.Width > 0)));
+        Assert.DoesNotContain(pencere.FindControl<DataGrid>("grdNetije").GetVisualDescendants().OfType<CheckBox>(), k => k.IsEffectivelyVisible);
+        await Sec(is_, musderi.Id);
+        Assert.Equal(musderi.Id, kart.gecerliObje.Id);
     }
 
     [AvaloniaFact]

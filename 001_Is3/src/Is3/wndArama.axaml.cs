@@ -49,7 +49,7 @@ namespace Is3
             buModel.fnAramayiYenile = fnAramayiYenile;
             buModel.fnInitializeColumns = fnInitializeColumns;
             buModel.doToggleAfterArananSheyChanged = fnInitializeColumns;
-            buModel.doToggleAfterOptionCanSelectAll = () => btnHepsi.IsVisible = buModel.SECENEK_isCokluSecilebilir;
+            buModel.doToggleAfterOptionCanSelectAll = () => { btnHepsi.IsVisible = buModel.SECENEK_isCokluSecilebilir; fnInitializeColumns(); };
             buModel.doVer_selectedItem = () => grdNetije.SelectedItem as AramaNetije_TekSatir;
             buModel.doCloseSearch_afterSelection = Close;
             buModel.onTiklandiResult_Ok = fnSecildi;
@@ -157,6 +157,17 @@ namespace Is3
                     });
                 }
             }
+
+            // The ticks of the several-choice mode: a click toggles the row's IsMarked through the provider.
+            // Shown first, it stands last in Columns, so the widths stored by index (fnSetColumnSizes) keep their columns.
+            var stnIsaretli = new DataGridTemplateColumn
+            {
+                IsVisible = buModel.SECENEK_isCokluSecilebilir,
+                CellTemplate = new Avalonia.Controls.Templates.FuncDataTemplate<object>((_, _) =>
+                    new CheckBox { [!CheckBox.IsCheckedProperty] = new Binding(nameof(AramaNetije_TekSatir.IsMarked), BindingMode.TwoWay) }),
+            };
+            grdNetije.Columns.Add(stnIsaretli);
+            stnIsaretli.DisplayIndex = 0;
         }
 
         void fnSecildi()
