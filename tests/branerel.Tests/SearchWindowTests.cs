@@ -109,22 +109,6 @@ public class SearchWindowTests : YerliOrtam
     }
 
     [AvaloniaFact]
-    public async Task The_customer_cards_single_choice_search_shows_no_tick_column()
-    {
-        await Programda.GirisYap(this);
-        var musderi = new Kontragent { Adi = "Aman", KoduTxt = "M1" };
-        await Kaydet(musderi);
-        var kart = await Programda.MenudenAc<vmKAgent>(enAppPart.M03_Kart__CONTAINER, enAppPart.Kart_Musderi);
-        var is_ = kart.I_KomutIslet_Islet(enKomutIslet.Ara_Musteri);
-        Assert.True(await Programda.Bekle(() => UiUtils.TopmostDlg is wndArama));
-        var pencere = (wndArama)UiUtils.TopmostDlg;
-        Assert.True(await Programda.Bekle(() => pencere.GetVisualDescendants().OfType<DataGridRow>().Any(r => r.Bounds.Width > 0)));
-        Assert.DoesNotContain(pencere.FindControl<DataGrid>("grdNetije").GetVisualDescendants().OfType<CheckBox>(), k => k.IsEffectivelyVisible);
-        await Sec(is_, musderi.Id);
-        Assert.Equal(musderi.Id, kart.gecerliObje.Id);
-    }
-
-    [AvaloniaFact]
     public async Task The_product_cards_F1_lists_the_saved_products_and_the_one_chosen_loads_into_the_card()
     {
         await Programda.GirisYap(this);
@@ -134,6 +118,9 @@ public class SearchWindowTests : YerliOrtam
 
         var is_ = kart.I_KomutIslet_Islet(enKomutIslet.Ara_Urun);
         Assert.True(await Programda.Bekle(() => (UiUtils.TopmostDlg?.DataContext as vmArama)?.lstNetijeSetirler?.Count == 2));
+        var izgara = ((wndArama)UiUtils.TopmostDlg).FindControl<DataGrid>("grdNetije");
+        Assert.True(await Programda.Bekle(() => izgara.GetVisualDescendants().OfType<DataGridRow>().Any(r => r.Bounds.Width > 0)));
+        Assert.DoesNotContain(izgara.GetVisualDescendants().OfType<CheckBox>(), k => k.IsEffectivelyVisible);  // a single choice: no ticks
         await Sec(is_, suyt.Id, adininYaninda: true);  // the shorter name: its cell has room right of the link
         Assert.Equal((suyt.Id, 12.5m), (kart.gecerliObje.Id, kart.gecerliObje.temelSatisFiyati));
     }

@@ -236,7 +236,7 @@ namespace Is3.VMler
                 // The default enum value is handled the same way as a product search.
                 case default(enKomutIslet):
                     {
-                        var _ara = await Islemler.Helper_Arama.fnBasitAramaYap(neAraniyor.Urun, true, null, (innerPar) =>
+                        var _ara = await Islemler.Helper_Arama.fnBasitAramaYap(neAraniyor.Urun, false, null, (innerPar) =>
                         {
                             var _pars = innerPar.fnConvertTo<AraPar_Urun>();
                             _pars.allowHints = true;
