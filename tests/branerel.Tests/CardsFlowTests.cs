@@ -3,14 +3,17 @@ using System.Linq;
 using System.Threading.Tasks;
 using Avalonia.Controls;
 using Avalonia.Headless.XUnit;
+using Avalonia.Input;
 using Avalonia.LogicalTree;
 using Avalonia.VisualTree;
 using Is3;
+using Is3.Dil;
 using Is3.Islemler;
 using Is3.VMler;
 using LANTAFEN;
 using Obnero;
 using Obnero.Ortak;
+using RalleLio.WPF.Controls;
 using Xunit;
 
 namespace branerel.Tests;
@@ -65,6 +68,54 @@ public class CardsFlowTests : YerliOrtam
 
         await Sec(() => kart.I_KomutIslet_Islet(enKomutIslet.Ara_Musteri), musderi.Id);
         Assert.Equal(musderi.Id, kart.gecerliObje.Id);
+    }
+
+    /// <summary>The part's view of the card on screen.</summary>
+    static T Gorunusi<T>() => UiUtils.fnGet_TopmostAppPartHolder().GetLogicalDescendants().OfType<T>().Single();
+    static void Enter(Control c) => c.RaiseEvent(new KeyEventArgs { RoutedEvent = InputElement.KeyDownEvent, Key = Key.Enter });
+
+    [AvaloniaFact]
+    public async Task The_product_card_edits_barcodes_VAT_weight_special_codes_cash_only_promotion_and_preparation_terminal_kept_when_reopened()
+    {
+        await Programda.GirisYap(this);
+        var kart = await Programda.MenudenAc<vmUrun>(enAppPart.M03_Kart__CONTAINER, enAppPart.Kart_Haryt);
+        (kart.gecerliObje.Adi, kart.gecerliObje.KoduTxt) = ("Suyt 1L", "S1");
+        var gorunus = Gorunusi<ucUrun>();
+        T Yazili<T>(Func<T, object> yazisi, enYazilar y) where T : Control => gorunus.GetLogicalDescendants().OfType<T>().Single(c => Equals(yazisi(c), klYazi.ToYazi(y)));
+
+        // What the card's controls take, as typed and chosen on screen.
+        var barkod = gorunus.GetLogicalDescendants().OfType<bskUcBarkodlar>().Single().FindControl<TextBox>("txtBarkodYeni");
+        foreach (var kod in new[] { "4894220019272", "5901234123457" }) { barkod.Text = kod; Enter(barkod); }
+        Yazili<NumberEditor>(n => n.Watermark, enYazilar.vat_tax_percentage).Value = 15m;
+        Yazili<NumberEditor>(n => n.Watermark, enYazilar.UI_Frm_Urun_AgramyGramda1esasyOlcegin).Value = 250m;
+        gorunus.GetLogicalDescendants().OfType<bskUcOzelKodlar>().Single().GetLogicalDescendants().OfType<TextBox>().First().Text = "Icgi";
+        Yazili<CheckBox>(c => c.Content, enYazilar.UI_Frm_Urun_promoOlarakVerilenUrun).IsChecked = true;
+        Yazili<bskUc_SelectSingleId>(s => s.GuiLabel, enYazilar.UI_Frm_Urun_hangiTerminaldeHazirlansin).Tapylan = OrtElz.IdSluj.Terminal;
+        var ozellikler = gorunus.GetLogicalDescendants().OfType<bkUc_ArbitraryProps>().Single();
+        var acar = ozellikler.FindControl<TextBox>("tb_girdi");
+        acar.Text = OrtElz.KEY_CashSaleOnly; Enter(acar);
+        Assert.True(await Programda.Bekle(() => ozellikler.GetVisualDescendants().OfType<ListBoxItem>().Any()));
+        ozellikler.GetVisualDescendants().OfType<ListBoxItem>().Single().GetVisualDescendants().OfType<TextBox>().Single().Text = true.ToString();
+
+        Assert.Null(await Programda.Mesaji(() => kart.I_KomutIslet_Islet(enKomutIslet.EKD_Ekle)));
+        Assert.True((await Kesh.doRefreshCache(true)).IsSuccess);
+        await kart.onIdSecilince(Assert.Single(Kesh.Core.ver_LST_yi<Urun>(), u => u.Adi == "Suyt 1L").Id);
+        var u = kart.gecerliObje;
+        Assert.Equal(("4894220019272;5901234123457", 15m, 250m, "Icgi", true, true, OrtElz.IdSluj.Terminal),
+            (string.Join(";", u.lst_Barkodlar), u.kdv, u.agramyGramda1esasyOlcegin, u.OzelKod1, u.sluj_isCashSaleOnly, u.IsPromo, u.hazirlansinBuTerminalTarafindan));
+    }
+
+    [AvaloniaFact]
+    public async Task The_customer_card_edits_its_special_codes_kept_when_reopened()
+    {
+        await Programda.GirisYap(this);
+        var kart = await Programda.MenudenAc<vmKAgent>(enAppPart.M03_Kart__CONTAINER, enAppPart.Kart_Musderi);
+        (kart.gecerliObje.Adi, kart.gecerliObje.KoduTxt) = ("Aman Amanow", "M1");
+        Gorunusi<ucKAgent>().GetLogicalDescendants().OfType<bskUcOzelKodlar>().Single().GetLogicalDescendants().OfType<TextBox>().ElementAt(1).Text = "Bazar";
+
+        Assert.Null(await Programda.Mesaji(() => kart.I_KomutIslet_Islet(enKomutIslet.EKD_Ekle)));
+        await kart.onIdSecilince(Assert.Single(Kesh.Core.ver_LST_yi<Kontragent>(), k => k.Adi == "Aman Amanow").Id);
+        Assert.Equal("Bazar", kart.gecerliObje.OzelKod2);
     }
 
     [AvaloniaFact]

@@ -1,6 +1,8 @@
 using System.Linq;
 using System.Threading.Tasks;
+using Avalonia.Controls;
 using Avalonia.Headless.XUnit;
+using Avalonia.Input;
 using Avalonia.LogicalTree;
 using Is3;
 using Is3.Islemler;
@@ -36,6 +38,25 @@ public class InvoiceScreensTests : YerliOrtam
 
         var setirler = Gorunusi<ucFatura>().grdSetirlerNormal.grdBu;
         Assert.True(await Programda.Bekle(() => setirler.ItemsSource?.Cast<FaturaKalemi>().Count() == 2));
+    }
+
+    [AvaloniaFact]
+    public async Task Either_barcode_of_a_product_typed_into_the_invoice_barcode_box_adds_its_line()
+    {
+        await Programda.GirisYap(this);
+        suyt.lst_Barkodlar = ["4894220019272", "5901234123457"];
+        await Kaydet(suyt); await Kaydet(cay);
+        var fatura = await Programda.MenudenAc<vmFatura_Dummy_Normal>(enAppPart.M01_Faktura__CONTAINER, enAppPart.Faktura_Normal);
+        var kutu = Gorunusi<ucFatura>().FindControl<TextBox>("_txtBoxBarkod");
+
+        foreach (var barkod in suyt.lst_Barkodlar)
+        {
+            await fatura.I_KomutIslet_Islet(enKomutIslet.Baska_Temizle);
+            kutu.Text = barkod;
+            kutu.RaiseEvent(new KeyEventArgs { RoutedEvent = InputElement.KeyDownEvent, Key = Key.Enter });
+            Assert.True(await Programda.Bekle(() => fatura.gecerliObje.sluj_kalems_normal.Any()), barkod);
+            Assert.Equal(suyt.Id, fatura.gecerliObje.sluj_kalems_normal.Single().Id_Urun);
+        }
     }
 
     [AvaloniaFact]
