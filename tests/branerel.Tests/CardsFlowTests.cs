@@ -91,11 +91,7 @@ public class CardsFlowTests : YerliOrtam
         gorunus.GetLogicalDescendants().OfType<bskUcOzelKodlar>().Single().GetLogicalDescendants().OfType<TextBox>().First().Text = "Icgi";
         Yazili<CheckBox>(c => c.Content, enYazilar.UI_Frm_Urun_promoOlarakVerilenUrun).IsChecked = true;
         Yazili<bskUc_SelectSingleId>(s => s.GuiLabel, enYazilar.UI_Frm_Urun_hangiTerminaldeHazirlansin).Tapylan = OrtElz.IdSluj.Terminal;
-        var ozellikler = gorunus.GetLogicalDescendants().OfType<bkUc_ArbitraryProps>().Single();
-        var acar = ozellikler.FindControl<TextBox>("tb_girdi");
-        acar.Text = OrtElz.KEY_CashSaleOnly; Enter(acar);
-        Assert.True(await Programda.Bekle(() => ozellikler.GetVisualDescendants().OfType<ListBoxItem>().Any()));
-        ozellikler.GetVisualDescendants().OfType<ListBoxItem>().Single().GetVisualDescendants().OfType<TextBox>().Single().Text = true.ToString();
+        Yazili<CheckBox>(c => c.Content, enYazilar.UI_Frm_Urun_IsCashOnlySale).IsChecked = true;
 
         Assert.Null(await Programda.Mesaji(() => kart.I_KomutIslet_Islet(enKomutIslet.EKD_Ekle)));
         Assert.True((await Kesh.doRefreshCache(true)).IsSuccess);
