@@ -50,13 +50,13 @@ public class TorrizoUndoRedoController : BaseNotifyChanged {
 
 	/// <summary>
 	/// Pops the previous state from the undo stack. 
-	/// The 'currentDocJson' is pushed onto the redo stack before returning.
+	/// The current state of the popped state's element (currentOf) is pushed onto the redo stack before returning.
 	/// </summary>
-	public bool TryUndo(vmSingleContent currentDocJson, out vmSingleContent restoredJson) {
+	public bool TryUndo(Func<vmSingleContent, vmSingleContent> currentOf, out vmSingleContent restoredJson) {
 
 		if (_undoStack.TryPop(out restoredJson)) {
 			// Save current state so we can redo back to it
-			_redoStack.Push(currentDocJson);
+			_redoStack.Push(currentOf(restoredJson));
 			// Both flags are re-notified on every path, including failure, so bound controls
 			// always refresh.
 			CanRedo = false;
@@ -75,14 +75,14 @@ public class TorrizoUndoRedoController : BaseNotifyChanged {
 
 	/// <summary>
 	/// Pops the next state from the redo stack.
-	/// The 'currentDocJson' is pushed onto the undo stack before returning.
+	/// The current state of the popped state's element (currentOf) is pushed onto the undo stack before returning.
 	/// </summary>
-	public bool TryRedo(vmSingleContent currentDocJson, out vmSingleContent restoredJson) {
+	public bool TryRedo(Func<vmSingleContent, vmSingleContent> currentOf, out vmSingleContent restoredJson) {
 		// Mirror of TryUndo: the current state moves to the undo stack only when a redo state
 		// exists.
 		if (_redoStack.TryPop(out restoredJson)) {
 			// Save current state so we can undo back to it
-			_undoStack.Push(currentDocJson);
+			_undoStack.Push(currentOf(restoredJson));
 			CanRedo = false;
 			CanUndo = false;
 			OnStateChanged?.Invoke();

@@ -102,6 +102,38 @@ namespace velleza
                 lst.Add(baglama);
             }
 
+            if (tipi.IsData_Static_RasterImageBytesSupported || tipi.IsData_Static_SvgImageBytesSupported)
+            {
+                lst.Add(new MenuEntry()
+                {
+                    HeaderText = HelperUi.ToYazi(enTorrizoWriting.action_do_readFromFile),
+                    OnClick = async (tmp) =>
+                    {
+                        // A picture is kept as its file's bytes in base64, an SVG as the vector document its parser makes of it.
+                        bool svg_mi = tipi.IsData_Static_SvgImageBytesSupported;
+                        var dosya = svg_mi
+                            ? await Obnero.Ortak.OrtElz.OnZalsafenPlatform.VerDosyaAdini_OpenIcin_Generic([new(HelperUi.ToYazi(enTorrizoWriting.common_filetypes_svg), [ConstantsTorrizo.Extn.EXTEN_SVG])])
+                            : await Is3.Islemler.Helper_Excel.VerDosyaAdini_OpenIcin_Resim();
+                        if (dosya == null)
+                            return;
+                        var baytlar = await dosya.fnReadAllBytes();
+                        vmLabel.fnSetData_TekIcerikIcin(kutu, enFieldDataSource.manual,
+                            svg_mi ? AvaCommon.SVG.FastSvgParser.Parse(System.Text.Encoding.UTF8.GetString(baytlar)).Document.ToJson() : Convert.ToBase64String(baytlar));
+                    }
+                });
+            }
+
+            if (tipi.IsEditOf_ContentStretchSupported)
+            {
+                var uzatma = new MenuEntry() { HeaderText = HelperUi.ToYazi(enTorrizoWriting.labelDesigner_stretch_titleItself), lstCocuklari = new List<MenuEntry>() };
+                foreach (var secenek in HelperPresets.fnLstPreset(LabelConstants.field_shape_stretch).Options)
+                {
+                    // The element's editing model writes the stretch to the element and redraws it.
+                    uzatma.lstCocuklari.Add(new MenuEntry() { HeaderText = secenek.srvc_title, OnClick = (tmp) => new vmConfigContent_Base(icerik, kutu).stretch_type = secenek.Key });
+                }
+                lst.Add(uzatma);
+            }
+
             if (tipi.IsEditOf_PropertiesSupported)
             {
                 lst.Add(new MenuEntry()

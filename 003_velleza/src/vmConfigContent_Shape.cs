@@ -30,8 +30,8 @@ internal class vmConfigContent_Shape : vmConfigContent_Base
     internal Boolean has_stroke { get { return _has_stroke; } set { _has_stroke = value; OnPropertyChanged(); fnUpdateUi(); } }
     internal Decimal stroke_thickness_mm { get { return _stroke_thickness_mm; } set { _stroke_thickness_mm = value; OnPropertyChanged(); fnUpdateUi(); } }
     internal String stroke_brush { get { return _stroke_brush; } set { _stroke_brush = value; OnPropertyChanged(); fnUpdateUi(); } }
-    internal Int64 line_cap { get { return _line_cap; } set { _line_cap = value; OnPropertyChanged(); } }
-    internal Int64 line_join { get { return _line_join; } set { _line_join = value; OnPropertyChanged(); } }
+    internal Int64 line_cap { get { return _line_cap; } set { _line_cap = value; OnPropertyChanged(); fnUpdateUi(); } }
+    internal Int64 line_join { get { return _line_join; } set { _line_join = value; OnPropertyChanged(); fnUpdateUi(); } }
     internal Decimal miter_limit { get { return _miter_limit; } set { _miter_limit = value; OnPropertyChanged(); fnUpdateUi(); } }
 
     internal Boolean has_fill { get { return _has_fill; } set { _has_fill = value; OnPropertyChanged(); fnUpdateUi(); } }
@@ -155,16 +155,16 @@ internal class vmConfigContent_Shape : vmConfigContent_Base
                 // unknown text gives the default key.
                 if (source.tryTorrizoParse<String>(prop_key, out var value) &&
                      HelperPresets.fnLstPreset(prop_key)?.FindKeyByVal(value, true) is Int64 s0)
-                { target.line_cap = s0; }
-                else { target.line_cap = _default.line_cap; }
+                { target._line_cap = s0; }
+                else { target._line_cap = _default.line_cap; }
             }
 
             {
                 string prop_key = LabelConstants.field_shape_stroke_join;
                 if (source.tryTorrizoParse<String>(prop_key, out var value) &&
                      HelperPresets.fnLstPreset(prop_key)?.FindKeyByVal(value, true) is Int64 s0)
-                { target.line_join = s0; }
-                else { target.line_join = _default.line_join; }
+                { target._line_join = s0; }
+                else { target._line_join = _default.line_join; }
             }
 
             // For shapes other than rectangles the radius field keeps its constructor default.

@@ -121,13 +121,24 @@ public partial class vmLabel : BaseNotifyChanged {
             custom_props.doTorrizoSet("3rdparty:example_flag", true);
             // Both commands stay disabled while a dialog is on top, so undo cannot change the
             // label behind an open dialog.
-            UndoCommand = new RelayCommand(() => { }, () => StateManager != null && StateManager.CanUndo && DlgUtils.TopmostDlg == null);
-            RedoCommand = new RelayCommand(() => { }, () => StateManager != null && StateManager.CanRedo && DlgUtils.TopmostDlg == null);
+            UndoCommand = new RelayCommand(() => fnGeriIleri(true), () => StateManager != null && StateManager.CanUndo && DlgUtils.TopmostDlg == null);
+            RedoCommand = new RelayCommand(() => fnGeriIleri(false), () => StateManager != null && StateManager.CanRedo && DlgUtils.TopmostDlg == null);
             // Keeps at most 100 states, going by the argument passed.
             StateManager = new TorrizoUndoRedoController(100, () => {
                   UndoCommand?.RaiseCanExecuteChanged();
                   RedoCommand?.RaiseCanExecuteChanged();
             });
+      }
+
+      /// <summary>
+      /// Undo (geri) or redo: a step is an element's copy from before a change, whose box names the
+      /// element; the element's state before it is put back goes to the other stack.
+      /// </summary>
+      void fnGeriIleri(bool geri) {
+            Func<vmSingleContent, vmSingleContent> suAnki = adim => ((vmSingleContent)adim.ContainerBox.DataContext).CopyShallow();
+            if (geri ? StateManager.TryUndo(suAnki, out var adim) : StateManager.TryRedo(suAnki, out adim)) {
+                  ((vmSingleContent)adim.ContainerBox.DataContext).fnRevert(adim, adim.ContainerBox);
+            }
       }
 
       #region properties ------------------------------ public: ---------------
@@ -744,12 +755,17 @@ public partial class vmLabel : BaseNotifyChanged {
                   // half-written document.
                   var lstGridSayfalar = Print_SayfalariVer(as_card, lst_canvasses);
 
+                  // The sheets are laid out in screen units (96 an inch) and a PDF page is sized in
+                  // points (72 an inch), so each page and its drawing are scaled by 72/96.
+                  float olcek = (float)(Helper_LabelDesigner.singleInch_in_points / Helper_LabelDesigner.singleInch_in_wpfUnits);
                   using (SKDocument doc = SKDocument.CreatePdf(writeHere)) {
                         foreach (var current_for_sheet in lstGridSayfalar) {
-                              float width_of_page = (float)current_for_sheet.Bounds.Width;
-                              float height_of_page = (float)current_for_sheet.Bounds.Height;
+                              float width_of_page = (float)current_for_sheet.Width * olcek;
+                              float height_of_page = (float)current_for_sheet.Height * olcek;
 
-                              // Each page matches its sheet Grid's bounds; the DPI passed is 72.
+                              // Each page matches its sheet Grid's size (its bounds are rounded to whole screen units).
+                              current_for_sheet.RenderTransform = new ScaleTransform(olcek, olcek);
+                              current_for_sheet.RenderTransformOrigin = RelativePoint.TopLeft;
                               await DrawingContextHelper.RenderAsync(doc.BeginPage(width_of_page, height_of_page), current_for_sheet, current_for_sheet.Bounds, new Vector(72, 72));
                               doc.EndPage();
                         }

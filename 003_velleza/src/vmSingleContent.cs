@@ -458,8 +458,8 @@ namespace velleza
 
 		/// <summary>
 		/// Copies the persisted fields into a new instance; dictionaries get new instances, but
-		/// only when the source has entries, otherwise the constructor's defaults stay. Parent,
-		/// container and script fields are not copied.
+		/// only when the source has entries, otherwise the constructor's defaults stay. Parent and
+		/// script fields are not copied; the container is, so an undo step knows its element.
 		/// </summary>
 		public vmSingleContent CopyShallow()
 			{
@@ -471,6 +471,7 @@ namespace velleza
 			tempore.customNameOfObject = this.customNameOfObject;
 			tempore.rotation_angle = this.rotation_angle;
 			tempore.IcerikTipi = this.IcerikTipi;
+			tempore.ContainerBox = this.ContainerBox;
 			tempore.IsPositionAndRotationLocked = this.IsPositionAndRotationLocked;
 			tempore.Data_SourceType = this.Data_SourceType;
 			tempore.Data_LiteralOrAddress = this.Data_LiteralOrAddress;

@@ -40,8 +40,9 @@ public partial class wndPaperSettings : MyDialogPresenter
     {
         modelBu = buVm;
         // Edits bind to a deep copy of Kagyz, so cancelling or pressing Escape leaves the label
-        // unchanged; only a validated confirm writes it back.
-        DataContext = HelperJson.DeepCopyJson<vmPaper>(buVm.Kagyz, false);
+        // unchanged; only a validated confirm writes it back. The copy is the sheet as printed
+        // (verGercekAyari), so it shows the sheet's values and how many labels fit in a row.
+        DataContext = buVm.Kagyz.verGercekAyari(buVm);
     }
 
 

@@ -61,6 +61,22 @@ public class LabelDesignerTests
         Assert.False(printed.IsSuccess);
     }
 
+    [AvaloniaFact]
+    public async Task The_PDF_page_is_the_sheet_in_points_an_A4_one_595_by_842_and_the_label_is_drawn_in_points()
+    {
+        PriroTo.clWritingTorrizo.Init();
+        cyrivio.Helpers.DlgUtils.fnGetCurrentLang = () => "EN";
+        var label = (vmLabel)new ucLabelDesigner().DataContext;
+        label._Cocuk_Ekle_Bosunu("shape_rectangle");
+
+        var pdf = new MemoryStream();
+        Assert.True((await vmLabel.fnRender(pdf, label, [new()])).IsSuccess);
+        var yazi = Encoding.ASCII.GetString(pdf.ToArray());
+        Assert.Contains("/MediaBox [0 0 595 842]", yazi);
+        // The label, laid out in screen units (96 an inch), is drawn scaled to points (72 an inch).
+        Assert.Contains(".75 0 0 .75 ", yazi);
+    }
+
     [Fact]
     public void Sheet_fits_whole_labels_between_margins_and_landscape_turns_the_sheet()
     {

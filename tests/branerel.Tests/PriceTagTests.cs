@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using Avalonia;
 using Avalonia.Headless;
 using Avalonia.Headless.XUnit;
+using Avalonia.LogicalTree;
 using Is3;
 using Is3.Islemler;
 using Is3.Tipler;
@@ -115,12 +116,13 @@ public class PriceTagTests : YerliOrtam
     }
 
     [AvaloniaFact]
-    public async Task An_element_dragged_on_the_label_moves_there()
+    public async Task An_element_dragged_on_the_label_moves_there_goes_back_with_undo_and_forward_again_with_redo()
     {
         await Programda.GirisYap(this);
         var label = Tasarla(await Osen(), enFieldDataSource.manual, "Fresh today", "4894220019272");
         var yazi = label.srvc_leaf_contents[0];
         var (pencere, nokta) = await Kutusu(yazi);
+        var once = (yazi.coordinate_left_mm, yazi.coordinate_top_mm);
 
         pencere.MouseDown(nokta, Avalonia.Input.MouseButton.Left);
         pencere.MouseMove(nokta + new Avalonia.Point(20, 10));
@@ -128,7 +130,31 @@ public class PriceTagTests : YerliOrtam
         pencere.MouseUp(nokta + new Avalonia.Point(40, 20), Avalonia.Input.MouseButton.Left);
 
         Assert.True(yazi.coordinate_left_mm > 5 && yazi.coordinate_top_mm > 2, yazi.coordinate_left_mm + " " + yazi.coordinate_top_mm);
+        var sonra = (yazi.coordinate_left_mm, yazi.coordinate_top_mm);
+
+        // The designer's undo and redo buttons.
+        label.UndoCommand.Execute(null);
+        Assert.Equal(once, (yazi.coordinate_left_mm, yazi.coordinate_top_mm));
+        label.RedoCommand.Execute(null);
+        Assert.Equal(sonra, (yazi.coordinate_left_mm, yazi.coordinate_top_mm));
     }
+
+    /// <summary>The element's menu, opened by a double tap on it.</summary>
+    static async Task<cyrivio.vmContextMenu> Menusu(vmSingleContent icerik)
+    {
+        var (pencere, nokta) = await Kutusu(icerik);
+        for (int i = 0; i < 2; i++)
+        {
+            pencere.MouseDown(nokta, Avalonia.Input.MouseButton.Left);
+            pencere.MouseUp(nokta, Avalonia.Input.MouseButton.Left);
+        }
+        Assert.True(await Programda.Bekle(() => LANTAFEN.UiUtils.TopmostDlg?.DataContext is cyrivio.vmContextMenu));
+        return (cyrivio.vmContextMenu)LANTAFEN.UiUtils.TopmostDlg.DataContext;
+    }
+
+    /// <summary>Chooses the menu's entry of that text.</summary>
+    static void Sec(cyrivio.vmContextMenu menu, enTorrizoWriting yazi) =>
+        menu.OnItemClick(menu.gecerliListe.Single(m => m.HeaderText == PriroTo.clWritingTorrizo.ToYazi(yazi, Is3.Dil.klYazi.CurrentLang)));
 
     [AvaloniaFact]
     public async Task A_double_tap_on_a_text_opens_its_menu_whose_properties_open_the_text_editor_that_restyles_it()
@@ -136,20 +162,95 @@ public class PriceTagTests : YerliOrtam
         await Programda.GirisYap(this);
         var label = Tasarla(await Osen(), enFieldDataSource.manual, "Fresh today", "4894220019272");
         var yazi = label.srvc_leaf_contents[0];
-        var (pencere, nokta) = await Kutusu(yazi);
-
-        pencere.MouseDown(nokta, Avalonia.Input.MouseButton.Left);
-        pencere.MouseUp(nokta, Avalonia.Input.MouseButton.Left);
-        pencere.MouseDown(nokta, Avalonia.Input.MouseButton.Left);
-        pencere.MouseUp(nokta, Avalonia.Input.MouseButton.Left);
-        Assert.True(await Programda.Bekle(() => LANTAFEN.UiUtils.TopmostDlg?.DataContext is cyrivio.vmContextMenu));
-        var menu = (cyrivio.vmContextMenu)LANTAFEN.UiUtils.TopmostDlg.DataContext;
-        menu.OnItemClick(menu.gecerliListe.Single(m => m.HeaderText == PriroTo.clWritingTorrizo.ToYazi(enTorrizoWriting.common_arbitrary_props, Is3.Dil.klYazi.CurrentLang)));
+        Sec(await Menusu(yazi), enTorrizoWriting.common_arbitrary_props);
 
         Assert.True(await Programda.Bekle(() => LANTAFEN.UiUtils.TopmostDlg is wndConfigContent_Text { DataContext: not null }));
         var editor = (wndConfigContent_Text)LANTAFEN.UiUtils.TopmostDlg;
         Avalonia.VisualTree.VisualExtensions.GetVisualDescendants(editor).OfType<ucNumberStepper>().First().Value = 14;
         editor.Close();
         Assert.Equal("14", yazi.arbitrary_props[LabelConstants.field_text_font_size]);
+    }
+
+    [AvaloniaFact]
+    public async Task Paper_settings_show_the_sheet_and_keep_landscape_margins_and_skipped_labels()
+    {
+        await Programda.GirisYap(this);
+        var label = (vmLabel)(await Osen()).InnerDesigner().DataContext;
+        // The designer's paper settings button.
+        var ayar = new wndPaperSettings(label);
+        _ = ayar.ShowDialog();
+        Assert.True(await Programda.Bekle(() => ayar.GetLogicalDescendants().OfType<RalleLio.WPF.Controls.NumberEditor>().Any()));
+        var sanlar = ayar.GetLogicalDescendants().OfType<RalleLio.WPF.Controls.NumberEditor>().ToList();
+        // Width, height, the four margins, the two gaps, labels in a row (52 mm ones), skipped ones.
+        Assert.Equal(new[] { 210m, 297m, 2, 2, 2, 2, 2, 2, 3, 0 }, sanlar.Select(s => s.Value));
+
+        ayar.GetLogicalDescendants().OfType<Avalonia.Controls.CheckBox>().First().IsChecked = true;
+        for (int i = 2; i < 6; i++) sanlar[i].Value = 5;
+        sanlar[9].Value = 2;
+        ayar.GetLogicalDescendants().OfType<Avalonia.Controls.Button>().Last()
+            .RaiseEvent(new Avalonia.Interactivity.RoutedEventArgs(Avalonia.Controls.Button.ClickEvent));
+
+        Assert.True(await Programda.Bekle(() => LANTAFEN.UiUtils.TopmostDlg == null));
+        var kagyz = label.Kagyz;
+        Assert.Equal((true, 5m, 5m, 5m, 5m, 2), (kagyz.is_landscapePrinting, kagyz.mm_margin_left, kagyz.mm_margin_top, kagyz.mm_margin_right, kagyz.mm_margin_bottom, kagyz.bastanBosBirakilsinKacTanesi));
+    }
+
+    [AvaloniaFact]
+    public async Task A_round_line_cap_chosen_in_the_shape_editor_is_kept_in_the_shape()
+    {
+        await Programda.GirisYap(this);
+        var label = (vmLabel)(await Osen()).InnerDesigner().DataContext;
+        label._Cocuk_Ekle_Bosunu("shape_rectangle");
+        var sekil = label.seciliTekIcerik;
+        Sec(await Menusu(sekil), enTorrizoWriting.common_arbitrary_props);
+        Assert.True(await Programda.Bekle(() => LANTAFEN.UiUtils.TopmostDlg is wndConfigContent_Shape { DataContext: not null }));
+        var editor = (wndConfigContent_Shape)LANTAFEN.UiUtils.TopmostDlg;
+
+        // The line cap's first option is Round.
+        var uclar = Avalonia.VisualTree.VisualExtensions.GetVisualDescendants(editor).OfType<ucSegmentedControl>().First();
+        Avalonia.VisualTree.VisualExtensions.GetVisualDescendants(uclar).OfType<Avalonia.Controls.ListBox>().Single().SelectedIndex = 0;
+        editor.Close();
+
+        Assert.Equal("round", sekil.arbitrary_props[LabelConstants.field_shape_stroke_line_cap]);
+        Assert.Equal(Avalonia.Media.PenLineCap.Round, ((Avalonia.Controls.Shapes.Shape)sekil.ContainerBox.ContentAsAvaControl).StrokeLineCap);
+    }
+
+    [AvaloniaFact]
+    public async Task The_templates_size_button_shows_the_tags_size()
+    {
+        await Programda.GirisYap(this);
+        var label = (vmLabel)(await Osen()).InnerDesigner().DataContext;
+        var kimlik = label.MainDesigner.FindLogicalAncestorOfType<ucKimlik>();
+
+        Assert.Contains(kimlik.GetLogicalDescendants().OfType<Avalonia.Controls.Button>(),
+            b => b.FindLogicalAncestorOfType<ucLabelDesigner>() == null && (b.Content as string) == label.srvc_canvas_size_summary);
+    }
+
+    [AvaloniaFact]
+    public async Task A_picture_element_shows_a_picture_chosen_from_a_file_stretched_as_chosen_and_prints_it()
+    {
+        await Programda.GirisYap(this);
+        var label = (vmLabel)(await Osen()).InnerDesigner().DataContext;
+        label._Cocuk_Ekle_Bosunu("image_binary");
+        var resim = label.seciliTekIcerik;
+        var dosya = Path.Combine(Path.GetTempPath(), "resim_" + Guid.NewGuid().ToString("N") + ".png");
+        File.WriteAllBytes(dosya, ResimIsle.fnVerBoshResimBytes(40, 20));
+        var platforma = OrtElz.OnZalsafenPlatform;
+        OrtElz.OnZalsafenPlatform = DosyaSecilen.Bilen(platforma, dosya);
+        try
+        {
+            Sec(await Menusu(resim), enTorrizoWriting.action_do_readFromFile);
+            Assert.True(await Programda.Bekle(() => (resim.ContainerBox.ContentAsAvaControl as Avalonia.Controls.Image)?.Source is Avalonia.Media.Imaging.Bitmap { PixelSize.Width: 40 }));
+        }
+        finally { OrtElz.OnZalsafenPlatform = platforma; File.Delete(dosya); }
+
+        var menu = await Menusu(resim);
+        Sec(menu, enTorrizoWriting.labelDesigner_stretch_titleItself);
+        Sec(menu, enTorrizoWriting.Str_Fill);
+        Assert.Equal(Avalonia.Media.Stretch.Fill, ((Avalonia.Controls.Image)resim.ContainerBox.ContentAsAvaControl).Stretch);
+
+        var pdf = new MemoryStream();
+        Assert.True((await vmLabel.fnRender(pdf, label, [new()])).IsSuccess);
+        Assert.Contains("/Subtype /Image", System.Text.Encoding.ASCII.GetString(pdf.ToArray()));
     }
 }
