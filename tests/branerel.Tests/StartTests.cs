@@ -30,8 +30,8 @@ static class Programda
 {
     static MainWindow _wnd;
 
-    /// <summary>Starts the program afresh; it shows the connection screen.</summary>
-    public static async Task<MainWindow> Baslat()
+    /// <summary>Starts the program afresh; it shows the connection screen (its time zone question answered yes, unless saatSoragy is false).</summary>
+    public static async Task<MainWindow> Baslat(bool saatSoragy = true)
     {
         _wnd?.Hide();
         // A start is a new process: nobody signed in, no invoice part's model kept yet.
@@ -55,7 +55,7 @@ static class Programda
         // A first start asks whether the machine's time zone is right; the answer yes keeps it.
         int dakika = (int)TimeZoneInfo.Local.GetUtcOffset(DateTime.UtcNow).TotalMinutes;
         await Bekle(() => UiUtils.TopmostDlg != null || OrtElzNonStatic.Instance.utcOffsetInMinutes == dakika);
-        Yanitla(enYazilar.common_yesno_yes);
+        if (saatSoragy) Yanitla(enYazilar.common_yesno_yes);
         Assert.True(await Bekle(() => UiUtils.AktifVm is vmBagSec), "the connection screen did not open");
         return wnd;
     }
@@ -102,7 +102,7 @@ static class Programda
     }
 
     /// <summary>The texts of the message box on top.</summary>
-    static string Yazisi(cyrivio.MessageBox kutu)
+    public static string Yazisi(cyrivio.MessageBox kutu)
         => string.Join(Environment.NewLine, kutu.GetLogicalDescendants().OfType<TextBlock>().Select(t => t.Text));
 
     /// <summary>Runs a job that ends in the program's message box: reads the message and answers OK.</summary>

@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using Avalonia.Controls;
+using Avalonia.Interactivity;
 using cyrivio.Helpers;
 using Is3.Islemler;
 using LANTAFEN;
@@ -48,10 +49,26 @@ public partial class MainView : UserControl
         // The start opens the connection screen (pick a database, then sign in).
         this.Loaded += async (s, e) =>
         {
+            // The settings saved on close (UmumyGUI.xml), the time zone answer among them, before its check.
+            OrtElzNonStatic.fn_sluj_do_Deserialize();
             await UiUtils.fnAfterUiFirstLoaded(this);
             await AppParts.fnPart_Add(new Is3.ucBagSec(false), null);
         };
     }
+
+    /// <summary>
+    /// The dialog of the open parts: a row a tab, closed through AppParts.fnPart_Close (its veto
+    /// included) or chosen.
+    /// </summary>
+    async void TiklandiAcykParcalar(object sender, RoutedEventArgs e)
+    {
+        await new Is3.bskWnd_appPartsActive(UiUtils.TabsOfTheApp, async tab => await AppParts.fnPart_Close(tab),
+            tab => AppParts.fnCurrentPart_Set(tab), AppParts.fnCurrentPart_Get()).ShowDialog();
+    }
+
+    async void TiklandiSonkyWakalar(object sender, RoutedEventArgs e) => await Helper_Arama.fnSonkyWakalar();
+
+    async void TiklandiDil(object sender, RoutedEventArgs e) => await OrtElz.OnAishPlatform.fnChangeLanguageOfUI();
 
     /// <summary>
     /// Builds the menu from the tree of app parts (enAppPart through descParcaProgramin); only the
