@@ -330,10 +330,10 @@ namespace Is3.Tipler
         {
             get
             {
-                // Built from every enTerminalTipi member, so adding a member to the enum adds a
-                // choice here without editing this list. Enum.GetValues returns the members sorted
-                // by their underlying value.
-                return Enum.GetValues<enTerminalTipi>().Select(tek => new IdToString<long>(YrdStrFormat.Degeri(tek), klYazi.fnTerminalTipi2Str(tek))).ToList();
+                // Built from the enTerminalTipi members that have a name (fnTerminalTipi2Str,
+                // terminal_Tip*): the types after DepoIscisi, named only by the permission presets,
+                // have none. Enum.GetValues returns the members sorted by their underlying value.
+                return Enum.GetValues<enTerminalTipi>().Where(tek => tek <= enTerminalTipi.DepoIscisi).Select(tek => new IdToString<long>(YrdStrFormat.Degeri(tek), klYazi.fnTerminalTipi2Str(tek))).ToList();
             }
         }
         public static List<IdToString<long>> lstOlcuSiraNo
