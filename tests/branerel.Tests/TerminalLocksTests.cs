@@ -1,11 +1,14 @@
 using System.Linq;
 using System.Threading.Tasks;
 using Avalonia.Controls;
+using Avalonia.Controls.Primitives;
 using Avalonia.Headless.XUnit;
+using Avalonia.LogicalTree;
 using Avalonia.VisualTree;
 using Is3;
 using Is3.Dil;
 using Is3.Islemler;
+using Is3.Tipler;
 using Is3.VMler;
 using LANTAFEN;
 using Obnero.Ortak;
@@ -39,6 +42,101 @@ public class TerminalLocksTests : YerliOrtam
         var kassa = Kesh.Core.ver_LST_yi<Terminal>().Single(t => t.Adi == "Kassa 1");
         Assert.Equal(enSessionNetije.SifreYanlis, await clSessionControl.fnSessionOpen(kassa, "yanlis", false));
         Assert.Equal(enSessionNetije.AllCorrect, await clSessionControl.fnSessionOpen(kassa, "gizli12", false));
+    }
+
+    /// <summary>The terminal card (opened from the menu) and its view, its folded parts opened as a user opens them.</summary>
+    static async Task<(vmTerminal, ucTerminal)> TerminalKarti()
+    {
+        var kart = await Programda.MenudenAc<vmTerminal>(enAppPart.M03_Kart__CONTAINER, enAppPart.Kart_Terminal);
+        var uc = UiUtils.fnGet_TopmostAppPartHolder().Children.OfType<ucTerminal>().Single();
+        foreach (var bolum in uc.GetLogicalDescendants().OfType<Expander>()) bolum.IsExpanded = true;
+        Assert.True(await Programda.Bekle(() => uc.pnlIzinKasa.DataContext == kart.gecerliObje.izinler_Kasa));
+        return (kart, uc);
+    }
+
+    /// <summary>The card's tick of a permission, by its LocalizedDisplayName text, in one of the three sets' panels.</summary>
+    static ToggleButton Tik(Avalonia.Controls.Panel izinler, enYazilar adi) => izinler.Children.OfType<CheckBox>().Single(c => (string)c.Content == adi.ToYazi());
+
+    /// <summary>Starts the program again on the same database and signs in with the terminal, its password box empty.</summary>
+    static async Task TekrarGirer(YerliAyar.kayitli_CouchBag bag, string terminalId)
+    {
+        await Programda.Baslat();
+        var secim = (vmBagSec)UiUtils.AktifVm;
+        Assert.True((await secim.fn_02_tiklandiStart(bag)).IsSuccess);
+        secim.fnSechBuTerminali(Kesh.Get.Kopyasi<Terminal>(terminalId));
+        await secim.fn_04_tryToLogIn();
+        Assert.Equal(terminalId, OrtElz.terminalCur?.Id);
+    }
+
+    [AvaloniaFact]
+    public async Task A_terminal_allowed_on_its_card_only_invoices_and_cash_and_forbidden_a_product_signs_in_to_those_parts_and_finds_only_the_other()
+    {
+        await Programda.GirisYap(this);
+        var (alma, bugday) = (new Urun { Adi = "Alma", KoduTxt = "A1" }, new Urun { Adi = "Bugday", KoduTxt = "B2" });
+        await Kaydet(alma); await Kaydet(bugday);
+        var (kart, uc) = await TerminalKarti();
+        (kart.gecerliObje.Adi, kart.gecerliObje.FaturaIcinOnEk) = ("Kassa 1", "K1");
+        foreach (var tik in uc.pnlIzinGenel.Children.OfType<CheckBox>()) tik.SetCurrentValue(ToggleButton.IsCheckedProperty, false);
+        foreach (var adi in new[] { enYazilar.common_invoicesPlural_generally, enYazilar.UI_EnUst_Kasa })
+            Tik(uc.pnlIzinGenel, adi).SetCurrentValue(ToggleButton.IsCheckedProperty, true);
+        // The products' allowed / forbidden pair on the card: Bugday forbidden.
+        uc.GetLogicalDescendants().OfType<bskUc_IzinliYasakli_Pair>().Select(p => p.DataContext).OfType<Is3.Izinler.clYasakli_ve_Izinli<string>>()
+            .Single(p => p._ArananShey == neAraniyor.Urun).hs_yasakli = new() { bugday.Id };
+        await kart.I_KomutIslet_Islet(enKomutIslet.EKD_Ekle);
+
+        await TekrarGirer(Helper_Couch.bagBu, Kesh.Core.ver_LST_yi<Terminal>().Single(t => t.Adi == "Kassa 1").Id);
+        ((Control)UiUtils.TopMostView).GetVisualDescendants().OfType<Obnero.MainView>().First().fnAnaMenuyuOlustur();
+        Assert.Equal(new enAppPart?[] { enAppPart.M01_Faktura__CONTAINER, enAppPart.M02_KassaHereketi__CONTAINER, enAppPart.M06_Basga__CONTAINER,
+            enAppPart.TerminalBasgaGec, enAppPart.CikProgramdan }, Programda.Menu().gecerliListe.Select(Programda.Parca));
+        var fatura = await Programda.MenudenAc<vmFatura_Dummy_Normal>(enAppPart.M01_Faktura__CONTAINER, enAppPart.Faktura_Normal);
+        // Its product search lists the allowed product alone; chosen, it is the invoice's line.
+        await InvoiceCashFlowTests.Aramada(fatura.I_KomutIslet_Islet(enKomutIslet.Ara_Urun), (arama, satirlar, _) =>
+        {
+            Assert.Equal(alma.Id, Assert.Single(satirlar).Id);
+            arama.lst_isaretliler = new() { alma.Id };
+        });
+    }
+
+    [AvaloniaFact]
+    public async Task The_admins_day_totals_and_product_renaming_ticked_on_its_card_let_it_after_signing_in_again()
+    {
+        await Programda.GirisYap(this);
+        var alma = new Urun { Adi = "Alma", KoduTxt = "A1" };
+        await Kaydet(alma);
+        var (kart, uc) = await TerminalKarti();
+        await kart.onIdSecilince(OrtElz.IdSluj.Terminal);
+        foreach (var adi in new[] { enYazilar.userPermissions_general_other_allowViewingTotalsInSingleDayResultReport, enYazilar.userPermissions_general_permission_canModify_nameOfTheSku })
+            Tik(uc.pnlIzinGenel, adi).SetCurrentValue(ToggleButton.IsCheckedProperty, true);
+        Assert.Null(await Programda.Mesaji(() => kart.I_KomutIslet_Islet(enKomutIslet.EKD_Degistir)));
+
+        // Exit app closes the session; the program started again signs in with Admin.
+        await clSessionControl.fnSessionClose(OrtElz.terminalCur);
+        await TekrarGirer(Helper_Couch.bagBu, OrtElz.IdSluj.Terminal);
+        var urunKarti = await Programda.MenudenAc<vmUrun>(enAppPart.M03_Kart__CONTAINER, enAppPart.Kart_Haryt);
+        await urunKarti.onIdSecilince(alma.Id);
+        urunKarti.gecerliObje.Adi = "Alma Gyzyl";
+        Assert.Null(await Programda.Mesaji(() => urunKarti.I_KomutIslet_Islet(enKomutIslet.EKD_Degistir)));
+        Assert.Equal("Alma Gyzyl", Kesh.Get.Tek<Urun>(alma.Id).Adi);
+
+        var rapor = await Programda.MenudenAc<vmRapor_TEK>(enAppPart.M04_Hasabat__CONTAINER, enAppPart.Hasabat_BirGununNetijesi);
+        Assert.Contains(enYazilar.licensekey_error_syntheticIDisBlank.ToYazi(), await Programda.Mesaji(rapor.fnHesapla));
+        // Behind the licence check: the profit and loss totals, as the summary.
+        rapor.NETIJE = await vmRapor_Base.fnHesapla(rapor.GecerliKomutHedefi, enAppPart.Hasabat_BirGununNetijesi);
+        var gelirGider = ((vmRapor_TEK_Par_GununNetijesi)rapor.NETIJE.parHesaplama).sluj_Netije.gelirGider;
+        Assert.Equal(gelirGider.sluj_Netije_Yaziyla, rapor.NETIJE.OzetNetije);
+    }
+
+    [AvaloniaFact]
+    public async Task Changing_the_type_on_the_terminal_card_changes_its_permission_ticks_to_that_types()
+    {
+        await Programda.GirisYap(this);
+        var (kart, uc) = await TerminalKarti();
+        var topar = Tik(uc.pnlIzinGenel, enYazilar.UI_EnUst_Faturalar_Topar);
+        Assert.False(topar.IsChecked);  // a new terminal is a cashier's
+        // The type's chooser, the first on the card.
+        uc.GetLogicalDescendants().OfType<bskUc_SelectSingleId>().First().Tapylan = enTerminalTipi.Satici.Degeri().ToString();
+        Assert.Equal(enTerminalTipi.Satici.Degeri(), kart.gecerliObje.Tipi);
+        Assert.True(topar.IsChecked);
     }
 
     [AvaloniaFact]

@@ -1,7 +1,13 @@
+using System;
+using System.ComponentModel;
+using System.Reflection;
+using Avalonia;
 using Avalonia.Controls;
+using Avalonia.Data;
 using Avalonia.Interactivity;
 using Is3.Islemler;
 using Is3.VMler;
+using RalleLio.WPF.Controls;
 
 namespace Is3;
 
@@ -14,8 +20,39 @@ public partial class ucTerminal : UserControl
     public ucTerminal()
     {
         InitializeComponent();
+        fnIzinleriGoster(pnlIzinGenel, typeof(Izin_Ana));
+        fnIzinleriGoster(pnlIzinFatura, typeof(Izin_Fatura));
+        fnIzinleriGoster(pnlIzinKasa, typeof(Izin_Kasa));
         this.DataContext = new vmTerminal();
     }
+
+    /// <summary>
+    /// Each permission of the set's type that carries its label (LocalizedDisplayName): a tick for a
+    /// yes/no, a number box for a number, bound to that property of the panel's DataContext, the
+    /// terminal's set (so a set rebuilt by a type change is shown as it comes).
+    /// </summary>
+    static void fnIzinleriGoster(StackPanel pnl, Type tipSetin)
+    {
+        foreach (var pi in tipSetin.GetProperties())
+        {
+            var adi = pi.GetCustomAttribute<DisplayNameAttribute>(true)?.DisplayName;
+            if (adi == null || !pi.CanWrite) continue;
+            if (pi.PropertyType == typeof(bool))
+            {
+                pnl.Children.Add(new CheckBox { Margin = new Thickness(3), Content = adi, [!CheckBox.IsCheckedProperty] = new Binding(pi.Name, BindingMode.TwoWay) });
+            }
+            else if (pi.PropertyType == typeof(long) || pi.PropertyType == typeof(decimal))
+            {
+                var sayi = new NumberEditor { DecimalPlaces = pi.PropertyType == typeof(long) ? 0 : 2, MinWidth = 120, [!NumberEditor.ValueProperty] = new Binding(pi.Name, BindingMode.TwoWay) };
+                var setir = new DockPanel { Margin = new Thickness(3) };
+                DockPanel.SetDock(sayi, Avalonia.Controls.Dock.Right);
+                setir.Children.Add(sayi);
+                setir.Children.Add(new TextBlock { Text = adi, TextWrapping = Avalonia.Media.TextWrapping.Wrap, VerticalAlignment = Avalonia.Layout.VerticalAlignment.Center });
+                pnl.Children.Add(setir);
+            }
+        }
+    }
+
     private async void Tiklandi_GozleTerminal(object? sender, RoutedEventArgs e)
     {
         if (modelBu != null) await modelBu.I_KomutIslet_Islet(enKomutIslet.Ara_Terminal);
