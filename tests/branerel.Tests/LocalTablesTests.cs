@@ -1,9 +1,11 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Threading.Tasks;
 using Avalonia.Controls;
 using Avalonia.Headless.XUnit;
 using Avalonia.Interactivity;
+using Avalonia.Threading;
 using Avalonia.LogicalTree;
 using Avalonia.VisualTree;
 using Is3;
@@ -113,5 +115,9 @@ public class LocalTablesTests : YerliOrtam
         // With no column choice saved yet, the list shows all its columns.
         var tablo = UiUtils.fnGet_TopmostAppPartHolder().GetLogicalDescendants().OfType<ucBuyrukUrunHazirla>().Single().FindControl<DataGrid>("grdBu");
         Assert.All(tablo.Columns, sutun => Assert.True(sutun.IsVisible));
+
+        // The screen polls the orders every 30 s while the program runs; the next test is a new start without it.
+        var zamanlayicilar = (List<DispatcherTimer>)typeof(Dispatcher).GetField("_timers", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Dispatcher.UIThread);
+        Assert.Single(zamanlayicilar.ToList(), z => (typeof(DispatcherTimer).GetField("Tick", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(z) as System.EventHandler)?.Target is ucBuyrukUrunHazirla).Stop();
     }
 }

@@ -38,6 +38,7 @@ static class Programda
         OrtElz.sessionCur = null;
         OrtElz.terminalCur = null;
         OrtElz.wasLoggedInSuccessfully = false;
+        OrtElzNonStatic.Instance.IsAppBusy = false;  // nor a job of the last one busy still
         // Nor a sign-in attempt before (the program takes one 5 s after the last at the earliest).
         ((System.Collections.IDictionary)typeof(OrtElz).GetField("_sonIslemler", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
         OrtElz.VmlerGecerli.fatNormalVm = OrtElz.VmlerGecerli.fatPhoneVm = OrtElz.VmlerGecerli.fatTouchVm = null;
