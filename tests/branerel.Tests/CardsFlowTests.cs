@@ -70,8 +70,6 @@ public class CardsFlowTests : YerliOrtam
         Assert.Equal(musderi.Id, kart.gecerliObje.Id);
     }
 
-    /// <summary>The part's view of the card on screen.</summary>
-    static T Gorunusi<T>() => UiUtils.fnGet_TopmostAppPartHolder().GetLogicalDescendants().OfType<T>().Single();
     static void Enter(Control c) => c.RaiseEvent(new KeyEventArgs { RoutedEvent = InputElement.KeyDownEvent, Key = Key.Enter });
 
     [AvaloniaFact]
@@ -80,7 +78,7 @@ public class CardsFlowTests : YerliOrtam
         await Programda.GirisYap(this);
         var kart = await Programda.MenudenAc<vmUrun>(enAppPart.M03_Kart__CONTAINER, enAppPart.Kart_Haryt);
         (kart.gecerliObje.Adi, kart.gecerliObje.KoduTxt) = ("Suyt 1L", "S1");
-        var gorunus = Gorunusi<ucUrun>();
+        var gorunus = Programda.Gorunusi<ucUrun>();
         T Yazili<T>(Func<T, object> yazisi, enYazilar y) where T : Control => gorunus.GetLogicalDescendants().OfType<T>().Single(c => Equals(yazisi(c), klYazi.ToYazi(y)));
 
         // What the card's controls take, as typed and chosen on screen.
@@ -107,7 +105,7 @@ public class CardsFlowTests : YerliOrtam
         await Programda.GirisYap(this);
         var kart = await Programda.MenudenAc<vmKAgent>(enAppPart.M03_Kart__CONTAINER, enAppPart.Kart_Musderi);
         (kart.gecerliObje.Adi, kart.gecerliObje.KoduTxt) = ("Aman Amanow", "M1");
-        Gorunusi<ucKAgent>().GetLogicalDescendants().OfType<bskUcOzelKodlar>().Single().GetLogicalDescendants().OfType<TextBox>().ElementAt(1).Text = "Bazar";
+        Programda.Gorunusi<ucKAgent>().GetLogicalDescendants().OfType<bskUcOzelKodlar>().Single().GetLogicalDescendants().OfType<TextBox>().ElementAt(1).Text = "Bazar";
 
         Assert.Null(await Programda.Mesaji(() => kart.I_KomutIslet_Islet(enKomutIslet.EKD_Ekle)));
         await kart.onIdSecilince(Assert.Single(Kesh.Core.ver_LST_yi<Kontragent>(), k => k.Adi == "Aman Amanow").Id);

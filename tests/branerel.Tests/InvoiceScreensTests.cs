@@ -24,8 +24,6 @@ public class InvoiceScreensTests : YerliOrtam
     Kontragent aman = new Kontragent { Adi = "Aman", KoduTxt = "M1" };
     Kontragent bahar = new Kontragent { Adi = "Bahar", KoduTxt = "M2" };
 
-    static T Gorunusi<T>() => UiUtils.fnGet_TopmostAppPartHolder().GetLogicalDescendants().OfType<T>().Single();
-
     [AvaloniaFact]
     public async Task A_new_invoice_screen_shows_the_products_added_to_it_in_its_lines_grid()
     {
@@ -36,7 +34,7 @@ public class InvoiceScreensTests : YerliOrtam
         await fatura.UrunEkle_Aramadan(suyt.Id);
         await fatura.UrunEkle_Aramadan(cay.Id);
 
-        var setirler = Gorunusi<ucFatura>().grdSetirlerNormal.grdBu;
+        var setirler = Programda.Gorunusi<ucFatura>().grdSetirlerNormal.grdBu;
         Assert.True(await Programda.Bekle(() => setirler.ItemsSource?.Cast<FaturaKalemi>().Count() == 2));
     }
 
@@ -47,7 +45,7 @@ public class InvoiceScreensTests : YerliOrtam
         suyt.lst_Barkodlar = ["4894220019272", "5901234123457"];
         await Kaydet(suyt); await Kaydet(cay);
         var fatura = await Programda.MenudenAc<vmFatura_Dummy_Normal>(enAppPart.M01_Faktura__CONTAINER, enAppPart.Faktura_Normal);
-        var kutu = Gorunusi<ucFatura>().FindControl<TextBox>("_txtBoxBarkod");
+        var kutu = Programda.Gorunusi<ucFatura>().FindControl<TextBox>("_txtBoxBarkod");
 
         foreach (var barkod in suyt.lst_Barkodlar)
         {
@@ -105,7 +103,7 @@ public class InvoiceScreensTests : YerliOrtam
         await Programda.GirisYap(this);
         await Kaydet(aman); await Kaydet(bahar);
         var kasa = await Programda.MenudenAc<vmKasa_Topar>(enAppPart.M02_KassaHereketi__CONTAINER, enAppPart.KassaHereketi_Topar);
-        var tablo = Gorunusi<ucKasa_Topar>().grdKasa;
+        var tablo = Programda.Gorunusi<ucKasa_Topar>().grdKasa;
         Assert.True(await Programda.Bekle(() => tablo.IsLoaded));
         Assert.All(tablo.Columns.Where(Is3.Filtre.AttachedOzellikler.GetAllowHideShow), sutun => Assert.True(sutun.IsVisible));
 

@@ -127,6 +127,9 @@ static class Programda
         return Assert.IsType<Helper_AnaMenu.vmContextMenu>(view.GetVisualDescendants().OfType<bskUc_ContextMenu>().First().DataContext);
     }
 
+    /// <summary>The part's view on screen.</summary>
+    public static T Gorunusi<T>() => UiUtils.fnGet_TopmostAppPartHolder().GetLogicalDescendants().OfType<T>().Single();
+
     /// <summary>Chooses the items of the path in the main menu, then waits for the part's view model to be the active one.</summary>
     public static async Task<T> MenudenAc<T>(params enAppPart[] yol) where T : vmBase
     {
