@@ -73,7 +73,7 @@ public class CardsFlowTests : YerliOrtam
     static void Enter(Control c) => c.RaiseEvent(new KeyEventArgs { RoutedEvent = InputElement.KeyDownEvent, Key = Key.Enter });
 
     [AvaloniaFact]
-    public async Task The_product_card_edits_barcodes_VAT_weight_special_codes_cash_only_promotion_and_preparation_terminal_kept_when_reopened()
+    public async Task The_product_card_edits_labelled_prices_minimum_stock_barcodes_VAT_weight_special_codes_cash_only_promotion_and_preparation_terminal_kept_when_reopened()
     {
         await Programda.GirisYap(this);
         var kart = await Programda.MenudenAc<vmUrun>(enAppPart.M03_Kart__CONTAINER, enAppPart.Kart_Haryt);
@@ -86,6 +86,9 @@ public class CardsFlowTests : YerliOrtam
         foreach (var kod in new[] { "4894220019272", "5901234123457" }) { barkod.Text = kod; Enter(barkod); }
         Yazili<NumberEditor>(n => n.Watermark, enYazilar.vat_tax_percentage).Value = 15m;
         Yazili<NumberEditor>(n => n.Watermark, enYazilar.UI_Frm_Urun_AgramyGramda1esasyOlcegin).Value = 250m;
+        foreach (var (yazi, baha) in new[] { (enYazilar.price_skuCard_type_mainSalePrice, 2.5m), (enYazilar.price_skuCard_type_mainPurchasePrice, 1.75m),
+            (enYazilar.price_skuCard_type_minimumSalePrice, 2m), (enYazilar.price_skuCard_type_4thPrice, 2.25m), (enYazilar.UI_Frm_Urun_StokdaEnAz, 12m) })
+            Yazili<NumberEditor>(n => n.Watermark, yazi).Value = baha;
         gorunus.GetLogicalDescendants().OfType<bskUcOzelKodlar>().Single().GetLogicalDescendants().OfType<TextBox>().First().Text = "Icgi";
         Yazili<CheckBox>(c => c.Content, enYazilar.UI_Frm_Urun_promoOlarakVerilenUrun).IsChecked = true;
         Yazili<bskUc_SelectSingleId>(s => s.GuiLabel, enYazilar.UI_Frm_Urun_hangiTerminaldeHazirlansin).Tapylan = OrtElz.IdSluj.Terminal;
@@ -97,6 +100,7 @@ public class CardsFlowTests : YerliOrtam
         var u = kart.gecerliObje;
         Assert.Equal(("4894220019272;5901234123457", 15m, 250m, "Icgi", true, true, OrtElz.IdSluj.Terminal),
             (string.Join(";", u.lst_Barkodlar), u.kdv, u.agramyGramda1esasyOlcegin, u.OzelKod1, u.sluj_isCashSaleOnly, u.IsPromo, u.hazirlansinBuTerminalTarafindan));
+        Assert.Equal((2.5m, 1.75m, 2m, 2.25m, 12m), (u.temelSatisFiyati, u.temelAlisFiyati, u.minimumSatisFiyati, u.price4th, u.Stokda_EnAz));
     }
 
     [AvaloniaFact]
