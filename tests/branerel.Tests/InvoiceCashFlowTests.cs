@@ -29,7 +29,7 @@ public class InvoiceCashFlowTests : YerliOrtam
     Urun cay = new Urun { Adi = "Çaý 100g", KoduTxt = "C2", temelSatisFiyati = 30m };
 
     /// <summary>What the licence check answers where no key verifies (with or without an install id).</summary>
-    static void Lisansta(string mesaj) => Assert.True(System.Array.Exists(new[] { enYazilar.licensekey_error_syntheticIDisBlank, enYazilar.licensekey_msg_unlockKeyIsAbsentForPeriod },
+    internal static void Lisansta(string mesaj) => Assert.True(System.Array.Exists(new[] { enYazilar.licensekey_error_syntheticIDisBlank, enYazilar.licensekey_msg_unlockKeyIsAbsentForPeriod },
         bir => mesaj?.Contains(bir.ToYazi()) == true), mesaj);
 
     /// <summary>

@@ -33,7 +33,7 @@ public class LocalTablesTests : YerliOrtam
     readonly Urun suyt = new() { Adi = "Suyt 1L", KoduTxt = "S1", temelSatisFiyati = 12.5m };
     readonly Urun cay = new() { Adi = "Cay 100g", KoduTxt = "C2", temelSatisFiyati = 30m };
 
-    static void Lisansta(string mesaj) => Assert.Contains(enYazilar.licensekey_error_syntheticIDisBlank.ToYazi(), mesaj);
+    static void Lisansta(string mesaj) => InvoiceCashFlowTests.Lisansta(mesaj);
 
     [AvaloniaFact]
     public async Task The_touch_invoice_shows_the_saved_products_as_tiles_and_a_tap_adds_one_to_the_invoice()

@@ -59,7 +59,7 @@ public class ReportGroupsTests : YerliOrtam
         var rapor = await Programda.MenudenAc<vmRapor_TEK>(enAppPart.M04_Hasabat__CONTAINER, grup, tip);
         var par = Assert.IsType<T>(rapor.GecerliKomutHedefi);
         ayarla(par);
-        Assert.Contains(enYazilar.licensekey_error_syntheticIDisBlank.ToYazi(), await Programda.Mesaji(rapor.fnHesapla));
+        InvoiceCashFlowTests.Lisansta(await Programda.Mesaji(rapor.fnHesapla));
         return (rapor, par);
     }
 

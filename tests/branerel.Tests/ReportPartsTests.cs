@@ -24,7 +24,6 @@ namespace branerel.Tests;
 public class ReportPartsTests : YerliOrtam
 {
     readonly ReportGroupsTests veri = new();
-    static string Lisans => enYazilar.licensekey_error_syntheticIDisBlank.ToYazi();
 
     /// <summary>The report's Excel export to a file the save dialog gives: its sheets' names and its cells' texts.</summary>
     internal static async Task<(List<string>, List<string>)> Excele(vmBase rapor)
@@ -45,7 +44,7 @@ public class ReportPartsTests : YerliOrtam
     {
         await veri.Veriler();
         var rapor = await Programda.MenudenAc<vmRapor_Faturalar>(enAppPart.M04_Hasabat__CONTAINER, enAppPart.Hasabat_Haryt__CONTAINER, enAppPart.Hasabat_Haryt_FakturalarynSanawy);
-        Assert.Contains(Lisans, await Programda.Mesaji(() => rapor.I_KomutIslet_Islet(enKomutIslet._Ara_Generic)));
+        InvoiceCashFlowTests.Lisansta(await Programda.Mesaji(() => rapor.I_KomutIslet_Islet(enKomutIslet._Ara_Generic)));
 
         // Behind it: the search's choice of all with its default parameters, the sales (as the day report's link hands it on).
         await rapor.fnBulunduFaturalar(new Bulunanlar<AraPar_Fatura> { sonucTipi = enAramaSonucu.hepsiSecildi,
@@ -61,7 +60,7 @@ public class ReportPartsTests : YerliOrtam
     {
         await veri.Veriler();
         var rapor = await Programda.MenudenAc<vmRapor_ParaAkishi>(enAppPart.M04_Hasabat__CONTAINER, enAppPart.Hasabat_Pul__CONTAINER, enAppPart.Hasabat_PullarynHereketleri);
-        Assert.Contains(Lisans, await Programda.Mesaji(() => rapor.I_KomutIslet_Islet(enKomutIslet._Ara_Generic)));
+        InvoiceCashFlowTests.Lisansta(await Programda.Mesaji(() => rapor.I_KomutIslet_Islet(enKomutIslet._Ara_Generic)));
 
         // Behind it: the search's choice of all with its default parameters, the payments received.
         await rapor.fnBulunduKasaIslemleri(new Bulunanlar<AraPar_Kasa> { sonucTipi = enAramaSonucu.hepsiSecildi,
@@ -77,7 +76,7 @@ public class ReportPartsTests : YerliOrtam
     {
         await veri.Veriler();
         var rapor = await Programda.MenudenAc<vmRapor_PIVOT>(enAppPart.M04_Hasabat__CONTAINER, enAppPart.Hasabat_SalesAndExpenses);
-        Assert.Contains(Lisans, await Programda.Mesaji(rapor.fnHesapla));
+        InvoiceCashFlowTests.Lisansta(await Programda.Mesaji(rapor.fnHesapla));
 
         rapor.NETIJE = await vmRapor_BaseForPivot.fnHesapla(rapor.GecerliKomutHedefi, enAppPart.Hasabat_SalesAndExpenses);
 
@@ -107,7 +106,7 @@ public class ReportPartsTests : YerliOrtam
     {
         await veri.Veriler();
         var rapor = await Programda.MenudenAc<vmRapor_TEK>(enAppPart.M04_Hasabat__CONTAINER, enAppPart.Hasabat_BirGununNetijesi);
-        Assert.Contains(Lisans, await Programda.Mesaji(rapor.fnHesapla));
+        InvoiceCashFlowTests.Lisansta(await Programda.Mesaji(rapor.fnHesapla));
 
         rapor.NETIJE = await vmRapor_Base.fnHesapla(rapor.GecerliKomutHedefi, enAppPart.Hasabat_BirGununNetijesi);
 

@@ -50,7 +50,7 @@ public class ReportsTests : YerliOrtam
         ((vmRapor_TEK_Par_Urun_Ostatok)rapor.GecerliKomutHedefi).Urunler = new Bulunanlar<AraPar_Urun>().fnSetTekSecim(suyt.Id);
 
         // Its checks pass; the licence check after them stays in force (no key verifies here).
-        Assert.Contains(enYazilar.licensekey_error_syntheticIDisBlank.ToYazi(), await Programda.Mesaji(rapor.fnHesapla));
+        InvoiceCashFlowTests.Lisansta(await Programda.Mesaji(rapor.fnHesapla));
         // Behind it, the stock report's calculation as vmRapor_Base.fnHesapla runs it for this report.
         var par = (vmRapor_TEK_Par_Urun_Ostatok)rapor.GecerliKomutHedefi;
         par.fnHesaplamaBitti(_rprUrun_OstatokStukda.fnHesapla_UIden(par));

@@ -119,11 +119,34 @@ public class TerminalLocksTests : YerliOrtam
         Assert.Equal("Alma Gyzyl", Kesh.Get.Tek<Urun>(alma.Id).Adi);
 
         var rapor = await Programda.MenudenAc<vmRapor_TEK>(enAppPart.M04_Hasabat__CONTAINER, enAppPart.Hasabat_BirGununNetijesi);
-        Assert.Contains(enYazilar.licensekey_error_syntheticIDisBlank.ToYazi(), await Programda.Mesaji(rapor.fnHesapla));
+        InvoiceCashFlowTests.Lisansta(await Programda.Mesaji(rapor.fnHesapla));
         // Behind the licence check: the profit and loss totals, as the summary.
         rapor.NETIJE = await vmRapor_Base.fnHesapla(rapor.GecerliKomutHedefi, enAppPart.Hasabat_BirGununNetijesi);
         var gelirGider = ((vmRapor_TEK_Par_GununNetijesi)rapor.NETIJE.parHesaplama).sluj_Netije.gelirGider;
         Assert.Equal(gelirGider.sluj_Netije_Yaziyla, rapor.NETIJE.OzetNetije);
+    }
+
+    [AvaloniaFact]
+    public async Task The_default_disks_plus_on_a_terminals_card_lists_this_machines_disk_once_and_the_sign_in_then_preselects_that_terminal()
+    {
+        // This machine's system disk (the root file system's device) keeps its serial in /sys, in its device's folder or (a virtio disk) its own; a partition's is its disk's.
+        var kok = System.IO.File.ReadLines("/proc/mounts").Select(s => s.Split(' ')).First(p => p[1] == "/")[0].Replace("/dev/", "/sys/class/block/");
+        var seri = new[] { "/device/serial", "/serial", "/../device/serial", "/../serial" }.Select(f => kok + f).Where(System.IO.File.Exists)
+            .Select(f => System.IO.File.ReadAllText(f).Trim()).FirstOrDefault() ?? OrtElz.BOSH;
+        await Programda.GirisYap(this);
+        var (kart, uc) = await TerminalKarti();
+        (kart.gecerliObje.Adi, kart.gecerliObje.FaturaIcinOnEk) = ("Kassa 1", "K1");
+        var arti = uc.GetLogicalDescendants().OfType<bskUc_Terminal_Default_HDD>().Single().GetLogicalDescendants().OfType<Button>().First();
+        arti.RaiseEvent(new Avalonia.Interactivity.RoutedEventArgs(Button.ClickEvent));
+        arti.RaiseEvent(new Avalonia.Interactivity.RoutedEventArgs(Button.ClickEvent));
+        Assert.Equal(seri == OrtElz.BOSH ? new string[0] : new[] { seri }, kart.gecerliObje.oc_hddleri);
+        await kart.I_KomutIslet_Islet(enKomutIslet.EKD_Ekle);
+
+        // Started again: the sign-in preselects the terminal whose card lists this disk (with none, the fixed one).
+        await Programda.Baslat();
+        var secim = (vmBagSec)UiUtils.AktifVm;
+        Assert.True((await secim.fn_02_tiklandiStart(Helper_Couch.bagBu)).IsSuccess);
+        Assert.Equal(seri == OrtElz.BOSH ? OrtElz.IdSluj.Terminal : Kesh.Core.ver_LST_yi<Terminal>().Single(t => t.Adi == "Kassa 1").Id, secim.par_seciliTerminal?.Id);
     }
 
     [AvaloniaFact]

@@ -75,7 +75,8 @@ namespace Is3.Lisans
                     DeviceId = "/dev/" + ad,
                     Model = oku(System.IO.Path.Combine(dir, "device", "model")),
                     Type = oku(System.IO.Path.Combine(dir, "queue", "rotational")) == "0" ? "SSD" : "HDD",
-                    SerialNo = oku(System.IO.Path.Combine(dir, "device", "serial")),
+                    // A virtio disk keeps its serial in the block device's own folder.
+                    SerialNo = oku(System.IO.Path.Combine(dir, System.IO.File.Exists(System.IO.Path.Combine(dir, "device", "serial")) ? "device" : "", "serial")),
                 };
                 foreach (var bolum in System.IO.Directory.GetDirectories(dir, ad + "*"))
                     drv.lstLogicalPartitions_DriveLetters.Add(System.IO.Path.GetFileName(bolum));
