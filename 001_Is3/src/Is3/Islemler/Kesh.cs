@@ -91,6 +91,7 @@ namespace Is3.Islemler
                     _Process_Gelen_RuntimeCache_InMemory(objeler);
                     OkunanSonTarih = new Ikili<string, DateTime>(YerliDb.Misc.getLastUpdateSeqGlobal(), DateTime.Now);
                     sluj_WasCacheInitialized = true;
+                    await OrtElz.OnZalsafenPlatform.AfterCacheInitiliaze();
                 }
                 netije = _IslemSonucu.verOlumluCevap();
                 // The server's changes (a local SQLite server's or CouchDB's) are read here, in
