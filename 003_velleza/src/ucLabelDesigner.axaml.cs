@@ -117,8 +117,18 @@ namespace velleza
                         if (dosya == null)
                             return;
                         var baytlar = await dosya.fnReadAllBytes();
-                        vmLabel.fnSetData_TekIcerikIcin(kutu, enFieldDataSource.manual,
-                            svg_mi ? AvaCommon.SVG.FastSvgParser.Parse(System.Text.Encoding.UTF8.GetString(baytlar)).Document.ToJson() : Convert.ToBase64String(baytlar));
+                        string veri;
+                        try
+                        {
+                            veri = svg_mi ? AvaCommon.SVG.FastSvgParser.Parse(System.Text.Encoding.UTF8.GetString(baytlar)).Document.ToJson() : Convert.ToBase64String(baytlar);
+                        }
+                        catch (System.Xml.XmlException)
+                        {
+                            // A file that is not an SVG is refused and the element keeps its data.
+                            await HelperUi.isHaltProcessingNeeded(ProcRsltTorrizo.fnError(HelperUi.ToYazi(enTorrizoWriting.parse_couldnt_read_file)), false);
+                            return;
+                        }
+                        vmLabel.fnSetData_TekIcerikIcin(kutu, enFieldDataSource.manual, veri);
                     }
                 });
             }

@@ -62,6 +62,12 @@ public partial class wndPaperSettings : MyDialogPresenter
 
     private async void Tiklandi_Select_StandardSize(object sender, RoutedEventArgs e)
     {
-
+        var grkMdl = DataContext as vmPaper;
+        var secilen = await Is3.Islemler.Helper_Arama.fnBasitArama_ValsGeneric(TiplerCols.lstStandardPageSizes, bir => bir.Key, null, null);
+        // A null result means nothing was picked, so width and height stay as they were.
+        if (secilen == null)
+            return;
+        grkMdl.mm_en = secilen.Value.Key;
+        grkMdl.mm_boy = secilen.Value.Value;
     }
 }

@@ -39,21 +39,25 @@ public class PriceTagTests : YerliOrtam
     }
 
     [AvaloniaFact]
-    public async Task A_label_of_a_text_and_an_EAN13_barcode_is_saved_as_a_template_and_reopened_with_both()
+    public async Task A_label_of_a_text_and_an_EAN13_barcode_is_saved_as_a_template_changed_twice_and_reopened_with_both_and_the_last_change()
     {
         await Programda.GirisYap(this);
         var sablon = await Osen();
-        Tasarla(sablon, enFieldDataSource.manual, "Fresh today", "4894220019272");
+        var label = Tasarla(sablon, enFieldDataSource.manual, "Fresh today", "4894220019272");
         sablon.AdiProjenin = "Shelf tag";
 
         await sablon.I_KomutIslet_Islet(enKomutIslet.EKD_Ekle);
+        // F7 right after F6, then again after an edit.
+        Assert.Null(await Programda.Mesaji(() => sablon.I_KomutIslet_Islet(enKomutIslet.EKD_Degistir)));
+        vmLabel.fnSetData_TekIcerikIcin(label.srvc_leaf_contents[0].ContainerBox, enFieldDataSource.manual, "Fresh at noon");
+        Assert.Null(await Programda.Mesaji(() => sablon.I_KomutIslet_Islet(enKomutIslet.EKD_Degistir)));
         var id = sablon.gecerliObje.Id;
         await sablon.I_KomutIslet_Islet(enKomutIslet.Baska_Temizle);
         Assert.Null(await Programda.Mesaji(() => sablon.onIdSecilince(id)));
 
-        var label = (vmLabel)sablon.InnerDesigner().DataContext;
+        label = (vmLabel)sablon.InnerDesigner().DataContext;
         Assert.Equal("Shelf tag", sablon.AdiProjenin);
-        Assert.Equal(new[] { "Fresh today", "4894220019272" }, label.srvc_leaf_contents.Select(c => c.Data_LiteralOrAddress));
+        Assert.Equal(new[] { "Fresh at noon", "4894220019272" }, label.srvc_leaf_contents.Select(c => c.Data_LiteralOrAddress));
     }
 
     [AvaloniaFact]
@@ -172,7 +176,7 @@ public class PriceTagTests : YerliOrtam
     }
 
     [AvaloniaFact]
-    public async Task Paper_settings_show_the_sheet_and_keep_landscape_margins_and_skipped_labels()
+    public async Task Paper_settings_show_the_sheet_and_keep_landscape_roll_paper_margins_skipped_labels_copies_and_rotation()
     {
         await Programda.GirisYap(this);
         var label = (vmLabel)(await Osen()).InnerDesigner().DataContext;
@@ -181,18 +185,60 @@ public class PriceTagTests : YerliOrtam
         _ = ayar.ShowDialog();
         Assert.True(await Programda.Bekle(() => ayar.GetLogicalDescendants().OfType<RalleLio.WPF.Controls.NumberEditor>().Any()));
         var sanlar = ayar.GetLogicalDescendants().OfType<RalleLio.WPF.Controls.NumberEditor>().ToList();
-        // Width, height, the four margins, the two gaps, labels in a row (52 mm ones), skipped ones.
-        Assert.Equal(new[] { 210m, 297m, 2, 2, 2, 2, 2, 2, 3, 0 }, sanlar.Select(s => s.Value));
+        // Width, height, the four margins, the two gaps, labels in a row (52 mm ones), skipped ones, copies.
+        Assert.Equal(new[] { 210m, 297m, 2, 2, 2, 2, 2, 2, 3, 0, 1 }, sanlar.Select(s => s.Value));
 
-        ayar.GetLogicalDescendants().OfType<Avalonia.Controls.CheckBox>().First().IsChecked = true;
+        // Landscape, roll paper, rotation.
+        foreach (var tik in ayar.GetLogicalDescendants().OfType<Avalonia.Controls.CheckBox>().Take(3)) tik.IsChecked = true;
         for (int i = 2; i < 6; i++) sanlar[i].Value = 5;
         sanlar[9].Value = 2;
+        sanlar[10].Value = 3;
         ayar.GetLogicalDescendants().OfType<Avalonia.Controls.Button>().Last()
             .RaiseEvent(new Avalonia.Interactivity.RoutedEventArgs(Avalonia.Controls.Button.ClickEvent));
 
         Assert.True(await Programda.Bekle(() => LANTAFEN.UiUtils.TopmostDlg == null));
         var kagyz = label.Kagyz;
         Assert.Equal((true, 5m, 5m, 5m, 5m, 2), (kagyz.is_landscapePrinting, kagyz.mm_margin_left, kagyz.mm_margin_top, kagyz.mm_margin_right, kagyz.mm_margin_bottom, kagyz.bastanBosBirakilsinKacTanesi));
+        Assert.Equal((true, true, 3), (kagyz.is_rollpaper, kagyz.is_rotateObjectsBy90Degrees, kagyz.nusgaSany));
+    }
+
+    [AvaloniaFact]
+    public async Task Select_standard_size_offers_the_paper_sizes_and_A5_sets_148_by_210()
+    {
+        await Programda.GirisYap(this);
+        var ayar = new wndPaperSettings((vmLabel)(await Osen()).InnerDesigner().DataContext);
+        _ = ayar.ShowDialog();
+        Assert.True(await Programda.Bekle(() => ayar.GetLogicalDescendants().OfType<Avalonia.Controls.Button>().Any()));
+        var kagyz = (vmPaper)ayar.DataContext;
+        ayar.GetLogicalDescendants().OfType<Avalonia.Controls.Button>().First()
+            .RaiseEvent(new Avalonia.Interactivity.RoutedEventArgs(Avalonia.Controls.Button.ClickEvent));
+        Assert.True(await Programda.Bekle(() => LANTAFEN.UiUtils.TopmostDlg?.DataContext is Obnero.Helper_AnaMenu.vmContextMenu));
+        var menu = (Obnero.Helper_AnaMenu.vmContextMenu)LANTAFEN.UiUtils.TopmostDlg.DataContext;
+        Assert.Equal(new[] { "A0", "A1", "A2", "A3", "A4", "A5", "A6", "A7", "A8", "A9" }, menu.gecerliListe.Select(i => i.hat));
+        menu.fnTiklandiItem(menu.gecerliListe.Single(i => i.hat == "A5"));
+        Assert.True(await Programda.Bekle(() => (kagyz.mm_en, kagyz.mm_boy) == (148m, 210m)));
+    }
+
+    [AvaloniaFact]
+    public async Task A_text_file_read_for_an_SVG_element_is_refused_with_a_message_and_the_element_stays_as_it_was()
+    {
+        await Programda.GirisYap(this);
+        var label = (vmLabel)(await Osen()).InnerDesigner().DataContext;
+        label._Cocuk_Ekle_Bosunu("image_svg_simple");
+        var svg = label.seciliTekIcerik;
+        var once = svg.Data_LiteralOrAddress;
+        var dosya = Path.Combine(Path.GetTempPath(), "svg_" + Guid.NewGuid().ToString("N") + ".svg");
+        File.WriteAllText(dosya, "not a picture");
+        var platforma = OrtElz.OnZalsafenPlatform;
+        OrtElz.OnZalsafenPlatform = DosyaSecilen.Bilen(platforma, dosya);
+        try
+        {
+            var menu = await Menusu(svg);
+            Assert.Contains(PriroTo.clWritingTorrizo.ToYazi(enTorrizoWriting.parse_couldnt_read_file, Is3.Dil.klYazi.CurrentLang),
+                await Programda.Mesaji(async () => { Sec(menu, enTorrizoWriting.action_do_readFromFile); await Programda.Bekle(() => LANTAFEN.UiUtils.TopmostDlg is cyrivio.MessageBox); }));
+        }
+        finally { OrtElz.OnZalsafenPlatform = platforma; File.Delete(dosya); }
+        Assert.Equal(once, svg.Data_LiteralOrAddress);
     }
 
     [AvaloniaFact]

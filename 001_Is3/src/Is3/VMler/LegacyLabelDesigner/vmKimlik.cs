@@ -567,11 +567,11 @@ private async Task _EKD_EkleDegistir_Ortak( bool isEkleYapiliyor )
 
         HataBelirsiz.DmlResultOf__TEMEL( toEkle, _neYapiliyor, netije.IsSuccess );
         
-        // gecerliObje changes only after a successful save, so a later update targets the record
-        // actually stored.
+        // gecerliObje changes only after a successful save, and to the record as stored (with its
+        // new revision), so a later update replaces it.
         if (!await netije.isHaltProcessingNeeded(true))
         {
-            gecerliObje = toEkle;
+            gecerliObje = Kesh.Get.Kopyasi<BarkodSablon>(toEkle.Id);
         }
 
     }
