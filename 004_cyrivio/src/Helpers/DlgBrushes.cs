@@ -75,6 +75,8 @@ public class DlgBrushes : BaseNotifyChanged
     public IBrush SelectedBrush { get => fnGetVal(nameof(SelectedBrush), Brushes.MediumOrchid); set { var key = nameof(SelectedBrush); fnSetVal(key, value); OnPropertyChanged(nameof(SelectedBrush)); } }
     public IBrush SelectedForegroundBrush { get => fnGetVal(nameof(SelectedForegroundBrush), Brushes.Lavender); set { var key = nameof(SelectedForegroundBrush); fnSetVal(key, value); OnPropertyChanged(nameof(SelectedForegroundBrush)); } }
 
+    /// <summary>The dialogs' own background, behind their content.</summary>
+    public IBrush DialogBackground { get => fnGetVal(nameof(DialogBackground), Brushes.Cornsilk); set { var key = nameof(DialogBackground); fnSetVal(key, value); OnPropertyChanged(nameof(DialogBackground)); } }
     public IBrush OverlayBrush { get => fnGetVal(nameof(OverlayBrush), Brushes.Pink); set { var key = nameof(OverlayBrush); fnSetVal(key, value); OnPropertyChanged(nameof(OverlayBrush)); } }
     public IBrush TitleBackgroundBrush { get => fnGetVal(nameof(TitleBackgroundBrush), Brushes.DeepPink); set { var key = nameof(TitleBackgroundBrush); fnSetVal(key, value); OnPropertyChanged(nameof(TitleBackgroundBrush)); } }
     /// <summary>
