@@ -281,6 +281,15 @@ public class DosyaSecilen : System.Reflection.DispatchProxy
         return bu;
     }
 
+    /// <summary>Runs the job with the file pickers answering the file, then puts the platform back and deletes the file.</summary>
+    public static async Task Secilende(string dosya, System.Func<Task> bunu)
+    {
+        var platforma = OrtElz.OnZalsafenPlatform;
+        OrtElz.OnZalsafenPlatform = Bilen(platforma, dosya);
+        try { await bunu(); }
+        finally { OrtElz.OnZalsafenPlatform = platforma; File.Delete(dosya); }
+    }
+
     protected override object Invoke(System.Reflection.MethodInfo yol, object[] parametreler) =>
         yol.Name is nameof(I_PlatformZalsafen.VerDosyaAdini_OpenIcin_Generic) or nameof(I_PlatformZalsafen.VerDosyaAdini_SaveIcin_Generic)
             ? Task.FromResult(new AvaCommon.lantafenStorageItem((Avalonia.Platform.Storage.IStorageFile)System.Activator.CreateInstance(

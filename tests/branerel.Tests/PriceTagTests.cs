@@ -68,9 +68,7 @@ public class PriceTagTests : YerliOrtam
         var designer = sablon.InnerDesigner();
         Tasarla(sablon, enFieldDataSource.manual, "Fresh today", "4894220019272");
         var dosya = Path.Combine(Path.GetTempPath(), "osen_" + Guid.NewGuid().ToString("N") + ".json");
-        var platforma = OrtElz.OnZalsafenPlatform;
-        OrtElz.OnZalsafenPlatform = DosyaSecilen.Bilen(platforma, dosya);
-        try
+        await DosyaSecilen.Secilende(dosya, async () =>
         {
             // The designer's export and import buttons.
             designer.fnLabel_Export();
@@ -81,8 +79,7 @@ public class PriceTagTests : YerliOrtam
             Assert.True(await Programda.Bekle(() => ((vmLabel)designer.DataContext).srvc_leaf_contents.Count == 2));
             var label = (vmLabel)designer.DataContext;
             Assert.Equal(new[] { "Fresh today", "4894220019272" }, label.srvc_leaf_contents.Select(c => c.Data_LiteralOrAddress));
-        }
-        finally { OrtElz.OnZalsafenPlatform = platforma; File.Delete(dosya); }
+        });
     }
 
     [AvaloniaFact]
@@ -98,15 +95,12 @@ public class PriceTagTests : YerliOrtam
         vmLabel.fnSetData_TekIcerikIcin(label.seciliTekIcerik.ContainerBox, enFieldDataSource.row, nameof(enSkuField.m05_priceBase_sale));
         sablon.tapylanHarytlar = new Bulunanlar<AraPar_Urun>().fnSetCokluSecim([suyt.Id, cay.Id]);
         var dosya = Path.Combine(Path.GetTempPath(), "osen_" + Guid.NewGuid().ToString("N") + ".pdf");
-        var platforma = OrtElz.OnZalsafenPlatform;
-        OrtElz.OnZalsafenPlatform = DosyaSecilen.Bilen(platforma, dosya);
-        try
+        await DosyaSecilen.Secilende(dosya, async () =>
         {
             Assert.Null(await Programda.Mesaji(() => sablon.I_KomutIslet_Islet(enKomutIslet.Baska_ExceleExport)));
             Assert.StartsWith("%PDF", File.ReadAllText(dosya));
             Assert.True(await Programda.Bekle(() => HataBelirsiz.mesajlar.Any(m => m.Contains(PriroTo.clWritingTorrizo.ToYazi(enTorrizoWriting.FileWasSavedToDownloadFolderOf_X, Is3.Dil.klYazi.CurrentLang)))));
-        }
-        finally { OrtElz.OnZalsafenPlatform = platforma; File.Delete(dosya); }
+        });
     }
 
     /// <summary>The element's box on the label and a point of it in its window.</summary>
@@ -229,15 +223,12 @@ public class PriceTagTests : YerliOrtam
         var once = svg.Data_LiteralOrAddress;
         var dosya = Path.Combine(Path.GetTempPath(), "svg_" + Guid.NewGuid().ToString("N") + ".svg");
         File.WriteAllText(dosya, "not a picture");
-        var platforma = OrtElz.OnZalsafenPlatform;
-        OrtElz.OnZalsafenPlatform = DosyaSecilen.Bilen(platforma, dosya);
-        try
+        await DosyaSecilen.Secilende(dosya, async () =>
         {
             var menu = await Menusu(svg);
             Assert.Contains(PriroTo.clWritingTorrizo.ToYazi(enTorrizoWriting.parse_couldnt_read_file, Is3.Dil.klYazi.CurrentLang),
                 await Programda.Mesaji(async () => { Sec(menu, enTorrizoWriting.action_do_readFromFile); await Programda.Bekle(() => LANTAFEN.UiUtils.TopmostDlg is cyrivio.MessageBox); }));
-        }
-        finally { OrtElz.OnZalsafenPlatform = platforma; File.Delete(dosya); }
+        });
         Assert.Equal(once, svg.Data_LiteralOrAddress);
     }
 
@@ -281,14 +272,11 @@ public class PriceTagTests : YerliOrtam
         var resim = label.seciliTekIcerik;
         var dosya = Path.Combine(Path.GetTempPath(), "resim_" + Guid.NewGuid().ToString("N") + ".png");
         File.WriteAllBytes(dosya, ResimIsle.fnVerBoshResimBytes(40, 20));
-        var platforma = OrtElz.OnZalsafenPlatform;
-        OrtElz.OnZalsafenPlatform = DosyaSecilen.Bilen(platforma, dosya);
-        try
+        await DosyaSecilen.Secilende(dosya, async () =>
         {
             Sec(await Menusu(resim), enTorrizoWriting.action_do_readFromFile);
             Assert.True(await Programda.Bekle(() => (resim.ContainerBox.ContentAsAvaControl as Avalonia.Controls.Image)?.Source is Avalonia.Media.Imaging.Bitmap { PixelSize.Width: 40 }));
-        }
-        finally { OrtElz.OnZalsafenPlatform = platforma; File.Delete(dosya); }
+        });
 
         var menu = await Menusu(resim);
         Sec(menu, enTorrizoWriting.labelDesigner_stretch_titleItself);
