@@ -3,12 +3,15 @@ using System.Threading.Tasks;
 using Avalonia.Controls;
 using Avalonia.Headless.XUnit;
 using Avalonia.Input;
+using Avalonia.Interactivity;
 using Avalonia.LogicalTree;
 using Is3;
+using Is3.Dil;
 using Is3.Islemler;
 using Is3.VMler;
 using LANTAFEN;
 using Obnero.Ortak;
+using RalleLio.WPF.Controls;
 using Xunit;
 
 namespace branerel.Tests;
@@ -56,6 +59,21 @@ public class InvoiceScreensTests : YerliOrtam
             Assert.Equal(suyt.Id, fatura.gecerliObje.sluj_kalems_normal.Single().Id_Urun);
         }
     }
+
+    [AvaloniaFact]
+    public async Task The_group_invoice_exchange_rate_button_shows_the_rate_turned_round_and_takes_back_the_one_entered()
+    {
+        await Programda.GirisYap(this);
+        var topar = await Programda.MenudenAc<vmPutevoyList>(enAppPart.M01_Faktura__CONTAINER, enAppPart.Faktura_PutevoyList);
+        Yazili(Programda.Gorunusi<ucFatura_PutevoyList>(), enYazilar.UI_Frm_KursWalyuta_Kurs_ExchangeRate).RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
+
+        Assert.True(await Programda.Bekle(() => UiUtils.TopmostDlg is bskWnd_KursWalyutaTersine));
+        UiUtils.TopmostDlg.GetLogicalDescendants().OfType<NumberEditor>().Single().Value = 4m;
+        Yazili(UiUtils.TopmostDlg, enYazilar.action_okcancel_ok).RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
+        Assert.Equal(0.25m, topar.conversionRateWalyuta);
+    }
+
+    static Button Yazili(Control gorunus, enYazilar yazi) => gorunus.GetLogicalDescendants().OfType<Button>().Single(b => Equals(b.Content, klYazi.ToYazi(yazi)));
 
     [AvaloniaFact]
     public async Task F12_prints_the_invoice_on_screen_with_its_product_lines_to_the_receipt_printer()

@@ -5,13 +5,16 @@ using Avalonia.Controls;
 using Avalonia.Headless;
 using Avalonia.Headless.XUnit;
 using Avalonia.Input;
+using Avalonia.LogicalTree;
 using Avalonia.VisualTree;
 using Is3;
+using Is3.Dil;
 using Is3.Islemler;
 using Is3.VMler;
 using LANTAFEN;
 using Obnero;
 using Obnero.Ortak;
+using RalleLio.WPF.Controls;
 using Xunit;
 
 namespace branerel.Tests;
@@ -159,7 +162,8 @@ public class SearchWindowTests : YerliOrtam
         var kart = await Programda.MenudenAc<vmUrun_Promo>(enAppPart.M03_Kart__CONTAINER, enAppPart.Kart_PromoGenel);
         kart.buPromo.Adi = "2+1";
         var (shert, ber) = (kart.kendisi.Formulasy.slujShartGecerli, kart.kendisi.Formulasy.VerBunlari);
-        (shert.toplamSayiTemelOlcude, ber.toplamSayiTemelOlcude) = (2m, 1m);
+        foreach (var (yazi, sany) in new[] { (enYazilar.UI_Frm_Promo_bolsa_naceSatysa, 2m), (enYazilar.UI_Frm_Promo_bolsun_nacePromo, 1m) })
+            Programda.Gorunusi<ucPromoGenel>().GetLogicalDescendants().OfType<NumberEditor>().Single(n => Equals(n.Watermark, klYazi.ToYazi(yazi))).Value = sany;
         await Sec(kart.fnUrunAra(shert, true), urun.Id);   // the condition's products
         await Sec(kart.fnUrunAra(ber, false), sowgat.Id);  // the promotion products given
         Assert.Null(await Programda.Mesaji(() => kart.I_KomutIslet_Islet(enKomutIslet.EKD_Ekle)));
@@ -167,7 +171,8 @@ public class SearchWindowTests : YerliOrtam
         var promo = Assert.Single(Kesh.Core.ver_LST_yi<PromoUrunun>());
         kart.fnTemizle();
         await Sec(kart.I_KomutIslet_Islet(enKomutIslet._Ara_Generic), promo.Id);
-        Assert.Equal(("2+1", urun.Id, sowgat.Id), (kart.buPromo.Adi, kart.kendisi.Formulasy.lstShertler.Single().urns.Single().Key, kart.kendisi.Formulasy.VerBunlari.urns.Single().Key));
+        var (shertAcylan, berAcylan) = (kart.kendisi.Formulasy.lstShertler.Single(), kart.kendisi.Formulasy.VerBunlari);
+        Assert.Equal(("2+1", urun.Id, sowgat.Id, 2m, 1m), (kart.buPromo.Adi, shertAcylan.urns.Single().Key, berAcylan.urns.Single().Key, shertAcylan.toplamSayiTemelOlcude, berAcylan.toplamSayiTemelOlcude));
     }
 
     [AvaloniaFact]

@@ -51,7 +51,8 @@ public partial class vmPutevoyList : vmBase
     public string   KoduTxt   { get => gecerliObje.KoduTxt;   set { gecerliObje.KoduTxt = value; OnPropertyChanged(nameof(KoduTxt)); } }
     public DateTime Tarihi    { get => gecerliObje.Tarihi;    set { gecerliObje.Tarihi = value; OnPropertyChanged(nameof(Tarihi)); } }
     public long     Tipi      { get => gecerliObje.Tipi;      set { gecerliObje.Tipi = value; OnPropertyChanged(nameof(Tipi)); } }
-    public long     odemeTipi { get => gecerliObje.odemeTipi; set { gecerliObje.odemeTipi = value; OnPropertyChanged(nameof(odemeTipi)); } }
+    public long     odemeTipi { get => gecerliObje.odemeTipi; set { gecerliObje.odemeTipi = value; OnPropertyChanged(nameof(odemeTipi)); OnPropertyChanged(nameof(GUI_OdemeTipi)); } }
+    public string   GUI_OdemeTipi => gecerliObje.GUI_OdemeTipi;
     public string   IdDepo    { get => gecerliObje.id_depo1;  set { gecerliObje.id_depo1 = value; OnPropertyChanged(nameof(IdDepo)); } }
     public string   BellikNormal { get => gecerliObje.Bellik; set { gecerliObje.Bellik = value; OnPropertyChanged(nameof(BellikNormal)); } }
     public string   IdHesap
