@@ -162,7 +162,10 @@ public class CardsFlowTests : YerliOrtam
     {
         await Programda.GirisYap(this);
         var ayar = await Programda.MenudenAc<vmAyarlar_Genel>(enAppPart.M05_Sazlayys__CONTAINER, enAppPart.Sazlayys_Global);
-        ayar.gecerliObje.sirketAdi = "Bereket";
+        // The company name box and the cash-only tick, found on screen by their texts.
+        var gorunus = Programda.Gorunusi<ucAyar_Genel>();
+        gorunus.GetLogicalDescendants().OfType<TextBox>().Single(t => Equals(t.Watermark, klYazi.ToYazi(enYazilar.UI_Frm_Ayar_SirketAdi))).Text = "Bereket";
+        gorunus.GetLogicalDescendants().OfType<CheckBox>().Single(c => Equals(c.Content, klYazi.ToYazi(enYazilar.UI_Frm_Ayar_mustlereNakitSatilamaz))).IsChecked = true;
         ayar.gecerliObje.dowletTutumy = 15m;
 
         Assert.Null(await Programda.Mesaji(() => ayar.I_KomutIslet_Islet(enKomutIslet.EKD_Degistir)));
@@ -170,7 +173,7 @@ public class CardsFlowTests : YerliOrtam
         // Read afresh from the database (as a start does), a new settings part shows them and a new
         // product card takes the saved VAT.
         Assert.True((await Kesh.doRefreshCache(true)).IsSuccess);
-        Assert.Equal(("Bereket", 15m), (new vmAyarlar_Genel().gecerliObje.sirketAdi, Kesh.AyarBu.dowletTutumy));
+        Assert.Equal(("Bereket", true, 15m), (new vmAyarlar_Genel().gecerliObje.sirketAdi, Kesh.AyarBu.isMusterilereNakitSatilamaz, Kesh.AyarBu.dowletTutumy));
         Assert.Equal(15m, (await Programda.MenudenAc<vmUrun>(enAppPart.M03_Kart__CONTAINER, enAppPart.Kart_Haryt)).gecerliObje.kdv);
     }
 }

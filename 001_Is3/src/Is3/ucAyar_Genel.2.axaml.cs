@@ -25,7 +25,7 @@ public partial class ucAyar_Genel : UserControl
         grid.Children.Add(btnSil);
         Grid.SetColumn(btnSil, 0);
         btnSil.Margin = new Thickness(0, 0, 3, 0);
-        btnSil.Classes.Add("stilButtonDelete");
+        btnSil.Content = Dil.klYazi.ToYazi(enYazilar.action_do_deleteGeneric);
         // A path-less binding puts the row's own data item into Tag, so the click handler can tell
         // which entry to remove.
         btnSil.Bind(AvaCommon.TagReplacement.TagProperty, new Binding());
@@ -64,7 +64,7 @@ public partial class ucAyar_Genel : UserControl
         grid.Children.Add(btnSil);
         btnSil.VerticalAlignment = VerticalAlignment.Center;
         btnSil.Margin = new Thickness(3, 3, 3, 3);
-        btnSil.Classes.Add("stilButtonDelete");
+        btnSil.Content = Dil.klYazi.ToYazi(enYazilar.action_do_deleteGeneric);
         // Clicking the button leaves keyboard focus where it was.
         btnSil.Focusable = false;
         btnSil.Bind(AvaCommon.TagReplacement.TagProperty, new Binding());
