@@ -91,6 +91,7 @@ public class BaseLibsTests
         var answer = MessageBox.Show("Saved.", "Info");
         var box = Assert.IsType<MessageBox>(DlgUtils.TopmostDlg);
         Assert.False(box.FindControl<Button>("BtnCancel").IsVisible);
+        Assert.Equal(Colors.Cornsilk, (box.Background as ISolidColorBrush)?.Color);  // the dialogs' own, opaque
         box.FindControl<Button>("BtnOk").RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
 
         Assert.Equal(MessageBoxResult.OK, await answer);

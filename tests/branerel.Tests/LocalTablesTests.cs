@@ -23,7 +23,7 @@ namespace branerel.Tests;
 /// <summary>
 /// The screens that read the local database's own tables (written as the changes come in,
 /// Kesh.fnWrite2LocalDb): the touch invoice's product tiles, the events of the audit report, the
-/// drafts of the draft list and search, and the orders to prepare.
+/// drafts of the draft list and search, the orders to prepare, and the product card's sales.
 /// </summary>
 public class LocalTablesTests : YerliOrtam
 {
@@ -119,5 +119,18 @@ public class LocalTablesTests : YerliOrtam
         // The screen polls the orders every 30 s while the program runs; the next test is a new start without it.
         var zamanlayicilar = (List<DispatcherTimer>)typeof(Dispatcher).GetField("_timers", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Dispatcher.UIThread);
         Assert.Single(zamanlayicilar.ToList(), z => (typeof(DispatcherTimer).GetField("Tick", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(z) as System.EventHandler)?.Target is ucBuyrukUrunHazirla).Stop();
+    }
+
+    [AvaloniaFact]
+    public async Task The_product_cards_most_expensive_sales_of_today_list_a_sale_made_today()
+    {
+        await Programda.GirisYap(this);
+        await Kaydet(ambar); await Kaydet(defter); await Kaydet(musderi); await Kaydet(suyt);
+        await FaturaKaydet(enFatTipi.CIKAN_SATILAN, defter, musderi, ambar, suyt, 2m);  // stamped now
+
+        // "Today" picked on the card's link, the range as ucUrun.Tiklandi_YukleSatislari_enPahaly hands it on.
+        var satislar = await YerliDb.GetBy.fnYukleMalAkislari(suyt.Id, new LorvoZo.clsWhichProductFlows
+            { StartDate = System.DateTime.Today.toTarihBas(), EndDate = System.DateTime.Today.toTarihSon(), FlowType = LorvoZo.enWhichProductFlow.Sale_MostExpensive.Degeri() });
+        Assert.Equal(2m, Assert.Single(satislar.fnGetTag<List<vwHarytHereketi>>()).ekOlcu_Sayisi);
     }
 }

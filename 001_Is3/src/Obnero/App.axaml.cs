@@ -25,6 +25,8 @@ namespace Obnero;
     public override void Initialize()
     {
         AvaloniaXamlLoader.Load(this);
+        // The message box's background (MessageBox.axaml asks for it): the dialogs' own.
+        Resources["KeyColorBackground"] = cyrivio.Helpers.DlgBrushes.Instance.DialogBackground;
 
         // Note: this is where the macOS startup happens:
         if (OperatingSystem.IsMacOS() || OperatingSystem.IsLinux())

@@ -544,15 +544,14 @@ namespace Is3.Islemler
 
                     if (transform.StartDate.HasValue)
                     {
-                        // Both date limits are cut down to the start of the day by toTarihBas. So
-                        // the end limit includes only rows stamped exactly at midnight of the end
-                        // date.
+                        // The start limit is the start of its day and the end limit the end of
+                        // its day (toTarihSon), so rows of the whole last day are included.
                         var tarih = transform.StartDate.Value.toTarihBas();
                         birbir = birbir.Where(uno => uno.FaturaTarihi >= tarih);
                     }
                     if (transform.EndDate.HasValue)
                     {
-                        var tarih = transform.EndDate.Value.toTarihBas();
+                        var tarih = transform.EndDate.Value.toTarihSon();
                         birbir = birbir.Where(uno => uno.FaturaTarihi <= tarih);
                     }
                     if (transform.ids_product.isVarElemanBunda())
