@@ -843,7 +843,6 @@ public partial class vmLabel : BaseNotifyChanged {
                   gdSayfa.Measure(new Size(gdSayfa.Width, gdSayfa.Height));
                   gdSayfa.Arrange(new Rect(gdSayfa.DesiredSize));
 
-                  LayoutHelper.InvalidateSelfAndChildrenMeasure(gdSayfa);
                   retGrids.Add(gdSayfa);
             }
 

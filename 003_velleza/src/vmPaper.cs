@@ -166,10 +166,11 @@ namespace velleza
 
 
 		/// <summary>
-		/// Set only by verGercekAyari on the copy it returns; on any other instance it stays 0.
+		/// Set by verGercekAyari on the copy it returns, and by the paper settings on their copy to
+		/// show it; on any other instance it stays 0.
 		/// </summary>
 		[JsonIgnore]
-		public int _sluj_sigiyor_enine { get; private set; }
+		public int _sluj_sigiyor_enine { get; internal set; }
 
 		[JsonIgnore]
 		public int _sluj_sigiyor_boyuna { get; private set; }

@@ -40,9 +40,11 @@ public partial class wndPaperSettings : MyDialogPresenter
     {
         modelBu = buVm;
         // Edits bind to a deep copy of Kagyz, so cancelling or pressing Escape leaves the label
-        // unchanged; only a validated confirm writes it back. The copy is the sheet as printed
-        // (verGercekAyari), so it shows the sheet's values and how many labels fit in a row.
-        DataContext = buVm.Kagyz.verGercekAyari(buVm);
+        // unchanged; only a validated confirm writes it back. The row count comes from the sheet
+        // as printed (verGercekAyari).
+        var kopya = HelperJson.DeepCopyJson<vmPaper>(buVm.Kagyz, false);
+        kopya._sluj_sigiyor_enine = buVm.Kagyz.verGercekAyari(buVm)._sluj_sigiyor_enine;
+        DataContext = kopya;
     }
 
 

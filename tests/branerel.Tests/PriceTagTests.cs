@@ -1,6 +1,10 @@
 using System;
+using System.Globalization;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Avalonia;
 using Avalonia.Headless;
@@ -83,7 +87,7 @@ public class PriceTagTests : YerliOrtam
     }
 
     [AvaloniaFact]
-    public async Task Two_products_are_printed_to_a_PDF_file_one_tag_each_and_the_save_is_reported_done()
+    public async Task Two_products_are_printed_to_a_PDF_file_one_tag_each_the_name_centred_and_the_save_is_reported_done()
     {
         await Programda.GirisYap(this);
         var suyt = new Urun { Adi = "Suyt 1L", KoduTxt = "S1", temelSatisFiyati = 12.5m, lst_Barkodlar = ["4894220019272"] };
@@ -91,6 +95,9 @@ public class PriceTagTests : YerliOrtam
         await Kaydet(suyt); await Kaydet(cay);
         var sablon = await Osen();
         var label = Tasarla(sablon, enFieldDataSource.row, nameof(enSkuField.m03_name), nameof(enSkuField.m20_barcode_single));
+        var ad = label.srvc_leaf_contents[0];
+        // The text editor's alignment.
+        _ = new vmConfigContent_Text(ad, ad.ContainerBox) { text_align = (long)Avalonia.Media.TextAlignment.Center };
         label._Cocuk_Ekle_Bosunu(Content_Text.canonic_content_id);
         vmLabel.fnSetData_TekIcerikIcin(label.seciliTekIcerik.ContainerBox, enFieldDataSource.row, nameof(enSkuField.m05_priceBase_sale));
         sablon.tapylanHarytlar = new Bulunanlar<AraPar_Urun>().fnSetCokluSecim([suyt.Id, cay.Id]);
@@ -99,6 +106,15 @@ public class PriceTagTests : YerliOrtam
         {
             Assert.Null(await Programda.Mesaji(() => sablon.I_KomutIslet_Islet(enKomutIslet.Baska_ExceleExport)));
             Assert.StartsWith("%PDF", File.ReadAllText(dosya));
+            // The first tag's name: its box (x, width) and where its text starts, in points.
+            var pdf = File.ReadAllBytes(dosya);
+            var sayfa = string.Concat(Regex.Matches(Encoding.Latin1.GetString(pdf), @"/Length (\d+)>> stream\r?\n").Select(m =>
+            { try { return new StreamReader(new ZLibStream(new MemoryStream(pdf, m.Index + m.Length, int.Parse(m.Groups[1].Value)), CompressionMode.Decompress), Encoding.Latin1).ReadToEnd(); } catch (InvalidDataException) { return ""; } }));
+            var yer = Regex.Match(sayfa, @"([\d.]+) [\d.]+ ([\d.]+) [\d.]+ re\s+W\* n\s+q\s+\.75 0 0 \.75 ([\d.]+) [\d.]+ cm\s+\S+ gs\s+BT").Groups.Values.Skip(1).Select(g => double.Parse(g.Value, CultureInfo.InvariantCulture)).ToList();
+            // Centred: as far from the box's left as from its right.
+            var yazi = (Avalonia.Controls.TextBlock)ad.ContainerBox.ContentAsAvaControl;
+            var en = new Avalonia.Media.TextFormatting.TextLayout(suyt.Adi, new Avalonia.Media.Typeface(yazi.FontFamily), yazi.FontSize, null).Width * .75;
+            Assert.Equal(yer[0] + (yer[1] - en) / 2, yer[2], 1);
             Assert.True(await Programda.Bekle(() => HataBelirsiz.mesajlar.Any(m => m.Contains(PriroTo.clWritingTorrizo.ToYazi(enTorrizoWriting.FileWasSavedToDownloadFolderOf_X, Is3.Dil.klYazi.CurrentLang)))));
         });
     }
@@ -194,6 +210,16 @@ public class PriceTagTests : YerliOrtam
         var kagyz = label.Kagyz;
         Assert.Equal((true, 5m, 5m, 5m, 5m, 2), (kagyz.is_landscapePrinting, kagyz.mm_margin_left, kagyz.mm_margin_top, kagyz.mm_margin_right, kagyz.mm_margin_bottom, kagyz.bastanBosBirakilsinKacTanesi));
         Assert.Equal((true, true, 3), (kagyz.is_rollpaper, kagyz.is_rotateObjectsBy90Degrees, kagyz.nusgaSany));
+
+        // Reopened and roll paper unticked, the sheet is as high as before.
+        ayar = new wndPaperSettings(label);
+        _ = ayar.ShowDialog();
+        Assert.True(await Programda.Bekle(() => ayar.GetLogicalDescendants().OfType<Avalonia.Controls.CheckBox>().Any()));
+        ayar.GetLogicalDescendants().OfType<Avalonia.Controls.CheckBox>().ElementAt(1).IsChecked = false;
+        ayar.GetLogicalDescendants().OfType<Avalonia.Controls.Button>().Last()
+            .RaiseEvent(new Avalonia.Interactivity.RoutedEventArgs(Avalonia.Controls.Button.ClickEvent));
+        Assert.True(await Programda.Bekle(() => LANTAFEN.UiUtils.TopmostDlg == null));
+        Assert.Equal((false, 210m, 297m), (label.Kagyz.is_rollpaper, label.Kagyz.mm_en, label.Kagyz.mm_boy));
     }
 
     [AvaloniaFact]
