@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using Avalonia.Controls;
 using Avalonia.Headless.XUnit;
 using Avalonia.Input;
+using Avalonia.Interactivity;
 using Avalonia.LogicalTree;
 using Avalonia.VisualTree;
 using Is3;
@@ -73,7 +74,7 @@ public class CardsFlowTests : YerliOrtam
     static void Enter(Control c) => c.RaiseEvent(new KeyEventArgs { RoutedEvent = InputElement.KeyDownEvent, Key = Key.Enter });
 
     [AvaloniaFact]
-    public async Task The_product_card_edits_labelled_prices_minimum_stock_barcodes_VAT_weight_special_codes_cash_only_promotion_and_preparation_terminal_kept_when_reopened()
+    public async Task The_product_card_edits_labelled_prices_minimum_stock_barcodes_VAT_weight_special_codes_cash_only_promotion_and_preparation_terminal_kept_when_reopened_and_its_links_named_open_stock_per_warehouse()
     {
         await Programda.GirisYap(this);
         var kart = await Programda.MenudenAc<vmUrun>(enAppPart.M03_Kart__CONTAINER, enAppPart.Kart_Haryt);
@@ -101,19 +102,36 @@ public class CardsFlowTests : YerliOrtam
         Assert.Equal(("4894220019272;5901234123457", 15m, 250m, "Icgi", true, true, OrtElz.IdSluj.Terminal),
             (string.Join(";", u.lst_Barkodlar), u.kdv, u.agramyGramda1esasyOlcegin, u.OzelKod1, u.sluj_isCashSaleOnly, u.IsPromo, u.hazirlansinBuTerminalTarafindan));
         Assert.Equal((2.5m, 1.75m, 2m, 2.25m, 12m), (u.temelSatisFiyati, u.temelAlisFiyati, u.minimumSatisFiyati, u.price4th, u.Stokda_EnAz));
+
+        // The seven links below the card each show a text; stock per warehouse, pressed by its text,
+        // answers for the product.
+        Assert.Equal(7, gorunus.GetLogicalDescendants().OfType<WrapPanel>().Single().Children.OfType<Button>().Count(b => b.Content is string { Length: > 0 }));
+        Yazili<Button>(b => b.Content, enYazilar.UI_Frm_Urun_UrununDepoDurumlari).RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
+        Assert.True(await Programda.Bekle(() => UiUtils.TopmostDlg is cyrivio.MessageBox kutu && Programda.Yazisi(kutu).Contains(klYazi.ToYazi(enYazilar.UI_Frm_Urun_HemmeAmbarlarda0))));
+        ((cyrivio.MessageBox)UiUtils.TopmostDlg).Close();
     }
 
     [AvaloniaFact]
-    public async Task The_customer_card_edits_its_special_codes_kept_when_reopened()
+    public async Task The_customer_card_edits_its_special_codes_kept_when_reopened_its_switch_shows_the_address_and_its_movements_link_opens_the_report()
     {
         await Programda.GirisYap(this);
         var kart = await Programda.MenudenAc<vmKAgent>(enAppPart.M03_Kart__CONTAINER, enAppPart.Kart_Musderi);
         (kart.gecerliObje.Adi, kart.gecerliObje.KoduTxt) = ("Aman Amanow", "M1");
-        Programda.Gorunusi<ucKAgent>().GetLogicalDescendants().OfType<bskUcOzelKodlar>().Single().GetLogicalDescendants().OfType<TextBox>().ElementAt(1).Text = "Bazar";
+        var gorunus = Programda.Gorunusi<ucKAgent>();
+        gorunus.GetLogicalDescendants().OfType<bskUcOzelKodlar>().Single().GetLogicalDescendants().OfType<TextBox>().ElementAt(1).Text = "Bazar";
 
         Assert.Null(await Programda.Mesaji(() => kart.I_KomutIslet_Islet(enKomutIslet.EKD_Ekle)));
         await kart.onIdSecilince(Assert.Single(Kesh.Core.ver_LST_yi<Kontragent>(), k => k.Adi == "Aman Amanow").Id);
         Assert.Equal("Bazar", kart.gecerliObje.OzelKod2);
+
+        // Controls found by their texts: the address switch shows the address with its GPS link in
+        // the balance's place; the movements link opens the customer's movements report.
+        T Yazili<T>(enYazilar y) where T : ContentControl => gorunus.GetLogicalDescendants().OfType<T>().Single(c => Equals(c.Content, klYazi.ToYazi(y)));
+        Yazili<CheckBox>(enYazilar.UI_Frm_Agent_Adres_Title).IsChecked = true;
+        Assert.Equal((true, false), (Yazili<Button>(enYazilar.UI_Frm_Agent_GetGPScoordinatesFromGaralamaFaktura).IsEffectivelyVisible, Yazili<Button>(enYazilar.UI_Frm_Agent_sonkyYagdayy).IsEffectivelyVisible));
+        Yazili<CheckBox>(enYazilar.UI_Frm_Agent_Adres_Title).IsChecked = false;
+        Yazili<Button>(enYazilar.UI_EnUst_Raporlar_Must_TekMusteriHareketleri).RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
+        Assert.True(await Programda.Bekle(() => (UiUtils.AktifVm as vmRapor_TEK)?.GecerliKomutHedefi is vmRapor_TEK_Par_Must_Tek par && par.Id_Must == kart.gecerliObje.Id));
     }
 
     [AvaloniaFact]
