@@ -532,6 +532,7 @@ namespace Is3.Islemler
 				}
 				_Tipi = value;
 				OnPropertyChanged(nameof(Tipi));
+				OnPropertyChanged(nameof(GUI_Tipi));
 				OnPropertyChanged(nameof(IsOdemeTipiGorunsun));
 				OnPropertyChanged(nameof(IsGaytargyWeAlnanPulGorunsin));
 				OnPropertyChanged(nameof(IsMusteriGorunsun));
@@ -623,6 +624,7 @@ namespace Is3.Islemler
 			{
 				_odemeTipi = value;
 				OnPropertyChanged(nameof(odemeTipi));
+				OnPropertyChanged(nameof(GUI_OdemeTipi));
 
 			}
 		}
