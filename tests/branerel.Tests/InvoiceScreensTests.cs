@@ -8,6 +8,7 @@ using Avalonia.LogicalTree;
 using Is3;
 using Is3.Dil;
 using Is3.Islemler;
+using Is3.Tipler;
 using Is3.VMler;
 using LANTAFEN;
 using Obnero.Ortak;
@@ -28,7 +29,7 @@ public class InvoiceScreensTests : YerliOrtam
     Kontragent bahar = new Kontragent { Adi = "Bahar", KoduTxt = "M2" };
 
     [AvaloniaFact]
-    public async Task A_new_invoice_screen_shows_the_products_added_to_it_in_its_lines_grid()
+    public async Task A_new_invoice_screen_shows_the_products_added_to_it_in_its_lines_grid_and_the_type_chosen()
     {
         await Programda.GirisYap(this);
         await Kaydet(suyt); await Kaydet(cay);
@@ -39,6 +40,11 @@ public class InvoiceScreensTests : YerliOrtam
 
         var setirler = Programda.Gorunusi<ucFatura>().grdSetirlerNormal.grdBu;
         Assert.True(await Programda.Bekle(() => setirler.ItemsSource?.Cast<FaturaKalemi>().Count() == 2));
+
+        // A type chosen shows as the invoice's type.
+        fatura.gecerliObje.Tipi = (long)enFatTipi.GIREN_SATINALINAN;
+        var tipi = klYazi.FatTipi(enFatTipi.GIREN_SATINALINAN, false);
+        Assert.True(await Programda.Bekle(() => Programda.Gorunusi<ucFatura>().GetLogicalDescendants().OfType<TextBlock>().Any(t => t.Text == tipi)));
     }
 
     [AvaloniaFact]
