@@ -80,20 +80,19 @@ public class CardsFlowTests : YerliOrtam
         var kart = await Programda.MenudenAc<vmUrun>(enAppPart.M03_Kart__CONTAINER, enAppPart.Kart_Haryt);
         (kart.gecerliObje.Adi, kart.gecerliObje.KoduTxt) = ("Suyt 1L", "S1");
         var gorunus = Programda.Gorunusi<ucUrun>();
-        T Yazili<T>(Func<T, object> yazisi, enYazilar y) where T : Control => gorunus.GetLogicalDescendants().OfType<T>().Single(c => Equals(yazisi(c), klYazi.ToYazi(y)));
 
         // What the card's controls take, as typed and chosen on screen.
         var barkod = gorunus.GetLogicalDescendants().OfType<bskUcBarkodlar>().Single().FindControl<TextBox>("txtBarkodYeni");
         foreach (var kod in new[] { "4894220019272", "5901234123457" }) { barkod.Text = kod; Enter(barkod); }
-        Yazili<NumberEditor>(n => n.Watermark, enYazilar.vat_tax_percentage).Value = 15m;
-        Yazili<NumberEditor>(n => n.Watermark, enYazilar.UI_Frm_Urun_AgramyGramda1esasyOlcegin).Value = 250m;
+        Programda.Yazili<NumberEditor>(gorunus, n => n.Watermark, enYazilar.vat_tax_percentage).Value = 15m;
+        Programda.Yazili<NumberEditor>(gorunus, n => n.Watermark, enYazilar.UI_Frm_Urun_AgramyGramda1esasyOlcegin).Value = 250m;
         foreach (var (yazi, baha) in new[] { (enYazilar.price_skuCard_type_mainSalePrice, 2.5m), (enYazilar.price_skuCard_type_mainPurchasePrice, 1.75m),
             (enYazilar.price_skuCard_type_minimumSalePrice, 2m), (enYazilar.price_skuCard_type_4thPrice, 2.25m), (enYazilar.UI_Frm_Urun_StokdaEnAz, 12m) })
-            Yazili<NumberEditor>(n => n.Watermark, yazi).Value = baha;
+            Programda.Yazili<NumberEditor>(gorunus, n => n.Watermark, yazi).Value = baha;
         gorunus.GetLogicalDescendants().OfType<bskUcOzelKodlar>().Single().GetLogicalDescendants().OfType<TextBox>().First().Text = "Icgi";
-        Yazili<CheckBox>(c => c.Content, enYazilar.UI_Frm_Urun_promoOlarakVerilenUrun).IsChecked = true;
-        Yazili<bskUc_SelectSingleId>(s => s.GuiLabel, enYazilar.UI_Frm_Urun_hangiTerminaldeHazirlansin).Tapylan = OrtElz.IdSluj.Terminal;
-        Yazili<CheckBox>(c => c.Content, enYazilar.UI_Frm_Urun_IsCashOnlySale).IsChecked = true;
+        Programda.Yazili<CheckBox>(gorunus, c => c.Content, enYazilar.UI_Frm_Urun_promoOlarakVerilenUrun).IsChecked = true;
+        Programda.Yazili<bskUc_SelectSingleId>(gorunus, s => s.GuiLabel, enYazilar.UI_Frm_Urun_hangiTerminaldeHazirlansin).Tapylan = OrtElz.IdSluj.Terminal;
+        Programda.Yazili<CheckBox>(gorunus, c => c.Content, enYazilar.UI_Frm_Urun_IsCashOnlySale).IsChecked = true;
 
         Assert.Null(await Programda.Mesaji(() => kart.I_KomutIslet_Islet(enKomutIslet.EKD_Ekle)));
         Assert.True((await Kesh.doRefreshCache(true)).IsSuccess);
@@ -106,7 +105,7 @@ public class CardsFlowTests : YerliOrtam
         // The seven links below the card each show a text; stock per warehouse, pressed by its text,
         // answers for the product.
         Assert.Equal(7, gorunus.GetLogicalDescendants().OfType<WrapPanel>().Single().Children.OfType<Button>().Count(b => b.Content is string { Length: > 0 }));
-        Yazili<Button>(b => b.Content, enYazilar.UI_Frm_Urun_UrununDepoDurumlari).RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
+        Programda.Yazili<Button>(gorunus, b => b.Content, enYazilar.UI_Frm_Urun_UrununDepoDurumlari).RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
         Assert.True(await Programda.Bekle(() => UiUtils.TopmostDlg is cyrivio.MessageBox kutu && Programda.Yazisi(kutu).Contains(klYazi.ToYazi(enYazilar.UI_Frm_Urun_HemmeAmbarlarda0))));
         ((cyrivio.MessageBox)UiUtils.TopmostDlg).Close();
     }
@@ -126,11 +125,10 @@ public class CardsFlowTests : YerliOrtam
 
         // Controls found by their texts: the address switch shows the address with its GPS link in
         // the balance's place; the movements link opens the customer's movements report.
-        T Yazili<T>(enYazilar y) where T : ContentControl => gorunus.GetLogicalDescendants().OfType<T>().Single(c => Equals(c.Content, klYazi.ToYazi(y)));
-        Yazili<CheckBox>(enYazilar.UI_Frm_Agent_Adres_Title).IsChecked = true;
-        Assert.Equal((true, false), (Yazili<Button>(enYazilar.UI_Frm_Agent_GetGPScoordinatesFromGaralamaFaktura).IsEffectivelyVisible, Yazili<Button>(enYazilar.UI_Frm_Agent_sonkyYagdayy).IsEffectivelyVisible));
-        Yazili<CheckBox>(enYazilar.UI_Frm_Agent_Adres_Title).IsChecked = false;
-        Yazili<Button>(enYazilar.UI_EnUst_Raporlar_Must_TekMusteriHareketleri).RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
+        Programda.Yazili<CheckBox>(gorunus, c => c.Content, enYazilar.UI_Frm_Agent_Adres_Title).IsChecked = true;
+        Assert.Equal((true, false), (Programda.Yazili<Button>(gorunus, c => c.Content, enYazilar.UI_Frm_Agent_GetGPScoordinatesFromGaralamaFaktura).IsEffectivelyVisible, Programda.Yazili<Button>(gorunus, c => c.Content, enYazilar.UI_Frm_Agent_sonkyYagdayy).IsEffectivelyVisible));
+        Programda.Yazili<CheckBox>(gorunus, c => c.Content, enYazilar.UI_Frm_Agent_Adres_Title).IsChecked = false;
+        Programda.Yazili<Button>(gorunus, c => c.Content, enYazilar.UI_EnUst_Raporlar_Must_TekMusteriHareketleri).RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
         Assert.True(await Programda.Bekle(() => (UiUtils.AktifVm as vmRapor_TEK)?.GecerliKomutHedefi is vmRapor_TEK_Par_Must_Tek par && par.Id_Must == kart.gecerliObje.Id));
     }
 
@@ -182,8 +180,8 @@ public class CardsFlowTests : YerliOrtam
         var ayar = await Programda.MenudenAc<vmAyarlar_Genel>(enAppPart.M05_Sazlayys__CONTAINER, enAppPart.Sazlayys_Global);
         // The company name box and the cash-only tick, found on screen by their texts.
         var gorunus = Programda.Gorunusi<ucAyar_Genel>();
-        gorunus.GetLogicalDescendants().OfType<TextBox>().Single(t => Equals(t.Watermark, klYazi.ToYazi(enYazilar.UI_Frm_Ayar_SirketAdi))).Text = "Bereket";
-        gorunus.GetLogicalDescendants().OfType<CheckBox>().Single(c => Equals(c.Content, klYazi.ToYazi(enYazilar.UI_Frm_Ayar_mustlereNakitSatilamaz))).IsChecked = true;
+        Programda.Yazili<TextBox>(gorunus, t => t.Watermark, enYazilar.UI_Frm_Ayar_SirketAdi).Text = "Bereket";
+        Programda.Yazili<CheckBox>(gorunus, c => c.Content, enYazilar.UI_Frm_Ayar_mustlereNakitSatilamaz).IsChecked = true;
         ayar.gecerliObje.dowletTutumy = 15m;
 
         Assert.Null(await Programda.Mesaji(() => ayar.I_KomutIslet_Islet(enKomutIslet.EKD_Degistir)));

@@ -71,15 +71,13 @@ public class InvoiceScreensTests : YerliOrtam
     {
         await Programda.GirisYap(this);
         var topar = await Programda.MenudenAc<vmPutevoyList>(enAppPart.M01_Faktura__CONTAINER, enAppPart.Faktura_PutevoyList);
-        Yazili(Programda.Gorunusi<ucFatura_PutevoyList>(), enYazilar.UI_Frm_KursWalyuta_Kurs_ExchangeRate).RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
+        Programda.Yazili<Button>(Programda.Gorunusi<ucFatura_PutevoyList>(), b => b.Content, enYazilar.UI_Frm_KursWalyuta_Kurs_ExchangeRate).RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
 
         Assert.True(await Programda.Bekle(() => UiUtils.TopmostDlg is bskWnd_KursWalyutaTersine));
         UiUtils.TopmostDlg.GetLogicalDescendants().OfType<NumberEditor>().Single().Value = 4m;
-        Yazili(UiUtils.TopmostDlg, enYazilar.action_okcancel_ok).RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
+        Programda.Yazili<Button>(UiUtils.TopmostDlg, b => b.Content, enYazilar.action_okcancel_ok).RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
         Assert.Equal(0.25m, topar.conversionRateWalyuta);
     }
-
-    static Button Yazili(Control gorunus, enYazilar yazi) => gorunus.GetLogicalDescendants().OfType<Button>().Single(b => Equals(b.Content, klYazi.ToYazi(yazi)));
 
     [AvaloniaFact]
     public async Task F12_prints_the_invoice_on_screen_with_its_product_lines_to_the_receipt_printer()

@@ -163,7 +163,7 @@ public class SearchWindowTests : YerliOrtam
         kart.buPromo.Adi = "2+1";
         var (shert, ber) = (kart.kendisi.Formulasy.slujShartGecerli, kart.kendisi.Formulasy.VerBunlari);
         foreach (var (yazi, sany) in new[] { (enYazilar.UI_Frm_Promo_bolsa_naceSatysa, 2m), (enYazilar.UI_Frm_Promo_bolsun_nacePromo, 1m) })
-            Programda.Gorunusi<ucPromoGenel>().GetLogicalDescendants().OfType<NumberEditor>().Single(n => Equals(n.Watermark, klYazi.ToYazi(yazi))).Value = sany;
+            Programda.Yazili<NumberEditor>(Programda.Gorunusi<ucPromoGenel>(), n => n.Watermark, yazi).Value = sany;
         await Sec(kart.fnUrunAra(shert, true), urun.Id);   // the condition's products
         await Sec(kart.fnUrunAra(ber, false), sowgat.Id);  // the promotion products given
         Assert.Null(await Programda.Mesaji(() => kart.I_KomutIslet_Islet(enKomutIslet.EKD_Ekle)));

@@ -30,6 +30,9 @@ static class Programda
 {
     static MainWindow _wnd;
 
+    /// <summary>The one control of type T in a view whose text (yazisi: its content, watermark or label) reads y.</summary>
+    public static T Yazili<T>(Control gorunus, Func<T, object> yazisi, enYazilar y) where T : Control => gorunus.GetLogicalDescendants().OfType<T>().Single(c => Equals(yazisi(c), klYazi.ToYazi(y)));
+
     /// <summary>Starts the program afresh; it shows the connection screen (its time zone question answered yes, unless saatSoragy is false).</summary>
     public static async Task<MainWindow> Baslat(bool saatSoragy = true)
     {
