@@ -162,6 +162,59 @@ public class TerminalLocksTests : YerliOrtam
         Assert.True(topar.IsChecked);
     }
 
+    /// <summary>The card's chooser of a default (a UI_Frm_Terminal_default_* text) in the invoice's or the cash's panel.</summary>
+    static bskUc_SelectSingleId Varsayilan(Avalonia.Controls.Panel izinler, enYazilar adi) => Programda.Yazili<bskUc_SelectSingleId>(izinler, c => c.GuiLabel, adi);
+
+    [AvaloniaFact]
+    public async Task The_defaults_chosen_on_a_terminals_card_start_a_new_invoice_and_a_new_cash_transaction_after_signing_in_there()
+    {
+        await Programda.GirisYap(this);
+        var (musderi, ambar, defter) = (new Kontragent { Adi = "Aman", KoduTxt = "M1" }, new Depo { Adi = "Ambar 2" }, new Hesap { Adi = "Kassa 2" });
+        await Kaydet(musderi); await Kaydet(ambar); await Kaydet(defter);
+        var (kart, uc) = await TerminalKarti();
+        (kart.gecerliObje.Adi, kart.gecerliObje.FaturaIcinOnEk) = ("Kassa 1", "K1");
+        // An admin's type (a cashier's allows no invoice type), its menu the invoices and cash.
+        uc.GetLogicalDescendants().OfType<bskUc_SelectSingleId>().First().Tapylan = enTerminalTipi.Admin.Degeri().ToString();
+        foreach (var adi in new[] { enYazilar.common_invoicesPlural_generally, enYazilar.UI_EnUst_Kasa })
+            Tik(uc.pnlIzinGenel, adi).SetCurrentValue(ToggleButton.IsCheckedProperty, true);
+        Varsayilan(uc.pnlIzinFatura, enYazilar.UI_Frm_Terminal_default_fatTipi).Tapylan = enFatTipi.GIREN_SATINALINAN.Degeri().ToString();
+        Varsayilan(uc.pnlIzinFatura, enYazilar.UI_Frm_Terminal_default_must1).Tapylan = musderi.Id;
+        Varsayilan(uc.pnlIzinFatura, enYazilar.UI_Frm_Terminal_default_depo1).Tapylan = ambar.Id;
+        Varsayilan(uc.pnlIzinFatura, enYazilar.UI_Frm_Terminal_default_hesap1).Tapylan = defter.Id;
+        Varsayilan(uc.pnlIzinKasa, enYazilar.UI_Frm_Terminal_default_kasaTipi).Tapylan = enKasIslTipi.cikan_Tolege.Degeri().ToString();
+        Varsayilan(uc.pnlIzinKasa, enYazilar.UI_Frm_Terminal_default_must1).Tapylan = musderi.Id;
+        Varsayilan(uc.pnlIzinKasa, enYazilar.UI_Frm_Terminal_default_hesap1).Tapylan = defter.Id;
+        await kart.I_KomutIslet_Islet(enKomutIslet.EKD_Ekle);
+
+        await TekrarGirer(Helper_Couch.bagBu, Kesh.Core.ver_LST_yi<Terminal>().Single(t => t.Adi == "Kassa 1").Id);
+        var fat = (await Programda.MenudenAc<vmFatura_Dummy_Normal>(enAppPart.M01_Faktura__CONTAINER, enAppPart.Faktura_Normal)).gecerliObje;
+        Assert.Equal((enFatTipi.GIREN_SATINALINAN.Degeri(), musderi.Id, ambar.Id, defter.Id), (fat.Tipi, fat.id_must1, fat.id_depo1, fat.id_defter));
+        var islem = (await Programda.MenudenAc<vmKasa>(enAppPart.M02_KassaHereketi__CONTAINER, enAppPart.KassaHereketi_Normal)).gecerliObje;
+        Assert.Equal((enKasIslTipi.cikan_Tolege.Degeri(), musderi.Id, defter.Id), (islem.Tipi, islem.id_must1, islem.id_defter1));
+    }
+
+    [AvaloniaFact]
+    public async Task An_invoice_from_a_warehouse_outside_the_terminals_invoice_warehouse_list_is_refused_with_the_programs_message()
+    {
+        await Programda.GirisYap(this);
+        var (bir, iki, musderi) = (new Depo { Adi = "Ambar 1" }, new Depo { Adi = "Ambar 2" }, new Kontragent { Adi = "Aman", KoduTxt = "M1" });
+        await Kaydet(bir); await Kaydet(iki); await Kaydet(musderi);
+        var (kart, uc) = await TerminalKarti();
+        await kart.onIdSecilince(OrtElz.IdSluj.Terminal);
+        Programda.Yazili<bskUc_SelectMultipleIds>(uc, c => c.GuiLabel, enYazilar.UI_Frm_Terminal_faturaDepoIzinleriFarkliIseNormalDepoIzinlerden).Tapylanlar
+            = new Bulunanlar<AraPar_Ambar>().fnSetTekSecim(bir.Id);
+        Assert.Null(await Programda.Mesaji(() => kart.I_KomutIslet_Islet(enKomutIslet.EKD_Degistir)));
+
+        await clSessionControl.fnSessionClose(OrtElz.terminalCur);
+        await TekrarGirer(Helper_Couch.bagBu, OrtElz.IdSluj.Terminal);
+        var fatura = await Programda.MenudenAc<vmFatura_Dummy_Normal>(enAppPart.M01_Faktura__CONTAINER, enAppPart.Faktura_Normal);
+        (fatura.gecerliObje.id_must1, fatura.gecerliObje.id_depo1) = (musderi.Id, iki.Id);
+        Assert.Contains(klYazi.Anx_NL(enYazilar.UI_Frm_Fat_TerminalBuDepoylaCalisamaz.Anx_CLN()) + iki.Adi,
+            await Programda.Mesaji(() => fatura.I_KomutIslet_Islet(enKomutIslet.EKD_Ekle)));
+        // Its own warehouse passes that check.
+        Assert.True(Isl_Zrf._OrtakKontrol_Depo(bir.Id, true).IsSuccess);
+    }
+
     [AvaloniaFact]
     public async Task Switching_terminal_with_a_part_open_stops_at_its_message()
     {
