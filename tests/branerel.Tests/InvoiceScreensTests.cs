@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Avalonia.Controls;
@@ -77,6 +78,44 @@ public class InvoiceScreensTests : YerliOrtam
         UiUtils.TopmostDlg.GetLogicalDescendants().OfType<NumberEditor>().Single().Value = 4m;
         Programda.Yazili<Button>(UiUtils.TopmostDlg, b => b.Content, enYazilar.action_okcancel_ok).RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
         Assert.Equal(0.25m, topar.conversionRateWalyuta);
+    }
+
+    [AvaloniaFact]
+    public async Task A_group_invoice_of_two_customers_is_saved_into_the_book_chosen_on_its_pane_at_its_rate_shown_with_the_new_code_shown()
+    {
+        await Programda.GirisYap(this);
+        var usd = new Walyuta { Adi = "USD" };
+        await Kaydet(usd);
+        var defter = new Hesap { Adi = "Dollar", IdWalyuta = usd.Id };
+        await Kaydet(defter); await Kaydet(suyt); await Kaydet(aman); await Kaydet(bahar);
+        await Kaydet(new Kurs_Walyuta { Id = BazDbInfo.Id_For_KursWalyuta(OrtElz.IdSluj.Walyuta, usd.Id), IdWalyuta_From = OrtElz.IdSluj.Walyuta, IdWalyuta_To = usd.Id, RateCurrent = 0.25m });
+        var topar = await Programda.MenudenAc<vmPutevoyList>(enAppPart.M01_Faktura__CONTAINER, enAppPart.Faktura_PutevoyList);
+        var panel = Programda.Gorunusi<ucFatura_PutevoyList>();
+
+        // The pane's book chooser searches; the dollar book chosen there shows its rate in the rate box.
+        var secici = Programda.Yazili<bskUc_SelectSingleId>(panel, s => s.GuiLabel, enYazilar.common_bookSingular);
+        secici.GetLogicalDescendants().OfType<Button>().Single(b => b.Classes.Contains("stilButtonSearch")).RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
+        await InvoiceCashFlowTests.Aramada(Programda.Bekle(() => topar.IdHesap == defter.Id), (_, satirlar, tablo) => tablo.SelectedItem = satirlar.Single(s => s.Id == defter.Id));
+        Assert.Equal(0.25m, panel.num_kursWalyuta.Value);
+        // New Code shows in the code box.
+        Programda.Yazili<Button>(panel, b => b.Content, enYazilar.action_do_newCode).RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
+        var kod = Programda.Yazili<TextBox>(panel, t => t.Watermark, enYazilar.search_transaction_codeOfInvoice);
+        Assert.True(await Programda.Bekle(() => !string.IsNullOrEmpty(kod.Text)));
+
+        topar.fnSutunEkle(suyt.Id);
+        topar.fnMustEkle(aman.Id)[suyt.Id].bu.ekOlcu_Sayisi = 2;
+        topar.fnMustEkle(bahar.Id)[suyt.Id].bu.ekOlcu_Sayisi = 3;
+        InvoiceCashFlowTests.Lisansta(await Programda.Mesaji(() => topar.I_KomutIslet_Islet(enKomutIslet.EKD_Ekle)));
+        // Behind it, the group envelope vmPutevoyList.fnEkle makes of the rows (the first leads and takes the code), saved.
+        var fatlar = Assert.Single(await topar.fnRayonaGoraToparFaktura()).lst_fatura;
+        fatlar.ForEach(f => f.isGrupParcasi = true);
+        (fatlar[0].isGruptaIlk, fatlar[0].KoduTxt) = (true, topar.KoduTxt);
+        var zarf = await clsPreCheckZarf.fnConstructEnvelope(fatlar, true, false, new List<string>());
+        await InvoiceCashFlowTests.LisansinArkasinda(zarf.fnGetTag<y_Zarf>());
+
+        var kayit = await LantafenServer.GetObjectById_FromServer<y_Zarf>(zarf.fnGetTag<y_Zarf>().Id);
+        Assert.Equal(new[] { (aman.Id, defter.Id, 0.25m), (bahar.Id, defter.Id, 0.25m) }, kayit.lst_fatura.Select(f => (f.id_must1, f.id_defter, f.conversionRateWalyuta)));
+        Assert.Equal(kod.Text, kayit.lst_fatura[0].KoduTxt);
     }
 
     [AvaloniaFact]
