@@ -1,7 +1,11 @@
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Threading.Tasks;
+using Avalonia.Controls;
 using Avalonia.Headless.XUnit;
+using Avalonia.Interactivity;
+using Avalonia.LogicalTree;
 using Is3;
 using Obnero.Ortak;
 using Is3.Dil;
@@ -76,5 +80,58 @@ public class CardsSettingsTests : YerliOrtam
         {
             server.StarOrStopSever();
         }
+    }
+
+    /// <summary>The barcodes listed by the view's barcodes panel; with yeni, first typed there and added with its + button.</summary>
+    static string[] Barkodlari(Control gorunus, string yeni = null)
+    {
+        var panel = gorunus.GetLogicalDescendants().OfType<bskUcBarkodlar>().Single();
+        if (yeni != null)
+        {
+            panel.FindControl<TextBox>("txtBarkodYeni").Text = yeni;
+            panel.FindControl<Button>("btnBarkod_Ekle").RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
+        }
+        return panel.GetLogicalDescendants().OfType<ListBox>().Single().Items.Cast<string>().ToArray();
+    }
+
+    [AvaloniaFact]
+    public async Task A_barcode_added_in_the_bulk_product_changes_panel_for_the_selected_product_is_saved_and_on_its_card()
+    {
+        await Programda.GirisYap(this);
+        var suyt = new Urun { Adi = "Suyt", KoduTxt = "S1", lst_Barkodlar = ["4894220019272"] };
+        await Kaydet(suyt); await Kaydet(new Urun { Adi = "Cay", KoduTxt = "C2" });
+        var toptan = await Programda.MenudenAc<vmUrun_ToptanDegistir>(enAppPart.M06_Basga__CONTAINER, enAppPart.Basga_HarytlaryBirbadaUytgetmek);
+        await InvoiceCashFlowTests.Aramada(toptan.I_KomutIslet_Islet(enKomutIslet.Ara_Urun), (arama, _, _) => arama.onTiklandiResult_All());
+
+        var uc = Programda.Gorunusi<ucUrun_ToptanDegistir>();
+        uc.grdBu.SelectedItem = toptan.oc_Urunler.Single(u => u.Id == suyt.Id);
+        Assert.Equal(["4894220019272"], Barkodlari(uc));
+        Assert.Equal(["4894220019272", "5901234123457"], Barkodlari(uc, "5901234123457"));
+        await Programda.Mesaji(() => toptan.I_KomutIslet_Islet(enKomutIslet.EKD_Degistir));
+
+        var kart = await Programda.MenudenAc<vmUrun>(enAppPart.M03_Kart__CONTAINER, enAppPart.Kart_Haryt);
+        await kart.onIdSecilince(suyt.Id);
+        Assert.Equal(["4894220019272", "5901234123457"], Barkodlari(Programda.Gorunusi<ucUrun>()));
+    }
+
+    [AvaloniaFact]
+    public async Task A_barcode_added_in_the_bulk_customer_changes_panel_for_the_selected_customer_is_saved()
+    {
+        await Programda.GirisYap(this);
+        var aman = new Kontragent { Adi = "Aman", KoduTxt = "M1", lst_Barkodlar = ["4894220019272"] };
+        await Kaydet(aman);
+        var toptan = await Programda.MenudenAc<vmMust_ToptanDegistir>(enAppPart.M06_Basga__CONTAINER, enAppPart.Basga_MustleriBirbadaUytgetmek);
+        await InvoiceCashFlowTests.Aramada(toptan.I_KomutIslet_Islet(enKomutIslet.Ara_Musteri), (_, satirlar, tablo) => tablo.SelectedItem = satirlar.Single(s => s.Id == aman.Id));
+
+        var uc = Programda.Gorunusi<ucMust_ToptanDegistir>();
+        uc.grdBu.SelectedItem = toptan.oc_Mustler.Single();
+        Assert.Equal(["4894220019272"], Barkodlari(uc));
+        Assert.Equal(["4894220019272", "5901234123457"], Barkodlari(uc, "5901234123457"));
+        await Programda.Mesaji(() => toptan.I_KomutIslet_Islet(enKomutIslet.EKD_Degistir));
+
+        var kart = await Programda.MenudenAc<vmKAgent>(enAppPart.M03_Kart__CONTAINER, enAppPart.Kart_Musderi);
+        await kart.onIdSecilince(aman.Id);
+        // The customer card shows no barcodes; the record it loads holds the one added.
+        Assert.Equal(["4894220019272", "5901234123457"], kart.gecerliObje.lst_Barkodlar);
     }
 }

@@ -103,7 +103,7 @@ namespace Is3 {
                 Mode = BindingMode.OneWay,
                 Converter = (IValueConverter)new zalsafenSplitViewOverlayMobileScreenCevirici().ProvideValue(serviceProvider)
             });
-            splitView.Bind(SplitView.OpenPaneLengthProperty, new Binding("PaneWidth") {
+            splitView.Bind(SplitView.OpenPaneLengthProperty, new Binding("splitViewPaneWidth") {
                 Source = OrtElzNonStatic.Instance,
                 Mode = BindingMode.OneWay
             });
@@ -117,9 +117,9 @@ namespace Is3 {
                 Mode = BindingMode.OneWay,
                 Converter = (IValueConverter)new zalsafenMobileScreenBackgroundCevirici().ProvideValue(serviceProvider)
             });
-            // The pane content width tracks PaneWidth with the converter parameter "-10", keeping
-            // it narrower than the open pane that is bound to the same PaneWidth.
-            paneGrid.Bind(Layoutable.WidthProperty, new Binding("PaneWidth") {
+            // The pane content width tracks splitViewPaneWidth with the converter parameter "-10",
+            // keeping it narrower than the open pane that is bound to the same splitViewPaneWidth.
+            paneGrid.Bind(Layoutable.WidthProperty, new Binding("splitViewPaneWidth") {
                 Source = OrtElzNonStatic.Instance,
                 Mode = BindingMode.OneWay,
                 Converter = (IValueConverter)new UssuneGoshCevirici().ProvideValue(serviceProvider),
@@ -143,7 +143,7 @@ namespace Is3 {
             // The barcodes panel follows the grid's selected row through ElementName "grdBu",
             // which resolves in the weakly held name scope; with no row selected the path yields
             // no value, so the panel has no data context.
-            barcodes.Bind(StyledElement.DataContextProperty, new Binding("SelectedItem.Barcodes") {
+            barcodes.Bind(StyledElement.DataContextProperty, new Binding("SelectedItem.lst_Barkodlar") {
                 ElementName = "grdBu",
                 NameScope = new WeakReference<INameScope?>(nameScope)
             });

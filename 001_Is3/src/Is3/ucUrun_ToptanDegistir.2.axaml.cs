@@ -241,7 +241,7 @@ namespace Is3
 
             var barkodlar = new bskUcBarkodlar { MinHeight = 320 };
             barkodlar.afterEdit += OnAfterBarcodesEdit;
-            barkodlar.Bind(DataContextProperty, new Binding("SelectedItem.Barkodlar") { ElementName = "grdBu", NameScope = new WeakReference<INameScope?>(nameScope) });
+            barkodlar.Bind(DataContextProperty, new Binding("SelectedItem.lst_Barkodlar") { ElementName = "grdBu", NameScope = new WeakReference<INameScope?>(nameScope) });
             barkodPanel.Children.Add(barkodlar);
 
             var btnDegistir = new Button
