@@ -115,7 +115,7 @@ public class CardsSettingsTests : YerliOrtam
     }
 
     [AvaloniaFact]
-    public async Task A_barcode_added_in_the_bulk_customer_changes_panel_for_the_selected_customer_is_saved()
+    public async Task A_barcode_added_in_the_bulk_customer_changes_panel_for_the_selected_customer_is_saved_and_on_its_card()
     {
         await Programda.GirisYap(this);
         var aman = new Kontragent { Adi = "Aman", KoduTxt = "M1", lst_Barkodlar = ["4894220019272"] };
@@ -131,7 +131,6 @@ public class CardsSettingsTests : YerliOrtam
 
         var kart = await Programda.MenudenAc<vmKAgent>(enAppPart.M03_Kart__CONTAINER, enAppPart.Kart_Musderi);
         await kart.onIdSecilince(aman.Id);
-        // The customer card shows no barcodes; the record it loads holds the one added.
-        Assert.Equal(["4894220019272", "5901234123457"], kart.gecerliObje.lst_Barkodlar);
+        Assert.Equal(["4894220019272", "5901234123457"], Barkodlari(Programda.Gorunusi<ucKAgent>()));
     }
 }
