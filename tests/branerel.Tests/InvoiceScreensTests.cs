@@ -116,6 +116,8 @@ public class InvoiceScreensTests : YerliOrtam
         var kayit = await LantafenServer.GetObjectById_FromServer<y_Zarf>(zarf.fnGetTag<y_Zarf>().Id);
         Assert.Equal(new[] { (aman.Id, defter.Id, 0.25m), (bahar.Id, defter.Id, 0.25m) }, kayit.lst_fatura.Select(f => (f.id_must1, f.id_defter, f.conversionRateWalyuta)));
         Assert.Equal(kod.Text, kayit.lst_fatura[0].KoduTxt);
+        // Each line's price is in dollars and its main-currency price is the product's.
+        Assert.All(kayit.lst_fatura.Select(f => f.lstKalems.Single()), k => Assert.Equal((3.125m, 12.5m), (k.esasOlc_FiyatBiri_Iskosuz, k.anaOlcuAnaDovizFiyatBiriIskosuz)));
     }
 
     [AvaloniaFact]

@@ -10,7 +10,7 @@ public static partial class Uzantilar_String
 {
     /// <summary>The amount in the currency of that book converted to the main currency.</summary>
     public static decimal toDovuzAna(decimal miktarEkWalyuta, string idDefter)
-        => UzantilarOrtak.toDovuzAna(miktarEkWalyuta, Kesh.walyuta_baska.verConversionRateToAnaDovuz(idDefter));
+        => UzantilarOrtak.toDovuzAna(miktarEkWalyuta, Kesh.walyuta_baska.verConversionRate(OrtElz.IdSluj.Walyuta, Isl_Hesap.ver_id_defterWalyutasinin(idDefter)));
 
     /// <summary>The amount in the main currency converted to the currency of that book.</summary>
     public static decimal fromDovuzAna(decimal miktarAnaWalyuta, string idDefter)

@@ -61,12 +61,16 @@ public static partial class UzantilarOrtak
     public static (bool, string) fnBarkodWithChecksum_EAN_8_13(string barkodWithoutChecksum) => ExtensionsTorrizo.fnBarcodeEan8or13appendChecksum(barkodWithoutChecksum);
     public static (decimal, decimal) ver_TamCarpani_ve_ModuladanKalintiyi(decimal girdi, decimal divider) => ExtensionsTorrizo.fnCalcWholePartAndModulaRemainder(girdi, divider);
 
-    /// <summary>Multiplies by the rate; a rate of exactly one returns the amount untouched.</summary>
+    /// <summary>
+    /// Divides by the rate, the one fromDovuzAna multiplies by (the main currency to the other, as
+    /// Kesh.walyuta_baska.verConversionRate(main, other) and an invoice's conversionRateWalyuta give
+    /// it); a rate of exactly one returns the amount untouched.
+    /// </summary>
     public static decimal toDovuzAna(decimal miktarEkWalyuta, decimal conversionRateFromEkWalyutaToAnaWalyuta)
     {
         if (conversionRateFromEkWalyutaToAnaWalyuta == decimal.One)
             return miktarEkWalyuta;
-        return miktarEkWalyuta * conversionRateFromEkWalyutaToAnaWalyuta;
+        return miktarEkWalyuta / conversionRateFromEkWalyutaToAnaWalyuta;
     }
 
     public static bool isMaxOrMinDateTime(DateTime tarih) => tarih == DateTime.MaxValue || tarih == DateTime.MinValue;
