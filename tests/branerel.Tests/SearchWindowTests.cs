@@ -5,11 +5,13 @@ using Avalonia.Controls;
 using Avalonia.Headless;
 using Avalonia.Headless.XUnit;
 using Avalonia.Input;
+using Avalonia.Interactivity;
 using Avalonia.LogicalTree;
 using Avalonia.VisualTree;
 using Is3;
 using Is3.Dil;
 using Is3.Islemler;
+using Is3.Tipler;
 using Is3.VMler;
 using LANTAFEN;
 using Obnero;
@@ -152,27 +154,109 @@ public class SearchWindowTests : YerliOrtam
         Assert.Equal(("Isko 5", urun.Id), (kart.buObj.Adi, kart.buObj.izinli_Urun.GenelSonucListesi.Single()));
     }
 
+    // The promotion tests' products (the second one a promotion product, given) and customers.
+    readonly Urun suyt = new Urun { Adi = "Suyt 1L", KoduTxt = "S1", temelSatisFiyati = 10m }, sowgat = new Urun { Adi = "Suyt 0.5L", KoduTxt = "S2", IsPromo = true };
+    readonly Kontragent aman = new Kontragent { Adi = "Aman", KoduTxt = "M1" }, bahar = new Kontragent { Adi = "Bahar", KoduTxt = "M2" };
+
+    /// <summary>
+    /// The promotion card as the main menu opens it, not yet saved: a name, the condition's product (suyt) and count
+    /// (Nace satysa) and the gift (one sowgat, Nace promo) chosen in the search window.
+    /// </summary>
+    async Task<(vmUrun_Promo, ucPromoGenel)> PromoKarty(decimal sany)
+    {
+        var kart = await Programda.MenudenAc<vmUrun_Promo>(enAppPart.M03_Kart__CONTAINER, enAppPart.Kart_PromoGenel);
+        var gorunus = Programda.Gorunusi<ucPromoGenel>();
+        kart.buPromo.Adi = "2+1";
+        foreach (var (yazi, s) in new[] { (enYazilar.UI_Frm_Promo_bolsa_naceSatysa, sany), (enYazilar.UI_Frm_Promo_bolsun_nacePromo, 1m) })
+            Programda.Yazili<NumberEditor>(gorunus, n => n.Watermark, yazi).Value = s;
+        await Sec(kart.fnUrunAra(kart.kendisi.Formulasy.slujShartGecerli, true), suyt.Id);   // the condition's products
+        await Sec(kart.fnUrunAra(kart.kendisi.Formulasy.VerBunlari, false), sowgat.Id);      // the promotion products given
+        return (kart, gorunus);
+    }
+
+    /// <summary>
+    /// The invoice on screen saved: the gifts its promotion question offers (none when no question comes), answered
+    /// OK; the save then stops at the licence check. A save within 2 s of the last is taken for a double click, so
+    /// it waits that long.
+    /// </summary>
+    static async Task<(string, decimal)[]> Sowgatlar(vmFatura fatura)
+    {
+        await Task.Delay(2100);
+        var ekle = fatura.I_KomutIslet_Islet(enKomutIslet.EKD_Ekle);
+        await Programda.Bekle(() => UiUtils.TopmostDlg is bskWnd_FaturaPromoAppliableSelect or cyrivio.MessageBox || ekle.IsCompleted);
+        var sorag = UiUtils.TopmostDlg as bskWnd_FaturaPromoAppliableSelect;
+        var sowgatlar = sorag?.buModel.lstSecenekler.SelectMany(s => s.lstAppliablePromos).SelectMany(p => p.sluj_oto_promolar).Select(b => (b.Key, b.Value)).ToArray() ?? [];
+        sorag?.GetLogicalDescendants().OfType<Button>().Single(b => Equals(b.Content, klYazi.ToYazi(enYazilar.action_okcancel_ok))).RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
+        InvoiceCashFlowTests.Lisansta(await Programda.Mesaji(() => ekle));
+        return sowgatlar;
+    }
+
+    /// <summary>A new invoice, as the main menu opens it, of that many suyt sold to the customer.</summary>
+    async Task<vmFatura> Faturada(decimal sany, Kontragent musderi)
+    {
+        var fatura = await Programda.MenudenAc<vmFatura_Dummy_Normal>(enAppPart.M01_Faktura__CONTAINER, enAppPart.Faktura_Normal);
+        (await fatura.UrunEkle_Aramadan(suyt.Id)).ekOlcu_Sayisi = sany;
+        fatura.gecerliObje.id_must1 = musderi.Id;
+        return fatura;
+    }
+
     [AvaloniaFact]
-    public async Task A_promotion_card_with_products_chosen_in_the_search_window_is_saved_and_found_again()
+    public async Task A_promotion_card_for_one_customer_is_found_again_with_its_choices_and_gives_its_gift_on_his_invoice_and_not_another_customers()
     {
         await Programda.GirisYap(this);
-        var urun = new Urun { Adi = "Suyt 1L", KoduTxt = "S1", temelSatisFiyati = 12.5m };
-        var sowgat = new Urun { Adi = "Suyt 0.5L", KoduTxt = "S2", IsPromo = true };
-        await Kaydet(urun); await Kaydet(sowgat);
-        var kart = await Programda.MenudenAc<vmUrun_Promo>(enAppPart.M03_Kart__CONTAINER, enAppPart.Kart_PromoGenel);
-        kart.buPromo.Adi = "2+1";
-        var (shert, ber) = (kart.kendisi.Formulasy.slujShartGecerli, kart.kendisi.Formulasy.VerBunlari);
-        foreach (var (yazi, sany) in new[] { (enYazilar.UI_Frm_Promo_bolsa_naceSatysa, 2m), (enYazilar.UI_Frm_Promo_bolsun_nacePromo, 1m) })
-            Programda.Yazili<NumberEditor>(Programda.Gorunusi<ucPromoGenel>(), n => n.Watermark, yazi).Value = sany;
-        await Sec(kart.fnUrunAra(shert, true), urun.Id);   // the condition's products
-        await Sec(kart.fnUrunAra(ber, false), sowgat.Id);  // the promotion products given
+        await Kaydet(suyt); await Kaydet(sowgat); await Kaydet(aman); await Kaydet(bahar);
+        var (kart, gorunus) = await PromoKarty(2m);
+        // "All customers allowed" unticked shows the allowed customers' list; its search chooses one.
+        var hemmesi = Programda.Yazili<CheckBox>(gorunus, k => k.Content, enYazilar.UI_Frm_Promo_isMustHepsineIzinli);
+        var musderiler = Programda.Yazili<bskUc_SelectMultipleIds>(gorunus, m => m.GuiLabel, enYazilar.UI_Frm_Promo_mustIzinli);
+        hemmesi.IsChecked = false;
+        Assert.True(musderiler.IsVisible);
+        musderiler.GetLogicalDescendants().OfType<Button>().Single(b => b.Classes.Contains("stilButtonSearch")).RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
+        await Sec(Programda.Bekle(() => musderiler.Tapylanlar != null), aman.Id);
         Assert.Null(await Programda.Mesaji(() => kart.I_KomutIslet_Islet(enKomutIslet.EKD_Ekle)));
 
         var promo = Assert.Single(Kesh.Core.ver_LST_yi<PromoUrunun>());
         kart.fnTemizle();
         await Sec(kart.I_KomutIslet_Islet(enKomutIslet._Ara_Generic), promo.Id);
         var (shertAcylan, berAcylan) = (kart.kendisi.Formulasy.lstShertler.Single(), kart.kendisi.Formulasy.VerBunlari);
-        Assert.Equal(("2+1", urun.Id, sowgat.Id, 2m, 1m), (kart.buPromo.Adi, shertAcylan.urns.Single().Key, berAcylan.urns.Single().Key, shertAcylan.toplamSayiTemelOlcude, berAcylan.toplamSayiTemelOlcude));
+        Assert.Equal(("2+1", suyt.Id, sowgat.Id, 2m, 1m), (kart.buPromo.Adi, shertAcylan.urns.Single().Key, berAcylan.urns.Single().Key, shertAcylan.toplamSayiTemelOlcude, berAcylan.toplamSayiTemelOlcude));
+        Assert.Equal((false, aman.Id), (hemmesi.IsChecked, musderiler.Tapylanlar.GenelSonucListesi.Single()));
+
+        var fatura = await Faturada(2m, aman);
+        Assert.Equal(new[] { (sowgat.Id, 1m) }, await Sowgatlar(fatura));
+        fatura.gecerliObje.id_must1 = bahar.Id;
+        Assert.Empty(await Sowgatlar(fatura));
+    }
+
+    [AvaloniaFact]
+    public async Task A_price_promotion_by_the_invoice_price_gives_its_gift_when_the_products_sale_total_reaches_its_amount()
+    {
+        await Programda.GirisYap(this);
+        await Kaydet(suyt); await Kaydet(sowgat); await Kaydet(aman);
+        var (kart, gorunus) = await PromoKarty(100m);
+        // By price ("Bahagora"), which shows the price types: by the invoice's price.
+        gorunus.GetLogicalDescendants().OfType<bskUcChooseOneOfThree>().Single().GetLogicalDescendants().OfType<ListBox>().Single().SelectedItem = klYazi.ToYazi(enYazilar.promo_tipi_bahagora);
+        var fiyatTipi = gorunus.GetLogicalDescendants().OfType<bskUc_SelectSingleId>().Single();
+        Assert.True(fiyatTipi.IsVisible);
+        fiyatTipi.Tapylan = enPromo_FiyatTipi.FaturadakiFiyat.Degeri().ToString();
+        Assert.Null(await Programda.Mesaji(() => kart.I_KomutIslet_Islet(enKomutIslet.EKD_Ekle)));
+
+        // 8 sold at 12.5 on the invoice: 100 by its price (80 by the product's sale price, 8 by count).
+        var fatura = await Faturada(8m, aman);
+        fatura.gecerliObje.sluj_kalems_normal.Single().ekOlcu_FiyatBiri_Iskosuz = 12.5m;
+        Assert.Equal(new[] { (sowgat.Id, 1m) }, await Sowgatlar(fatura));
+    }
+
+    [AvaloniaFact]
+    public async Task A_gift_step_of_2_gives_a_2_plus_1_two_gifts_for_each_four_sold()
+    {
+        await Programda.GirisYap(this);
+        await Kaydet(suyt); await Kaydet(sowgat); await Kaydet(aman);
+        var (kart, gorunus) = await PromoKarty(2m);
+        Programda.Yazili<NumberEditor>(gorunus, n => n.Watermark, enYazilar.UI_Frm_Promo_bolsun_nacedenKopelipBerilsin).Value = 2m;
+        Assert.Null(await Programda.Mesaji(() => kart.I_KomutIslet_Islet(enKomutIslet.EKD_Ekle)));
+
+        Assert.Equal(new[] { (sowgat.Id, 2m) }, await Sowgatlar(await Faturada(6m, aman)));  // 6 sold: 4 of them (2 × the step) give 2; not 6 (3 × 2)
     }
 
     [AvaloniaFact]

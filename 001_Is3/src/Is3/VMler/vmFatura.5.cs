@@ -289,7 +289,7 @@ namespace Is3.VMler
                 string oncekiOperand = _LogicalOperand.AND;
                 foreach (var shert in tpr.Formulasy.lstShertler)
                 {
-                    var birShert = new _PromoAppliable_HarytSherti { Shert = shert, IncrementPromoBy = shert.minimumSatis_or_PromoIncrementBy };
+                    var birShert = new _PromoAppliable_HarytSherti { Shert = shert, IncrementPromoBy = tpr.Formulasy.VerBunlari.minimumSatis_or_PromoIncrementBy };
                     birShert.DoOlusturDicFatdakiUrunSayisi(dicToplamlar);
                     birShert.CalculateEvaluatesTimes(tpr);
                     appliable.lstShertler.Add(birShert);
