@@ -174,22 +174,37 @@ public class CardsFlowTests : YerliOrtam
     }
 
     [AvaloniaFact]
-    public async Task The_general_settings_are_saved_and_read_back()
+    public async Task The_general_settings_are_saved_and_read_back_with_the_receipt_options_and_the_frequently_used_products()
     {
         await Programda.GirisYap(this);
+        var (suyt, cay) = (new Urun { Adi = "Suyt 1L", KoduTxt = "S1" }, new Urun { Adi = "Cay 100g", KoduTxt = "C2" });
+        await Kaydet(suyt); await Kaydet(cay);
         var ayar = await Programda.MenudenAc<vmAyarlar_Genel>(enAppPart.M05_Sazlayys__CONTAINER, enAppPart.Sazlayys_Global);
-        // The company name box and the cash-only tick, found on screen by their texts.
+        // The boxes and ticks, found on screen by their texts; the receipt options' ticks, number
+        // and text boxes made from their labels.
         var gorunus = Programda.Gorunusi<ucAyar_Genel>();
         Programda.Yazili<TextBox>(gorunus, t => t.Watermark, enYazilar.UI_Frm_Ayar_SirketAdi).Text = "Bereket";
+        Programda.Yazili<TextBox>(gorunus, t => t.Watermark, enYazilar.UI_Frm_Ayar_Fax).Text = "12-34";
         Programda.Yazili<CheckBox>(gorunus, c => c.Content, enYazilar.UI_Frm_Ayar_mustlereNakitSatilamaz).IsChecked = true;
-        ayar.gecerliObje.dowletTutumy = 15m;
+        Programda.Yazili<CheckBox>(gorunus, c => c.Content, enYazilar.UI_Frm_Ayar_denySelectUserFromListWhenLoggingIn).IsChecked = true;
+        Programda.Yazili<NumberEditor>(gorunus, n => n.Watermark, enYazilar.vat_tax_percentage).Value = 15m;
+        Programda.Yazili<Expander>(gorunus, e => e.Header, enYazilar.UI_Frm_Ayar_receiptOptions).IsExpanded = true;
+        Assert.True(await Programda.Bekle(() => gorunus.FindControl<StackPanel>("pnlCekSecenekleri").DataContext != null));
+        Programda.Yazili<CheckBox>(gorunus, c => c.Content, enYazilar.receiptPrinter_config_companyPhone).IsChecked = false;
+        ((DockPanel)Programda.Yazili<TextBlock>(gorunus, t => t.Text, enYazilar.receiptPrinter_config_secondsToPauseBetweenPrints).Parent).Children.OfType<NumberEditor>().Single().Value = 3m;
+        Programda.Yazili<TextBox>(gorunus, t => t.Watermark, enYazilar.receiptPrinter_config_invoice_saleInvoice_customTitleForTheBook).Text = "Kitap";
+        // The chooser of several products takes the two as its search gives them.
+        Programda.Yazili<bskUc_SelectMultipleIds>(gorunus, s => s.GuiLabel, enYazilar.UI_Frm_Ayar_kopUlanylyanHarytlar).Tapylanlar = new Bulunanlar<AraPar_Urun>().fnSetCokluSecim([suyt.Id, cay.Id]);
 
         Assert.Null(await Programda.Mesaji(() => ayar.I_KomutIslet_Islet(enKomutIslet.EKD_Degistir)));
 
         // Read afresh from the database (as a start does), a new settings part shows them and a new
         // product card takes the saved VAT.
         Assert.True((await Kesh.doRefreshCache(true)).IsSuccess);
-        Assert.Equal(("Bereket", true, 15m), (new vmAyarlar_Genel().gecerliObje.sirketAdi, Kesh.AyarBu.isMusterilereNakitSatilamaz, Kesh.AyarBu.dowletTutumy));
+        var a = Kesh.AyarBu;
+        Assert.Equal(("Bereket", "12-34", true, true, 15m), (new vmAyarlar_Genel().gecerliObje.sirketAdi, a.fax, a.isMusterilereNakitSatilamaz, a.isTerminaleGirishteSelectTerminalFromListYasak, a.dowletTutumy));
+        Assert.Equal((false, 3, "Kitap"), (a.mustSablonCekIcin.isAktif_firmaTel, a.mustSablonCekIcin.secondsToPauseBetweenPrints, a.mustSablonCekIcin.titleForDepderinAdy));
+        Assert.Equal([suyt.Id, cay.Id], a.sluj_lstCokKullanilanUrunler);
         Assert.Equal(15m, (await Programda.MenudenAc<vmUrun>(enAppPart.M03_Kart__CONTAINER, enAppPart.Kart_Haryt)).gecerliObje.kdv);
     }
 }

@@ -52,7 +52,7 @@ public class CardsSettingsTests : YerliOrtam
     }
 
     [AvaloniaFact]
-    public async Task The_http_server_part_answers_on_loopback_and_refuses_licence_guarded_calls()
+    public async Task The_http_server_part_answers_on_loopback_with_its_user_and_password_and_refuses_licence_guarded_calls()
     {
         await Programda.GirisYap(this);
         OrtElz.terminalCur.izinler_Genel.Baska_HttpServer = true;
@@ -61,12 +61,16 @@ public class CardsSettingsTests : YerliOrtam
         dinle.Start();
         Kesh.AyarBu.httpserver_port = ((IPEndPoint)dinle.LocalEndpoint).Port;
         dinle.Stop();
+        (Kesh.AyarBu.httpserver_basicauth_user, Kesh.AyarBu.httpserver_basicauth_password) = ("api", "s3cret");
 
         server.StarOrStopSever();
         try
         {
             using var http = new HttpClient();
             var api = $"http://127.0.0.1:{Kesh.AyarBu.httpserver_port}{vmHttpServer.url_postfix}";
+            // Given the general settings' user and password, it refuses a request without them.
+            Assert.Equal(HttpStatusCode.Unauthorized, (await http.GetAsync(api + "/about")).StatusCode);
+            http.DefaultRequestHeaders.Authorization = new("Basic", System.Convert.ToBase64String(System.Text.Encoding.ASCII.GetBytes("api:s3cret")));
 
             Assert.Equal(vmHttpServer.about_api, Newtonsoft.Json.JsonConvert.DeserializeObject<string>(await http.GetStringAsync(api + "/about")));
             // The licence check stays in force: unlicensed, the balances are refused (fail-closed).

@@ -48,16 +48,23 @@ public class InvoiceScreensTests : YerliOrtam
     }
 
     [AvaloniaFact]
-    public async Task Either_barcode_of_a_product_typed_into_the_invoice_barcode_box_adds_its_line()
+    public async Task Either_barcode_of_a_product_typed_into_the_invoice_barcode_box_or_scanned_between_the_readers_saved_prefix_and_suffix_adds_its_line()
     {
         await Programda.GirisYap(this);
         suyt.lst_Barkodlar = ["4894220019272", "5901234123457"];
         await Kaydet(suyt); await Kaydet(cay);
+        var ayar = await Programda.MenudenAc<vmAyarlar_Genel>(enAppPart.M05_Sazlayys__CONTAINER, enAppPart.Sazlayys_Global);
         var fatura = await Programda.MenudenAc<vmFatura_Dummy_Normal>(enAppPart.M01_Faktura__CONTAINER, enAppPart.Faktura_Normal);
         var kutu = Programda.Gorunusi<ucFatura>().FindControl<TextBox>("_txtBoxBarkod");
 
-        foreach (var barkod in suyt.lst_Barkodlar)
+        foreach (var barkod in suyt.lst_Barkodlar.Append("A4894220019272Z"))
         {
+            // The last is scanned once the reader's prefix and suffix are saved on general settings.
+            if (barkod[0] == 'A')
+            {
+                (ayar.gecerliObje.slujAyrBarkodOkuyucu.ekOn, ayar.gecerliObje.slujAyrBarkodOkuyucu.ekSon) = ("A", "Z");
+                await ayar.I_KomutIslet_Islet(enKomutIslet.EKD_Degistir);
+            }
             await fatura.I_KomutIslet_Islet(enKomutIslet.Baska_Temizle);
             kutu.Text = barkod;
             kutu.RaiseEvent(new KeyEventArgs { RoutedEvent = InputElement.KeyDownEvent, Key = Key.Enter });

@@ -16,6 +16,7 @@ public partial class ucAyar_Genel : UserControl
     public ucAyar_Genel()
     {
         InitializeComponent();
+        ucTerminal.fnIzinleriGoster(pnlCekSecenekleri, typeof(SablonMustCekIcin));
         buModel = new vmAyarlar_Genel();
         this.DataContext = buModel;
     }

@@ -47,12 +47,14 @@ namespace Is3
                     _isPreviewModeChanged(s, e);
             };
 
-            // Enter in the barcode box hands the typed or scanned code to fnBarkodGirildi.
+            // Enter in the barcode box hands the typed or scanned code to fnBarkodGirildi, the barcode
+            // reader's prefix and suffix (general settings) taken off as the product card's box does.
             _txtBoxBarkod.KeyDown += async (s, e) =>
             {
                 if (e.Key != Key.Enter) return;
                 e.Handled = true;
-                await fnBarkodGirildi(_txtBoxBarkod.Text);
+                var okunan = BarkodOkuyucuAyari.ParseBarkod(_txtBoxBarkod.Text, true);
+                await fnBarkodGirildi(okunan.IsSuccess ? okunan.ErrorMessage : _txtBoxBarkod.Text);
             };
         }
 

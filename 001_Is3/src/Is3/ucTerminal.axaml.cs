@@ -28,10 +28,11 @@ public partial class ucTerminal : UserControl
 
     /// <summary>
     /// Each permission of the set's type that carries its label (LocalizedDisplayName): a tick for a
-    /// yes/no, a number box for a number, bound to that property of the panel's DataContext, the
-    /// terminal's set (so a set rebuilt by a type change is shown as it comes).
+    /// yes/no, a number box for a number, a text box for a text, bound to that property of the panel's
+    /// DataContext, the terminal's set (so a set rebuilt by a type change is shown as it comes). The
+    /// general settings show their receipt options (SablonMustCekIcin) the same way.
     /// </summary>
-    static void fnIzinleriGoster(StackPanel pnl, Type tipSetin)
+    internal static void fnIzinleriGoster(StackPanel pnl, Type tipSetin)
     {
         foreach (var pi in tipSetin.GetProperties())
         {
@@ -41,14 +42,18 @@ public partial class ucTerminal : UserControl
             {
                 pnl.Children.Add(new CheckBox { Margin = new Thickness(3), Content = adi, [!CheckBox.IsCheckedProperty] = new Binding(pi.Name, BindingMode.TwoWay) });
             }
-            else if (pi.PropertyType == typeof(long) || pi.PropertyType == typeof(decimal))
+            else if (pi.PropertyType == typeof(long) || pi.PropertyType == typeof(int) || pi.PropertyType == typeof(decimal))
             {
-                var sayi = new NumberEditor { DecimalPlaces = pi.PropertyType == typeof(long) ? 0 : 2, MinWidth = 120, [!NumberEditor.ValueProperty] = new Binding(pi.Name, BindingMode.TwoWay) };
+                var sayi = new NumberEditor { DecimalPlaces = pi.PropertyType == typeof(decimal) ? 2 : 0, MinWidth = 120, [!NumberEditor.ValueProperty] = new Binding(pi.Name, BindingMode.TwoWay) };
                 var setir = new DockPanel { Margin = new Thickness(3) };
                 DockPanel.SetDock(sayi, Avalonia.Controls.Dock.Right);
                 setir.Children.Add(sayi);
                 setir.Children.Add(new TextBlock { Text = adi, TextWrapping = Avalonia.Media.TextWrapping.Wrap, VerticalAlignment = Avalonia.Layout.VerticalAlignment.Center });
                 pnl.Children.Add(setir);
+            }
+            else if (pi.PropertyType == typeof(string))
+            {
+                pnl.Children.Add(new TextBox { Margin = new Thickness(3), Watermark = adi, UseFloatingWatermark = true, [!TextBox.TextProperty] = new Binding(pi.Name, BindingMode.TwoWay) });
             }
         }
     }

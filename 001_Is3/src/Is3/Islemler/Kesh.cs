@@ -280,12 +280,13 @@ namespace Is3.Islemler
             public static _TemelObje_02_Id KopyasiNonJenerik(Type tip, string id) => (_TemelObje_02_Id)MyRefl.Islet_GenStatMtd_TekPar(typeof(Get), tip, nameof(Kopyasi), id);
 
             /// <summary>
-            /// Keeps the given object when it already is the record asked for, else takes the
-            /// cached one.
+            /// The record as the cache holds it now (a save or refresh puts a new object there, so one
+            /// kept from before is replaced); the given object only while the cache has none of the id.
             /// </summary>
             public static T FreshObjeTek<T>(ref T bu, string id) where T : _TemelObje_02_Id
             {
-                if (bu == null || bu.Id != id) bu = Tek<T>(id);
+                var taze = Tek<T>(id);
+                if (taze != null || bu == null || bu.Id != id) bu = taze;
                 return bu;
             }
 

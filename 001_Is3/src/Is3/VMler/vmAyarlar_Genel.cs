@@ -27,7 +27,14 @@ namespace Is3.VMler
             {
                 _gecerliObje = value;
                 OnPropertyChanged(nameof(gecerliObje));
+                OnPropertyChanged(nameof(CokKullanilanUrunler));
             }
+        }
+        /// <summary>The frequently used products (sluj_lstCokKullanilanUrunler) as the chooser of several records takes and gives them.</summary>
+        public I_Bulunanlar CokKullanilanUrunler
+        {
+            get => new Bulunanlar<AraPar_Urun>().fnSetCokluSecim(gecerliObje.sluj_lstCokKullanilanUrunler);
+            set => gecerliObje.sluj_lstCokKullanilanUrunler = value?.GenelSonucListesi.ToList();
         }
         bool _parDevir_tarihBagimsizSil = true;
         public bool parDevir_tarihBagimsizSil
