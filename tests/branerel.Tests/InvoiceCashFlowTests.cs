@@ -37,7 +37,7 @@ public class InvoiceCashFlowTests : YerliOrtam
     /// passes here): its checks of the invoices and the stock, or of the book's money, the revise
     /// lock, and the envelope saved as it then saves it (Isl_Ortak.Ekle).
     /// </summary>
-    static async Task LisansinArkasinda(y_Zarf zarf)
+    internal static async Task LisansinArkasinda(y_Zarf zarf)
     {
         clsPreAssignZarf.doAssignTerminalInfo(zarf, OrtElz.terminalCur);
         foreach (var fat in zarf.lst_fatura ?? new List<Fatura>())

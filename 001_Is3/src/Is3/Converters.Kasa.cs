@@ -21,7 +21,8 @@ namespace Is3.Converters
     }
 
     /// <summary>
-    /// A cash transaction type shown as a colour: money in green, money out red, the rest blue.
+    /// A cash transaction type shown as a colour: money in green, money out red, the rest
+    /// cornsilk (the type's name is written on it in blue).
     /// </summary>
     public class KasaIslemiTipi_ToColor_Cevirici : MarkupExtension, IValueConverter
     {
@@ -31,7 +32,7 @@ namespace Is3.Converters
             var tip = System.Convert.ToInt64(value ?? 0L);
             if (tip >= (long)enKasIslTipi.giren_Hepsi && tip < (long)enKasIslTipi.cikan_Hepsi) return RenkCevirici.BrGreen;
             if (tip >= (long)enKasIslTipi.cikan_Hepsi && tip < (long)enKasIslTipi.cikan_Hepsi + 100) return RenkCevirici.BrRed;
-            return RenkCevirici.BrBlue;
+            return RenkCevirici.BrCornsilk;
         }
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) => throw new NotSupportedException();
     }

@@ -25,9 +25,32 @@ namespace Is3.Islemler
 		public long Tipi
 		{
 			get { return _Tipi; }
-			set { _Tipi = value; OnPropertyChanged(nameof(Tipi)); }
+			set
+			{
+				_Tipi = value;
+				OnPropertyChanged(nameof(Tipi));
+				foreach (var ad in new[] { nameof(ShowAccountFrom), nameof(ShowAccountTo), nameof(ShowCustomer), nameof(ShowSecondCustomer),
+					nameof(AccountFromLabel), nameof(AccountToLabel), nameof(CustomerLabel), nameof(SecondCustomerLabel) })
+					OnPropertyChanged(ad);
+			}
 		}
 		long _Tipi;
+
+		/// <summary>
+		/// The books and customers the type uses (descKasaIslemi), each named as the type's help
+		/// names it: numbered only where the type uses a second one.
+		/// </summary>
+		Desc.descKasaIslemi sluj_desc => Desc.GiveDescription.fnDescKasa(Tipi);
+		public bool ShowAccountFrom => sluj_desc.hesapDan != null;
+		public bool ShowAccountTo => sluj_desc.hesabA != null;
+		public bool ShowCustomer => sluj_desc.musteriDen != null;
+		public bool ShowSecondCustomer => sluj_desc.musteriYe != null;
+		public string AccountFromLabel => ShowAccountTo ? Dil.klYazi.Anx(Dil.klYazi.Anx_SPC(enYazilar.common_bookSingular), 1) : Dil.klYazi.ToYazi(enYazilar.common_bookSingular);
+		public string AccountToLabel => Dil.klYazi.Anx(Dil.klYazi.Anx_SPC(enYazilar.common_bookSingular), 2);
+		public string CustomerLabel => ShowSecondCustomer ? Dil.klYazi.Anx(Dil.klYazi.Anx_SPC(enYazilar.common_customerSingular), 1) : Dil.klYazi.ToYazi(enYazilar.common_customerSingular);
+		public string SecondCustomerLabel => Dil.klYazi.Anx(Dil.klYazi.Anx_SPC(enYazilar.common_customerSingular), 2);
+		/// <summary>The title over the rate: which currency to which.</summary>
+		public string ConversionTitle => Dil.klYazi.Anx_CLN(enYazilar.UI_Frm_KursWalyuta_Kurs_ExchangeRate) + sluj_walyuta_from_to;
 
 		[JsonProperty, Column]
 		public decimal Miktari
@@ -111,6 +134,7 @@ namespace Is3.Islemler
 				_id_defter1 = value;
 				OnPropertyChanged(nameof(id_defter1));
 				OnPropertyChanged(nameof(sluj_isFarkliWalyutalar));
+				OnPropertyChanged(nameof(ConversionTitle));
 			}
 		}
 		string _id_defter1;
@@ -124,6 +148,7 @@ namespace Is3.Islemler
 				_id_defter2 = value;
 				OnPropertyChanged(nameof(id_defter2));
 				OnPropertyChanged(nameof(sluj_isFarkliWalyutalar));
+				OnPropertyChanged(nameof(ConversionTitle));
 			}
 		}
 		string _id_defter2;
