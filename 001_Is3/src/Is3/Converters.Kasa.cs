@@ -21,8 +21,8 @@ namespace Is3.Converters
     }
 
     /// <summary>
-    /// A cash transaction type shown as a colour: money in green, money out red, the rest
-    /// cornsilk (the type's name is written on it in blue).
+    /// A cash transaction type shown as a colour light enough for the type's name, written on it in
+    /// blue, to be read: money in spring green, money out pink, the rest cornsilk.
     /// </summary>
     public class KasaIslemiTipi_ToColor_Cevirici : MarkupExtension, IValueConverter
     {
@@ -30,8 +30,8 @@ namespace Is3.Converters
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             var tip = System.Convert.ToInt64(value ?? 0L);
-            if (tip >= (long)enKasIslTipi.giren_Hepsi && tip < (long)enKasIslTipi.cikan_Hepsi) return RenkCevirici.BrGreen;
-            if (tip >= (long)enKasIslTipi.cikan_Hepsi && tip < (long)enKasIslTipi.cikan_Hepsi + 100) return RenkCevirici.BrRed;
+            if (tip >= (long)enKasIslTipi.giren_Hepsi && tip < (long)enKasIslTipi.cikan_Hepsi) return RenkCevirici.BrSpringGreen;
+            if (tip >= (long)enKasIslTipi.cikan_Hepsi && tip < (long)enKasIslTipi.cikan_Hepsi + 100) return RenkCevirici.VerBrush(Avalonia.Media.Colors.LightPink);
             return RenkCevirici.BrCornsilk;
         }
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) => throw new NotSupportedException();
