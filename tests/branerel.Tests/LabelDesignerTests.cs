@@ -3,6 +3,10 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
+using AvaCommon;
+using Avalonia.Controls;
+using Avalonia.Interactivity;
+using Avalonia.LogicalTree;
 using Avalonia.Headless.XUnit;
 using velleza;
 using velleza.Visual_Content;
@@ -105,5 +109,29 @@ public class LabelDesignerInTheProgramTests : YerliOrtam
             Obnero.Ortak.enAppPart.Hasabat_Haryt_PraysListTsennik_Osen);
 
         Assert.IsType<vmLabel>(sablon.InnerDesigner().DataContext);
+    }
+
+    [AvaloniaFact]
+    public async Task The_dots_beside_a_toolbar_kind_list_its_group_each_with_its_name_and_sample_and_UPC_A_there_adds_a_UPC_A()
+    {
+        await Programda.GirisYap(this);
+        var designer = (await PriceTagTests.Osen()).InnerDesigner();
+        Button noktalar = null;
+        // The "..." beside the toolbar's 1D barcode, once the toolbar is laid out.
+        Assert.True(await Programda.Bekle(() => (noktalar = designer.GetLogicalDescendants().OfType<Button>().FirstOrDefault(b => Equals(b.Content, "...")
+            && TagReplacement.GetTag(b) is _ContentCommon_Base { ContentId: "barcode_ean_8_13" })) != null));
+        noktalar.RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
+        Assert.True(await Programda.Bekle(() => LANTAFEN.UiUtils.TopmostDlg is wndContentGroup g && g.GetLogicalDescendants().OfType<Button>().Any()));
+        var grup = (wndContentGroup)LANTAFEN.UiUtils.TopmostDlg;
+        Assert.Same(cyrivio.Helpers.DlgBrushes.Instance.DialogBackground, grup.Background);
+
+        var secenekler = grup.GetLogicalDescendants().OfType<Button>().ToList();
+        foreach (var secenek in secenekler)
+        {
+            Assert.Equal(((_ContentCommon_Base)TagReplacement.GetTag(secenek)).ContentDescription_Short, secenek.GetLogicalDescendants().OfType<TextBlock>().Single().Text);
+            Assert.IsAssignableFrom<Control>(secenek.GetLogicalDescendants().OfType<ContentControl>().Single().Content);
+        }
+        secenekler.Single(s => ((_ContentCommon_Base)TagReplacement.GetTag(s)).ContentId == "barcode_upc_a").RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
+        Assert.Equal("barcode_upc_a", Assert.Single(((vmLabel)designer.DataContext).srvc_leaf_contents).IcerikTipi);
     }
 }

@@ -28,7 +28,7 @@ namespace branerel.Tests;
 /// </summary>
 public class PriceTagTests : YerliOrtam
 {
-    static async Task<vmKimlik> Osen() => await Programda.MenudenAc<vmKimlik>(enAppPart.M04_Hasabat__CONTAINER,
+    internal static async Task<vmKimlik> Osen() => await Programda.MenudenAc<vmKimlik>(enAppPart.M04_Hasabat__CONTAINER,
         enAppPart.Hasabat_Haryt__CONTAINER, enAppPart.Hasabat_Haryt_PraysList__CONTAINER, enAppPart.Hasabat_Haryt_PraysListTsennik_Osen);
 
     /// <summary>A text and an EAN-13 barcode put on the label, their data as the element's menu sets it.</summary>
