@@ -6,6 +6,7 @@ using Avalonia.Headless.XUnit;
 using Avalonia.Input;
 using Avalonia.Interactivity;
 using Avalonia.LogicalTree;
+using Avalonia.VisualTree;
 using Is3;
 using Is3.Dil;
 using Is3.Islemler;
@@ -41,6 +42,12 @@ public class InvoiceScreensTests : YerliOrtam
 
         var setirler = Programda.Gorunusi<ucFatura>().grdSetirlerNormal.grdBu;
         Assert.True(await Programda.Bekle(() => setirler.ItemsSource?.Cast<FaturaKalemi>().Count() == 2));
+
+        // A line's delete button removes its own line.
+        Button sil = null;
+        Assert.True(await Programda.Bekle(() => (sil = setirler.GetVisualDescendants().OfType<Button>().FirstOrDefault(b => b.Classes.Contains("stilButtonDelete") && (b.DataContext as FaturaKalemi)?.Id_Urun == suyt.Id)) != null));
+        sil.RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
+        Assert.Equal(cay.Id, fatura.gecerliObje.sluj_kalems_normal.Single().Id_Urun);
 
         // A type chosen shows as the invoice's type.
         fatura.gecerliObje.Tipi = (long)enFatTipi.GIREN_SATINALINAN;
