@@ -7,6 +7,7 @@ using Avalonia.Headless.XUnit;
 using Avalonia.Input;
 using Avalonia.Interactivity;
 using Avalonia.LogicalTree;
+using Avalonia.Media;
 using Avalonia.VisualTree;
 using Is3;
 using Is3.Dil;
@@ -111,6 +112,20 @@ public class SearchWindowTests : YerliOrtam
         Assert.Equal(ikisi, kart.buObj.izinli_Urun.GenelSonucListesi.OrderBy(id => id));
         Assert.Equal(ikisi, await Isaretle(kart.fnSearch_Urun_Izinli(), urunler[0].Id));  // reopened: both ticked; one unticked
         Assert.Equal(urunler[2].Id, kart.buObj.izinli_Urun.GenelSonucListesi.Single());
+    }
+
+    [AvaloniaFact]
+    public async Task The_search_window_shows_what_it_searches_in_its_title_bar_in_a_colour_of_its_own()
+    {
+        await Programda.GirisYap(this);
+        var is_ = Helper_Arama.fnBasitAramaYap(neAraniyor.Musteri, true);
+        Assert.True(await Programda.Bekle(() => UiUtils.TopmostDlg is wndArama { IsLoaded: true }), "the search window did not open");
+        var pencere = (wndArama)UiUtils.TopmostDlg;
+        var basligi = pencere.GetVisualDescendants().OfType<TextBlock>().Single(t => t.TemplatedParent == pencere && t.Text is { Length: > 0 } && t.Text == pencere.Title);
+        var cubugu = (Panel)basligi.GetVisualParent();
+        Assert.NotEqual((cubugu.Background as ISolidColorBrush)?.Color, Assert.IsAssignableFrom<ISolidColorBrush>(basligi.Foreground).Color);
+        pencere.Close();
+        await is_;
     }
 
     [AvaloniaFact]
