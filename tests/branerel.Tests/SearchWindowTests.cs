@@ -154,6 +154,39 @@ public class SearchWindowTests : YerliOrtam
         Assert.Equal(("Isko 5", urun.Id), (kart.buObj.Adi, kart.buObj.izinli_Urun.GenelSonucListesi.Single()));
     }
 
+    [AvaloniaFact]
+    public async Task The_status_chooser_lists_an_inactive_product_on_its_inactive_choice_and_only_wrong_cash_shows_the_marked_wrong_tick()
+    {
+        await Programda.GirisYap(this);
+        var suyt = new Urun { Adi = "Suyt 1L", KoduTxt = "S1" };
+        var pasif = new Urun { Adi = "Nan", KoduTxt = "N1", StatusIsAktif = enObjeStatusu.InAktif_Temporarily.Degeri() };
+        await Kaydet(suyt); await Kaydet(pasif);
+        var kart = await Programda.MenudenAc<vmUrun>(enAppPart.M03_Kart__CONTAINER, enAppPart.Kart_Haryt);
+
+        var is_ = kart.I_KomutIslet_Islet(enKomutIslet.Ara_Urun);
+        Assert.True(await Programda.Bekle(() => (UiUtils.TopmostDlg?.DataContext as vmArama)?.lstNetijeSetirler?.Count == 1));
+        var pencere = (wndArama)UiUtils.TopmostDlg;
+        UtilsTorrizo.IdToString<long> Secenek(ComboBox kutu, string yazi) => kutu.Items.OfType<UtilsTorrizo.IdToString<long>>().Single(s => s.Yazi == yazi);
+        var kutu = pencere.FindControl<ComboBox>("cmbGostYanl");
+        Assert.Equal(Secenek(kutu, klYazi.fnObjeStatusuTipiAramaIcin2Str(enYanlisDogruSoftDelete.aktifler)), kutu.SelectedItem);  // by default the active ones: suyt
+        Assert.Equal(suyt.Id, ((vmArama)pencere.DataContext).lstNetijeSetirler.Single().Id);
+        kutu.SelectedItem = Secenek(kutu, klYazi.fnObjeStatusuTipiAramaIcin2Str(enYanlisDogruSoftDelete.inaktifler));
+        await Sec(is_, pasif.Id, adininYaninda: true);
+        Assert.Equal(pasif.Id, kart.gecerliObje.Id);
+
+        // The cash search: "only wrong" shows the tick of the ones marked wrong within the range.
+        var kasa = Helper_Arama.fnBasitAramaYap(neAraniyor.Kasa);
+        Assert.True(await Programda.Bekle(() => UiUtils.TopmostDlg is wndArama w && w != pencere));
+        pencere = (wndArama)UiUtils.TopmostDlg;
+        kutu = pencere.FindControl<ComboBox>("cmbGostYanl");
+        var yanlislar = Programda.Yazili<CheckBox>(pencere, k => (k.Content as TextBlock)?.Text, enYazilar.search_transaction_showOnesVoidedInThisPeriod);
+        Assert.False(yanlislar.IsVisible);
+        kutu.SelectedItem = Secenek(kutu, klYazi.fnFatKasaYanlisTipiAramaIcin2Str(enYanlisDogru.sadeceYanlislar));
+        Assert.True(yanlislar.IsVisible);
+        pencere.Close();
+        await kasa;
+    }
+
     // The promotion tests' products (the second one a promotion product, given) and customers.
     readonly Urun suyt = new Urun { Adi = "Suyt 1L", KoduTxt = "S1", temelSatisFiyati = 10m }, sowgat = new Urun { Adi = "Suyt 0.5L", KoduTxt = "S2", IsPromo = true };
     readonly Kontragent aman = new Kontragent { Adi = "Aman", KoduTxt = "M1" }, bahar = new Kontragent { Adi = "Bahar", KoduTxt = "M2" };

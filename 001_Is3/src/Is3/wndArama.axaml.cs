@@ -94,6 +94,14 @@ namespace Is3
             _fnModifyParams?.Invoke(par);
             ccParams.Content = fnVerParamsGorunusu(par);
             ccParams.DataContext = par;
+            // The status chooser: over the list that fits the parameters, where the description has a status.
+            cmbGostYanl.IsVisible = buModel.slujGetDescription().hasAktifStatus;
+            cmbGostYanl.ItemsSource = par switch
+            {
+                _AraPar_OrtakFatKasa => TiplerCols.lst_FatKasaStatuslariAramaIcin,
+                AraPar_GaralamaFaktura => TiplerCols.lst_GaralamaYygnalanStatuslary,
+                _ => TiplerCols.lst_ObjeStatuslariAramaIcin,
+            };
             buModel.parGecerli = par;
             buModel.Title = buModel.doVer_Title?.Invoke() ?? buModel.slujGetDescription().FriendlyTypeName?.Invoke();
 
