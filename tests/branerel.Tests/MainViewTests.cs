@@ -64,6 +64,34 @@ public class MainViewTests : YerliOrtam
         Assert.True(Acykmy(fatura));
     }
 
+    /// <summary>Clicks a command menu's button beside the open parts and chooses the command in the menu it opens.</summary>
+    static void Komutu(Button dugme, enKomutIslet komut)
+    {
+        Tikla(dugme);
+        var menu = Assert.IsType<Helper_AnaMenu.vmContextMenu>(UiUtils.TopmostDlg?.DataContext);
+        menu.fnTiklandiItem(menu.gecerliListe.Single(i => (i.Tag as Is3.Desc.descKomutTipi)?.KomutTipi == komut));
+    }
+
+    [AvaloniaFact]
+    public async Task The_command_menus_beside_the_open_parts_run_the_product_search_and_the_clear_on_the_open_invoice_and_nothing_with_no_part_open()
+    {
+        await Programda.GirisYap(this);
+        Assert.Null(UiUtils.AktifVm);
+        Komutu(Ana().btnKomutlarOther, enKomutIslet.Baska_Temizle);  // no part to clear
+        await Task.Delay(200);
+        Assert.Null(UiUtils.TopmostDlg);
+
+        var suyt = new Urun { Adi = "Suyt 1L", KoduTxt = "S1", temelSatisFiyati = 12.5m };
+        await Kaydet(suyt);
+        var fatura = await Programda.MenudenAc<vmFatura_Dummy_Normal>(enAppPart.M01_Faktura__CONTAINER, enAppPart.Faktura_Normal);
+        await fatura.UrunEkle_Aramadan(suyt.Id);
+        Komutu(Ana().btnKomutlarSearch, enKomutIslet.Ara_Urun);
+        Assert.True(await Programda.Bekle(() => (UiUtils.TopmostDlg?.DataContext as vmArama)?.arananShey == neAraniyor.Urun));
+        UiUtils.TopmostDlg.Close();
+        Komutu(Ana().btnKomutlarOther, enKomutIslet.Baska_Temizle);
+        Assert.True(await Programda.Bekle(() => fatura.gecerliObje.sluj_kalems_normal.Count == 0));
+    }
+
     [AvaloniaFact]
     public async Task A_receipt_to_a_printer_port_that_does_not_answer_shows_its_message_in_the_line_which_lists_it_on_a_click_and_the_busy_text_while_busy()
     {

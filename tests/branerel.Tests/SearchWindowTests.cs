@@ -100,6 +100,45 @@ public class SearchWindowTests : YerliOrtam
     }
 
     [AvaloniaFact]
+    public async Task A_column_hidden_in_the_product_search_stays_hidden_after_a_restart_and_is_shown_again_and_a_name_only_search_offers_no_columns()
+    {
+        var barkod = klYazi.ToYazi(enYazilar.common_barcode_barcodeOfSelf, false);
+        async Task<wndArama> Ac(neAraniyor ne)
+        {
+            _ = Helper_Arama.fnBasitAramaYap(ne);
+            Assert.True(await Programda.Bekle(() => UiUtils.TopmostDlg is wndArama { IsLoaded: true }), "the search window did not open");
+            return (wndArama)UiUtils.TopmostDlg;
+        }
+        Button Gozi(wndArama p) => p.GetLogicalDescendants().OfType<Button>().Single(b => Equals(b.Content, IkonFont.ep_eye));
+        bool Gorunyar(wndArama p) => p.FindControl<DataGrid>("grdNetije").Columns.Single(c => Equals(c.Header, barkod)).IsVisible;
+        void Cevir(wndArama p)  // the eye button's menu: the barcode column chosen
+        {
+            Gozi(p).RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
+            var menu = Assert.IsType<Helper_AnaMenu.vmContextMenu>(UiUtils.TopmostDlg.DataContext);
+            Assert.Contains(menu.gecerliListe, i => i.hat == klYazi.ToYazi(enYazilar.common_label_codeOf, false));
+            menu.fnTiklandiItem(menu.gecerliListe.Single(i => i.hat == barkod));
+        }
+
+        await Programda.GirisYap(this);
+        var pencere = await Ac(neAraniyor.Urun);
+        Assert.True(Gozi(pencere).IsVisible && Gorunyar(pencere));
+        Cevir(pencere);
+        Assert.False(Gorunyar(pencere));
+        pencere.Close();
+
+        await Programda.GirisYap(this);
+        pencere = await Ac(neAraniyor.Urun);
+        Assert.False(Gorunyar(pencere));
+        Cevir(pencere);
+        Assert.True(Gorunyar(pencere));
+        pencere.Close();
+
+        pencere = await Ac(neAraniyor.Terminal);
+        Assert.False(Gozi(pencere).IsVisible);
+        pencere.Close();
+    }
+
+    [AvaloniaFact]
     public async Task The_discount_cards_product_chooser_takes_the_rows_ticked_and_shows_them_ticked_when_reopened()
     {
         await Programda.GirisYap(this);

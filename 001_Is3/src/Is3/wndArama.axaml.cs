@@ -7,6 +7,7 @@ using Avalonia.Data;
 using Avalonia.Input;
 using Avalonia.Interactivity;
 using Is3.Behaviors;
+using Is3.Filtre;
 using Is3.Islemler;
 using Is3.Tipler;
 using Is3.VMler;
@@ -164,6 +165,7 @@ namespace Is3
                         Binding = new Binding(stn.BindToProperty),
                     });
                 }
+                AttachedOzellikler.SetIdOzel(grdNetije.Columns.Last(), stn.AttachedProp_columnId);
             }
 
             // The ticks of the several-choice mode: a click toggles the row's IsMarked through the provider.
@@ -174,8 +176,12 @@ namespace Is3
                 CellTemplate = new Avalonia.Controls.Templates.FuncDataTemplate<object>((_, _) =>
                     new CheckBox { [!CheckBox.IsCheckedProperty] = new Binding(nameof(AramaNetije_TekSatir.IsMarked), BindingMode.TwoWay) }),
             };
+            AttachedOzellikler.SetAllowHideShow(stnIsaretli, false);
             grdNetije.Columns.Add(stnIsaretli);
             stnIsaretli.DisplayIndex = 0;
+
+            // The columns shown or hidden (Tiklandi_ShowHideColumns) are kept for each kind of search.
+            new BehaviorDataGridColumnsShowHide(grdNetije, buModel.fnGetShowHideColumnsId());
         }
 
         void fnSecildi()
@@ -203,6 +209,13 @@ namespace Is3
         void Tiklandi_Ok(object? sender, RoutedEventArgs e) => buModel.onTiklandiResult_Ok?.Invoke();
 
         void Tiklandi_Hepsi(object? sender, RoutedEventArgs e) => buModel.onTiklandiResult_All?.Invoke();
+
+        /// <summary>
+        /// Offers the columns that may be hidden, each ticked while shown; a choice turns its column over.
+        /// </summary>
+        async void Tiklandi_ShowHideColumns(object? sender, RoutedEventArgs e) =>
+            await Obnero.Helper_AnaMenu.fnPopup_ContextMenu(grdNetije.Columns.Where(AttachedOzellikler.GetAllowHideShow)
+                .Select(stn => Obnero.Helper_AnaMenu.ItemTek.fromShowHide(stn.Header.SafeString(), stn.IsVisible, gorunsun => stn.IsVisible = gorunsun)).ToList());
 
         void Tiklandi_Params(object? sender, RoutedEventArgs e) => buModel.isParamsPaneOpen = !buModel.isParamsPaneOpen;
 

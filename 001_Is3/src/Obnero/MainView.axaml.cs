@@ -66,6 +66,10 @@ public partial class MainView : UserControl
             tab => AppParts.fnCurrentPart_Set(tab), AppParts.fnCurrentPart_Get()).ShowDialog();
     }
 
+    async void TiklandiKomutlarSearch(object sender, RoutedEventArgs e) => await Helper_Wpf.fnMnu_KomutlarGlobal_Search();
+
+    async void TiklandiKomutlarOther(object sender, RoutedEventArgs e) => await Helper_Wpf.fnMnu_KomutlarGlobal_Other();
+
     async void TiklandiSonkyWakalar(object sender, RoutedEventArgs e) => await Helper_Arama.fnSonkyWakalar();
 
     async void TiklandiDil(object sender, RoutedEventArgs e) => await OrtElz.OnAishPlatform.fnChangeLanguageOfUI();

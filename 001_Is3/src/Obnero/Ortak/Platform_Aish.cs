@@ -638,8 +638,9 @@ public class Platform_Aish : I_PlatformZalsafen
 
         OrtElz.OnAishPlatform.fnBeforeEkdKomutlari(_hangi_komut);
 
-        // A null target makes the ?. return a null task, and awaiting a null task throws.
-        await komutHedefi?.I_KomutIslet_Islet(_hangi_komut);
+        // With no part open the command has no target, as a shortcut key has none (Kisayollar).
+        if (komutHedefi != null)
+            await komutHedefi.I_KomutIslet_Islet(_hangi_komut);
     }
 
     public object? fnMenuItem_QrCodeFromInput()
