@@ -144,6 +144,8 @@ namespace velleza
                 lst.Add(uzatma);
             }
 
+            lst.Add(new MenuEntry() { HeaderText = HelperUi.ToYazi(enTorrizoWriting.BoundingBox), OnClick = async (tmp) => await new wndConfigContent_BoundingBox(kutu, null).ShowDialog() });
+
             if (tipi.IsEditOf_PropertiesSupported)
             {
                 lst.Add(new MenuEntry()

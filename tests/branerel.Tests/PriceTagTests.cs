@@ -86,6 +86,10 @@ public class PriceTagTests : YerliOrtam
         });
     }
 
+    /// <summary>The PDF's drawing: its content streams, inflated.</summary>
+    static string Sayfasi(byte[] pdf) => string.Concat(Regex.Matches(Encoding.Latin1.GetString(pdf), @"/Length (\d+)>> stream\r?\n").Select(m =>
+    { try { return new StreamReader(new ZLibStream(new MemoryStream(pdf, m.Index + m.Length, int.Parse(m.Groups[1].Value)), CompressionMode.Decompress), Encoding.Latin1).ReadToEnd(); } catch (InvalidDataException) { return ""; } }));
+
     [AvaloniaFact]
     public async Task Two_products_are_printed_to_a_PDF_file_one_tag_each_the_name_centred_and_the_save_is_reported_done()
     {
@@ -108,8 +112,7 @@ public class PriceTagTests : YerliOrtam
             Assert.StartsWith("%PDF", File.ReadAllText(dosya));
             // The first tag's name: its box (x, width) and where its text starts, in points.
             var pdf = File.ReadAllBytes(dosya);
-            var sayfa = string.Concat(Regex.Matches(Encoding.Latin1.GetString(pdf), @"/Length (\d+)>> stream\r?\n").Select(m =>
-            { try { return new StreamReader(new ZLibStream(new MemoryStream(pdf, m.Index + m.Length, int.Parse(m.Groups[1].Value)), CompressionMode.Decompress), Encoding.Latin1).ReadToEnd(); } catch (InvalidDataException) { return ""; } }));
+            var sayfa = Sayfasi(pdf);
             var yer = Regex.Match(sayfa, @"([\d.]+) [\d.]+ ([\d.]+) [\d.]+ re\s+W\* n\s+q\s+\.75 0 0 \.75 ([\d.]+) [\d.]+ cm\s+\S+ gs\s+BT").Groups.Values.Skip(1).Select(g => double.Parse(g.Value, CultureInfo.InvariantCulture)).ToList();
             // Centred: as far from the box's left as from its right.
             var yazi = (Avalonia.Controls.TextBlock)ad.ContainerBox.ContentAsAvaControl;
@@ -183,6 +186,34 @@ public class PriceTagTests : YerliOrtam
         Avalonia.VisualTree.VisualExtensions.GetVisualDescendants(editor).OfType<ucNumberStepper>().First().Value = 14;
         editor.Close();
         Assert.Equal("14", yazi.arbitrary_props[LabelConstants.field_text_font_size]);
+    }
+
+    [AvaloniaFact]
+    public async Task A_double_tap_on_an_element_offers_its_bounding_box_that_places_turns_flips_and_fades_it_on_the_label_and_in_print()
+    {
+        await Programda.GirisYap(this);
+        var label = Tasarla(await Osen(), enFieldDataSource.manual, "Fresh today", "4894220019272");
+        foreach (var icerik in label.srvc_leaf_contents)
+        {
+            Sec(await Menusu(icerik), enTorrizoWriting.BoundingBox);
+            Assert.True(await Programda.Bekle(() => LANTAFEN.UiUtils.TopmostDlg is wndConfigContent_BoundingBox { DataContext: not null }));
+            var kutu = (wndConfigContent_BoundingBox)LANTAFEN.UiUtils.TopmostDlg;
+            // Its steppers (X, Y, width, height, rotation, opacity, margins) and its toggles (vertical and horizontal flip).
+            var sanlar = Avalonia.VisualTree.VisualExtensions.GetVisualDescendants(kutu).OfType<ucNumberStepper>().ToList();
+            (sanlar[0].Value, sanlar[1].Value, sanlar[2].Value, sanlar[4].Value, sanlar[5].Value) = (10, 5, 30, 90, 50);
+            Avalonia.VisualTree.VisualExtensions.GetVisualDescendants(kutu).OfType<Avalonia.Controls.Primitives.ToggleButton>().ElementAt(1).IsChecked = true;
+            kutu.Close();
+
+            var yer = icerik.ContainerBox;
+            var ici = (Avalonia.Controls.Control)yer.ContentAsAvaControl;
+            Assert.Equal(((double)LabelUnits.mm2dip(10m), (double)LabelUnits.mm2dip(5m), (double)LabelUnits.mm2dip(30m)), (Avalonia.Controls.Canvas.GetLeft(yer), Avalonia.Controls.Canvas.GetTop(yer), yer.Width));
+            Assert.Equal((90d, .5, -1d), (((Avalonia.Media.RotateTransform)yer.RenderTransform).Angle, ici.Opacity, ((Avalonia.Media.ScaleTransform)ici.RenderTransform).ScaleX));
+        }
+        var pdf = new MemoryStream();
+        Assert.True((await vmLabel.fnRender(pdf, label, [new()])).IsSuccess);
+        // In print both are drawn turned a quarter and mirrored (0 -1 -1 0, scaled to points) at half opacity.
+        Assert.Equal(2, Regex.Matches(Sayfasi(pdf.ToArray()), @"\S+ -\.75 -\.75 \S+ [\d.]+ [\d.]+ cm\s+/\w+ gs").Count);
+        Assert.Contains("<</ca .498", Encoding.Latin1.GetString(pdf.ToArray()));
     }
 
     [AvaloniaFact]
