@@ -21,10 +21,10 @@ namespace branerel.Tests;
 /// </summary>
 public class ReportGroupsTests : YerliOrtam
 {
-    readonly Depo ambar = new() { Adi = "Ambar 1" };
+    internal readonly Depo ambar = new() { Adi = "Ambar 1" };
     internal readonly Hesap defter = new() { Adi = "Kassa" };
     internal readonly Kontragent musderi = new() { Adi = "Aman", KoduTxt = "M1" };
-    readonly Urun suyt = new() { Adi = "Suyt 1L", KoduTxt = "S1", temelSatisFiyati = 12.5m };
+    internal readonly Urun suyt = new() { Adi = "Suyt 1L", KoduTxt = "S1", temelSatisFiyati = 12.5m };
 
     /// <summary>
     /// Signs in; then, on credit, a purchase of 10 at 10 and a sale of 3 at the card's 12.5, and the

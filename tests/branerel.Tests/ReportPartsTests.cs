@@ -4,14 +4,21 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
+using Avalonia.Controls;
 using Avalonia.Headless.XUnit;
+using Avalonia.Interactivity;
+using Avalonia.LogicalTree;
+using Avalonia.VisualTree;
 using Is3;
 using Is3.Dil;
 using Is3.Islemler;
 using Is3.Islemler.Raporlar;
 using Is3.Tipler;
+using Is3.Filtre;
 using Is3.VMler;
+using LANTAFEN;
 using Obnero.Ortak;
+using RalleLio.WPF.Controls;
 using Xunit;
 
 namespace branerel.Tests;
@@ -19,7 +26,8 @@ namespace branerel.Tests;
 /// <summary>
 /// The report parts with a view of their own (the invoice list, the money flows, the sales and
 /// expenses pivot) and two reports' faults, opened from the main menu on ReportGroupsTests' invoices
-/// and cash; each stops at the licence check, and behind it computes and exports its .xlsx.
+/// and cash; each stops at the licence check, and behind it computes and exports its .xlsx. Also the
+/// invoice list's header buttons, and the current state's list of suspicious documents.
 /// </summary>
 public class ReportPartsTests : YerliOrtam
 {
@@ -39,20 +47,127 @@ public class ReportPartsTests : YerliOrtam
         return (kitap.Worksheets.Select(s => s.Name).ToList(), kitap.Worksheets.SelectMany(s => s.CellsUsed()).Select(h => h.GetString()).ToList());
     }
 
+    /// <summary>
+    /// Opens the invoice list from the menu; its search stops at the licence check, and behind it
+    /// the search's choice of all with its default parameters (as the day report's link hands it on).
+    /// </summary>
+    static async Task<vmRapor_Faturalar> Faturalar()
+    {
+        var rapor = await Programda.MenudenAc<vmRapor_Faturalar>(enAppPart.M04_Hasabat__CONTAINER, enAppPart.Hasabat_Haryt__CONTAINER, enAppPart.Hasabat_Haryt_FakturalarynSanawy);
+        InvoiceCashFlowTests.Lisansta(await Programda.Mesaji(() => rapor.I_KomutIslet_Islet(enKomutIslet._Ara_Generic)));
+        await rapor.fnBulunduFaturalar(new Bulunanlar<AraPar_Fatura> { sonucTipi = enAramaSonucu.hepsiSecildi,
+            ParamsArama = (AraPar_Fatura)BazDbInfo.verDescNeAraniyor(neAraniyor.Fatura).fn_default_params_for_search() });
+        return rapor;
+    }
+
     [AvaloniaFact]
     public async Task The_invoice_list_opens_from_the_menu_lists_the_saved_invoices_and_exports_them()
     {
         await veri.Veriler();
-        var rapor = await Programda.MenudenAc<vmRapor_Faturalar>(enAppPart.M04_Hasabat__CONTAINER, enAppPart.Hasabat_Haryt__CONTAINER, enAppPart.Hasabat_Haryt_FakturalarynSanawy);
-        InvoiceCashFlowTests.Lisansta(await Programda.Mesaji(() => rapor.I_KomutIslet_Islet(enKomutIslet._Ara_Generic)));
-
-        // Behind it: the search's choice of all with its default parameters, the sales (as the day report's link hands it on).
-        await rapor.fnBulunduFaturalar(new Bulunanlar<AraPar_Fatura> { sonucTipi = enAramaSonucu.hepsiSecildi,
-            ParamsArama = (AraPar_Fatura)BazDbInfo.verDescNeAraniyor(neAraniyor.Fatura).fn_default_params_for_search() });
+        var rapor = await Faturalar();
 
         Assert.Equal(37.5m, Assert.Single(((IEnumerable)rapor.vc_Islemler.SourceCollection).Cast<Fatura>()).ToplamPara);
         var (_, hucreler) = await Excele(rapor);
         Assert.Contains("37.5", hucreler);
+    }
+
+    /// <summary>The header button beside the grid's header text y, if there is one.</summary>
+    static bskUcExcelFilterHeaderButton Basligin(DataGrid grid, enYazilar y) => grid.GetVisualDescendants().OfType<bskUcExcelFilterHeaderButton>()
+        .SingleOrDefault(b => (b.Parent as StackPanel)?.Children.OfType<TextBlock>().First().Text == y.ToYazi());
+
+    /// <summary>Clicks the header button beside the header text y: the filter view it opens.</summary>
+    static async Task<bskUc_FilterExcel> Basliktan(DataGrid grid, enYazilar y)
+    {
+        Basligin(grid, y).GetVisualDescendants().OfType<Button>().First().RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
+        Assert.True(await Programda.Bekle(() => UiUtils.TopmostDlg?.Content is bskUc_FilterExcel));
+        return (bskUc_FilterExcel)UiUtils.TopmostDlg.Content;
+    }
+
+    /// <summary>Clicks the filter view's button that reads yazi (its text or its content); the view closes.</summary>
+    static async Task Tikla(bskUc_FilterExcel filtr, string yazi)
+    {
+        filtr.GetLogicalDescendants().OfType<Button>().First(b => b.Content as string == yazi || b.GetLogicalDescendants().OfType<TextBlock>().Any(t => t.Text == yazi))
+            .RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
+        Assert.True(await Programda.Bekle(() => UiUtils.TopmostDlg == null));
+    }
+
+    [AvaloniaFact]
+    public async Task The_invoice_lists_header_buttons_sort_and_filter_its_rows_and_its_total_follows()
+    {
+        await veri.Veriler();
+        var bay = new Kontragent { Adi = "Bay", KoduTxt = "M2" };
+        await Kaydet(bay);
+        // Three sales in all: 3 to Aman (37.5), then 2 to Bay (25) and 5 to Aman (62.5).
+        await FaturaKaydet(enFatTipi.CIKAN_SATILAN, veri.defter, bay, veri.ambar, veri.suyt, 2m);
+        await FaturaKaydet(enFatTipi.CIKAN_SATILAN, veri.defter, veri.musderi, veri.ambar, veri.suyt, 5m);
+        var rapor = await Faturalar();
+        var grid = Programda.Gorunusi<ucRpr_ListOf>().GetLogicalDescendants().OfType<DataGrid>().Single();
+        decimal[] Jemler() => ((IEnumerable)grid.ItemsSource).Cast<Fatura>().Select(bir => bir.ToplamPara).ToArray();
+        bool Suzgucli(enYazilar y) => Basligin(grid, y).GetVisualDescendants().OfType<TextBlock>().Single(t => t.Text == IkonFont.ep_funnel).IsVisible;
+        Assert.True(await Programda.Bekle(() => Basligin(grid, enYazilar.total_generally) != null));
+        var ilki = Jemler();
+        Assert.Equal(3, ilki.Length);
+
+        var jemi = await Basliktan(grid, enYazilar.total_generally);
+        await Tikla(jemi, ((TekFiltreModeli)jemi.DataContext).GUI_Sirala_ZdenAya);
+        Assert.Equal(new[] { 62.5m, 37.5m, 25m }, Jemler());
+        await Tikla(await Basliktan(grid, enYazilar.total_generally), enYazilar.filterAndSort_sort_general_noSorting.ToYazi());
+        Assert.Equal(ilki, Jemler());
+
+        // The customer's texts are ticked; Bay unticked hides his sale, and the total follows.
+        var musderi = await Basliktan(grid, enYazilar.common_customerSingular);
+        CheckBox Bay() => musderi.GetVisualDescendants().OfType<CheckBox>().SingleOrDefault(c => c.Content as string == "[M2] Bay");
+        Assert.True(await Programda.Bekle(() => Bay() != null));
+        Bay().IsChecked = false;
+        await Tikla(musderi, enYazilar.action_okcancel_ok.ToYazi());
+        Assert.Equal(new[] { 37.5m, 62.5m }, Jemler().Order());
+        Assert.Contains("100", rapor.vc_Islemler.sluj_toplam);
+        Assert.True(Suzgucli(enYazilar.common_customerSingular));
+
+        // Greater than 50 on the total keeps the larger sale; the total's header shows its filter mark.
+        Assert.False(Suzgucli(enYazilar.total_generally));
+        jemi = await Basliktan(grid, enYazilar.total_generally);
+        var buyukler = jemi.GetLogicalDescendants().OfType<Expander>().First();
+        buyukler.GetLogicalDescendants().OfType<CheckBox>().Single().IsChecked = true;
+        buyukler.GetLogicalDescendants().OfType<NumberEditor>().Single(n => n.DecimalPlaces == 4).Value = 50m;
+        await Tikla(jemi, enYazilar.action_okcancel_ok.ToYazi());
+        Assert.Equal(new[] { 62.5m }, Jemler());
+        Assert.True(Suzgucli(enYazilar.total_generally));
+    }
+
+    [AvaloniaFact]
+    public async Task The_current_state_lists_an_envelope_changed_after_it_was_saved_and_nothing_with_its_tick_off()
+    {
+        await veri.Veriler();
+        // Behind Isl_Zrf's licence check: the sale's envelope changed as it is changed (Isl_Ortak.Degistir), its second revision.
+        string id = null;
+        YerliDb.DoDatabaseJob(dCon => id = dCon.Table<Fatura>().ToList().Single(bir => bir.Tipi == enFatTipi.CIKAN_SATILAN.Degeri()).sluj_babaZarfId);
+        var zarf = await LantafenServer.GetObjectById_FromServer<y_Zarf>(id);
+        zarf.lst_fatura[0].Bellik = "uytgedildi";
+        Assert.True((await Isl_Ortak.Degistir(enAppPart.Faktura_Normal, zarf)).IsSuccess);
+        var rapor = await Programda.MenudenAc<vmRapor_TEK>(enAppPart.M04_Hasabat__CONTAINER, enAppPart.Hasabat_SuWagtkyYagday);
+        var gorunus = Programda.Gorunusi<ucRprTek>();
+        var par = (vmRapor_TEK_Par_SonDurum)rapor.GecerliKomutHedefi;
+
+        // The calculate button stops at the licence check, then the result panel makes its lists;
+        // behind the check, the result as vmRapor_Base.fnHesapla gives it. The panel's last list is the suspicious one.
+        async Task<List<TekDokuman>> Hesapla()
+        {
+            Programda.Yazili<Button>(gorunus, b => b.Content, enYazilar.action_do_calculate).RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
+            Assert.True(await Programda.Bekle(() => UiUtils.TopmostDlg is cyrivio.MessageBox));
+            var kutu = (cyrivio.MessageBox)UiUtils.TopmostDlg;
+            InvoiceCashFlowTests.Lisansta(Programda.Yazisi(kutu));
+            kutu.Close();
+            Assert.True(await Programda.Bekle(() => gorunus.myShuwagtkyYagday.GetLogicalDescendants().OfType<DataGrid>().Count() == 7));
+            rapor.NETIJE = await vmRapor_Base.fnHesapla(par, enAppPart.Hasabat_SuWagtkyYagday);
+            return ((IEnumerable)gorunus.myShuwagtkyYagday.GetLogicalDescendants().OfType<DataGrid>().Last().ItemsSource).Cast<TekDokuman>().ToList();
+        }
+
+        Assert.True(par.doLookForSuspiciousTxs);
+        var satir = Assert.Single(await Hesapla());
+        Assert.Equal((id, klYazi.inSqBrackets(enYazilar.suspicious_tx_uytgedilipdir)), (satir.IdInCouchDb, satir.sluj_bellikNameBolupdyr));
+        par.doLookForSuspiciousTxs = false;
+        Assert.Empty(await Hesapla());
     }
 
     [AvaloniaFact]

@@ -34,7 +34,8 @@ public static class HelperDataGrid
 
     /// <summary>
     /// A read-only report grid whose rows are the filtered rows (ResultView) of the
-    /// FilterableCollection at filterablePath of its data context.
+    /// FilterableCollection at filterablePath of its data context; that collection is its Tag,
+    /// the ITipi its header buttons filter and sort through.
     /// </summary>
     public static DataGrid fnNewReportDataGrid(string filterablePath = "NETIJE.NetijeSetirlerFilterable", bool isComesFromCreatingNewUC = false)
     {
@@ -49,6 +50,7 @@ public static class HelperDataGrid
             VerticalAlignment = VerticalAlignment.Stretch
         };
         grd.Bind(DataGrid.ItemsSourceProperty, new Binding(filterablePath + "." + nameof(FilterableCollection.ResultView)) { Mode = BindingMode.OneWay });
+        grd.Bind(Control.TagProperty, new Binding(filterablePath) { Mode = BindingMode.OneWay });
         AttachedOzellikler.SetAllowSaveLayout(grd, isComesFromCreatingNewUC);
         return grd;
     }
@@ -70,6 +72,10 @@ public static class HelperDataGrid
             AttachedOzellikler.SetBindingPath(sutun, col.AttachedProp_bindingPath.isBosh() ? col.BindToProperty : col.AttachedProp_bindingPath);
             AttachedOzellikler.SetAllowFilter(sutun, col.AttachedProp_allowFilter);
             AttachedOzellikler.SetAllowSort(sutun, col.AttachedProp_allowSort);
+            // A column that may be filtered or sorted shows its header text with the header button beside it.
+            if (col.AttachedProp_allowFilter || col.AttachedProp_allowSort)
+                sutun.HeaderTemplate = new FuncDataTemplate<object>((baslik, _) => new StackPanel { Orientation = Orientation.Horizontal,
+                    Children = { new TextBlock { Text = baslik?.ToString(), VerticalAlignment = VerticalAlignment.Center }, new bskUcExcelFilterHeaderButton() } });
             grd.Columns.Add(sutun);
         }
     }

@@ -1,15 +1,17 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
 using System.Reflection;
 using Is3.Dil;
+using Obnero.Ortak;
 
 namespace Is3.Filtre
 {
     /// <summary>
     /// The sort and filter choice of one grid column; the grid's ITipi that made it applies it.
     /// </summary>
-    public class TekFiltreModeli
+    public class TekFiltreModeli : _TemelObje
     {
         public Type Tipi { get; }
         public PropertyInfo propertyInfo { get; set; }
@@ -21,7 +23,8 @@ namespace Is3.Filtre
         /// <summary>
         /// Null means no sorting, true A to Z, false Z to A.
         /// </summary>
-        public bool? SiralamaArtan { get; private set; }
+        public bool? SiralamaArtan { get => _SiralamaArtan; internal set { _SiralamaArtan = value; OnPropertyChanged(); } }
+        bool? _SiralamaArtan;
 
         public bool HasGreaterThanFilter { get; set; }
         public bool HasLessThanFilter { get; set; }
@@ -32,6 +35,11 @@ namespace Is3.Filtre
         public DateTime? Value_Date_To { get; set; }
         public string Value_StringContains { get; set; }
         public List<TekFiltreSecimi> CheckedList { get; set; } = new List<TekFiltreSecimi>();
+
+        /// <summary>
+        /// True while a comparison, a searched text or an unticked text filters the column.
+        /// </summary>
+        public bool IsFiltreVar => HasGreaterThanFilter || HasLessThanFilter || HasBetweenFilter || !string.IsNullOrEmpty(Value_StringContains) || CheckedList.Any(bir => !bir.IsChecked);
 
         public TekFiltreModeli(Type tipi)
         {
@@ -63,6 +71,7 @@ namespace Is3.Filtre
         public void komut_OK()
         {
             Sahibi?.DoFilter();
+            OnPropertyChanged(nameof(IsFiltreVar));
         }
 
         /// <summary>
