@@ -71,6 +71,25 @@ public class ReportPartsTests : YerliOrtam
         Assert.Contains("37.5", hucreler);
     }
 
+    [AvaloniaFact]
+    public async Task A_column_the_invoice_lists_show_hide_button_hides_and_shows_again_is_stored_once()
+    {
+        await Programda.GirisYap(this);
+        await Programda.MenudenAc<vmRapor_Faturalar>(enAppPart.M04_Hasabat__CONTAINER, enAppPart.Hasabat_Haryt__CONTAINER, enAppPart.Hasabat_Haryt_FakturalarynSanawy);
+        void Cevir()  // the show/hide button's menu: its first column chosen
+        {
+            Programda.Gorunusi<ucRpr_ListOf>().FindControl<Button>("btn_showHide").RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
+            var menu = Assert.IsType<Obnero.Helper_AnaMenu.vmContextMenu>(UiUtils.TopmostDlg.DataContext);
+            menu.fnTiklandiItem(menu.gecerliListe[0]);
+        }
+        Cevir();
+        var gorunyanler = Helper_File.fnRead_ShowHide(enAppPart.Hasabat_Haryt_FakturalarynSanawy.ToString());
+        Cevir();
+        var sonra = Helper_File.fnRead_ShowHide(enAppPart.Hasabat_Haryt_FakturalarynSanawy.ToString());
+        Assert.Equal(gorunyanler.Count + 1, sonra.Count);
+        Assert.Equal(sonra.Count, sonra.Distinct().Count());
+    }
+
     /// <summary>The header button beside the grid's header text y, if there is one.</summary>
     static bskUcExcelFilterHeaderButton Basligin(DataGrid grid, enYazilar y) => grid.GetVisualDescendants().OfType<bskUcExcelFilterHeaderButton>()
         .SingleOrDefault(b => (b.Parent as StackPanel)?.Children.OfType<TextBlock>().First().Text == y.ToYazi());

@@ -153,18 +153,13 @@ public static class HelperDataGrid
             Helper_File.fnWrite_ShowHide(kod, gorunyanler);
             sonra?.Invoke(gorunyanler);
         })).ToList();
-        var secilen = await Helper_AnaMenu.fnPopup_ContextMenu(items);
-        secilen?.OnClick?.Invoke(secilen);
+        await Helper_AnaMenu.fnPopup_ContextMenu(items);
     }
 
     /// <summary>
-    /// Offers a list of show/hide entries; the chosen entry's own action does the change.
+    /// Offers a list of show/hide entries; the chosen entry's own action (run by the menu) does the change.
     /// </summary>
-    public static async Task fnPromptShowHide(List<ItemTek> items)
-    {
-        var secilen = await Helper_AnaMenu.fnPopup_ContextMenu(items);
-        secilen?.OnClick?.Invoke(secilen);
-    }
+    public static async Task fnPromptShowHide(List<ItemTek> items) => await Helper_AnaMenu.fnPopup_ContextMenu(items);
 
     /// <summary>
     /// Before printing asks whether the page is upright (yes) or sideways (no); the answer comes
