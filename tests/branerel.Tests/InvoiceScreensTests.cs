@@ -13,6 +13,7 @@ using Is3.Islemler;
 using Is3.Tipler;
 using Is3.VMler;
 using LANTAFEN;
+using Obnero;
 using Obnero.Ortak;
 using RalleLio.WPF.Controls;
 using Xunit;
@@ -119,19 +120,98 @@ public class InvoiceScreensTests : YerliOrtam
         topar.fnSutunEkle(suyt.Id);
         topar.fnMustEkle(aman.Id)[suyt.Id].bu.ekOlcu_Sayisi = 2;
         topar.fnMustEkle(bahar.Id)[suyt.Id].bu.ekOlcu_Sayisi = 3;
-        InvoiceCashFlowTests.Lisansta(await Programda.Mesaji(() => topar.I_KomutIslet_Islet(enKomutIslet.EKD_Ekle)));
-        // Behind it, the group envelope vmPutevoyList.fnEkle makes of the rows (the first leads and takes the code), saved.
-        var fatlar = Assert.Single(await topar.fnRayonaGoraToparFaktura()).lst_fatura;
-        fatlar.ForEach(f => f.isGrupParcasi = true);
-        (fatlar[0].isGruptaIlk, fatlar[0].KoduTxt) = (true, topar.KoduTxt);
-        var zarf = await clsPreCheckZarf.fnConstructEnvelope(fatlar, true, false, new List<string>());
-        await InvoiceCashFlowTests.LisansinArkasinda(zarf.fnGetTag<y_Zarf>());
-
-        var kayit = await LantafenServer.GetObjectById_FromServer<y_Zarf>(zarf.fnGetTag<y_Zarf>().Id);
+        var kayit = await LantafenServer.GetObjectById_FromServer<y_Zarf>((await Kaydedildi(topar)).Id);
         Assert.Equal(new[] { (aman.Id, defter.Id, 0.25m), (bahar.Id, defter.Id, 0.25m) }, kayit.lst_fatura.Select(f => (f.id_must1, f.id_defter, f.conversionRateWalyuta)));
         Assert.Equal(kod.Text, kayit.lst_fatura[0].KoduTxt);
         // Each line's price is in dollars and its main-currency price is the product's.
         Assert.All(kayit.lst_fatura.Select(f => f.lstKalems.Single()), k => Assert.Equal((3.125m, 12.5m), (k.esasOlc_FiyatBiri_Iskosuz, k.anaOlcuAnaDovizFiyatBiriIskosuz)));
+    }
+
+    /// <summary>
+    /// The sheet saved (F6) stops at the licence; behind it, the group envelope vmPutevoyList.fnEkle
+    /// makes of the rows (the first leads and takes the code), saved.
+    /// </summary>
+    static async Task<y_Zarf> Kaydedildi(vmPutevoyList topar)
+    {
+        InvoiceCashFlowTests.Lisansta(await Programda.Mesaji(() => topar.I_KomutIslet_Islet(enKomutIslet.EKD_Ekle)));
+        var fatlar = Assert.Single(await topar.fnRayonaGoraToparFaktura()).lst_fatura;
+        fatlar.ForEach(f => f.isGrupParcasi = true);
+        (fatlar[0].isGruptaIlk, fatlar[0].KoduTxt) = (true, topar.KoduTxt);
+        var zarf = (await clsPreCheckZarf.fnConstructEnvelope(fatlar, true, false, new List<string>())).fnGetTag<y_Zarf>();
+        await InvoiceCashFlowTests.LisansinArkasinda(zarf);
+        return zarf;
+    }
+
+    [AvaloniaFact]
+    public async Task A_group_invoice_cell_edits_its_own_count_unit_ratio_and_price_and_the_saved_group_fills_its_preview_and_the_sheet_on_F4_where_F9_marks_it_all_invalid()
+    {
+        await Programda.GirisYap(this);
+        var gap = new Olcu_Birimi { Adi = "Gap" };
+        await Kaydet(gap);
+        suyt.lst_EkOlculer = [new EkOlcu { olcuId = gap.Id, temeleOrani = 12 }];
+        await Kaydet(suyt); await Kaydet(cay); await Kaydet(aman); await Kaydet(bahar);
+        var topar = await Programda.MenudenAc<vmPutevoyList>(enAppPart.M01_Faktura__CONTAINER, enAppPart.Faktura_PutevoyList);
+        var sutun = topar.fnSutunEkle(suyt.Id);
+        topar.fnSutunEkle(cay.Id);
+        topar.fnMustEkle(aman.Id);
+        topar.fnMustEkle(bahar.Id)[cay.Id].bu.ekOlcu_Sayisi = 1;
+
+        // Aman's Suyt cell in its editor: 2 boxes (the unit link), 10 to the box, at 2 each.
+        var hucre = Assert.IsType<bskUc_PutLis_Cell_EditIcin>(((DataGridTemplateColumn)sutun.colDataGrid).CellEditingTemplate.Build(topar.ocMustler[0]));
+        var kalem = topar.ocMustler[0][suyt.Id].bu;
+        hucre.num_EkOlcuSayisi.Value = 2;
+        hucre.GetLogicalDescendants().OfType<Button>().Single().RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
+        Assert.True(await Programda.Bekle(() => UiUtils.TopmostDlg?.DataContext is Helper_AnaMenu.vmContextMenu));
+        var olculer = (Helper_AnaMenu.vmContextMenu)UiUtils.TopmostDlg.DataContext;
+        olculer.fnTiklandiItem(olculer.gecerliListe.Single(i => i.hat == "Gap"));
+        Assert.True(await Programda.Bekle(() => kalem.Id_ekOlcu == gap.Id));
+        Assert.True(hucre.num_temeleOrani.IsEffectivelyVisible);
+        (hucre.num_temeleOrani.Value, hucre.num_fiyatBiriIskosuz.Value) = (10, 2);
+        // Only that cell and Aman's total change; F4's sheets total the same.
+        Assert.Equal((40m, 30m, 70m), (topar.ocMustler[0].JemiSumma, topar.ocMustler[1].JemiSumma, topar.JemiSummaUmumy));
+        Assert.False(topar.ocMustler[1][suyt.Id].IsVarUrun());
+        Assert.Equal(1m, sutun.sampleUrn.ekOlcu_TemeleOrani);
+        Assert.Equal(new[] { 40m, 30m }, Assert.Single(await topar.fnRayonaGoraToparFaktura()).lst_fatura.Select(f => f.ToplamPara));
+
+        var zarf = await Kaydedildi(topar);
+        await topar.I_KomutIslet_Islet(enKomutIslet.Baska_Temizle);
+        // Its preview (from the group invoice search or the history) shows its rows and totals.
+        var onizleme = _HyperlinkTiklandi.fnTiklandiZarf(neAraniyor.Fatura_Topar, await YerliDb.GetBy.FaturaId_Zarfi(zarf.lst_fatura[0].Id));
+        Assert.True(await Programda.Bekle(() => UiUtils.TopmostDlg?.GetLogicalDescendants().OfType<ucFatura_PutevoyList>().Any() == true));
+        var gorulen = (vmPutevoyList)UiUtils.TopmostDlg.GetLogicalDescendants().OfType<ucFatura_PutevoyList>().Single().DataContext;
+        Assert.Equal((2, 70m), (gorulen.ocMustler.Count, gorulen.JemiSummaUmumy));
+        UiUtils.TopmostDlg.Close();
+        await onizleme;
+        // F9 on the invoice screen, for one of its invoices, is refused.
+        var fatura = await Programda.MenudenAc<vmFatura_Dummy_Normal>(enAppPart.M01_Faktura__CONTAINER, enAppPart.Faktura_Normal);
+        await fatura.onIdSecilince(zarf.lst_fatura[1].Id);
+        Assert.Contains(enYazilar.UI_Frm_Fat_toparFakturanyBardeYanlysEdipBolmayar.ToYazi(), await Nedeni(fatura, false));
+        // F4 on the group screen loads the one chosen in the group invoice search.
+        await InvoiceCashFlowTests.Aramada(topar.I_KomutIslet_Islet(enKomutIslet.Ara_Fatura), (_, satirlar, tablo) => tablo.SelectedItem = satirlar[0]);
+        Assert.Equal(new[] { (aman.Id, 40m), (bahar.Id, 30m) }, topar.ocMustler.Select(m => (m.mustId, m.JemiSumma)));
+        Assert.Equal(zarf.lst_fatura[0].KoduTxt, topar.KoduTxt);
+
+        // F9 (taken once in 2 s) asks for the reason and whether to go on, then marks the whole envelope, which the licence stops.
+        await Task.Delay(2000);
+        InvoiceCashFlowTests.Lisansta(await Nedeni(topar, true));
+    }
+
+    /// <summary>F9 on the screen, with a reason given when asked (and yes to going on, soralsa): the message it ends in.</summary>
+    static async Task<string> Nedeni(vmBase ekran, bool soralsa)
+    {
+        var f9 = ekran.I_KomutIslet_Islet(enKomutIslet.EKD_YanlisOlaraIsaretle);
+        Assert.True(await Programda.Bekle(() => UiUtils.TopmostDlg is bskWndSingleLineInputWithValidation));
+        var nedeni = (bskWndSingleLineInputWithValidation)UiUtils.TopmostDlg;
+        nedeni.txtGirdi.Text = "yalnys";
+        nedeni.GetLogicalDescendants().OfType<Button>().First().RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
+        if (soralsa)
+        {
+            Assert.True(await Programda.Bekle(() => UiUtils.TopmostDlg is cyrivio.MessageBox));
+            var sorag = UiUtils.TopmostDlg;
+            Programda.Yanitla(enYazilar.common_yesno_yes);
+            await Programda.Bekle(() => UiUtils.TopmostDlg != sorag);
+        }
+        return await Programda.Mesaji(() => f9);
     }
 
     [AvaloniaFact]

@@ -90,7 +90,7 @@ static class Programda
     }
 
     /// <summary>Answers the program's question on top with the button of that text.</summary>
-    static void Yanitla(enYazilar dugme)
+    public static void Yanitla(enYazilar dugme)
     {
         if (UiUtils.TopmostDlg is cyrivio.MessageBox soru)
             soru.GetLogicalDescendants().OfType<Button>().First(b => (b.Content as string) == klYazi.ToYazi(dugme))

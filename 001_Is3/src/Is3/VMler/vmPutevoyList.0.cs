@@ -13,6 +13,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
+using static LorvoZo.Cmds;
 
 namespace Is3.VMler;
 
@@ -120,6 +121,10 @@ public partial class vmPutevoyList : vmBase
         foreach (var sutun in sSoz_Urunler.Values) _grdTopar.Columns.Remove(sutun.colDataGrid as DataGridColumn);
         sSoz_Urunler.Clear();
         ocMustler.Clear();
+        // The grid is bound afresh, so it keeps no row made for the columns just removed: a kept
+        // row would be reused for the next customer without the cells of the new columns.
+        _grdTopar.ItemsSource = null;
+        _grdTopar.ItemsSource = ocMustler;
         gecerliObje = Isl_Fatura._fnYeniFatura();
         JemiSummaUmumy = 0;
         OnPropertyChanged(string.Empty);
@@ -144,19 +149,14 @@ public partial class vmPutevoyList : vmBase
         {
             Header = new bskUc_SutunPutevoyList { DataContext = sutun },
             // The shown text is read from the cell, which holds no line until it is edited; the
-            // editor reads bu, which creates the line.
+            // editor (count, unit, ratio, price) reads bu, which creates the line.
             CellTemplate = new FuncDataTemplate<vmPutevoyList_TekMust>((must, _) =>
             {
                 var tb = new TextBlock();
                 if (must != null) tb.Bind(TextBlock.TextProperty, new Binding(nameof(vmPutevoyList_Hucre.slujGrupFatura_UrunSayisi)) { Source = must[urunId], Mode = BindingMode.OneWay });
                 return tb;
             }),
-            CellEditingTemplate = new FuncDataTemplate<vmPutevoyList_TekMust>((must, _) =>
-            {
-                var tb = new TextBox();
-                if (must != null) tb.Bind(TextBox.TextProperty, new Binding(nameof(FaturaKalemi.ekOlcu_Sayisi)) { Source = must[urunId].bu, Mode = BindingMode.TwoWay });
-                return tb;
-            }),
+            CellEditingTemplate = new FuncDataTemplate<vmPutevoyList_TekMust>((must, _) => new bskUc_PutLis_Cell_EditIcin { DataContext = must?[urunId].bu }),
         };
         sutun.colDataGrid = col;
         _grdTopar.Columns.Add(col);
@@ -219,7 +219,49 @@ public partial class vmPutevoyList : vmBase
                 await Helper_Arama.fnBasitAramaYap(neAraniyor.Urun, true)
                                   .NetijeyleDo(gzl => gzl.GenelSonucListesi.DoForEach(bir => fnSutunEkle(bir)));
                 break;
+            case enKomutIslet.Ara_Fatura:
+                await Helper_Arama.fnBasitAramaYap(neAraniyor.Fatura_Topar)
+                                  .NetijeyleDo(async gzl => await onObjeSecilince(await YerliDb.GetBy.FaturaId_Zarfi(gzl.TekSonuc_Yen)));
+                break;
+            case enKomutIslet.EKD_YanlisOlaraIsaretle: await fnYanlisOlarakIsaretle(false); break;
+            case enKomutIslet.EKD_YanlisOlaraIsaretleZorla: await fnYanlisOlarakIsaretle(true); break;
         }
+    }
+
+    /// <summary>
+    /// A saved group invoice's envelope fills the sheet: its lead invoice is the header (code,
+    /// date, book, rate and the envelope marking reads), each invoice a row.
+    /// </summary>
+    public override Task onObjeSecilince(_TemelObje_02_Id obj)
+    {
+        if (obj is not y_Zarf zrf || zrf.lst_fatura.isYokElemanBunda()) return Task.CompletedTask;
+        fnTemizle();
+        gecerliObje = zrf.lst_fatura[0];
+        OnPropertyChanged(string.Empty);
+        foreach (var fat in zrf.lst_fatura) fnMustEkle(fat.id_must1, Isl_Fatura._fnDbdenYukle(fat));
+        aksiyonAfterBulkFaturaLoading?.Invoke();
+        return Task.CompletedTask;
+    }
+
+    /// <summary>
+    /// Marks the whole group invalid, as the invoice screen marks one invoice: the group-level
+    /// checks, the reason and the question, then the envelope from this screen; the group is
+    /// then read again.
+    /// </summary>
+    private async Task fnYanlisOlarakIsaretle(bool forceMarkAsInvalid)
+    {
+        if (OrtElz.IsAppMode_Draft || isPreviewMode || !OrtElz.isGectiSaniyeler(neAraniyor.Fatura, enDbIslemi.Degistir, 2)) return;
+        if (await vmFatura._OrtakYanlisOlarakIsaretle_Oncesi(gecerliObje, true).isHaltProcessingNeeded()) return;
+        if (!await OrtElz.OnZalsafenPlatform.MsgBox_WasYesClicked(klYazi.ToYazi(enYazilar.invoice_areYouSureToMarkInvoiceAsInvalid))) return;
+
+        await OrtElz.OnZalsafenPlatform.fnBeklePenceresi_Start();
+        var hints = forceMarkAsInvalid ? new List<string> { Hint.Tx_ForceMarkAsInvalid } : new List<string>();
+        var barlag = await Isl_Zrf.YanlisOlarakIsaretle(enAppPart.Faktura_PutevoyList, gecerliObje.sluj_babaZarfId, gecerliObje.ylnBellik, hints);
+        if (await barlag.isHaltProcessingNeeded()) return;
+        await _fnAzajykGarash_ForZarf();
+        await Kesh.doRefreshCache(false);
+        await onObjeSecilince(await YerliDb.GetBy.FaturaId_Zarfi(gecerliObje.Id));
+        await OrtElz.AfterEkdFatKasa_UpdateVmKagent();
     }
 
     /// <summary>
