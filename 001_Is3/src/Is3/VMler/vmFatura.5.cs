@@ -28,8 +28,9 @@ namespace Is3.VMler
                     if (!sluj_isUrunsTemizlenebilir()) break;
                     fnTemizle();
                     break;
-                case enKomutIslet.Baska_ExceleExport: await fnExcele(); break;
-                case enKomutIslet.Baska_Print: await fnPrint_Static_YeniFn(clsCalcZarf.fnMake_invoiceForInsert(gecerliObje), false, PrintKopyaSayisi); break;
+                case enKomutIslet.Baska_ExceleExport: if (Isl_Terminal.canPrintOrToExcel_fat(isPreviewMode)) await fnExcele(); break;
+                case enKomutIslet.Baska_Print: if (Isl_Terminal.canPrintOrToExcel_fat(isPreviewMode)) await fnPrint_Static_YeniFn(clsCalcZarf.fnMake_invoiceForInsert(gecerliObje), false, PrintKopyaSayisi); break;
+                case enKomutIslet.Baska_LoadAllTheHistoryOfTheDoc: YerliDb.Misc.loadAndShowAllTheHistory(gecerliObje.sluj_babaZarfId); break;
                 case enKomutIslet.OpenCashDrawer: await Ayar_CashDrawer.fnOpenTheDrawer(); break;
                 case enKomutIslet._Ara_Generic:
                 case enKomutIslet.Ara_Fatura:

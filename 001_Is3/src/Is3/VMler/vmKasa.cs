@@ -1,6 +1,13 @@
+using AvaCommon;
+using Evletec;
+using FlexCel.Report;
+using Is3.Desc;
 using Is3.Dil;
 using Is3.Islemler;
+using Is3.Islemler.Raporlar;
+using Is3.POS;
 using Is3.Tipler;
+using static LorvoZo.Cmds;
 using Obnero.Ortak;
 using System;
 using System.Collections.Generic;
@@ -261,12 +268,105 @@ namespace Is3.VMler
             kasa.sluj_AitOlduguFaturaKoduTxt = OrtElz.BOSH;
         }
 
+        /// <summary>
+        /// Marks the loaded transaction's envelope invalid, as the invoice screen marks an invoice
+        /// (vmFatura.fnEKD_YanlisOlarakIsaretle): the reason comes from its box or is asked for,
+        /// and the user confirms. An invoice's own cash or part payment goes only with its invoice.
+        /// </summary>
+        async Task fnEKD_YanlisOlarakIsaretle(bool forceMarkAsInvalid)
+        {
+            if (OrtElz.IsAppMode_Draft || isPreviewMode) return;
+            if (!OrtElz.isGectiSaniyeler(neAraniyor.Kasa, enDbIslemi.Degistir, 2)) return;
+
+            var barlag = _IslemSonucu.verOlumluCevap();
+            if (OrtElz.isNoId(gecerliObje.sluj_babaZarfId)) barlag = _IslemSonucu.fnCiktiHata(klYazi.ilkBilenSaylan(neAraniyor.Kasa));
+            else if (gecerliObje.sluj_isNakitYaParcaOdeme) barlag = _IslemSonucu.fnCiktiHata(PriroTo.clWritingTorrizo.ToYazi(enTorrizoWriting.ui_frm_cashTx_error_partialOrFullPaymentOfInvoiceCanNotBeMarkedAsInvoidIndependentlyOfIt, klYazi.CurrentLang));
+            if (await barlag.isHaltProcessingNeeded(true)) return;
+
+            if (gecerliObje.ylnBellik.isBosh())
+            {
+                var txtCevabi = await OrtElz.OnZalsafenPlatform.fn_PromptInput(klYazi.ToYazi(enYazilar.common_qst_whyTransactionIsBeingMarkedAsInvalid));
+                if (txtCevabi == null) return;
+                gecerliObje.ylnBellik = txtCevabi.SafeString();
+            }
+            if (gecerliObje.ylnBellik.isBosh())
+            {
+                await _IslemSonucu.fnCiktiHata(enYazilar.common_error_provideReasonWhyTransactionIsBeingMarkedAsInvalid).isHaltProcessingNeeded(true);
+                return;
+            }
+            if (!await OrtElz.OnZalsafenPlatform.MsgBox_WasYesClicked(klYazi.ToYazi(enYazilar.cashtx_pleaseConfirmMarkingAsInvalid))) return;
+
+            await OrtElz.OnZalsafenPlatform.fnBeklePenceresi_Start();
+            List<string> hints = [];
+            if (forceMarkAsInvalid) hints.Add(Hint.Tx_ForceMarkAsInvalid);
+            barlag = await Kesh.doRefreshCache(false);
+            if (await barlag.isHaltProcessingNeeded(false)) return;
+
+            barlag = await Isl_Zrf.YanlisOlarakIsaretle(enAppPart.KassaHereketi_Normal, gecerliObje.sluj_babaZarfId, gecerliObje.ylnBellik, hints);
+            HataBelirsiz.DmlResultOf_YanlisOlarakIsaretle(gecerliObje, barlag);
+            await _fnAzajykGarash_ForZarf();
+            await Kesh.doRefreshCache(false);
+            if (!await barlag.isHaltProcessingNeeded(true))
+            {
+                await onIdSecilince(gecerliObje.Id);
+                await OrtElz.AfterEkdFatKasa_UpdateVmKagent();
+            }
+        }
+
+        /// <summary>
+        /// Writes the saved transaction, read again from the database, to an .xlsx of the receipt
+        /// template (Yollar.fnGetPath_Makbuz), with the values its printed receipt shows
+        /// (myPosYrd.CekIcin_Makbuz), as the invoice screen fills its own template (vmFatura.fnExcele).
+        /// </summary>
+        async Task fnExcele()
+        {
+            if (OrtElz._isSlujOrNoId(gecerliObje.Id))
+            {
+                await _IslemSonucu.fnCiktiHata(enYazilar.rpr_Excele_KayitEdilecekBilgiYok).isHaltProcessingNeeded(true);
+                return;
+            }
+            lantafenStorageItem dosya_adi = await Helper_Excel.VerDosyaAdini_SaveIcin_XLSX();
+            if (dosya_adi == null) return;
+
+            KassaHerekedi bu = await YerliDb.GetBy.Id_Zarfdan_Kasayi(gecerliObje.Id);
+            if (bu == null)
+            {
+                HataBelirsiz.fnMesajEkle(klYazi.dbDenOkunamadi(neAraniyor.Kasa));
+                return;
+            }
+            var mkbz = await myPosYrd.CekIcin_Makbuz.fnHesapla(bu);
+            // A balance is written only where the receipt prints it: for a customer the type affects.
+            string Durumu(EntityDescription kim, decimal? durum) => kim == null || kim.NasilEtkileniyor == enEtki.NoChange || durum == null ? OrtElz.BOSH : klYazi.toKAgDurumuYaziyla(durum.Value, bu.id_defter1);
+            using FlexCelReport rpr = OrtRpr.verNewTemplate();
+            rpr.SetValue("code", bu.FaturaKoduTxt.SafeString());
+            rpr.SetValue("type", bu.sluj_tipi);
+            rpr.SetValue("date", bu.Tarihi);
+            rpr.SetValue("book", Kesh.From_To_Defter(bu));
+            rpr.SetValue("customer", mkbz.desc.musteriDen == null ? OrtElz.BOSH : SablonMustCekIcin.fnFormatla(bu.id_must1));
+            rpr.SetValue("customer_2", mkbz.desc.musteriYe == null ? OrtElz.BOSH : SablonMustCekIcin.fnFormatla(bu.id_must2));
+            rpr.SetValue("note", bu.Bellik.SafeString());
+            rpr.SetValue("oncekiDurumu", Durumu(mkbz.desc.musteriDen, mkbz.oncekiDurumu));
+            rpr.SetValue("sum", UzantilarOrtak.ParayiTmParayaCevir(bu.Miktari, bu.id_defter1));
+            rpr.SetValue("sonDurumu", Durumu(mkbz.desc.musteriDen, mkbz.sonDurumu));
+            rpr.SetValue("sonDurumu_musteriYE", Durumu(mkbz.desc.musteriYe, mkbz.sonDurumu_musteriYE));
+            rpr.SetValue("wagtyGecenToleg", mkbz.wagtyGecenToleg == null ? OrtElz.BOSH : UzantilarOrtak.ParayiTmParayaCevir(mkbz.wagtyGecenToleg.Value, bu.id_defter1));
+            await OrtRpr.fnDosyayiKaydet(rpr, Yollar.fnVerSablonu(Yollar.fnGetPath_Makbuz()), await dosya_adi.OpenWriteAsync());
+        }
+
         public override async Task I_KomutIslet_Islet(enKomutIslet hangiKomut)
         {
             switch (hangiKomut)
             {
                 case enKomutIslet.EKD_Ekle: await fnEkle(); break;
+                case enKomutIslet.EKD_YanlisOlaraIsaretle: await fnEKD_YanlisOlarakIsaretle(false); break;
+                case enKomutIslet.EKD_YanlisOlaraIsaretleZorla: await fnEKD_YanlisOlarakIsaretle(true); break;
                 case enKomutIslet.Baska_Temizle: fnTemizle(); break;
+                case enKomutIslet.Baska_Print:
+                    if (!Isl_Terminal.canPrintOrToExcel_kasa(isPreviewMode)) break;
+                    await Ayar_ReceiptPrinter.GonderReceiptPrintere(new YekePosPrinterIshi(_YrdPos.nfo_ReceiptPrinter, myPosYrd.fnKasa2strlst(await myPosYrd.CekIcin_Makbuz.fnHesapla(gecerliObje), _YrdPos.nfo_ReceiptPrinter)));
+                    break;
+                case enKomutIslet.Baska_ExceleExport: if (Isl_Terminal.canPrintOrToExcel_kasa(isPreviewMode)) await fnExcele(); break;
+                case enKomutIslet.Baska_LoadAllTheHistoryOfTheDoc: YerliDb.Misc.loadAndShowAllTheHistory(gecerliObje.sluj_babaZarfId); break;
                 case enKomutIslet.Fatura_BekleyenFatura_Upload: await fnGaralamaKasa_Upload(enAppPart.KassaHereketi_Normal, enTipGaralamanyn.Kassa_Bekleyen); break;
                 case enKomutIslet.Fatura_BekleyenFatura_Download: await fnGaralamaKasa_Gozle(neAraniyor.Kasa_BekleyenKasa); break;
                 case enKomutIslet.Fatura_GaralamaFatura_Upload: await fnGaralamaKasa_Upload(enAppPart.KassaHereketi_Normal, enTipGaralamanyn.Kassa_Garalama); break;
