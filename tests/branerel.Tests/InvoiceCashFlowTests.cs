@@ -1,8 +1,13 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Avalonia.Controls;
 using Avalonia.Headless.XUnit;
+using Avalonia.Interactivity;
+using Avalonia.LogicalTree;
+using Avalonia.VisualTree;
 using Is3;
 using Is3.Dil;
 using Is3.Islemler;
@@ -10,9 +15,11 @@ using Is3.Islemler.Raporlar;
 using Is3.Tipler;
 using Is3.VMler;
 using LANTAFEN;
+using Obnero;
 using Obnero.Ortak;
 using Obnero.Ortak.Arama;
 using Xunit;
+using static LorvoZo.Cmds;
 
 namespace branerel.Tests;
 
@@ -124,5 +131,152 @@ public class InvoiceCashFlowTests : YerliOrtam
         }
 
         Assert.Equal(30m, YerliDbEnSon.fnHesapla_DefterOstatok(defter.Id)[defter.Id]);
+    }
+
+    /// <summary>A cash receipt of miktar from the customer on the book, saved from the cash form as its add goes on behind the licence check; the form cleared.</summary>
+    async Task<vmKasa> Tahsilat(decimal miktar)
+    {
+        var kasa = await Programda.MenudenAc<vmKasa>(enAppPart.M02_KassaHereketi__CONTAINER, enAppPart.KassaHereketi_Normal);
+        kasa.gecerliObje.Tipi = enKasIslTipi.giren_Tolegden.Degeri();
+        (kasa.gecerliObje.id_defter1, kasa.gecerliObje.id_must1, kasa.gecerliObje.Miktari) = (defter.Id, musderi.Id, miktar);
+        await LisansinArkasinda(clsPreCheckZarf.fnConstructEnvelope(HelperJson.DerinKopyaJson(kasa.gecerliObje)));
+        await kasa.I_KomutIslet_Islet(enKomutIslet.Baska_Temizle);
+        return kasa;
+    }
+
+    [AvaloniaFact]
+    public async Task F9_on_a_loaded_cash_transaction_takes_its_reason_and_a_yes_and_marks_it_invalid_so_it_is_listed_only_as_wrong_and_leaves_the_book()
+    {
+        await Programda.GirisYap(this);
+        await Kaydet(defter); await Kaydet(musderi);
+        var kasa = await Tahsilat(50m);
+        await Aramada(kasa.I_KomutIslet_Islet(enKomutIslet.Ara_KasaIslemi), (_, satirlar, tablo) => tablo.SelectedItem = satirlar.Single());
+        var islem = kasa.gecerliObje;
+
+        // With its reason box empty, F9 asks for the reason; none given, it is refused.
+        var f9 = kasa.I_KomutIslet_Islet(enKomutIslet.EKD_YanlisOlaraIsaretle);
+        Assert.True(await Programda.Bekle(() => UiUtils.TopmostDlg is bskWndSingleLineInputWithValidation));
+        UiUtils.TopmostDlg.GetLogicalDescendants().OfType<Button>().First().RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
+        Assert.Contains(enYazilar.common_error_provideReasonWhyTransactionIsBeingMarkedAsInvalid.ToYazi(), await Programda.Mesaji(() => f9));
+
+        // The reason in its box: F9 asks to confirm, and the yes goes on to the marking, which stops at the licence check.
+        islem.ylnBellik = "yalnys";
+        await Task.Delay(2000);  // a second F9 within 2 seconds is taken for a double press
+        f9 = kasa.I_KomutIslet_Islet(enKomutIslet.EKD_YanlisOlaraIsaretle);
+        Assert.True(await Programda.Bekle(() => UiUtils.TopmostDlg is cyrivio.MessageBox));
+        var soru = UiUtils.TopmostDlg;
+        Assert.Contains(enYazilar.cashtx_pleaseConfirmMarkingAsInvalid.ToYazi(), Programda.Yazisi((cyrivio.MessageBox)soru));
+        soru.GetLogicalDescendants().OfType<Button>().First(b => (b.Content as string) == enYazilar.common_yesno_yes.ToYazi()).RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
+        Assert.True(await Programda.Bekle(() => UiUtils.TopmostDlg != soru));
+        Lisansta(await Programda.Mesaji(() => f9));
+
+        // Behind it, the envelope marked with that reason as Isl_Zrf.YanlisOlarakIsaretle marks it.
+        var zarf = await LantafenServer.GetObjectById_FromServer<y_Zarf>(islem.sluj_babaZarfId);
+        (zarf.StatusIsAktif, zarf.yln_bellik, zarf.yln_terminal) = (enStatusFatKasa.Yalnys.Degeri(), islem.ylnBellik, OrtElz.terminalCur.Id);
+        Basarili(await Isl_Ortak.Degistir(enAppPart.KassaHereketi_Normal, zarf, true, new List<string> { Hint.Other_doMarkAsInvalid }));
+        await Kesh.doRefreshCache();
+
+        // The cash search (F5) asked for the wrong ones only lists it, and loads it back marked so.
+        var ara = kasa.I_KomutIslet_Islet(enKomutIslet.Ara_KasaIslemi);
+        Assert.True(await Programda.Bekle(() => UiUtils.TopmostDlg is wndArama));
+        var arama = (vmArama)UiUtils.TopmostDlg.DataContext;
+        arama.fnVerParTipli<AraPar_Kasa>().gostYanl = enYanlisDogru.sadeceYanlislar.Degeri();
+        arama.fnAramayiYenile();
+        await Aramada(ara, (_, satirlar, tablo) => tablo.SelectedItem = satirlar.Single());
+        Assert.Equal((islem.Id, enStatusFatKasa.Yalnys.Degeri(), "yalnys"), (kasa.gecerliObje.Id, kasa.gecerliObje.isYanlis, kasa.gecerliObje.ylnBellik));
+        // The book no longer holds its money.
+        Assert.Equal(0m, YerliDbEnSon.fnHesapla_DefterOstatok(defter.Id).GetValueOrDefault(defter.Id));
+    }
+
+    [AvaloniaFact]
+    public async Task F9_on_the_cash_payment_of_a_sale_invoice_loaded_in_the_cash_form_is_refused_as_the_invoices_own()
+    {
+        await Programda.GirisYap(this);
+        await Kaydet(defter); await Kaydet(musderi); await Kaydet(ambar); await Kaydet(suyt);
+        // A sale paid in cash (the terminal's payment type), saved behind the licence check.
+        var fat = Isl_Fatura._fnYeniFatura();
+        (fat.Tipi, fat.id_must1, fat.id_defter, fat.id_depo1) = (enFatTipi.CIKAN_SATILAN.Degeri(), musderi.Id, defter.Id, ambar.Id);
+        fat.lstKalems.Add(Isl_Fatura.verUrunuBuOlcuyle(Kesh.Get.Kopyasi<Urun>(suyt.Id)));
+        var zarf = await clsPreCheckZarf.fnConstructEnvelope(new List<Fatura> { fat }, true, false, new List<string>());
+        Basarili(zarf);
+        await LisansinArkasinda(zarf.fnGetTag<y_Zarf>());
+
+        // Its payment, found in the cash search and loaded with its reason given, is not marked on its own.
+        var kasa = await Programda.MenudenAc<vmKasa>(enAppPart.M02_KassaHereketi__CONTAINER, enAppPart.KassaHereketi_Normal);
+        await Aramada(kasa.I_KomutIslet_Islet(enKomutIslet.Ara_KasaIslemi), (_, satirlar, tablo) => tablo.SelectedItem = satirlar.Single());
+        kasa.gecerliObje.ylnBellik = "yalnys";
+        Assert.Contains(PriroTo.clWritingTorrizo.ToYazi(Evletec.enTorrizoWriting.ui_frm_cashTx_error_partialOrFullPaymentOfInvoiceCanNotBeMarkedAsInvoidIndependentlyOfIt, klYazi.CurrentLang),
+            await Programda.Mesaji(() => kasa.I_KomutIslet_Islet(enKomutIslet.EKD_YanlisOlaraIsaretle)));
+    }
+
+    /// <summary>Clicks the button of the preview on top whose tip reads y, once the preview shows it.</summary>
+    internal static async Task Dugmesi(enYazilar y)
+    {
+        Button Bu() => UiUtils.TopmostDlg?.GetVisualDescendants().OfType<Button>().SingleOrDefault(b => Equals(ToolTip.GetTip(b), y.ToYazi()));
+        Assert.True(await Programda.Bekle(() => Bu() != null), y.ToString());
+        Bu().RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
+    }
+
+    [AvaloniaFact]
+    public async Task F12_prints_a_loaded_cash_receipt_with_its_customer_amount_and_balances_F11_writes_it_from_the_receipt_template_and_its_preview_does_both()
+    {
+        await Programda.GirisYap(this);
+        await Kaydet(defter); await Kaydet(musderi);
+        using var yazici = new LocalDataTests.AgYazici();
+        LocalDataTests.Ayari(yazici);
+        var kasa = await Tahsilat(50m);
+        await Aramada(kasa.I_KomutIslet_Islet(enKomutIslet.Ara_KasaIslemi), (_, satirlar, tablo) => tablo.SelectedItem = satirlar.Single());
+
+        // F12: the receipt printer prints the customer, the amount, the balance before and after.
+        await kasa.I_KomutIslet_Islet(enKomutIslet.Baska_Print);
+        var cek = Assert.Single(await yazici.Isler(1));
+        foreach (var satir in new[] { "[M1] Aman", klYazi.Anx_CLN(enYazilar.receiptPrinter_pulSumma) + 50m.ParayiFormatla(defter.Id),
+            klYazi.Anx_CLN(enYazilar.receiptPrinter_onkiYagdagyy), klYazi.Anx_CLN(enYazilar.common_result_generally) })
+            Assert.Contains(satir, cek);
+        // F11: the receipt template filled with the same.
+        var yazilmali = new[] { SablonMustCekIcin.fnFormatla(musderi.Id), UzantilarOrtak.ParayiTmParayaCevir(50m, defter.Id), 0m.toKAgDurumuYaziyla(defter.Id), 50m.toKAgDurumuYaziyla(defter.Id) };
+        var (_, hucreler) = await ReportPartsTests.Excele(kasa);
+        Assert.Empty(yazilmali.Except(hucreler));
+        Assert.DoesNotContain(hucreler, h => h.Contains("<#"));
+
+        // The preview of the transaction (a report's or a search row's link) prints and writes it the same.
+        var onizleme = typeof(KassaHerekedi).JenerikTiklama(kasa.gecerliObje.Id);
+        await Dugmesi(enYazilar.previewOf_komut_capEt);
+        Assert.Equal(cek, (await yazici.Isler(2)).Last());
+        var dosya = Path.Combine(OrtElz.YolDataStorage, Guid.NewGuid() + ".xlsx");
+        await DosyaSecilen.Secilende(dosya, async () =>
+        {
+            await Dugmesi(enYazilar.previewOf_komut_excele);
+            Assert.True(await Programda.Bekle(() => File.Exists(dosya) && new FileInfo(dosya).Length > 0));
+            using var kitap = new ClosedXML.Excel.XLWorkbook(dosya);
+            Assert.Equal(hucreler, kitap.Worksheets.SelectMany(s => s.CellsUsed()).Select(h => h.GetString()));
+        });
+        UiUtils.TopmostDlg.Close();
+        await onizleme;
+    }
+
+    [AvaloniaFact]
+    public async Task The_history_button_of_an_invoice_preview_lists_the_saved_versions_of_its_record()
+    {
+        await Programda.GirisYap(this);
+        await Kaydet(defter); await Kaydet(musderi); await Kaydet(ambar); await Kaydet(suyt);
+        // An invoice saved, then marked invalid behind the licence check: two versions of its envelope.
+        await LocalDataTests.FaturaKaydet(enFatTipi.CIKAN_SATILAN, defter, musderi, ambar, suyt, 2m);
+        Fatura fat = null;
+        YerliDb.DoDatabaseJob(dCon => fat = dCon.Table<Fatura>().Single());
+        var zarf = await LantafenServer.GetObjectById_FromServer<y_Zarf>(fat.sluj_babaZarfId);
+        (zarf.StatusIsAktif, zarf.yln_bellik, zarf.yln_terminal) = (enStatusFatKasa.Yalnys.Degeri(), "yalnys", OrtElz.terminalCur.Id);
+        Basarili(await Isl_Ortak.Degistir(enAppPart.Faktura_Normal, zarf, true, new List<string> { Hint.Other_doMarkAsInvalid }));
+        await Kesh.doRefreshCache();
+
+        var onizleme = typeof(Fatura).JenerikTiklama(fat.Id);
+        await Dugmesi(enYazilar.previewOf_komut_wakalary);
+        Helper_AnaMenu.vmContextMenu Menu() => UiUtils.TopmostDlg?.GetLogicalDescendants().OfType<bskUc_ContextMenu>().FirstOrDefault()?.DataContext as Helper_AnaMenu.vmContextMenu;
+        Assert.True(await Programda.Bekle(() => Menu() != null));
+        // One entry a version, each with the invoice's summary line.
+        Assert.Equal(2, Menu().gecerliListe.Count(i => i.hat.Contains("[M1] Aman")));
+        UiUtils.TopmostDlg.Close();
+        UiUtils.TopmostDlg.Close();
+        await onizleme;
     }
 }
