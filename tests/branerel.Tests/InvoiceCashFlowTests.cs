@@ -133,7 +133,10 @@ public class InvoiceCashFlowTests : YerliOrtam
         Assert.Equal(30m, YerliDbEnSon.fnHesapla_DefterOstatok(defter.Id)[defter.Id]);
     }
 
-    /// <summary>A cash receipt of miktar from the customer on the book, saved from the cash form as its add goes on behind the licence check; the form cleared.</summary>
+    /// <summary>
+    /// A cash receipt of miktar from the customer on the book, saved from the cash form as its add goes
+    /// on behind the licence check; the form cleared, and the receipt loaded back with the cash search (F5).
+    /// </summary>
     async Task<vmKasa> Tahsilat(decimal miktar)
     {
         var kasa = await Programda.MenudenAc<vmKasa>(enAppPart.M02_KassaHereketi__CONTAINER, enAppPart.KassaHereketi_Normal);
@@ -141,6 +144,7 @@ public class InvoiceCashFlowTests : YerliOrtam
         (kasa.gecerliObje.id_defter1, kasa.gecerliObje.id_must1, kasa.gecerliObje.Miktari) = (defter.Id, musderi.Id, miktar);
         await LisansinArkasinda(clsPreCheckZarf.fnConstructEnvelope(HelperJson.DerinKopyaJson(kasa.gecerliObje)));
         await kasa.I_KomutIslet_Islet(enKomutIslet.Baska_Temizle);
+        await Aramada(kasa.I_KomutIslet_Islet(enKomutIslet.Ara_KasaIslemi), (_, satirlar, tablo) => tablo.SelectedItem = satirlar.Single());
         return kasa;
     }
 
@@ -150,7 +154,6 @@ public class InvoiceCashFlowTests : YerliOrtam
         await Programda.GirisYap(this);
         await Kaydet(defter); await Kaydet(musderi);
         var kasa = await Tahsilat(50m);
-        await Aramada(kasa.I_KomutIslet_Islet(enKomutIslet.Ara_KasaIslemi), (_, satirlar, tablo) => tablo.SelectedItem = satirlar.Single());
         var islem = kasa.gecerliObje;
 
         // With its reason box empty, F9 asks for the reason; none given, it is refused.
@@ -225,7 +228,6 @@ public class InvoiceCashFlowTests : YerliOrtam
         using var yazici = new LocalDataTests.AgYazici();
         LocalDataTests.Ayari(yazici);
         var kasa = await Tahsilat(50m);
-        await Aramada(kasa.I_KomutIslet_Islet(enKomutIslet.Ara_KasaIslemi), (_, satirlar, tablo) => tablo.SelectedItem = satirlar.Single());
 
         // F12: the receipt printer prints the customer, the amount, the balance before and after.
         await kasa.I_KomutIslet_Islet(enKomutIslet.Baska_Print);

@@ -7,12 +7,12 @@ using Is3.Islemler;
 using Is3.Islemler.Raporlar;
 using Is3.POS;
 using Is3.Tipler;
-using static LorvoZo.Cmds;
 using Obnero.Ortak;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using static LorvoZo.Cmds;
 
 namespace Is3.VMler
 {
@@ -300,6 +300,7 @@ namespace Is3.VMler
             List<string> hints = [];
             if (forceMarkAsInvalid) hints.Add(Hint.Tx_ForceMarkAsInvalid);
             barlag = await Kesh.doRefreshCache(false);
+            if (barlag.IsSuccess) barlag = await clSessionControl.fnSessionCheck();
             if (await barlag.isHaltProcessingNeeded(false)) return;
 
             barlag = await Isl_Zrf.YanlisOlarakIsaretle(enAppPart.KassaHereketi_Normal, gecerliObje.sluj_babaZarfId, gecerliObje.ylnBellik, hints);
