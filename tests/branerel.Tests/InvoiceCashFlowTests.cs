@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Avalonia.Controls;
@@ -25,8 +26,8 @@ public class InvoiceCashFlowTests : YerliOrtam
     Hesap defter = new Hesap { Adi = "Kassa" };
     Kontragent musderi = new Kontragent { Adi = "Aman", KoduTxt = "M1" };
     Depo ambar = new Depo { Adi = "Ambar 1" };
-    Urun suyt = new Urun { Adi = "Suyt 1L", KoduTxt = "S1", temelSatisFiyati = 12.5m };
-    Urun cay = new Urun { Adi = "Çaý 100g", KoduTxt = "C2", temelSatisFiyati = 30m };
+    Urun suyt = new Urun { Adi = "Suyt 1L", KoduTxt = "S1", temelSatisFiyati = 12.5m, temelAlisFiyati = 10m };
+    Urun cay = new Urun { Adi = "Çaý 100g", KoduTxt = "C2", temelSatisFiyati = 30m, temelAlisFiyati = 25m };
 
     /// <summary>What the licence check answers where no key verifies (with or without an install id).</summary>
     internal static void Lisansta(string mesaj) => Assert.True(System.Array.Exists(new[] { enYazilar.licensekey_error_syntheticIDisBlank, enYazilar.licensekey_msg_unlockKeyIsAbsentForPeriod },
@@ -124,5 +125,43 @@ public class InvoiceCashFlowTests : YerliOrtam
         }
 
         Assert.Equal(30m, YerliDbEnSon.fnHesapla_DefterOstatok(defter.Id)[defter.Id]);
+    }
+
+    [AvaloniaFact]
+    public async Task F11_writes_a_saved_sale_and_purchase_invoice_from_the_built_in_templates_the_start_puts_in_the_template_folder_or_from_the_users_own()
+    {
+        await Programda.GirisYap(this);
+        Assert.All(new[] { "Invoice.xlsx", "Invoice_Sale.xlsx", "Receipt.xlsx" }, ad => Assert.True(File.Exists(Path.Combine(Yollar.SablonKlasoruYolu, ad)), ad));
+        await Kaydet(defter); await Kaydet(musderi); await Kaydet(ambar); await Kaydet(suyt); await Kaydet(cay);
+        var fatura = await Programda.MenudenAc<vmFatura_Dummy_Normal>(enAppPart.M01_Faktura__CONTAINER, enAppPart.Faktura_Normal);
+
+        foreach (var tip in new[] { enFatTipi.GIREN_SATINALINAN, enFatTipi.CIKAN_SATILAN })
+        {
+            await fatura.I_KomutIslet_Islet(enKomutIslet.Baska_Temizle);
+            fatura.gecerliObje.Tipi = tip.Degeri();
+            (fatura.gecerliObje.id_must1, fatura.gecerliObje.id_defter, fatura.gecerliObje.id_depo1) = (musderi.Id, defter.Id, ambar.Id);
+            await fatura.UrunEkle_Aramadan(suyt.Id);
+            await fatura.UrunEkle_Aramadan(cay.Id);
+            // Saved behind the licence stop as vmFatura.fnEkle goes on, then loaded back as the invoice search does.
+            var zarf = await clsPreCheckZarf.fnConstructEnvelope(new List<Fatura> { clsCalcZarf.fnMake_invoiceForInsert(fatura.gecerliObje) }, true, false, new List<string>());
+            await LisansinArkasinda(zarf.fnGetTag<y_Zarf>());
+            await fatura.onIdSecilince(zarf.fnGetTag<y_Zarf>().lst_fatura.Single().Id);
+
+            var (_, hucreler) = await ReportPartsTests.Excele(fatura);
+            var fat = fatura.gecerliObje;
+            Assert.Contains(fat.KoduTxt, hucreler);
+            Assert.Contains(UzantilarOrtak.ParayiTmParayaCevir(fat.ToplamPara, defter.Id), hucreler);
+            Assert.All(new[] { musderi.Adi, suyt.Adi, cay.Adi }, ad => Assert.Contains(hucreler, h => h.Contains(ad)));
+        }
+
+        // A sale template the user put in the template folder is used in the built-in one's place.
+        var ozi = Path.Combine(Yollar.SablonKlasoruYolu, "Faktura_Satys.xlsx");
+        using (var kitap = new ClosedXML.Excel.XLWorkbook())
+        {
+            kitap.AddWorksheet("Own").Cell("A1").Value = "Own <#code>";
+            kitap.SaveAs(ozi);
+        }
+        try { Assert.Equal(new[] { "Own " + fatura.gecerliObje.KoduTxt }, (await ReportPartsTests.Excele(fatura)).Item2); }
+        finally { File.Delete(ozi); }
     }
 }

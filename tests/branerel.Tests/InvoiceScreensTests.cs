@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Avalonia.Controls;
@@ -190,5 +191,30 @@ public class InvoiceScreensTests : YerliOrtam
 
         Assert.Contains("10.00", sorag);
         Assert.Contains("15.00", sorag);
+    }
+
+    [AvaloniaFact]
+    public async Task The_invoice_screens_question_mark_shows_the_names_an_invoice_template_takes()
+    {
+        await Programda.GirisYap(this);
+        await Programda.MenudenAc<vmFatura_Dummy_Normal>(enAppPart.M01_Faktura__CONTAINER, enAppPart.Faktura_Normal);
+        var soragy = Programda.Gorunusi<ucFatura>().GetLogicalDescendants().OfType<Button>().Single(b => (b.Content as string) == "?");
+        Assert.Equal(klYazi.ToYazi(enYazilar.UI_Frm_Fat_tooltipExcelTemplateFileNames), ToolTip.GetTip(soragy));
+        Assert.True(await Programda.Bekle(() => soragy.IsLoaded));
+
+        // The desktop opens the page with its default browser (xdg-open): one here keeps what it is given.
+        var papka = Directory.CreateTempSubdirectory("xdg_").FullName;
+        var acylan = Path.Combine(papka, "acylan.html");
+        File.WriteAllText(Path.Combine(papka, "xdg-open"), $"#!/bin/sh\ncp \"$1\" {acylan}.tmp && mv {acylan}.tmp {acylan}\n");
+        File.SetUnixFileMode(Path.Combine(papka, "xdg-open"), UnixFileMode.UserRead | UnixFileMode.UserWrite | UnixFileMode.UserExecute);
+        var yol = System.Environment.GetEnvironmentVariable("PATH");
+        System.Environment.SetEnvironmentVariable("PATH", papka + ":" + yol);
+        try
+        {
+            soragy.RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
+            Assert.True(await Programda.Bekle(() => File.Exists(acylan)));
+        }
+        finally { System.Environment.SetEnvironmentVariable("PATH", yol); }
+        Assert.All(new[] { "code", "customer", "sum", "T.Product", "T.PriceTotal" }, ad => Assert.Contains("&lt;#" + ad + "&gt;", File.ReadAllText(acylan)));
     }
 }

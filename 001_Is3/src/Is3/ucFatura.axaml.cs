@@ -92,6 +92,10 @@ namespace Is3
         {
             await buModel.fnDiff_Faturayi();
         }
+        async void Tiklandi_ExcelExportHelp(object sender, Avalonia.Interactivity.RoutedEventArgs e)
+        {
+            await bskWnd_ChangeLogProgramin.fnShowExcelFaturaExportHelp();
+        }
         async void Tiklandi_FaturaUrunleriIcindeAramaYap(object sender, Avalonia.Interactivity.RoutedEventArgs e)
         {
             await buModel.Tiklandi_FaturaUrunleriIcindeAramaYap();
