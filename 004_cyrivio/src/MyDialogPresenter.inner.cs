@@ -108,7 +108,7 @@ namespace cyrivio
             if (force_recenter)
                 _was_once_centered = false;
 
-            // Resize handlers set this flag just before writing the dialog's Width or Height. The
+            // Resize handlers set this flag just before changing the dialog's Width or Height. The
             // SizeChanged that follows then lands here, clears the flag and skips one pass, so a
             // drag is not undone by re-clamping.
             if (_internalSizeChange)
@@ -380,7 +380,7 @@ namespace cyrivio
             double yeni_en = fnCalcSizeDesired().Width + delta;
             yeni_en = fnSanitize_NewWidth(yeni_en);
 
-            _internalSizeChange = true;
+            if (yeni_en != partHakikiDlg.Width) _internalSizeChange = true;
             partHakikiDlg.Width = yeni_en;
         }
 
@@ -408,7 +408,7 @@ namespace cyrivio
             double yeni_boy = fnCalcSizeDesired().Height + delta;
             yeni_boy = fnSanitize_NewHeight(yeni_boy);
 
-            _internalSizeChange = true;
+            if (yeni_boy != partHakikiDlg.Height) _internalSizeChange = true;
             partHakikiDlg.Height = yeni_boy;
         }
 

@@ -347,7 +347,7 @@ namespace Evletec
         {
             var yeni_en = fnIstenen().Width + delta;
             yeni_en = fnSanitize_YeniEn(yeni_en);
-            _internalSizeChange = true;
+            if (yeni_en != partHakikiDlg.Width) _internalSizeChange = true;
             partHakikiDlg.Width = yeni_en;
         }
         private void fn_Yukari(double delta)
@@ -371,7 +371,7 @@ namespace Evletec
         {
             var yeni_boy = fnIstenen().Height + delta;
             yeni_boy = fnSanitize_YeniBoy(yeni_boy);
-            _internalSizeChange = true;
+            if (yeni_boy != partHakikiDlg.Height) _internalSizeChange = true;
             partHakikiDlg.Height = yeni_boy;
         }
 
