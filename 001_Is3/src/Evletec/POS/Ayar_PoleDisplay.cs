@@ -169,7 +169,7 @@ namespace Is3.POS
                 if (System.OperatingSystem.IsIOS()) { return; }
                 var bytes_decimal = new System.Collections.Generic.List<int>();
                 faturaTutari = System.Math.Round(faturaTutari, 2);
-                var faturaTutari_str = faturaTutari.ToString(OrtElz.Baska.decimalFormatN2);
+                var faturaTutari_str = faturaTutari.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture);
                 for (int i = 0; i < faturaTutari_str.Length; i++)
                 {
                     var ltr = faturaTutari_str[i];
