@@ -119,7 +119,7 @@ namespace Is3.VMler
             // With no decorations on the source block, the strike and underline flags keep their
             // earlier values.
             if (bundan.TextDecorations.isVarElemanBunda()) 
-            { isCizgili = bundan.TextDecorations.Contains(decCizgi); isAltCizgili = bundan.TextDecorations.Contains(decAltCizgi); }
+            { isCizgili = bundan.TextDecorations.Any(d => d.Location == TextDecorationLocation.Strikethrough); isAltCizgili = bundan.TextDecorations.Any(d => d.Location == TextDecorationLocation.Underline); }
             Hiza = bundan.TextAlignment;
             FontAilesi = bundan.FontFamily.Name;
             // The font size is truncated to a whole number, so 12.7 becomes 12.
@@ -188,7 +188,7 @@ namespace Is3.VMler
         }
         void _fnBilgiYaz_FontAile(TextBlock tb, string buAile)
         {
-            if (tb != null) { tb.FontFamily = FontFamily.Parse(buAile); }
+            if (tb != null && !string.IsNullOrEmpty(buAile)) { tb.FontFamily = FontFamily.Parse(buAile); }
         }
         void _fnBilgiYaz_FontBoyutu(TextBlock tb, int buBoyut)
         {
