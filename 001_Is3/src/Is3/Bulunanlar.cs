@@ -87,6 +87,7 @@ namespace Is3
 		{
 			sonucTipi = enAramaSonucu.tekSecildi;
 			lstSonuc = new List<string> { idBu };
+			_CachedGenelSonucListesi = null;
 			return this;
 		}
 
@@ -96,6 +97,7 @@ namespace Is3
 		public Bulunanlar<TParam> fnSetCokluSecim(IEnumerable<string> referansListe)
 		{
 			sonucTipi = enAramaSonucu.cokluSecildi;
+			_CachedGenelSonucListesi = null;
 			lstSonuc = new List<string>();
 			if (referansListe != null)
 			{
