@@ -32,7 +32,9 @@ public partial class DateTimePicker : UserControl
         // A null value shows the unknown placeholder in all three buttons and clears the calendar.
         if (!curVal.HasValue)
         {
+            parca_tarih.SelectedDateChanged -= Parca_tarih_SelectedDateChanged;
             parca_tarih.SelectedDate = null;
+            parca_tarih.SelectedDateChanged += Parca_tarih_SelectedDateChanged;
             parca_sagat.Content = Dil.klYazi.ToYazi(enYazilar.other_category_qstMarksUnknown);
             parca_minuta.Content = Dil.klYazi.ToYazi(enYazilar.other_category_qstMarksUnknown);
             parca_sekunda.Content = Dil.klYazi.ToYazi(enYazilar.other_category_qstMarksUnknown);
