@@ -867,11 +867,11 @@ namespace Is3.Islemler
                                         // When the permission is on and the price currency is not
                                         // the base currency, the base-currency equivalent is added
                                         // after an equals sign. That amount is computed from
-                                        // temelAlisFiyati, not from the sale price shown.
+                                        // temelSatisFiyati, the sale price shown.
                                         if ((Obnero.Ortak.OrtElz.terminalCur.izinler_Genel.izinHarytGozlenendeGosmacaWalyutadakylarynEsasyWalyutadakyBahasyHemGorkezilsin && !Obnero.Ortak.OrtElz.isSlujId(u.idFiyatWalyutasy)))
                                         {
                                             decimal conversionRate = Kesh.walyuta_baska.verConversionRate(Obnero.Ortak.OrtElz.IdSluj.Walyuta, u.idFiyatWalyutasy);
-                                            decimal ekFiyat = Obnero.Ortak.UzantilarOrtak.toDovuzAna(u.temelAlisFiyati, conversionRate);
+                                            decimal ekFiyat = Obnero.Ortak.UzantilarOrtak.toDovuzAna(u.temelSatisFiyati, conversionRate);
                                             Netije.Ek3 = Netije.Ek3 + Obnero.Ortak.OrtElz.EQUAL + YrdStrFormat.ParayiFormatla(ekFiyat);
                                         }
                                     }
