@@ -84,7 +84,7 @@ namespace Is3.Islemler.FarkWakanin
                     // collected only when the value changed and its type itself has comparable
                     // parts.
                     farkliMi = (HelperJson.Serialize(p_old, true) != HelperJson.Serialize(p_new, true));
-                    if (farkliMi && _fnCanCompare(pr.PropertyType))
+                    if (farkliMi && p_old != null && p_new != null && _fnCanCompare(pr.PropertyType))
                     {
                         lstfrk_detay = fnCompare(pr.PropertyType, p_old, p_new);
                     }
