@@ -79,7 +79,7 @@ namespace Is3.Islemler
                         mDisplayed = await GlobalFns.fnDisplayImageWithDownloadOption(tmpDosya);
                     }
 
-                    if (mDisplayed)
+                    if (!mDisplayed)
                     {
                         // Desktop systems open the file with the launcher; other platforms ask
                         // where to save a copy.
@@ -96,7 +96,8 @@ namespace Is3.Islemler
                             if (storageItem != null)
                             {
                                 using (var file2 = new FileStream(tmpDosya, FileMode.Open))
-                                    file2.CopyTo(await storageItem.OpenWriteAsync());
+                                using (var yazgy = await storageItem.OpenWriteAsync())
+                                    file2.CopyTo(yazgy);
 
                                 HataBelirsiz.fnMesajEkle(enYazilar.action_msg_savedSuccessfully);
                             }
