@@ -160,7 +160,7 @@ namespace Is3.Islemler
                         // A customer unknown to an initialized cache is swapped for the
                         // placeholder customer. Before the cache is initialized, ids are kept as
                         // they are.
-                        if (Kesh.sluj_WasCacheInitialized && Kesh.Get.IsYok<Kontragent>(oFatDeserial.id_must1))
+                        if (!sourceIsJsonFile && Kesh.sluj_WasCacheInitialized && Kesh.Get.IsYok<Kontragent>(oFatDeserial.id_must1))
                             oFatDeserial.id_must1 = OrtElz.IdSluj.Kontragent; //mahsus bakiye devir icin
                     }
 
@@ -178,6 +178,8 @@ namespace Is3.Islemler
                         oFatDeserial.id_depo2 = Kesh.Get.fn_HttpId_to_Id(oFatDeserial.id_depo2).SafeString();
                         oFatDeserial.id_depoPromo = Kesh.Get.fn_HttpId_to_Id(oFatDeserial.id_depoPromo).SafeString();
                         oFatDeserial.id_must1 = Kesh.Get.fn_HttpId_to_Id(oFatDeserial.id_must1).SafeString();
+                        if (doClearIdFields && Kesh.sluj_WasCacheInitialized && Kesh.Get.IsYok<Kontragent>(oFatDeserial.id_must1))
+                            oFatDeserial.id_must1 = OrtElz.IdSluj.Kontragent; //mahsus bakiye devir icin
                         oFatDeserial.id_must2 = Kesh.Get.fn_HttpId_to_Id(oFatDeserial.id_must2).SafeString();
 
                         foreach (var oKalem in harytlar)
