@@ -1514,7 +1514,7 @@ namespace Is3.Islemler
 						if ( zrf.lst_fatura.Select( bir => bir.odemeTipi ).Distinct( ).Count( ) != 1 )
 							return _IslemSonucu.fnCiktiHata( klYazi.Anx_CLN( enYazilar.common_invoicePaymentTypeTitle ) + klYazi.ToYazi( enYazilar.common_error_allTypesShouldBeSame ) );
 						if ( zrf.lst_fatura.First( ).odemeTipi == enFatTipi_Odemenin.Nakit.Degeri() || zrf.lst_fatura.First( ).odemeTipi == enFatTipi_Odemenin.Parca.Degeri() )
-							if ( zrf.lst_fatura.Any( bir => bir.nakitYaParcaOdeme.Miktari <= 0 ) )
+							if ( zrf.lst_fatura.Any( bir => bir.nakitYaParcaOdeme == null || bir.nakitYaParcaOdeme.Miktari <= 0 ) )
 								return _IslemSonucu.fnCiktiHata( enYazilar.zarf_jemi0fakturadaNagtYaBolekTolegBolmalyDal );
 						// On add, no invoice code may already be in use, and the first invoice's
 						// date must pass the date check.

@@ -273,7 +273,7 @@ namespace Is3.Islemler
             if (bunu.lst_fatura!.First().odemeTipi == YrdStrFormat.Degeri(enFatTipi_Odemenin.Nakit) ||
                 bunu.lst_fatura!.First().odemeTipi == YrdStrFormat.Degeri(enFatTipi_Odemenin.Parca)) {
                // With cash or part payment, every invoice must carry a paid amount above zero.
-               if (bunu.lst_fatura!.Any(bir => bir.nakitYaParcaOdeme.Miktari <= 0)) {
+               if (bunu.lst_fatura!.Any(bir => bir.nakitYaParcaOdeme == null || bir.nakitYaParcaOdeme.Miktari <= 0)) {
                   return _IslemSonucu.fnCiktiHata(enYazilar.zarf_jemi0fakturadaNagtYaBolekTolegBolmalyDal);
                }
             }
@@ -610,7 +610,7 @@ namespace Is3.Islemler
             // The same rule applies to products. On failure, the result lists the products that
             // caused it.
             var urnC = Kesh._Sirala(uniqueurunlerIzin.Where(bir => Kesh.Get.IsVar<Urun>(bir) && !Kesh.Get.Tek<Urun>(bir).fnStatus_IsActive()), neAraniyor.Urun);
-            var urnI = Kesh._Sirala(uniqueurunlerIzin.Where(bir => !Kesh.izinliUrunMust.lst_urun_izinli.Contains(bir)), neAraniyor.Musteri);
+            var urnI = Kesh._Sirala(uniqueurunlerIzin.Where(bir => !Kesh.izinliUrunMust.lst_urun_izinli.Contains(bir)), neAraniyor.Urun);
             if (isVarElemanBunda(urnC) && !Kesh.AyarBu.isAktifOlmayanUrunFaturadaKullanilabilir) {
                return _IslemSonucu.fnCiktiHata(enYazilar.zarf_aktifOlmayanUrunlerMevcut).toFaturaIslemSonucu().fnSet_HataliUrunleri(urnC);
             }
