@@ -16,7 +16,7 @@ public class _rprKarZarar_AyrilanSatisTek
 
     public vwHarytHereketi AkisBu { get; private set; }
 
-    public bool isDolyWozwrat { get { return sayisi == sayisiWozwratEdilen; } }
+    public bool isDolyWozwrat { get { return AkisBu.esasOlcu_SayisiToplam == sayisiWozwratEdilen; } }
 
     public _rprKarZarar_AyrilanSatisTek()
     {

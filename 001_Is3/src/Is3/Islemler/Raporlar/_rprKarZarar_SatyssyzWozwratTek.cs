@@ -26,7 +26,7 @@ namespace Is3.Islemler.Raporlar
     public vwHarytHereketi AkisBu { get; set; }
 
     //////////////iPropYapBitti
-    public bool isDolyWozwrat { get => sayisi == sayisiWozwratEdilen; }
+    public bool isDolyWozwrat { get => AkisBu.esasOlcu_SayisiToplam == sayisiWozwratEdilen; }
 
     public DateTime Tarihi { get => AkisBu.FaturaTarihi; }
     public string fatId { get => AkisBu.FaturaId; }
