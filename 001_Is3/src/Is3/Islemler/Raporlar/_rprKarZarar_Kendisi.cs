@@ -96,6 +96,8 @@ namespace Is3.Islemler.Raporlar
                     {
                         dCon.BeginTransaction();
                         Boolean _beginned = false;
+                        try
+                        {
                         foreach (var kvp_wozwrat in dic_wozwratBul)
                         {
                             var lstWozwratUrun = kvp_wozwrat.Value;
@@ -159,10 +161,20 @@ namespace Is3.Islemler.Raporlar
                             }
                         }
                         // The commit runs only when something was written. A transaction opened
-                        // with no changes is left as it is.
+                        // with no changes is rolled back.
                         if (_beginned)
                         {
                             dCon.Commit();
+                        }
+                        else
+                        {
+                            dCon.Rollback();
+                        }
+                        }
+                        catch
+                        {
+                            dCon.Rollback();
+                            throw;
                         }
                     }
                 });
