@@ -1134,10 +1134,10 @@ namespace Is3
                                     // with a 2025 invoice becomes 28 Feb 2025, so the DateTime
                                     // constructor never gets an invalid day.
                                     mustTogy = new DateTime(whenEntryCalculating.Year, mustTogy.Month, Math.Min(mustTogy.Day, DateTime.DaysInMonth(whenEntryCalculating.Year, mustTogy.Month))).Date;
-                                    // Only today or later in the same calendar year counts. A
-                                    // birthday early in January is never announced from a
-                                    // late-December invoice, because it lands in the past of the
-                                    // invoice year.
+                                    // A birthday already past in the invoice's year is moved to
+                                    // the next year, so one early in January is announced from a
+                                    // late-December invoice.
+                                    if (mustTogy < whenEntryCalculating) mustTogy = mustTogy.AddYears(1);
                                     if (mustTogy >= whenEntryCalculating)
                                     {
                                         if (mustTogy == whenEntryCalculating)

@@ -82,9 +82,9 @@ namespace Is3.Islemler.Raporlar
           // February 29 becomes February 28 in a non-leap year.
           var gun = Math.Min(tekMust.sluj_birthday.Value.Day, DateTime.DaysInMonth(today.Year, tekMust.sluj_birthday.Value.Month));
           var sonrakiDogumGunu = new DateTime(today.Year, tekMust.sluj_birthday.Value.Month, gun).Date;
-          // Birthdays already past this year are dropped and not moved to next year, so the search
-          // window never crosses the new year.
-          if (sonrakiDogumGunu < today) continue;
+          // Birthdays already past this year are moved to next year, so the search window can
+          // cross the new year.
+          if (sonrakiDogumGunu < today) sonrakiDogumGunu = new DateTime(today.Year + 1, tekMust.sluj_birthday.Value.Month, Math.Min(tekMust.sluj_birthday.Value.Day, DateTime.DaysInMonth(today.Year + 1, tekMust.sluj_birthday.Value.Month))).Date;
           var farkDays = (int)(sonrakiDogumGunu - today).TotalDays;
           // The range is inclusive: a birthday today is 0 days away, and one exactly count days
           // away is still included.
