@@ -896,7 +896,7 @@ namespace Is3.Islemler.Raporlar
                     // Newest first. siraNo then counts down from the total, so the top row carries
                     // the highest number.
                     lstWakasSuspicious = new ObservableCollection<TekDokuman>(lstWakasSuspicious.OrderByDescending(bir => bir._dbSekansi));
-                    YerliDb.DoDatabaseJob(async dCon =>
+                    YerliDb.DoDatabaseJob(dCon =>
                     {
                         var srgWakalar = dCon.Table<YerliDb.KayitliWaka>().OrderByDescending(bir => bir.Id);
                         var siraNo = lstWakasSuspicious.Count;
@@ -947,7 +947,7 @@ namespace Is3.Islemler.Raporlar
                                     var waka = srgWakalar.FirstOrDefault(bir => bir.wakaIdObjenin == tek.IdInCouchDb);
                                     if (waka != null)
                                     {
-                                        var sonuc = await YerliDb.GetBy.Id_KayitliObjeyi(waka.IdInCouchDb);
+                                        var sonuc = YerliDb.GetBy.Id_KayitliObjeyi(waka.IdInCouchDb).GetAwaiter().GetResult();
                                         if (sonuc.IsSuccess)
                                         {
                                             var feed = sonuc.fnGetTag<_YekeChangeFeed>();
