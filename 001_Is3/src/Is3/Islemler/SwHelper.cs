@@ -9,7 +9,7 @@ namespace Is3.Islemler
         public static void toConsole(string msj, bool doAddTimeStamp = true)
         {
             if (doAddTimeStamp)
-                OrtElz.fnYazConsola("{0} saniyede: " + msj, Math.Round(sw.Elapsed.TotalSeconds, 2).ToString().PadRight(8, ' '));
+                OrtElz.fnYazConsola("{0} saniyede: {1}", Math.Round(sw.Elapsed.TotalSeconds, 2).ToString().PadRight(8, ' '), msj);
 
             else
                 OrtElz.fnYazConsola(msj);
