@@ -78,12 +78,12 @@ namespace Is3.Islemler
                 // password falls back to those defaults, not to the values stored before.
                 kayitli_CouchBag once = new kayitli_CouchBag();
 
-                // Only the database name, host and plain user and password pass through SafeString
-                // here.
+                // Only the database name, host and plain user pass through SafeString here; the
+                // password is kept as typed.
                 buModel.DbName = buModel.DbName.SafeString();//REQ//DON'T trim password!
                 buModel.HostComputer = buModel.HostComputer.SafeString();
 
-                buModel.sluj_Password = buModel.sluj_Password.SafeString();
+                buModel.sluj_Password = buModel.sluj_Password ?? OrtElz.BOSH;
                 buModel.sluj_User = buModel.sluj_User.SafeString();
 
                 // The plain password is encrypted into the stored column; only the encrypted form
