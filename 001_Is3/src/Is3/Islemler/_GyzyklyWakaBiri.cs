@@ -138,7 +138,7 @@ namespace Is3.Islemler
         /// compare as decimal strings, e.g. 3 matches "3".
         /// </summary>
         private bool _fn_isUyuyorFatKasaFiltresine(Bulunanlar<string> buna, long tipBu) {
-            if (buna.lstSonuc.isYokElemanBunda()) { return true; }
+            if (buna == null || buna.lstSonuc.isYokElemanBunda()) { return true; }
             return buna.lstSonuc.Contains(tipBu.ToString());
         }
         /// <summary>
