@@ -378,8 +378,8 @@ namespace Is3.Islemler
                         onceki.lst_kasa.First(),
                         sonraki.lst_kasa.First()))
                 {
-                    var _tap = tek.value_old.ToString();
-                    var _tya = tek.value_new.ToString();
+                    var _tap = tek.value_old?.ToString() ?? OrtElz.BOSH;
+                    var _tya = tek.value_new?.ToString() ?? OrtElz.BOSH;
                     var _fark = OrtElz.BOSH;
                     if (tek.hangiParca == _enParca_Objenin.kasa_miktari)
                     {
