@@ -34,9 +34,8 @@ namespace Is3.POS
       if (_blk._sluj_bytes_for_print == null)
       {
         var diz = new List<byte>();
-        // BitConverter gives 4 bytes in machine order, so on little-endian hosts the low and high
-        // width bytes come first. These serve as the nL nH after the bit-image command.
-        byte[] _width_Hi_Lo = BitConverter.GetBytes(_blk.Width);
+        // The low and high width bytes. These serve as the nL nH after the bit-image command.
+        byte[] _width_Hi_Lo = new byte[] { (byte)(_blk.Width & 0xFF), (byte)((_blk.Width >> 8) & 0xFF) };
 
         diz.AddRange(KomutlarPOS.InitializeOrResetPrinter);
         diz.AddRange(KomutlarPOS.LineSpacing_Narrow_24);
@@ -91,7 +90,7 @@ namespace Is3.POS
 
     /// <summary>
     /// Each 24-dot band gives 3 bytes per column. Every group of 8 is reversed before packing and
-    /// the three are emitted in the order third, first, second.
+    /// the three are emitted in the order first, second, third.
     /// </summary>
     public List<List<byte>> fnSlice()
     {
@@ -137,9 +136,9 @@ namespace Is3.POS
           var sekiz2_byte = ConvertToByte(_sekiz2);
           var sekiz3_byte = ConvertToByte(_sekiz3);
 
-          galan.Add(sekiz3_byte);
           galan.Add(sekiz1_byte);
           galan.Add(sekiz2_byte);
+          galan.Add(sekiz3_byte);
         }
 
         taezeGrid.Add(galan);
