@@ -287,16 +287,16 @@ public static class ResimIsle
         if (grayscaleThreshold < 0.01f || grayscaleThreshold > 0.99f) {
             grayscaleThreshold = 0.8f;
         }
-        // Scaled to percent, e.g. 0.8 gives 80, and compared directly with a weighted gray value
-        // in 0..147, so only fairly dark pixels become dots.
-        var grayscaleThresholdInt = (int)(100.0f * grayscaleThreshold);
+        // Scaled to the gray range, e.g. 0.8 gives 204, and compared directly with a weighted gray
+        // value in 0..255.
+        var grayscaleThresholdInt = (int)(255.0f * grayscaleThreshold);
         bool[,] boolArray = new bool[image.Width, image.Height];
         for (int j = 0; j < image.Height; j++) {
             for (int i = 0; i < image.Width; i++) {
                 var pixelColor = image[i, j];
                 
-                // The weights sum to 0.574, so pure white reaches only 147.
-                var gray = (int)( ((double)pixelColor.R) *0.3d + ((double)pixelColor.G) * 0.16d + ((double)pixelColor.B) *0.114d);
+                // The weights sum to about 1, so pure white reaches 255.
+                var gray = (int)( ((double)pixelColor.R) *0.299d + ((double)pixelColor.G) * 0.587d + ((double)pixelColor.B) *0.114d);
                 
                 // True marks a dot to print.
                 boolArray[i, j] = gray < grayscaleThresholdInt;
