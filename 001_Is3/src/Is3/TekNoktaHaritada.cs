@@ -119,10 +119,10 @@ namespace Is3
                 // Without a location there is nothing to compare, so no time gap is reported.
                 if (obj == null) return false;
 
-                // The GPS timestamp is taken in UTC while TarihWhen is compared as it stands, so
-                // the two must be in the same time base for the five-minute rule to mean anything.
+                // The GPS timestamp is taken in UTC and TarihWhen is converted to UTC as well, so
+                // the two are in the same time base for the five-minute rule to mean anything.
                 // For example, 10:00 against 10:07 gives 7 minutes and returns true.
-                double _TimeDif = Math.Abs(((TarihWhen - obj.Timestamp.UtcDateTime).TotalMinutes));
+                double _TimeDif = Math.Abs(((TarihWhen.ToUniversalTime() - obj.Timestamp.UtcDateTime).TotalMinutes));
 
                 return _TimeDif > 5;
             }
