@@ -304,7 +304,7 @@ namespace Is3.VMler
                     // toggling it needs no rebuild.
                     if (slujGetDescription().fn_wndAramaClick != null)
                     {
-                        ReportColumn.fnAddHyperlinkColumn(_lstColumns, this._desc.stnsInfo.adi.header, nameof(AramaNetije_TekSatir.Adi), (x, e) =>
+                        ReportColumn.fnAddHyperlinkColumn(_lstColumns, this.slujGetDescription().stnsInfo.adi.header, nameof(AramaNetije_TekSatir.Adi), (x, e) =>
                         {
                             var srcLine = AvaCommon.UtilsAvaTorrizo.FromDataContext<AramaNetije_TekSatir>(x);
                             if (srcLine != null)
@@ -329,7 +329,7 @@ namespace Is3.VMler
                     // or hidden one, so a hidden column also hides every column after it.
                     for (int aralik = 1; aralik < 10; aralik++)
                     {
-                        _InfoTekSutun? infSatir = this._desc.stnsInfo[aralik];
+                        _InfoTekSutun? infSatir = this.slujGetDescription().stnsInfo[aralik];
 
                         if (infSatir == null || !infSatir.isVisible)
                         {
