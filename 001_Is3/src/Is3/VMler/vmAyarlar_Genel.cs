@@ -248,10 +248,9 @@ namespace Is3.VMler
 
                 #endregion kasa hkt olanlar <= buTarih olanlar,
 
-                // Nothing is deduplicated here, so the same envelope can be added twice when
-                // several open invoices share one payment envelope.
-                if (zarfUyd != null) lst_preserve.Add(zarfUyd);
-                if (lst_zrFat_ondanKasa.isVarElemanBunda()) { lst_preserve.AddRange(lst_zrFat_ondanKasa); }
+                // An envelope already collected for another open invoice is not added again.
+                if (zarfUyd != null && lst_preserve.Any(uno => uno.Id == zarfUyd.Id) == false) lst_preserve.Add(zarfUyd);
+                if (lst_zrFat_ondanKasa.isVarElemanBunda()) { lst_preserve.AddRange(lst_zrFat_ondanKasa.Where(zr => lst_preserve.Any(uno => uno.Id == zr.Id) == false).ToList()); }
             });
             return lst_preserve;
         }
@@ -627,10 +626,9 @@ namespace Is3.VMler
                                 }
 
                                 #region galanlar hic ketmesin
-                                // The preserved open-invoice envelopes are written only when there
-                                // are post-cut-off envelopes too. A dated close with only open
-                                // invoices and no later records leaves them out.
-                                if (_lst_zarf_idler_to_preserve.isVarElemanBunda())
+                                // The preserved open-invoice envelopes and the post-cut-off
+                                // envelopes are written whenever either of them exists.
+                                if (_lst_zarf_idler_to_preserve.isVarElemanBunda() || lst_preserve_kapatmatarihli_fatkasa.isVarElemanBunda())
                                 {
                                     if (lst_preserve_kapatmatarihli_fatkasa.isVarElemanBunda())
                                     {
