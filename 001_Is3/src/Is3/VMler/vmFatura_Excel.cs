@@ -355,14 +355,14 @@ namespace Is3.VMler
                             // empty.
                             if (must.sluj_birthday != null &&  maksat >= 0 && maksat <= 10)
 						    {
-                                // The birthday is moved into the invoice's year, so a birthday
-                                // later in the year than the invoice date counts as upcoming. A
-                                // birthday that already passed this year gives no greeting, even
-                                // if it is a few days away in the next year.
+                                // The birthday is moved into the invoice's year, or into the next
+                                // year when it already passed, so a birthday a few days into the
+                                // next year counts as upcoming.
                                 var gun1 = ((DateTime)(must.sluj_birthday));
-								// A birthday of 29 February makes this constructor throw when the
+								// A birthday of 29 February is taken as 28 February when the
 								// invoice year is not a leap year.
-								var gunBirthday = new DateTime(fatCekIcin.buFat.Tarihi.Date.Year, gun1.Month, gun1.Day).Date;
+								var gunBirthday = new DateTime(fatCekIcin.buFat.Tarihi.Date.Year, gun1.Month, Math.Min(gun1.Day, DateTime.DaysInMonth(fatCekIcin.buFat.Tarihi.Date.Year, gun1.Month))).Date;
+								if (gunBirthday < fatCekIcin.buFat.Tarihi.Date) gunBirthday = gunBirthday.AddYears(1);
 								if (gunBirthday >= fatCekIcin.buFat.Tarihi.Date)
 								{
 									if (gunBirthday == fatCekIcin.buFat.Tarihi.Date)
