@@ -484,7 +484,7 @@ namespace Is3.VMler
                     }
                 else
                     {
-                    bool izinli = !(OrtElz.terminalCur.sluj_isYasak<Hesap>(kontragent_hesabi.Id));
+                    bool izinli = !(OrtElz.terminalCur.sluj_isYasak<Kontragent>(kontragent_hesabi.Id));
                     if (!izinli)
                         {
                         ilk = _IslemSonucu.fnCiktiHata("This customer is forbidden for this user");
@@ -637,10 +637,24 @@ namespace Is3.VMler
                     }
 
 
-                svr.RunAsync();
+                var runTask = svr.RunAsync();
 
                 this.myServer = svr;
                 TextOfButton = enYazilar.httpserver_do_stop.ToYazi();
+                runTask.ContinueWith(t =>
+                    {
+                    Logger?.Error(t.Exception, "Attempted to start HTTP server");
+                    OrtElz.OnAishPlatform.InvokeOnMainThread(() =>
+                        {
+                        if (this.myServer == svr)
+                            {
+                            this.myServer = null;
+                            svr.Dispose();
+                            TextOfButton = enYazilar.httpserver_do_start.ToYazi();
+                            }
+                        UzantilarOrtak.isHaltProcessingNeeded(_IslemSonucu.fnCiktiHata(t.Exception), bGosterHataMesj: true).ConfigureAwait(false);
+                        });
+                    }, TaskContinuationOptions.OnlyOnFaulted);
                 }
             catch (Exception ex)
                 {
