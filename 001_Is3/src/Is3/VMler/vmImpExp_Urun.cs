@@ -204,9 +204,9 @@ public class vmImpExp_Urun : vmBase
 								barlag = _IslemSonucu.fnCiktiHata(buZBRFIRLK.Adi.Anx_CLN() + enYazilar.UI_Frm_ImpExp_gosmacaOlceginAdyBosBolmalyDaldir.ToYazi(false));
 								return barlag;
 							}
-							// A ratio of zero passes this check; only negative ratios are
-							// rejected.
-							if (olceye.RatioToTheMainMeasure < 0m)
+							// A ratio of zero or below is rejected; it must be greater than
+							// zero.
+							if (olceye.RatioToTheMainMeasure <= 0m)
 							{
 								barlag = _IslemSonucu.fnCiktiHata(buZBRFIRLK.Adi.Anx_CLN() + enYazilar.UI_Frm_ImpExp_ekOlcuTemelOrani0danBuyukOlacak.ToYazi(false));
 								return barlag;
