@@ -302,16 +302,16 @@ namespace Is3.VMler
             {
                 await OrtElz.AfterEkdFatKasa_UpdateVmKagent();
 
+                // After a successful save each row gets a fresh non-empty id, so a second add is
+                // refused by the "already added" check and the Excel export no longer sees unsaved
+                // rows.
+                _ocIslemler.DoForEach(bir => bir.Id = Guid.NewGuid().ToString());
+
                 if (await OrtElz.OnZalsafenPlatform.MsgBox_WasYesClicked(enYazilar.common_qst_saveToExcelFile))
                     await fnExcele();
 
                 if (await OrtElz.OnZalsafenPlatform.MsgBox_WasYesClicked(enYazilar.common_askConfirmationForClearAction))
                     fnTemizle();
-
-                // After a successful save each row gets a fresh non-empty id, so a second add is
-                // refused by the "already added" check and the Excel export no longer sees unsaved
-                // rows.
-                _ocIslemler.DoForEach(bir => bir.Id = Guid.NewGuid().ToString());
             }
             else
             {
