@@ -614,6 +614,10 @@ public class vmPutevoyList_TekMust: _TemelObje
 					decimal? myPrice = Isl_Urunler.verUrunFiyatini_Iskosuz((enFatTipi)_babasi.Tipi, yeniId, urun.urunId, out bool _);
 					if(myPrice != null)
 					{
+						if(_babasi.conversionRateWalyuta != 1)
+						{
+							myPrice = Isl_Urunler.verWalyutadakyBahasyny((decimal)myPrice, _babasi.conversionRateWalyuta);
+						}
 						urun.bu.esasOlc_FiyatBiri_Iskosuz = (decimal)myPrice;
 					}
 				}
