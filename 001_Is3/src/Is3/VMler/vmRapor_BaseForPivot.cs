@@ -65,7 +65,7 @@ public class vmRapor_BaseForPivot:vmBase
             // unlabelled.
             if (lstCurrenciesInvolved.Count() == 1)
             {
-                return YrdStrFormat.ParayiFormatla(totalDecimalSum, getter_book(tmp_lst.First()));
+                return YrdStrFormat.ParayiFormatla(totalDecimalSum, getter_book(lstBosses.First()));
             }
             else return YrdStrFormat.ParayiFormatla(totalDecimalSum);
         };
