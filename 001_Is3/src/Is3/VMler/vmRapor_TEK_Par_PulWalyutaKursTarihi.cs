@@ -28,7 +28,7 @@ namespace Is3.VMler
             
             if(kursBase != null)
             {
-                List<Kurs_Walyuta> oncekiKurslar = kursBase.lst_tarih_bunun;
+                List<Kurs_Walyuta> oncekiKurslar = kursBase.lst_tarih_bunun == null ? null : new List<Kurs_Walyuta>(kursBase.lst_tarih_bunun);
                 // The history may be null, so it is replaced with a new list before the insert.
                 OrtElz.IfNull_New(ref oncekiKurslar);
                 oncekiKurslar.Insert(0, kursBase);
