@@ -176,6 +176,7 @@ namespace Is3.VMler
             netije_lst = netije;
             string degerAtmosferasy = OrtElz.SLASH;
             netije_yaziyla = YrdStrFormat.ParayiFormatla(0M);
+            netije_yaziyla_additional = null;
             if (netije_lst.isVarElemanBunda())
             {
                 // Every row is tagged with the selected warehouse id. That id is CouchNoId unless
@@ -381,8 +382,7 @@ namespace Is3.VMler
                         if (stk_dowi_toplawyk != OrtElz.BOSH && stk_dowi_toplawykMinus != OrtElz.BOSH)
                         {
                             // Surplus and shortage blocks are separated by an empty line. If both
-                            // blocks are empty, netije_yaziyla_additional keeps its previous
-                            // value.
+                            // blocks are empty, netije_yaziyla_additional stays null.
                             netije_yaziyla_additional = stk_dowi_toplawyk.Anx_NL().Anx_NL() + stk_dowi_toplawykMinus;
                         }
                         else if (stk_dowi_toplawyk != OrtElz.BOSH)
