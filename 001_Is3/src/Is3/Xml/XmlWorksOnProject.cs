@@ -27,12 +27,12 @@ namespace Is3.Xml
         public static bool XmlFileExits(string FullFNameOfXmlFile)
         {
             bool res1 = File.Exists(FullFNameOfXmlFile);
-            if (res1)
+            if (!res1)
             {
                 HataProsCreate("Aradığınız Xml dosyası bulunamadı..! => FullFN: " + FullFNameOfXmlFile,
                     true, 0);
             }
-            return false;
+            return res1;
         }
 
     }
