@@ -95,7 +95,7 @@ namespace Is3
         {
             // Uses only the first option whose id equals secilen; when none matches, or for the
             // long.MinValue start value, the unknown placeholder is shown.
-            var bul = lstSecenekler.Where(bir => bir.I_sluj_Id == secilen).FirstOrDefault();
+            var bul = lstSecenekler?.Where(bir => bir.I_sluj_Id == secilen).FirstOrDefault();
             var sonuc = klYazi.ToYazi(enYazilar.other_category_qstMarksUnknown);
             if(bul != null)  sonuc = bul.I_sluj_Adi;
             _tb.Text = sonuc;
