@@ -249,6 +249,7 @@ public partial class bskUcKimlikTekYen : UserControl, I_IcerikGorselTutucu
         private Avalonia.Media.RotateTransform? rotateTransform;
         private double initialAngle;
         private Avalonia.Vector startVector;
+        private Avalonia.Point pressPoint;
 
         private Avalonia.Point centerPoint;
         private Avalonia.Controls.Canvas? kanvaBaba;
@@ -304,7 +305,8 @@ public partial class bskUcKimlikTekYen : UserControl, I_IcerikGorselTutucu
 
             // The vector from the centre to the grab point at drag start. Every later angle is
             // measured against it.
-            startVector =(Avalonia.Vector)( e.Vector - centerPoint);
+            pressPoint = (Avalonia.Point)e.Vector;
+            startVector = (Avalonia.Vector)(thumbOzi.TranslatePoint(pressPoint, kanvaBaba)!.Value - centerPoint);
 
             // This only works while RenderTransform is a RotateTransform, as the XAML declares.
             // Any other transform makes the ! dereference throw.
@@ -326,7 +328,7 @@ public partial class bskUcKimlikTekYen : UserControl, I_IcerikGorselTutucu
             var container =tekKimlikBaba;
 
 
-            var mousePoint = container.TranslatePoint((Avalonia.Point)e.Vector, kanvaBaba)!.Value;
+            var mousePoint = thumbOzi.TranslatePoint(pressPoint + e.Vector, kanvaBaba)!.Value;
             var currentVector = (Avalonia.Vector)(mousePoint - centerPoint);
             var angle = AngleBetween(startVector, currentVector);
 
