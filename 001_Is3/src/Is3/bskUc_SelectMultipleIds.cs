@@ -386,7 +386,7 @@ namespace Is3 {
                     return _desc.fn_arama_adi_from_id(IDD);
                 if (ItemsSource is List<UtilsTorrizo.IdToString<long>> uzunListe) {
                     // Picks are held as strings, so long ids are compared through their text form.
-                    var bulunan = uzunListe.FirstOrDefault((uno) => uno.ToString() == IDD);
+                    var bulunan = uzunListe.FirstOrDefault((uno) => uno.Id.ToString() == IDD);
                     if (bulunan != null) return bulunan.Yazi;
                 } else if (ItemsSource is List<UtilsTorrizo.IdToString<string>> yaziListe) {
                     var bulunan = yaziListe.FirstOrDefault((uno) => uno.Id == IDD);
