@@ -41,7 +41,7 @@ namespace Is3
                         tek.IsChecked = value;
                         tek._disableCascadingChanges = false;
                     });
-                else if (Parent.Children.All(tek => tek.IsChecked == value))
+                else if (Parent != null && Parent.Children.All(tek => tek.IsChecked == value))
                 {
                     // Suppressing the cascade stops the parent from pushing the value back down to
                     // all its children.
