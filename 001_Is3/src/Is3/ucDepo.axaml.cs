@@ -38,6 +38,6 @@ public partial class ucDepo : UserControl
     }
     private async void Tiklandi_GozleDepo(object? sender, RoutedEventArgs e)
     {
-        await modelBu.I_KomutIslet_Islet(enKomutIslet._Ara_Generic);
+        if (modelBu is { } model) await model.I_KomutIslet_Islet(enKomutIslet._Ara_Generic);
     }
 }
