@@ -55,7 +55,7 @@ public partial class ucRpr_PivotTable : BaseUserControl
         await OnZalsafenPlatform.fnBeklePenceresi_Start();
 
         await this.buModel.fnHesapla();
-        if (this.buModel.NETIJE == null) return;
+        if (this.buModel.NETIJE == null) { await OnZalsafenPlatform.fnBeklePenceresi_Stop(); return; }
 
         await OnZalsafenPlatform.fnBeklePenceresi_Start();
 
