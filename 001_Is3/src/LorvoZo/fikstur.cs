@@ -138,6 +138,12 @@ public class ServerCouchdb : I_DbServer
 				Limit = 1
 			};
 			var changesResponse = await buBag.ses.Changes.GetAsync(rqsst);
+			if (changesResponse.IsSuccess == false)
+			{
+				return _IslemSonucu.fnCiktiHata(
+					klYazi.Anx_NL(klYazi.dbDenOkunamadi(ForCouchDb.other_lastChangeSeq)) +
+					changesResponse.Reason);
+			}
 			if (changesResponse.Results.isVarElemanBunda())
 			{
 				_last_change_sekans = changesResponse.Results.First().Seq;
