@@ -88,7 +88,7 @@ public class vmContextMenu : BaseNotifyChanged
         if (DlgUtils.GetIsMobileApp.Invoke())
         {
             var backButton = MenuEntry.fnNewBackButton(false);
-            items.Add(backButton);
+            items = [.. items, backButton];
         }
 
         // Inject the styles needed for the look.

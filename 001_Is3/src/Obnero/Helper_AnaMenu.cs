@@ -346,7 +346,7 @@ public static class Helper_AnaMenu
                 FontIkonAilesi = IkonFont.FONT_ENTYPO,
                 renkIkonun = Brushes.Blue
             };
-            items.Add(clsMnu);
+            items = [.. items, clsMnu];
         }
         new bskUc_ContextMenu();
         MyDialogPresenter presenter = new MyDialogPresenter()
