@@ -86,8 +86,8 @@ namespace Obnero.Ortak.Arama
             }
 
 
-            // With an id list but no id converter, this falls through to the query branch.
-            if (_desc.fnAramaNetije_fromId != null && _idsCekilkenler != null)
+            // With an id list but neither an id converter nor an id name function, this falls through to the query branch.
+            if ((_desc.fnAramaNetije_fromId != null || _desc.fn_arama_adi_from_id_WithSearchParams != null) && _idsCekilkenler != null)
             {
                 if (_desc.fn_arama_adi_from_id_WithSearchParams != null)
                 {
