@@ -283,6 +283,7 @@ namespace Obnero.Ortak.Arama
       this.rows = results;
       this._lstIsaretli = lstIsaretli;
       this.gozlenyanZat = arananShey;
+      this.fnTagGetter = my_tag_getter;
       var inner = new providerOrtak(arananShey,lstIsaretli,aramaIcinParlar) { fnTagGetter = my_tag_getter };
       this.inner_provider = new MyVirtColl(inner,100);
 
