@@ -40,7 +40,7 @@ namespace Obnero.Ortak
 
             var writer = new ZXing.ImageSharp.BarcodeWriter<Rgba32>
             {
-                Format = ZXing.BarcodeFormat.PDF_417,
+                Format = format,
                 Options = options
             };
             return Is3.ResimIsle.ToBytes(writer.Write(data));
