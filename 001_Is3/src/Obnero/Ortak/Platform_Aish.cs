@@ -784,9 +784,9 @@ public class Platform_Aish : I_PlatformZalsafen
         await OrtElz.OnAishPlatform.InvokeOnMainThread(() =>
         {
 
-            // The flag is cleared again on the main thread only if the first attempt succeeded; if
-            // that attempt threw, the flag stays set.
-            if (isOk == true)
+            // The flag is cleared again on the main thread only if the first attempt threw; if
+            // that attempt succeeded, the flag is not written again.
+            if (isOk == false)
                 OrtElzNonStatic.Instance.IsAppBusy = false;
 
             // The text goes back to the default wait message so the next Start without text shows
@@ -833,8 +833,10 @@ public class Platform_Aish : I_PlatformZalsafen
                 };
 
                 process.Start();
-                // The call blocks until the external program exits; its output is redirected but
-                // never read, and any start failure is ignored.
+                // The call blocks until the external program exits; its output is redirected, read
+                // and discarded, and any start failure is ignored.
+                process.BeginOutputReadLine();
+                process.BeginErrorReadLine();
                 process.WaitForExit();
             }
         }
