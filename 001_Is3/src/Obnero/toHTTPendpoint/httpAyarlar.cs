@@ -122,9 +122,8 @@ public class httpOlcu : _innerHttpClass
         {
             var onChekcingTagReply = _IslemSonucu.fnCiktiHata("No object with this _id was found");
             if(id.isNoId())return onChekcingTagReply;
-            // This compares the client-facing _id with the default marker, not the converted
-            // internal id.
-            if(_id==OrtElz.IdSluj.Olcu)return _IslemSonucu.fnCiktiHata("Default measure can't be edited");
+            // This compares the converted internal id with the default marker.
+            if(id==OrtElz.IdSluj.Olcu)return _IslemSonucu.fnCiktiHata("Default measure can't be edited");
 
             // The edit works on a copy, so the cached unit stays unchanged until the caller saves
             // the tagged result.
