@@ -206,6 +206,13 @@ public class httpFatura : _innerHttpClass
                 fat.id_depo2 = res.fnGetTag<string>();
             }
 
+            if (okundu.warehouse_promotional.notNoId())
+            {
+                res = _innerHttpClass.fromHttpId<Depo>(okundu.warehouse_promotional, "warehouse_promotional");
+                if (res.IsFailure) return res;
+                fat.id_depoPromo = res.fnGetTag<string>();
+            }
+
             res = _innerHttpClass.fromHttpId<Hesap>(okundu.book_1, "book_1");
             if (res.IsFailure) return res;
             fat.id_defter = res.fnGetTag<string>();
