@@ -104,7 +104,8 @@ namespace Is3
                         // Local replicator rows for this database are removed only after the
                         // server reports a successful delete. A failed delete leaves its
                         // replication settings in place.
-                        verBag_Replicator().Table<tbl_ayarRplk>().Delete(bir => bir.db_local == birBag.dbAdi);
+                        using (var bag = verBag_Replicator())
+                            bag.Table<tbl_ayarRplk>().Delete(bir => bir.db_local == birBag.dbAdi);
                     }
                 }
                 else if (gzl.Key == 3)

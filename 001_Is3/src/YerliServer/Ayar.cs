@@ -22,7 +22,11 @@ namespace YerliServer
     public static List<tbl_ayarRplk> fnGet_ReplicatorDocs(string dbLocalName)
     {
       dbLocalName = dbLocalName.SafeString();
-      var llll = Ayar.verBag_Replicator().Table<tbl_ayarRplk>().Where(bir => bir.db_local == dbLocalName).ToList();
+      List<tbl_ayarRplk> llll;
+      using (var bag = Ayar.verBag_Replicator())
+      {
+        llll = bag.Table<tbl_ayarRplk>().Where(bir => bir.db_local == dbLocalName).ToList();
+      }
 
       if (llll.isVarElemanBunda())
       {
@@ -40,7 +44,10 @@ namespace YerliServer
     {
       // Returns null when no row has this Id; the normalisation step passes null through
       // unchanged.
-      return _fnIshleCevabi(Ayar.verBag_Replicator().Table<tbl_ayarRplk>().FirstOrDefault(bir => bir.Id == idBu));
+      using (var bag = Ayar.verBag_Replicator())
+      {
+        return _fnIshleCevabi(bag.Table<tbl_ayarRplk>().FirstOrDefault(bir => bir.Id == idBu));
+      }
     }
     static tbl_ayarRplk _fnIshleCevabi(tbl_ayarRplk jgp)
     {

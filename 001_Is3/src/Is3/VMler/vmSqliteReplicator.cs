@@ -94,8 +94,8 @@ namespace Is3.VMler
             {
                 // Deletes every row with the current Id; if none matches, this still reports
                 // success.
-                YerliServer.Ayar.verBag_Replicator().Table<YerliServer.Ayar.tbl_ayarRplk>().
-                    Delete(bir => bir.Id == gecerliObje.Id);
+                using (var bag = YerliServer.Ayar.verBag_Replicator())
+                    bag.Table<YerliServer.Ayar.tbl_ayarRplk>().Delete(bir => bir.Id == gecerliObje.Id);
 
                 return _IslemSonucu.verOlumluCevap();
             }
