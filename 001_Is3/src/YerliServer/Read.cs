@@ -255,7 +255,7 @@ namespace YerliServer
 										// requested list; only the rest are missing. Example:
 										// asked for 1-a and 2-b while 1-a is stored, the reply
 										// lists 2-b.
-										foreach (string bir in birBulunan.sluj_dic_revs.Keys) { if (lstIstenen.Contains(bir)) { lstIstenen.Remove(bir); } }
+										foreach (var bir in birBulunan.sluj_dic_revs) { if (!bir.Value.ismissing && lstIstenen.Contains(bir.Key)) { lstIstenen.Remove(bir.Key); } }
 										// A document with nothing missing is dropped from the
 										// reply entirely; ids not found in the store stay with all
 										// requested revisions.
