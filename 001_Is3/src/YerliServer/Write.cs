@@ -219,10 +219,9 @@ namespace YerliServer
                                     if (sonuc.IsSuccess) dCon.Commit();
 
                                     // The highest Id in tbl_vw_doc is recorded as the latest
-                                    // written sequence. This read runs even when the batch failed
-                                    // and was not committed.
+                                    // written sequence, only when the batch was committed.
                                     var enSon = dCon.Table<tbl_vw_doc>().OrderByDescending(bir => bir.Id).FirstOrDefault();
-                                    enSon.DoIfNotNull(eccbirb =>
+                                    if (sonuc.IsSuccess) enSon.DoIfNotNull(eccbirb =>
                                     {
                                         singleBag.enSonYazilanSekans = eccbirb.Id;
                                     });
@@ -265,9 +264,9 @@ namespace YerliServer
                 string doc_rev = newRevisedDoc[ForCouchDb.FLD._rev].SafeString();
                 List<string> tarihi = new List<string>();
 
-                // Re-sending a revision that already exists fails the whole replicated save. It is
-                // not skipped.
-                if (setir_dokuman.sluj_dic_revs.ContainsKey(doc_rev))
+                // Re-sending a revision that already exists with a body fails the whole replicated
+                // save. It is not skipped.
+                if (setir_dokuman.sluj_dic_revs.ContainsKey(doc_rev) && !setir_dokuman.sluj_dic_revs[doc_rev].ismissing)
                 {
                     //revision conflict
                     return _IslemSonucu.fnCiktiHata($"such revision already exists: {setir_dokuman.doc_id}/{doc_rev}");
@@ -327,12 +326,17 @@ namespace YerliServer
                     parent_rev = _atasi
                 };
                 newRev.fnSetIsDeleted_bundan(newRevisedDoc);
-                setir_dokuman.sluj_dic_revs.Add(doc_rev, newRev);
+                if (setir_dokuman.sluj_dic_revs.ContainsKey(doc_rev))
+                {
+                    foreach (var birCocuk in setir_dokuman.sluj_dic_revs[doc_rev].lst_child_revs) newRev.lst_child_revs.Add(birCocuk);
+                }
+                setir_dokuman.sluj_dic_revs[doc_rev] = newRev;
 
 
                 //yeni dokumani tbl_rev de saklayalim
                 tbl_rev rev_tbl = new tbl_rev()
                 {
+                    isdeleted = newRev.isdeleted,
                     Id = 0, //zeroIsNew integer_64
                     doc_id = doc_id,
                     doc_rev = doc_rev,
