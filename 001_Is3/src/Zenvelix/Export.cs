@@ -206,10 +206,13 @@ namespace Zenvelix {
         }
         int ct_rs = 0;
         foreach (var rgn in lstRegions) {
-          // Keys are normalised with fnToInvariantSinDiacritics, and Add throws on a duplicate
-          // key, so two city names that differ only by case or diacritics would stop the export
-          // here.
-          dicRegionCodes.Add(rgn.fnToInvariantSinDiacritics(), ++ct_rs);
+          // Keys are normalised with fnToInvariantSinDiacritics; a city name that differs from an
+          // earlier one only by case or diacritics shares its region code and gets no line.
+          var rgnKey = rgn.fnToInvariantSinDiacritics();
+          if (dicRegionCodes.ContainsKey(rgnKey)) {
+            continue;
+          }
+          dicRegionCodes.Add(rgnKey, ++ct_rs);
           int REG_ID = ct_rs;
           int REG_CODE = ct_rs;
           string REG_NAME = rgn;
