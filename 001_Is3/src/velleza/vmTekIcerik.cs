@@ -84,11 +84,10 @@ public class vmTekIcerik : UtilsTorrizo.Misc.BaseNotifyChanged
 				toThis.Data_SourceType = enFieldDataSource.none;
 				break;
 		}
-		if ( fromThis.Data_SourceType == zalsafenDataSource.bound)
+		if ( fromThis.Data_SourceType == zalsafenDataSource.bound && fromThis.Data_LiteralOrAddress is Is3.Tipler.enSkuField skuField)
 		{
-			// Bound sources cast the stored value straight to enSkuField, so anything else held
-			// here throws InvalidCastException, including null.
-			Is3.Tipler.enSkuField skuField = (Is3.Tipler.enSkuField)fromThis.Data_LiteralOrAddress;
+			// Bound sources holding an enSkuField store its name; any other value held here,
+			// including null, is handled by the branches below.
 			toThis.Data_LiteralOrAddress = skuField.ToString();
 		}
 		else if ( fromThis.Data_LiteralOrAddress != null )
