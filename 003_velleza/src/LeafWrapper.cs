@@ -560,6 +560,15 @@ namespace velleza
 					dataStr = meta.Sample.SafeString();
 				}
 
+				if (isFirstRender)
+				{
+					model.arbitrary_props = new Dictionary<string, string>();
+					// Barcodes start with 0.25 on each side of the common props, while
+					// every other type starts at 0.
+					Helper_Content.toBag_commonProps(model.arbitrary_props, 0.25m, 0.25m, 0.25m, 0.25m, false, false);
+					vmConfigContent_Barcode.toDictionary(new vmConfigContent_Barcode() { meta = barcode.meta}, model.arbitrary_props);
+				}
+
 				bool proceed = true;
 
 				// A failed validation in design mode skips drawing and shows the error text below.
@@ -592,14 +601,6 @@ namespace velleza
 
 
 
-						if (isFirstRender)
-						{
-							model.arbitrary_props = new Dictionary<string, string>();
-							// Barcodes start with 0.25 on each side of the common props, while
-							// every other type starts at 0.
-							Helper_Content.toBag_commonProps(model.arbitrary_props, 0.25m, 0.25m, 0.25m, 0.25m, false, false);
-							vmConfigContent_Barcode.toDictionary(new vmConfigContent_Barcode() { meta = barcode.meta}, model.arbitrary_props);
-						}
 						var myprops = new vmConfigContent_Barcode() { meta = barcode.meta };
 						vmConfigContent_Barcode.fromDictionary(model.arbitrary_props, myprops);
 
@@ -631,6 +632,7 @@ namespace velleza
 					catch (Exception horticus)
 					{
 						cikti1 = ProcRsltTorrizo.fnError(horticus);
+						proceed = false;
 					}
 
 
@@ -643,7 +645,7 @@ namespace velleza
 
 				// A failure here comes either from validation in design mode or from an exception
 				// thrown while the barcode geometry was being built.
-				if (cikti1.IsFailure)
+				if (cikti1.IsFailure && !proceed)
 				{
 					var sctrtra = new AutoFitTextBlock
 					{
