@@ -63,8 +63,8 @@ namespace velleza.Thumbs
         private void calcDiff(VectorEventArgs e) {
             var control = (elementAdorned);
 
-            double left = Canvas.GetLeft(control);
-            double top = Canvas.GetTop(control);
+            double left = double.IsNaN(Canvas.GetLeft(control)) ? 0 : Canvas.GetLeft(control);
+            double top = double.IsNaN(Canvas.GetTop(control)) ? 0 : Canvas.GetTop(control);
             double newWidth = control.Width;
             double newHeight = control.Height;
             double deltaVertical, deltaHorizontal;
