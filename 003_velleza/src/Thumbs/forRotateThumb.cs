@@ -73,7 +73,7 @@ namespace velleza.Thumbs
 
             initialAngle = model.DonmeAcisi;
 
-            preEdit = model;
+            preEdit = model.CopyShallow();
 
             _isDragging = true;
         }
