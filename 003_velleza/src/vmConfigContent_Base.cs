@@ -158,7 +158,11 @@ namespace velleza
                 if (are_margins_chained)
                 {
                     // All four side keys receive the same value. The separate fields margin_left
-                    // through margin_bottom are left unchanged.
+                    // through margin_bottom follow it, so unchaining keeps the shared value.
+                    margin_left = value;
+                    margin_top = value;
+                    margin_right = value;
+                    margin_bottom = value;
                     parent?.arbitrary_props?.doTorrizoSet(LabelConstants.field_margin_left, value);
                     parent?.arbitrary_props?.doTorrizoSet(LabelConstants.field_margin_top, value);
                     parent?.arbitrary_props?.doTorrizoSet(LabelConstants.field_margin_right, value);
