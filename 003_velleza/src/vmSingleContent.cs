@@ -498,10 +498,8 @@ namespace velleza
 			this.IsPositionAndRotationLocked = memento.IsPositionAndRotationLocked;
 			this.Data_SourceType = memento.Data_SourceType;
 			this.Data_LiteralOrAddress = memento.Data_LiteralOrAddress;
-			if (this.arbitrary_props.isVarElemanBunda())
-				this.arbitrary_props = new Dictionary<string, string>(memento.arbitrary_props);
-			if (this.custom_props.isVarElemanBunda())
-				this.custom_props = new Dictionary<string, string>(memento.custom_props);
+			this.arbitrary_props = new Dictionary<string, string>(memento.arbitrary_props);
+			this.custom_props = new Dictionary<string, string>(memento.custom_props);
 			this.RealContentType.doSetProperties(this, holder, null);
 			}
 		}
