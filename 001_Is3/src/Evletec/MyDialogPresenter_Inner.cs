@@ -435,18 +435,15 @@ namespace Evletec
             if (_kanwa is not null)
             {
                 _kanwa.Tapped -= _kanwa_Tapped;
-                _kanwa = null;
             }
             if (_underContentGrid is not null)
             {
                 _underContentGrid.Tapped -= _underContentGrid_Tapped;
-                _underContentGrid = null;
             }
 
             if (_dragZone != null)
             {
                 _dragZone.DragDelta -= _dragZone_DragDelta;
-                _dragZone = null;
             }
             if (_dragLeft != null) _dragLeft.DragDelta -= _dragLeft_DragDelta;
             if (_dragRight != null) _dragRight.DragDelta -= _dragRight_DragDelta;
@@ -456,6 +453,21 @@ namespace Evletec
             if (_dragRightCorner != null) _dragRightCorner.DragDelta -= _dragRightCorner_DragDelta;
 
             base.OnDetachedFromVisualTree(e);
+        }
+
+        protected override void OnAttachedToVisualTree(VisualTreeAttachmentEventArgs e)
+        {
+            base.OnAttachedToVisualTree(e);
+
+            if (_kanwa is not null) { _kanwa.Tapped -= _kanwa_Tapped; _kanwa.Tapped += _kanwa_Tapped; }
+            if (_underContentGrid is not null) { _underContentGrid.Tapped -= _underContentGrid_Tapped; _underContentGrid.Tapped += _underContentGrid_Tapped; }
+            if (_dragZone != null) { _dragZone.DragDelta -= _dragZone_DragDelta; _dragZone.DragDelta += _dragZone_DragDelta; }
+            if (_dragLeft != null) { _dragLeft.DragDelta -= _dragLeft_DragDelta; _dragLeft.DragDelta += _dragLeft_DragDelta; }
+            if (_dragRight != null) { _dragRight.DragDelta -= _dragRight_DragDelta; _dragRight.DragDelta += _dragRight_DragDelta; }
+            if (_dragDown != null) { _dragDown.DragDelta -= _dragDown_DragDelta; _dragDown.DragDelta += _dragDown_DragDelta; }
+            if (_dragUp != null) { _dragUp.DragDelta -= _dragUp_DragDelta; _dragUp.DragDelta += _dragUp_DragDelta; }
+            if (_dragLeftCorner != null) { _dragLeftCorner.DragDelta -= _dragLeftCorner_DragDelta; _dragLeftCorner.DragDelta += _dragLeftCorner_DragDelta; }
+            if (_dragRightCorner != null) { _dragRightCorner.DragDelta -= _dragRightCorner_DragDelta; _dragRightCorner.DragDelta += _dragRightCorner_DragDelta; }
         }
 
         /// <summary>
