@@ -46,7 +46,7 @@ namespace cyrivio
         }
 
         public static readonly StyledProperty<string> TapylanProperty =
-            AvaloniaProperty.Register<UcChooseOneOfThree, string>(nameof(Tapylan), defaultBindingMode: BindingMode.OneWay);
+            AvaloniaProperty.Register<UcChooseOneOfThree, string>(nameof(Tapylan), defaultBindingMode: BindingMode.TwoWay);
 
         public string Tapylan
         {
@@ -142,6 +142,7 @@ namespace cyrivio
                 // ItemsSource so SelectionChanged can map the selected index back to its key. Both
                 // lists must keep the same order and count.
                 x.lb_secenekler.ItemsSource = liste;
+                x.fnSetYazi();
             });
 
         }

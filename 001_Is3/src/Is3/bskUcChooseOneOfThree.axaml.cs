@@ -16,7 +16,7 @@ namespace Is3
     public partial class bskUcChooseOneOfThree : UserControl
     {
         public static readonly StyledProperty<string> TapylanProperty =
-           Avalonia.AvaloniaProperty.Register<bskUcChooseOneOfThree, string>(nameof(Tapylan));
+           Avalonia.AvaloniaProperty.Register<bskUcChooseOneOfThree, string>(nameof(Tapylan), defaultBindingMode: Avalonia.Data.BindingMode.TwoWay);
         public string Tapylan
         {
             get { return GetValue(TapylanProperty); }
@@ -115,9 +115,9 @@ namespace Is3
                     new FuncTemplate<Panel>(() => new TorrizoHorizontalGrid());
                 }
 
-                // Setting ItemsSource does not re-run fnSetYazi. The selection is only matched
-                // against Tapylan on Loaded or when Tapylan changes.
+                // The selection is matched against Tapylan again for the new options.
                 x.lb_secenekler.ItemsSource = liste;
+                x.fnSetYazi();
             });
 
         }
