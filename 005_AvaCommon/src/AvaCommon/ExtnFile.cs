@@ -289,7 +289,7 @@ namespace AvaCommon
                         else if (salak == ConstantsTorrizo.Extn.EXTEN_SVG)
                             mimetype = "image/svg+xml";
                         else if (salak == ConstantsTorrizo.Extn.EXTEN_KML)
-                            mimetype = "application/vnd";
+                            mimetype = "application/vnd.google-earth.kml+xml";
                         else if (salak == ConstantsTorrizo.Extn.EXTEN_FONT_TTF || salak == ConstantsTorrizo.Extn.EXTEN_FONT_OTF)
                             mimetypes.AddRange(["font/ttf",
                                                 "font/otf",

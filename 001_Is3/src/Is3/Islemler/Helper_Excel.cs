@@ -193,7 +193,7 @@ namespace Is3.Islemler
                         else if (extension == Obnero.Ortak.OrtElz.EXTEN_JPG || extension == Obnero.Ortak.OrtElz.EXTEN_JPEG) mimetype = "image/jpeg";
                         else if (extension == Obnero.Ortak.OrtElz.EXTEN_BMP) mimetype = "image/bmp";
                         else if (extension == Obnero.Ortak.OrtElz.EXTEN_JSON || extension == Obnero.Ortak.OrtElz.EXTEN_TsennikOsenTemplate) mimetype = "application/json";
-                        else if (extension == Obnero.Ortak.OrtElz.EXTEN_KML) mimetype = "application/vnd";
+                        else if (extension == Obnero.Ortak.OrtElz.EXTEN_KML) mimetype = "application/vnd.google-earth.kml+xml";
 
                         // Extensions with no mapping add no MIME type but still keep their
                         // pattern, so the filter can end up with patterns and an empty MIME list.
