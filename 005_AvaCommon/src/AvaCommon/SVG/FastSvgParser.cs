@@ -54,9 +54,9 @@ namespace AvaCommon.SVG
 					// closing tags of groups matter for the style stack.
 					if (reader.NodeType != XmlNodeType.Element)
 					{
-						// Only a closing </g> pops; the count guard keeps the global defaults on
+						// Only a closing </g> or </svg> pops; the count guard keeps the global defaults on
 						// the stack even when end tags outnumber opened groups.
-						if (reader.NodeType == XmlNodeType.EndElement && reader.LocalName.Equals("g", StringComparison.OrdinalIgnoreCase))
+						if (reader.NodeType == XmlNodeType.EndElement && (reader.LocalName.Equals("g", StringComparison.OrdinalIgnoreCase) || reader.LocalName.Equals("svg", StringComparison.OrdinalIgnoreCase)))
 						{
 							if (styleStack.Count > 1) styleStack.Pop();
 						}
@@ -71,6 +71,8 @@ namespace AvaCommon.SVG
 						var dims = ParseSvgDimensions(reader);
 						document.Width = dims.Width;
 						document.Height = dims.Height;
+						if (!reader.IsEmptyElement)
+							styleStack.Push(ResolveCurrentStyle(reader, styleStack.Peek(), result.Warnings));
 						continue;
 					}
 
@@ -82,13 +84,18 @@ namespace AvaCommon.SVG
 						// The group's own transform is applied before the inherited one, so nested
 						// group transforms compose from the innermost outward.
 						mergedG.Transform = SvgTransformParser.Parse(reader.GetAttribute("transform")) * current.Transform;
-						styleStack.Push(mergedG);
+						if (!reader.IsEmptyElement)
+							styleStack.Push(mergedG);
 						continue;
 					}
 
 					// Skip structural container metadata
 					if (SafeMetadataTags.Contains(localName))
+					{
+						// Consume the whole subtree; the reader then rests on the container's end tag.
+						using (var sub = reader.ReadSubtree()) { while (sub.Read()) { } }
 						continue;
+					}
 
 					// Gradients warning
 					if (localName.Contains("Gradient", StringComparison.OrdinalIgnoreCase))
