@@ -265,9 +265,9 @@ namespace RalleLio.WPF.Controls
                 // the digits and rebuilds them itself. The sign is then left as it was.
                 if (!_isMyInternalValueChangeLogic)
                 {
-                    _fnSetValueStringInternal(internalValue);
-
                     _isLessThanZero = (internalValue) < 0m;
+
+                    _fnSetValueStringInternal(internalValue);
                 }
 
                 // Guards against a binding writing Value back during the notification. A nested
@@ -667,7 +667,7 @@ namespace RalleLio.WPF.Controls
 
 
             // The selection is removed first, then digits go in one by one from the same start.
-            ValueString = RemoveRange(currentValSelStart, currentValSelLength, sel1, this.SeparatorChar);
+            ValueString = RemoveRange(currentValSelStart, currentValSelLength, sel1, ".");
             for (int i = 0; i < insertion.Length; i++)
             {
                 InsertDigit(insertion[i].ToString(), currentValSelStart + i);
