@@ -10,7 +10,7 @@ namespace RalleLio.WPF.Controls
     public class UndoRedoManager
     {
         /// <summary>
-        /// Every save appends. States after the current index are kept, and the next save moves the
+        /// Every save discards the states after the current index, appends, and moves the
         /// index to the newest entry.
         /// </summary>
         private List<EditorState> states = new List<EditorState>();
@@ -23,6 +23,7 @@ namespace RalleLio.WPF.Controls
         /// <param name="state">The current editor state that must be saved.</param>
         public void SaveChanges(EditorState state)
         {
+            if (counter + 1 < states.Count) states.RemoveRange(counter + 1, states.Count - counter - 1);
             states.Add(state);
             counter = states.Count - 1;
         }
