@@ -77,12 +77,16 @@ namespace UtilsTorrizo
 
         /// <summary>
         /// Only the key list and the dictionary change. The value keeps its position in Values, and
-        /// the new key takes the old key's index. If newKey already exists, the final Add throws
-        /// after oldKey is already gone.
+        /// the new key takes the old key's index. If newKey already exists under another entry,
+        /// ArgumentException is thrown before anything changes.
         /// </summary>
         public void ChangeKey(TKey oldKey, TKey newKey)
         {
             TValue value = this.dicDegerler[oldKey];
+            if (!this.dicDegerler.Comparer.Equals(oldKey, newKey) && this.dicDegerler.ContainsKey(newKey))
+            {
+                throw new ArgumentException("An item with the same key has already been added.", "newKey");
+            }
 
             int sira = this._keys.IndexOf(oldKey);
             this._keys.RemoveAt(sira);

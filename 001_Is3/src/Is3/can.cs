@@ -119,6 +119,10 @@ namespace Is3
         public void ChangeKey(TKey oldKey, TKey newKey)
         {
             TValue eldekiD = dicDegerler[oldKey];
+            if (!dicDegerler.Comparer.Equals(oldKey, newKey) && dicDegerler.ContainsKey(newKey))
+            {
+                throw new ArgumentException("An item with the same key has already been added.", "newKey");
+            }
             int indeks = _keys.IndexOf(oldKey);
             _keys.RemoveAt(indeks);
             _keys.Insert(indeks, newKey);
