@@ -259,4 +259,25 @@ public class LocalDataTests : YerliOrtam
 
         Assert.Equal(new[] { "s1\ns2\ns3\ns4\ns5\ns6", "s7\ns8" }, await yazici.Isler(2));
     }
+
+    [Fact]
+    public async Task The_logo_goes_ahead_of_the_receipt_as_24_dot_bit_image_bands_each_column_top_to_bottom()
+    {
+        using var yazici = new AgYazici();
+        // One column of 24 dots: the lowest of the top eight, two low of the middle eight, one of the bottom eight.
+        var dots = new bool[1, 24];
+        dots[0, 7] = dots[0, 14] = dots[0, 15] = dots[0, 21] = true;
+        Kesh.AyarBu.Logo = new BitmapData { Dots = dots, Width = 1, Height = 24 };
+        try
+        {
+            await Ayar_ReceiptPrinter.GonderReceiptPrintere(new YekePosPrinterIshi(Ayari(yazici, 0, 0), new List<string> { "Cek 1" }));
+        }
+        finally { Kesh.AyarBu.Logo = null; }
+
+        // ESC 2, ESC 3 24, ESC a 1, then ESC * 33 nL nH with one column's three bytes top to bottom, LF; ESC 3 33, ESC a 0, LF.
+        // Compared as bytes: a culture string compare skips control characters.
+        var isler = await yazici.Isler(2);
+        Assert.Equal(new byte[] { 27, 50, 27, 51, 24, 27, 97, 1, 27, 42, 33, 1, 0, 1, 3, 4, 10, 27, 51, 33, 27, 97, 0, 10 }, Encoding.ASCII.GetBytes(isler[0]));
+        Assert.Equal("Cek 1", isler[1]);
+    }
 }
