@@ -86,6 +86,28 @@ public class CardsSettingsTests : YerliOrtam
         }
     }
 
+    [AvaloniaFact]
+    public async Task The_http_server_started_on_a_port_in_use_says_so_and_offers_to_start_again()
+    {
+        await Programda.GirisYap(this);
+        OrtElz.terminalCur.izinler_Genel.Baska_HttpServer = true;
+        var server = await Programda.MenudenAc<vmHttpServer>(enAppPart.M06_Basga__CONTAINER, enAppPart.Basga_HttpServer);
+        var dolu = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+        dolu.Start();
+        try
+        {
+            Kesh.AyarBu.httpserver_port = ((IPEndPoint)dolu.LocalEndpoint).Port;
+            server.StarOrStopSever();
+            Assert.True(await Programda.Bekle(() => LANTAFEN.UiUtils.TopmostDlg is cyrivio.MessageBox));
+            ((cyrivio.MessageBox)LANTAFEN.UiUtils.TopmostDlg).Close();
+            Assert.Equal(enYazilar.httpserver_do_start.ToYazi(), server.TextOfButton);
+        }
+        finally
+        {
+            dolu.Stop();
+        }
+    }
+
     /// <summary>The barcodes listed by the view's barcodes panel; with yeni, first typed there and added with its + button.</summary>
     static string[] Barkodlari(Control gorunus, string yeni = null)
     {
