@@ -128,6 +128,22 @@ public class InvoiceScreensTests : YerliOrtam
         Assert.All(kayit.lst_fatura.Select(f => f.lstKalems.Single()), k => Assert.Equal((3.125m, 12.5m), (k.esasOlc_FiyatBiri_Iskosuz, k.anaOlcuAnaDovizFiyatBiriIskosuz)));
     }
 
+    [AvaloniaFact]
+    public async Task A_group_invoice_row_at_a_rate_of_a_quarter_given_another_customer_keeps_its_price_at_that_rate()
+    {
+        await Programda.GirisYap(this);
+        await Kaydet(suyt); await Kaydet(aman); await Kaydet(bahar);
+        var topar = await Programda.MenudenAc<vmPutevoyList>(enAppPart.M01_Faktura__CONTAINER, enAppPart.Faktura_PutevoyList);
+        topar.conversionRateWalyuta = 0.25m;
+        topar.fnSutunEkle(suyt.Id);
+        var satir = topar.fnMustEkle(aman.Id);
+        var fiyat = satir[suyt.Id].bu.esasOlc_FiyatBiri_Iskosuz;
+        Assert.NotEqual(suyt.temelSatisFiyati, fiyat);
+
+        satir._ChangeKAgent(bahar.Id);
+        Assert.Equal(fiyat, satir[suyt.Id].bu.esasOlc_FiyatBiri_Iskosuz);
+    }
+
     /// <summary>
     /// The sheet saved (F6) stops at the licence; behind it, the group envelope vmPutevoyList.fnEkle
     /// makes of the rows (the first leads and takes the code), saved.
