@@ -319,4 +319,26 @@ public class InvoiceCashFlowTests : YerliOrtam
         try { Assert.Equal(new[] { "Own " + fatura.gecerliObje.KoduTxt }, (await ReportPartsTests.Excele(fatura)).Item2); }
         finally { File.Delete(ozi); }
     }
+
+    [AvaloniaFact]
+    public async Task F11_writes_the_sale_invoice_of_a_customer_born_on_29_February_dated_in_a_year_without_one()
+    {
+        await Programda.GirisYap(this);
+        musderi.sluj_birthday = new DateTime(2000, 2, 29);
+        await Kaydet(defter); await Kaydet(musderi); await Kaydet(ambar); await Kaydet(suyt);
+        var fatura = await Programda.MenudenAc<vmFatura_Dummy_Normal>(enAppPart.M01_Faktura__CONTAINER, enAppPart.Faktura_Normal);
+        fatura.gecerliObje.Tipi = enFatTipi.CIKAN_SATILAN.Degeri();
+        (fatura.gecerliObje.id_must1, fatura.gecerliObje.id_defter, fatura.gecerliObje.id_depo1) = (musderi.Id, defter.Id, ambar.Id);
+        await fatura.UrunEkle_Aramadan(suyt.Id);
+        var yeni = clsCalcZarf.fnMake_invoiceForInsert(fatura.gecerliObje);
+        yeni.Tarihi = new DateTime(2025, 3, 1);
+        var zarf = await clsPreCheckZarf.fnConstructEnvelope(new List<Fatura> { yeni }, true, false, new List<string>());
+        await LisansinArkasinda(zarf.fnGetTag<y_Zarf>());
+        await fatura.onIdSecilince(zarf.fnGetTag<y_Zarf>().lst_fatura.Single().Id);
+        Assert.Equal(2025, fatura.gecerliObje.Tarihi.Year);
+        // The greeting of a birthday up to three days ahead is asked for.
+        Kesh.AyarBu.mustSablonCekIcin.daysBeforeStartingToCongratulateCustomerBirthday = 3;
+
+        Assert.Contains(fatura.gecerliObje.KoduTxt, (await ReportPartsTests.Excele(fatura)).Item2);
+    }
 }
