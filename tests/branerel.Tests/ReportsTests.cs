@@ -63,5 +63,19 @@ public class ReportsTests : YerliOrtam
         Assert.Contains("Suyt 1L", hucreler);
         Assert.Contains("7", hucreler);
     }
-}
 
+    [AvaloniaFact]
+    public async Task The_rate_history_report_run_twice_gives_the_rate_and_its_history_once_each_time()
+    {
+        await Programda.GirisYap(this);
+        var usd = new Walyuta { Adi = "USD" };
+        await Kaydet(usd);
+        var id = BazDbInfo.Id_For_KursWalyuta(OrtElz.IdSluj.Walyuta, usd.Id);
+        await Kaydet(new Kurs_Walyuta { Id = id, IdWalyuta_From = OrtElz.IdSluj.Walyuta, IdWalyuta_To = usd.Id, RateCurrent = 0.25m });
+        Kesh.Get.Tek<Kurs_Walyuta>(id).lst_tarih_bunun = new List<Kurs_Walyuta> { new Kurs_Walyuta { RateCurrent = 0.2m } };
+        var par = new vmRapor_TEK_Par_PulWalyutaKursTarihi { IdKursWalyutaIstenen = id };
+
+        vmRapor_TEK_Par_PulWalyutaKursTarihi.fnHesapla(par);
+        Assert.Equal(new[] { 0.25m, 0.2m }, vmRapor_TEK_Par_PulWalyutaKursTarihi.fnHesapla(par).Select(k => k.RateCurrent));
+    }
+}
