@@ -106,6 +106,19 @@ public class BackupReplicationTests : YerliOrtam
         Assert.True(netije.IsSuccess, netije.ErrorMessage);
         Assert.True((await LantafenServer.getServerBu(uzak).tryGetDoc(OrtElz.IdSluj.Terminal)).IsSuccess);
     }
+    // A pull (new_edits false) of a revision whose parent the local database never had, as the replication sends it.
+    [AvaloniaFact]
+    public async Task A_parent_revision_known_only_from_a_replicated_childs_history_is_asked_for_and_then_taken()
+    {
+        var bag = await YerliServerDb();
+        Assert.True((await YerliServer.Write.tryWriteDocs(bag.DbName, ["{\"_id\":\"k1\",\"_rev\":\"2-b\",\"_revisions\":{\"start\":2,\"ids\":[\"b\",\"a\"]}}"], false)).IsSuccess);
+
+        var fark = await YerliServer.Read.tryGetRefsDiff(bag.DbName, "{\"k1\":[\"1-a\",\"2-b\"]}");
+        Assert.True(fark.IsSuccess, fark.ErrorMessage);
+        Assert.Equal(["1-a"], fark.fnGetTag<string>().parse_to_JObject()["k1"]?[ForCouchDb.FLD.missing]?.ToObject<string[]>());
+        var yaz = await YerliServer.Write.tryWriteDocs(bag.DbName, ["{\"_id\":\"k1\",\"_rev\":\"1-a\",\"_revisions\":{\"start\":1,\"ids\":[\"a\"]}}"], false);
+        Assert.True(yaz.IsSuccess, yaz.ErrorMessage);
+    }
     [AvaloniaFact]
     public async Task The_create_database_question_names_the_database_and_the_measure_names_title_its_chosen_option()
     {
