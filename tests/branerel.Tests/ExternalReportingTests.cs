@@ -1,4 +1,5 @@
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Threading.Tasks;
 using Avalonia.Headless.XUnit;
@@ -37,5 +38,26 @@ public class ExternalReportingTests : YerliOrtam
             Assert.Single((await ParquetSerializer.DeserializeAsync<Counteragent>(akim)).Data, bir => bir.name == "Aman");
         using var db = new SQLite.SQLiteConnection(vm.DbPath);
         Assert.Equal(1, db.ExecuteScalar<int>("select count(*) from " + db.GetMapping<ProductSku>().TableName));
+    }
+    // The distributor export of the product movement report (Zenvelix.Export) behind its licence check, as its button calls it.
+    [AvaloniaFact]
+    public async Task The_distributor_export_gives_two_customers_whose_city_differs_only_in_case_one_region()
+    {
+        await YerliServerDb();
+        await AdminGirsin();
+        var edara = new Edara { Adi = "Bolum", izinli_hesap = new Is3.Bulunanlar<Is3.AraPar_Depder>().fnSetTekSecim(OrtElz.IdSluj.Defter), izinli_depo = new Is3.Bulunanlar<Is3.AraPar_Ambar>().fnSetTekSecim(OrtElz.IdSluj.Depo) };
+        await Kaydet(edara);
+        await Kaydet(new Urun { Adi = "Suyt 1L", KoduTxt = "S1", lst_Barkodlar = ["4894220019272"] });
+        await Kaydet(new Kontragent { Adi = "Aman", KoduTxt = "M1", zenvelix_adres_shaher = "Mary" });
+        await Kaydet(new Kontragent { Adi = "Batyr", KoduTxt = "M2", zenvelix_adres_shaher = "MARY" });
+
+        var netije = Zenvelix.Export.DoExport(new Is3.VMler.vmRapor_TEK_Par_Urun_MalAkisi { par_Zenvelix_Edara = edara.Id, par_Zenvelix_FileNameCode = "AB" });
+
+        Assert.True(netije.IsSuccess, netije.ErrorMessage);
+        var akim = (Stream)netije.Tag;
+        akim.Position = 0;
+        using var zip = new ZipArchive(akim);
+        using var okay = new StreamReader(zip.GetEntry("ZENVELIX_AB_REGIONS.TXT")!.Open());
+        Assert.Equal(2, okay.ReadToEnd().Split('\n').Length);
     }
 }
