@@ -249,6 +249,17 @@ public class InvoiceScreensTests : YerliOrtam
         Assert.Contains("Cay 100g", cek);
     }
 
+    // The picture the invoice sheet's customer_gpsqrcode cell takes (vmFatura_Excel).
+    [Fact]
+    public void The_invoice_sheets_customer_map_picture_is_the_qr_code_asked_for()
+    {
+        var png = Helper_ZXing.fnRenderBarcodeQrCodeToRawBytes(ZXing.BarcodeFormat.QR_CODE, 300, 300, "geo:37.95,58.38");
+
+        using var surat = SixLabors.ImageSharp.Image.Load<SixLabors.ImageSharp.PixelFormats.Rgba32>(png);
+        var okalan = new ZXing.ImageSharp.BarcodeReader<SixLabors.ImageSharp.PixelFormats.Rgba32> { Options = { PureBarcode = true } }.Decode(surat);
+        Assert.Equal((ZXing.BarcodeFormat.QR_CODE, "geo:37.95,58.38"), (okalan?.BarcodeFormat, okalan?.Text));
+    }
+
     [AvaloniaFact]
     public async Task The_group_invoice_counts_its_items_and_its_sheets_and_column_totals_hold_the_product_quantities()
     {
