@@ -133,6 +133,61 @@ public class BaseLibsTests
         Assert.Equal("1,234.500", editor.Text);
     }
 
+    [Fact]
+    public void Svg_parser_keeps_root_styles_empty_groups_and_defs_to_themselves()
+    {
+        var result = FastSvgParser.Parse("<svg xmlns='http://www.w3.org/2000/svg' fill='none' stroke='#ff0000'>"
+            + "<defs><rect width='1' height='1'/></defs><circle cx='5' cy='5' r='2'/>"
+            + "<g fill='#00ff00'/><rect width='3' height='4'/></svg>");
+
+        Assert.Equal(2, result.Document.Elements.Count);
+        Assert.All(result.Document.Elements, e => Assert.StartsWith("#ff0000", e.Stroke));
+        Assert.All(result.Document.Elements, e => Assert.DoesNotContain("#00ff00", e.Fill));
+    }
+
+    [AvaloniaFact]
+    public void Number_editor_with_a_comma_culture_keeps_the_separator_when_typing_over_it()
+    {
+        var editor = new NumberEditor { DecimalPlaces = 2, CultureInfo = CultureInfo.GetCultureInfo("de-DE") };
+        var window = new Window { Content = editor };
+        window.Show();
+        editor.Value = 12.34m;
+        editor.Focus();
+        // "2,3" of "12,34": the selected integer digit goes, the selected decimal becomes 0.
+        editor.SelectionStart = 1;
+        editor.SelectionEnd = 4;
+
+        window.KeyPress(Key.D7, RawInputModifiers.None, PhysicalKey.Digit7, "7");
+
+        Assert.Equal(17.04m, editor.Value);
+    }
+
+    [AvaloniaFact]
+    public void Number_editor_set_from_a_positive_to_a_negative_value_within_its_limits_shows_no_error()
+    {
+        var editor = new NumberEditor { Minimum = -10, Maximum = 3, Value = 2 };
+        var window = new Window { Content = editor };
+        window.Show();
+
+        editor.Value = -5;
+
+        Assert.Equal(-5m, editor.Value);
+        Assert.False(DataValidationErrors.GetHasErrors(editor));
+    }
+
+    [Fact]
+    public void Undo_after_a_new_edit_goes_back_to_where_that_edit_started()
+    {
+        var manager = new UndoRedoManager();
+        manager.SaveChanges(new EditorState { Value = 1 });
+        manager.SaveChanges(new EditorState { Value = 2 });
+        manager.Undo();
+        manager.SaveChanges(new EditorState { Value = 3 });
+
+        Assert.Equal(1, manager.Undo().Value);
+        Assert.Equal(3, manager.Redo().Value);
+    }
+
     [AvaloniaFact]
     public async Task Context_menu_opens_a_submenu_and_returns_the_chosen_entry()
     {
