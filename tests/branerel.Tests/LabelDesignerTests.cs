@@ -81,6 +81,24 @@ public class LabelDesignerTests
         Assert.Contains(".75 0 0 .75 ", yazi);
     }
 
+    [AvaloniaFact]
+    public void A_margin_set_while_chained_stays_on_every_side_once_unchained()
+    {
+        PriroTo.clWritingTorrizo.Init();
+        cyrivio.Helpers.DlgUtils.fnGetCurrentLang = () => "EN";
+        var label = (vmLabel)new ucLabelDesigner().DataContext;
+        label._Cocuk_Ekle_Bosunu("shape_rectangle");
+        var element = label.seciliTekIcerik;
+        var config = new vmConfigContent_Base(element, element.ContainerBox) { are_margins_chained = true };
+
+        config.margin_universal = 2;
+        config.are_margins_chained = false;
+
+        Assert.True(element.arbitrary_props.tryTorrizoParse(LabelConstants.field_margin_left, out decimal left));
+        Assert.True(element.arbitrary_props.tryTorrizoParse(LabelConstants.field_margin_bottom, out decimal bottom));
+        Assert.Equal((2m, 2m), (left, bottom));
+    }
+
     [Fact]
     public void Sheet_fits_whole_labels_between_margins_and_landscape_turns_the_sheet()
     {
