@@ -220,6 +220,22 @@ public class ReportPartsTests : YerliOrtam
     }
 
     [AvaloniaFact]
+    public async Task The_pivots_calculate_button_on_the_local_copy_closes_its_wait_window()
+    {
+        await veri.Veriler();
+        await Programda.MenudenAc<vmRapor_PIVOT>(enAppPart.M04_Hasabat__CONTAINER, enAppPart.Hasabat_SalesAndExpenses);
+        // Started on the local copy, the pivot computes nothing and leaves no result.
+        OrtElz.isAppRun_Offline = true;
+        try
+        {
+            Programda.Yazili<Button>(Programda.Gorunusi<ucRpr_PivotTable>(), b => b.Content, enYazilar.action_do_calculate)
+                .RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
+            Assert.True(await Programda.Bekle(() => !OrtElzNonStatic.Instance.IsAppBusy), "the wait window stayed open");
+        }
+        finally { OrtElz.isAppRun_Offline = false; }
+    }
+
+    [AvaloniaFact]
     public async Task Goods_received_from_a_customer_give_what_is_left_of_his_receipt()
     {
         await veri.Veriler();
