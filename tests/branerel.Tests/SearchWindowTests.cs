@@ -185,6 +185,26 @@ public class SearchWindowTests : YerliOrtam
     }
 
     [AvaloniaFact]
+    public async Task The_product_search_shows_a_dollar_priced_products_sale_price_in_the_main_currency_beside_it_where_the_terminal_may_see_it()
+    {
+        await Programda.GirisYap(this);
+        var usd = new Walyuta { Adi = "USD" };
+        await Kaydet(usd);
+        await Kaydet(new Kurs_Walyuta { Id = BazDbInfo.Id_For_KursWalyuta(OrtElz.IdSluj.Walyuta, usd.Id), IdWalyuta_From = OrtElz.IdSluj.Walyuta, IdWalyuta_To = usd.Id, RateCurrent = 0.25m });
+        await Kaydet(new Urun { Adi = "Suyt 1L", KoduTxt = "S1", idFiyatWalyutasy = usd.Id, temelSatisFiyati = 2m, temelAlisFiyati = 1.5m });
+        var kart = await Programda.MenudenAc<vmUrun>(enAppPart.M03_Kart__CONTAINER, enAppPart.Kart_Haryt);
+        OrtElz.terminalCur.izinler_Genel.izinHarytGozlenendeGosmacaWalyutadakylarynEsasyWalyutadakyBahasyHemGorkezilsin = true;
+
+        var is_ = kart.I_KomutIslet_Islet(enKomutIslet.Ara_Urun);
+        Assert.True(await Programda.Bekle(() => (UiUtils.TopmostDlg?.DataContext as vmArama)?.lstNetijeSetirler?.Count == 1));
+        var satir = ((vmArama)UiUtils.TopmostDlg.DataContext).lstNetijeSetirler.Cast<Obnero.Ortak.Arama.AramaNetije_TekSatir>().Single();
+        // The sale price of 2 dollars, at 0.25 dollars a unit of the main currency: 8 of it.
+        Assert.EndsWith(OrtElz.EQUAL + 8m.ParayiFormatla(), satir.Ek3);
+        UiUtils.TopmostDlg.Close();
+        await is_;
+    }
+
+    [AvaloniaFact]
     public async Task A_discount_card_with_a_product_chosen_in_the_search_window_is_saved_and_found_again()
     {
         await Programda.GirisYap(this);
