@@ -108,7 +108,7 @@ namespace cyrivio
             if (force_recenter)
                 _was_once_centered = false;
 
-            // Resize handlers set this flag just before writing the dialog's Width or Height. The
+            // Resize handlers set this flag just before changing the dialog's Width or Height. The
             // SizeChanged that follows then lands here, clears the flag and skips one pass, so a
             // drag is not undone by re-clamping.
             if (_internalSizeChange)
@@ -380,7 +380,7 @@ namespace cyrivio
             double yeni_en = fnCalcSizeDesired().Width + delta;
             yeni_en = fnSanitize_NewWidth(yeni_en);
 
-            _internalSizeChange = true;
+            if (yeni_en != partHakikiDlg.Width) _internalSizeChange = true;
             partHakikiDlg.Width = yeni_en;
         }
 
@@ -408,7 +408,7 @@ namespace cyrivio
             double yeni_boy = fnCalcSizeDesired().Height + delta;
             yeni_boy = fnSanitize_NewHeight(yeni_boy);
 
-            _internalSizeChange = true;
+            if (yeni_boy != partHakikiDlg.Height) _internalSizeChange = true;
             partHakikiDlg.Height = yeni_boy;
         }
 
@@ -477,19 +477,16 @@ namespace cyrivio
             if (_kanwa != null)
             {
                 _kanwa.Tapped -= _kanwa_Tapped;
-                _kanwa = null;
             }
 
             if (_underContentGrid != null)
             {
                 _underContentGrid.Tapped -= _underContentGrid_Tapped;
-                _underContentGrid = null;
             }
 
             if (_dragZone != null)
             {
                 _dragZone.DragDelta -= _dragZone_DragDelta;
-                _dragZone = null;
             }
 
             if (_dragLeft != null)
@@ -511,6 +508,21 @@ namespace cyrivio
                 _dragRightCorner.DragDelta -= _dragRightCorner_DragDelta;
 
             base.OnDetachedFromVisualTree(e);
+        }
+
+        protected override void OnAttachedToVisualTree(VisualTreeAttachmentEventArgs e)
+        {
+            base.OnAttachedToVisualTree(e);
+
+            if (_kanwa != null) { _kanwa.Tapped -= _kanwa_Tapped; _kanwa.Tapped += _kanwa_Tapped; }
+            if (_underContentGrid != null) { _underContentGrid.Tapped -= _underContentGrid_Tapped; _underContentGrid.Tapped += _underContentGrid_Tapped; }
+            if (_dragZone != null) { _dragZone.DragDelta -= _dragZone_DragDelta; _dragZone.DragDelta += _dragZone_DragDelta; }
+            if (_dragLeft != null) { _dragLeft.DragDelta -= _dragLeft_DragDelta; _dragLeft.DragDelta += _dragLeft_DragDelta; }
+            if (_dragRight != null) { _dragRight.DragDelta -= _dragRight_DragDelta; _dragRight.DragDelta += _dragRight_DragDelta; }
+            if (_dragDown != null) { _dragDown.DragDelta -= _dragDown_DragDelta; _dragDown.DragDelta += _dragDown_DragDelta; }
+            if (_dragUp != null) { _dragUp.DragDelta -= _dragUp_DragDelta; _dragUp.DragDelta += _dragUp_DragDelta; }
+            if (_dragLeftCorner != null) { _dragLeftCorner.DragDelta -= _dragLeftCorner_DragDelta; _dragLeftCorner.DragDelta += _dragLeftCorner_DragDelta; }
+            if (_dragRightCorner != null) { _dragRightCorner.DragDelta -= _dragRightCorner_DragDelta; _dragRightCorner.DragDelta += _dragRightCorner_DragDelta; }
         }
 
         /// <summary>

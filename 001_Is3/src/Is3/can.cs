@@ -41,7 +41,7 @@ namespace Is3
                         tek.IsChecked = value;
                         tek._disableCascadingChanges = false;
                     });
-                else if (Parent.Children.All(tek => tek.IsChecked == value))
+                else if (Parent != null && Parent.Children.All(tek => tek.IsChecked == value))
                 {
                     // Suppressing the cascade stops the parent from pushing the value back down to
                     // all its children.
@@ -119,6 +119,10 @@ namespace Is3
         public void ChangeKey(TKey oldKey, TKey newKey)
         {
             TValue eldekiD = dicDegerler[oldKey];
+            if (!dicDegerler.Comparer.Equals(oldKey, newKey) && dicDegerler.ContainsKey(newKey))
+            {
+                throw new ArgumentException("An item with the same key has already been added.", "newKey");
+            }
             int indeks = _keys.IndexOf(oldKey);
             _keys.RemoveAt(indeks);
             _keys.Insert(indeks, newKey);
