@@ -11,7 +11,7 @@ namespace Is3.Islemler
     /// <summary>
     /// The registry itself: record types by CLR type and by cloud type, and the search
     /// descriptions by neAraniyor. Both are filled on first use by the _Initialize methods of
-    /// BazDbInfo.cs and BazDbInfo.5.cs.
+    /// BazDbInfo.cs and BazDbInfo.SearchDescriptions.cs.
     /// </summary>
     public static partial class BazDbInfo
     {

@@ -3,7 +3,7 @@ using Avalonia.Data;
 
 namespace Is3;
 
-// The cells of the columns InitializeComponent (.2) lays out, made from the templates of the other pieces.
+// The cells of the columns InitializeComponent (ucUrun_ToptanDegistir.Layout.cs) lays out, made from the templates of the other pieces.
 public partial class ucUrun_ToptanDegistir : UserControl
 {
     private Control LeadingCell() => SilButonuSablonu().Build(null);
