@@ -28,7 +28,7 @@ namespace velleza
         void TiklandiSilBirini(object sender, RoutedEventArgs e)
         {
             var me = (Control)sender;
-            DeleteLabelObject((string)me.GetValue(AvaCommon.TagReplacement.TagProperty)!);
+            DeleteLabelObject((string)me.GetValue(Control.TagProperty)!);
         }
 
         private static class LabelTemplates
@@ -66,7 +66,7 @@ namespace velleza
                 Grid.SetColumn(deleteButton, 0);
                 // A Binding with no path binds Tag to the card's own DataContext, so the shared
                 // click handler can tell which element's button was pressed.
-                deleteButton.Bind(AvaCommon.TagReplacement.TagProperty, new Binding());
+                deleteButton.Bind(Control.TagProperty, new Binding());
                 if (designer != null)
                 {
                     // The handler sits on the button itself, so Direct and Bubble both take its

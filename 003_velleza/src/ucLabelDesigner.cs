@@ -48,7 +48,7 @@ namespace velleza
                 btnAdd.Bind(ToolTip.TipProperty, new Binding("AciklamaAdd") { Mode = BindingMode.OneWay });
                 // An empty binding path binds the tag to the current data context itself, not to
                 // one of its properties.
-                btnAdd.Bind(TagReplacement.TagProperty, new Binding());
+                btnAdd.Bind(Control.TagProperty, new Binding());
 
                 var viewboxAdd = new Viewbox();
                 btnAdd.Content = viewboxAdd;
@@ -69,7 +69,7 @@ namespace velleza
                 btnSelectFromGroup.Classes.Add("stilBtnPossibleVisualContentMainUI");
                 btnSelectFromGroup.AddHandler(Button.ClickEvent, new EventHandler<RoutedEventArgs>(owner.Tiklandi_SelectFromGroup), RoutingStrategies.Direct | RoutingStrategies.Bubble);
                 btnSelectFromGroup.Bind(Visual.IsVisibleProperty, new Binding("BtnSelectFromGroupVisible") { Mode = BindingMode.OneWay });
-                btnSelectFromGroup.Bind(TagReplacement.TagProperty, new Binding());
+                btnSelectFromGroup.Bind(Control.TagProperty, new Binding());
 
                 var viewboxSelect = new Viewbox();
                 btnSelectFromGroup.Content = viewboxSelect;

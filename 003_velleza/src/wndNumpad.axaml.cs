@@ -504,7 +504,7 @@ namespace velleza
         }
 
         /// <summary>
-        /// The button's attached tag holds the token, such as a digit, "C" or "=", and that token
+        /// The button's Tag holds the token, such as a digit, "C" or "=", and that token
         /// is passed on as typed input.
         /// </summary>
         async void ButtonClicked(object sender, RoutedEventArgs e)

@@ -137,7 +137,7 @@ public class LabelDesignerInTheProgramTests : YerliOrtam
         Button noktalar = null;
         // The "..." beside the toolbar's 1D barcode, once the toolbar is laid out.
         Assert.True(await Programda.Bekle(() => (noktalar = designer.GetLogicalDescendants().OfType<Button>().FirstOrDefault(b => Equals(b.Content, "...")
-            && TagReplacement.GetTag(b) is _ContentCommon_Base { ContentId: "barcode_ean_8_13" })) != null));
+            && b.Tag is _ContentCommon_Base { ContentId: "barcode_ean_8_13" })) != null));
         noktalar.RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
         Assert.True(await Programda.Bekle(() => LANTAFEN.UiUtils.TopmostDlg is wndContentGroup g && g.GetLogicalDescendants().OfType<Button>().Any()));
         var grup = (wndContentGroup)LANTAFEN.UiUtils.TopmostDlg;
@@ -146,10 +146,10 @@ public class LabelDesignerInTheProgramTests : YerliOrtam
         var secenekler = grup.GetLogicalDescendants().OfType<Button>().ToList();
         foreach (var secenek in secenekler)
         {
-            Assert.Equal(((_ContentCommon_Base)TagReplacement.GetTag(secenek)).ContentDescription_Short, secenek.GetLogicalDescendants().OfType<TextBlock>().Single().Text);
+            Assert.Equal(((_ContentCommon_Base)secenek.Tag).ContentDescription_Short, secenek.GetLogicalDescendants().OfType<TextBlock>().Single().Text);
             Assert.IsAssignableFrom<Control>(secenek.GetLogicalDescendants().OfType<ContentControl>().Single().Content);
         }
-        secenekler.Single(s => ((_ContentCommon_Base)TagReplacement.GetTag(s)).ContentId == "barcode_upc_a").RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
+        secenekler.Single(s => ((_ContentCommon_Base)s.Tag).ContentId == "barcode_upc_a").RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
         Assert.Equal("barcode_upc_a", Assert.Single(((vmLabel)designer.DataContext).srvc_leaf_contents).IcerikTipi);
     }
 }

@@ -53,7 +53,7 @@ namespace Is3 {
             silButonu.Classes.Add("stilButtonDelete");
             // An empty binding puts the row's own item in Tag, so the delete handler can tell
             // which unit of measure to remove without walking the visual tree.
-            silButonu.Bind(AvaCommon.TagReplacement.TagProperty, new Binding());
+            silButonu.Bind(Control.TagProperty, new Binding());
             silButonu.Click += Tiklandi_Ayir_EkOlcuyu;
             satir.Children.Add(silButonu);
 
@@ -129,7 +129,7 @@ namespace Is3 {
             };
             silButonu.Classes.Add("stilButtonDelete");
             // Tag holds the bundle item itself for the component delete handler.
-            silButonu.Bind(AvaCommon.TagReplacement.TagProperty, new Binding());
+            silButonu.Bind(Control.TagProperty, new Binding());
             silButonu.Click += Tiklandi_Ayir_Duzumi;
             satir.Children.Add(silButonu);
 

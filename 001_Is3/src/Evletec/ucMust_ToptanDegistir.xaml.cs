@@ -33,7 +33,7 @@ namespace Is3
                 buton.AddHandler(Button.ClickEvent, new EventHandler<RoutedEventArgs>(Tiklandi_Sil_TekKalemi), DogrudanVeKabarcik, false);
                 // A Binding with no path binds to the whole DataContext. This puts the row item in
                 // Tag, which is how the click handler tells which row to delete.
-                buton.Bind(AvaCommon.TagReplacement.TagProperty, new Binding());
+                buton.Bind(Control.TagProperty, new Binding());
                 buton.Classes.Add("stilButtonDelete");
                 return buton;
             });
@@ -83,7 +83,7 @@ namespace Is3
                 buton.AddHandler(Button.ClickEvent, new EventHandler<RoutedEventArgs>(OnMust_Link), DogrudanVeKabarcik, false);
                 // Tag carries the row item for OnMust_Link. Content shows only the value at the
                 // given path.
-                buton.Bind(AvaCommon.TagReplacement.TagProperty, new Binding());
+                buton.Bind(Control.TagProperty, new Binding());
                 buton.Bind(ContentControl.ContentProperty, new Binding(yol));
                 return buton;
             });

@@ -29,7 +29,7 @@ namespace Is3
                 button.AddHandler(Button.ClickEvent, new EventHandler<RoutedEventArgs>(Tiklandi_Sil_TekKalemi), DogrudanVeKabarcik);
                 // An empty binding puts the row's whole data item in Tag, so the click handler can
                 // tell which row the button belongs to.
-                button.Bind(AvaCommon.TagReplacement.TagProperty, new Binding());
+                button.Bind(Control.TagProperty, new Binding());
                 button.Classes.Add("stilButtonDelete");
                 return button;
             });
@@ -72,7 +72,7 @@ namespace Is3
                 button.HorizontalAlignment = HorizontalAlignment.Left;
                 button.VerticalAlignment = VerticalAlignment.Center;
                 button.AddHandler(Button.ClickEvent, new EventHandler<RoutedEventArgs>(OnUrun_Link), DogrudanVeKabarcik);
-                button.Bind(AvaCommon.TagReplacement.TagProperty, new Binding());
+                button.Bind(Control.TagProperty, new Binding());
                 // The link's text is the product name, and its Tag holds the row item for
                 // OnUrun_Link.
                 button.Bind(ContentControl.ContentProperty, new Binding("Adi"));

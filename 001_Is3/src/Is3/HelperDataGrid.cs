@@ -126,7 +126,7 @@ public static class HelperDataGrid
             HorizontalAlignment = col.DoesHyperlinkFillColumn ? HorizontalAlignment.Stretch : _fnHiza(col)
         };
         btn.Classes.Add("aishhyperlink");
-        AvaCommon.TagReplacement.SetTag(btn, bound_item);
+        btn.Tag = bound_item;
         if (col.CustomContent != null) btn.Content = col.CustomContent(bound_item);
         else btn.Bind(ContentControl.ContentProperty, _fnBinding(col));
         if (col.CanHyperlinkBeClicked != null) btn.IsEnabled = col.CanHyperlinkBeClicked(bound_item);

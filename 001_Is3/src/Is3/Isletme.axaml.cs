@@ -60,7 +60,7 @@ ToolTip.SetTip(button, tip);
 button.Bind(TemplatedControl.ForegroundProperty, new Binding { Source = brush });
 // An empty binding yields the current data context itself, so a handler can read which item was
 // clicked from the sender's tag.
-button.Bind(AvaCommon.TagReplacement.TagProperty, new Binding());
+button.Bind(Control.TagProperty, new Binding());
 // Registering for Direct and Bubble runs the handler both when the button raises Click and when it
 // bubbles from inside it.
 button.AddHandler(Button.ClickEvent, click, RoutingStrategies.Direct | RoutingStrategies.Bubble);

@@ -35,7 +35,7 @@ namespace Is3
 
         private void Tiklandi_Sil_TekKalemi(object sender, Avalonia.Interactivity.RoutedEventArgs e)
         {
-            // The row's product comes from the attached tag set in the delete button's template;
+            // The row's product comes from the Tag set in the delete button's template;
             // when there is none, nothing is removed.
             Obnero.Ortak.OrtElz.DoIfNotNull<Is3.Islemler.Urun>(Obnero.Ortak.OrtElz.FromAttachedTag<Is3.Islemler.Urun>(sender), (urn) =>
             {

@@ -91,7 +91,7 @@ public partial class bskUcBarkodlar : UserControl
 
     private void Tiklandi_Ayir(object? sender, RoutedEventArgs e)
     {
-        // The item's barcode comes from the button's attached tag bound to the row.
+        // The item's barcode comes from the button's Tag bound to the row.
         string xsAdet = OrtElz.FromAttachedTag<string>(sender).SafeString();
 
         if (oc_Barkodlar != null && xsAdet != OrtElz.BOSH)

@@ -92,7 +92,7 @@ public partial class bskUc_FiletAttachmentsMultiple : UserControl
     {
 		if (Kaynak != null)
 		{
-            // Each row's buttons carry their own item in the attached tag, so the row acts on that
+            // Each row's buttons carry their own item in the Tag, so the row acts on that
             // item and not on the list selection.
             Islemler.YekeBerkitme? secilen = OrtElz.FromAttachedTag<Islemler.YekeBerkitme>(sender!);
             if (secilen != null)

@@ -48,7 +48,7 @@ public partial class bskUc_Terminal_Default_HDD : UserControl
 
    private void SilAnahtari_Click(object sender, RoutedEventArgs e)
    {
-      // Each row's delete button carries its identifier through the attached tag bound to the
+      // Each row's delete button carries its identifier through the Tag bound to the
       // item.
       string x = OrtElz.FromAttachedTag<String>(sender).SafeString();
 

@@ -30,8 +30,8 @@ namespace Is3
         }
         private async void Tiklandi_Kilit_AC(object sender, RoutedEventArgs e)
         {
-            // The unlock button in the active-lock template carries its item through
-            // TagReplacement.Tag, so the lock to lift is read back from the sender's attached tag.
+            // The unlock button in the active-lock template carries its item in
+            // Tag, so the lock to lift is read back from the sender's tag.
             YekeGulp anaGocus = sender.FromAttachedTag<YekeGulp>();
             // The success message appears only when the result does not ask to halt processing.
             if (!await (await modelBu.fnKiliti_Ac(anaGocus)).isHaltProcessingNeeded(true))

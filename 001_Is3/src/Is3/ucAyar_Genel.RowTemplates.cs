@@ -28,7 +28,7 @@ public partial class ucAyar_Genel : UserControl
         btnSil.Content = Dil.klYazi.ToYazi(enYazilar.action_do_deleteGeneric);
         // A path-less binding puts the row's own data item into Tag, so the click handler can tell
         // which entry to remove.
-        btnSil.Bind(AvaCommon.TagReplacement.TagProperty, new Binding());
+        btnSil.Bind(Control.TagProperty, new Binding());
         btnSil.Click += Tiklandi_DevirdeBunlariSil_RemoveSingle;
 
         var secici = new bskUc_SelectMultipleIds();
@@ -67,7 +67,7 @@ public partial class ucAyar_Genel : UserControl
         btnSil.Content = Dil.klYazi.ToYazi(enYazilar.action_do_deleteGeneric);
         // Clicking the button leaves keyboard focus where it was.
         btnSil.Focusable = false;
-        btnSil.Bind(AvaCommon.TagReplacement.TagProperty, new Binding());
+        btnSil.Bind(Control.TagProperty, new Binding());
         btnSil.Click += btnBarkodTerazi_SilBirini_Click;
 
         var txtBaslik = new TextBlock();

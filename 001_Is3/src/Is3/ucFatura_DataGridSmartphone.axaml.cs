@@ -16,7 +16,7 @@ namespace Is3
 
     private async void Tiklandi_Kalem_Menusu(object sender, RoutedEventArgs e)
     {
-      // The button's attached tag is bound to the row's line item, so this identifies which line's
+      // The button's Tag is bound to the row's line item, so this identifies which line's
       // menu opens.
       Islemler.FaturaKalemi faturaKalemi = sender.FromAttachedTag<Islemler.FaturaKalemi>();
 

@@ -25,7 +25,7 @@ namespace Is3
             button.Content = IkonFont.ep_menu;
             // An empty Binding binds to the DataContext itself, i.e. the row object, not to one of
             // its properties.
-            button.Bind(AvaCommon.TagReplacement.TagProperty, new Binding());
+            button.Bind(Control.TagProperty, new Binding());
             button.Click += TiklandiTekMustMenusu;
             button.VerticalAlignment = VerticalAlignment.Center;
             button.HorizontalAlignment = HorizontalAlignment.Center;
@@ -69,7 +69,7 @@ namespace Is3
             subTypeButton.Height = 35;
             subTypeButton.Width = 35;
             // Tag is the row item so Tiklandi_SubType can act on the right row.
-            subTypeButton.Bind(AvaCommon.TagReplacement.TagProperty, new Binding());
+            subTypeButton.Bind(Control.TagProperty, new Binding());
             subTypeButton.Click += Tiklandi_SubType;
             SetTranslated(subTypeButton, ToolTip.TipProperty, enYazilar.common_subtype, services);
             subTypeButton.Classes.Add("stilButtonAccent");
@@ -120,7 +120,7 @@ namespace Is3
             grid.VerticalAlignment = VerticalAlignment.Stretch;
             grid.HorizontalAlignment = HorizontalAlignment.Stretch;
             grid.PointerPressed += Tiklandi_ManualPromo;
-            grid.Bind(AvaCommon.TagReplacement.TagProperty, new Binding());
+            grid.Bind(Control.TagProperty, new Binding());
             // A transparent background is needed for hit testing; with no background, presses on
             // empty space would not raise PointerPressed.
             grid.Bind(Panel.BackgroundProperty, new Binding { Source = RenkCevirici.BrTransparent });

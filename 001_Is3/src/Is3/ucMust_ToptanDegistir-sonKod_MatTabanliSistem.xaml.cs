@@ -65,7 +65,7 @@ namespace Is3
             btn.Bind(TemplatedControl.ForegroundProperty, new Binding { Source = renk });
             // An empty binding puts the button's own data context, the record of this cell, into
             // Tag for the click handlers to read.
-            btn.Bind(AvaCommon.TagReplacement.TagProperty, new Binding());
+            btn.Bind(Control.TagProperty, new Binding());
             // Registering for Direct and Bubble routing lets the handler run for a click raised on
             // the button.
             btn.AddHandler(Button.ClickEvent, tiklandi, RoutingStrategies.Direct | RoutingStrategies.Bubble);

@@ -142,7 +142,7 @@ namespace Is3
                 copyButton.Bind(TemplatedControl.ForegroundProperty, new Binding { Source = Converters.RenkCevirici.BrBlack });
                 // An empty Binding takes the current data context as the tag, so the click
                 // handlers can see which column's header was used.
-                copyButton.Bind(AvaCommon.TagReplacement.TagProperty, new Binding());
+                copyButton.Bind(Control.TagProperty, new Binding());
                 copyButton.AddHandler(Button.ClickEvent, root.Tiklandi_CopyPaste_Copy, RoutingStrategies.Direct | RoutingStrategies.Bubble);
 
                 var pasteButton = new Button();
@@ -157,7 +157,7 @@ namespace Is3
                 pasteButton.HorizontalAlignment = HorizontalAlignment.Stretch;
                 ToolTip.SetTip(pasteButton, "1");
                 pasteButton.Bind(TemplatedControl.ForegroundProperty, new Binding { Source = Converters.RenkCevirici.BrBlue });
-                pasteButton.Bind(AvaCommon.TagReplacement.TagProperty, new Binding());
+                pasteButton.Bind(Control.TagProperty, new Binding());
                 // Paste has its own handler. Copy and paste differ only in icon, colour and
                 // handler.
                 pasteButton.AddHandler(Button.ClickEvent, root.Tiklandi_CopyPaste_Paste, RoutingStrategies.Direct | RoutingStrategies.Bubble);

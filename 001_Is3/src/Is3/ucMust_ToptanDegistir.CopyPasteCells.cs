@@ -68,7 +68,7 @@ public partial class ucMust_ToptanDegistir : UserControl
             button.Bind(TemplatedControl.ForegroundProperty, new Binding { Source = foreground });
             // Binding with no path, so the Tag follows the row's DataContext; the copy and paste
             // handlers can then tell which row was clicked.
-            button.Bind(AvaCommon.TagReplacement.TagProperty, new Binding());
+            button.Bind(Control.TagProperty, new Binding());
             button.Click += click;
             return button;
         }

@@ -36,7 +36,7 @@ namespace Is3
             silButonu.Classes.Add("stilButtonDelete");
             // An empty Binding puts the row's own data item into Tag, which lets the shared click
             // handler tell which product row to remove.
-            silButonu.Bind(AvaCommon.TagReplacement.TagProperty, new Binding());
+            silButonu.Bind(Control.TagProperty, new Binding());
             silButonu.Click += Tiklandi_Sil_UrunBirini_Berilyani;
             grid.Children.Add(silButonu);
 

@@ -38,19 +38,19 @@ public partial class ucPromoGenel : UserControl
         grid.Children.Add(ayirButonu);
         // An empty Binding sets Tag to the row's own data item, so the click handlers can tell
         // which condition was clicked.
-        ayirButonu.Bind(AvaCommon.TagReplacement.TagProperty, new Binding());
+        ayirButonu.Bind(Control.TagProperty, new Binding());
         ayirButonu.Click += TiklandiShert_Ayir;
         ayirButonu.Classes.Add("stilButtonDelete");
 
         var shertButonu = new Button { Margin = new Thickness(3, 3, 3, 3) };
         grid.Children.Add(shertButonu);
-        shertButonu.Bind(AvaCommon.TagReplacement.TagProperty, new Binding());
+        shertButonu.Bind(Control.TagProperty, new Binding());
         shertButonu.Bind(ContentControl.ContentProperty, new Binding("sluj_adi") { Mode = BindingMode.OneWay });
         shertButonu.Click += TiklandiShert;
 
         var ekleButonu = new Button { Margin = new Thickness(3, 3, 3, 3) };
         grid.Children.Add(ekleButonu);
-        ekleButonu.Bind(AvaCommon.TagReplacement.TagProperty, new Binding());
+        ekleButonu.Bind(Control.TagProperty, new Binding());
         ekleButonu.Classes.Add("stilButtonSearch");
         ekleButonu.Content = Obnero.Ortak.OrtElz.PLUS;
         ekleButonu.Click += TiklandiShert_EkleBundanSonraya;
@@ -60,7 +60,7 @@ public partial class ucPromoGenel : UserControl
         // The background is bound to a fixed brush through Source, so it does not follow the row's
         // DataContext.
         operandButonu.Bind(TemplatedControl.BackgroundProperty, new Binding { Source = RenkCevirici.BrRed });
-        operandButonu.Bind(AvaCommon.TagReplacement.TagProperty, new Binding());
+        operandButonu.Bind(Control.TagProperty, new Binding());
         operandButonu.Bind(ContentControl.ContentProperty, new Binding("sluj_logicalOperandSonrakiyle") { Mode = BindingMode.OneWay });
         operandButonu.Click += TiklandiShert_LogicalOperandSuffix;
         // The operator button is hidden whenever LogicalOperandSuffixVisible is false.
@@ -83,7 +83,7 @@ public partial class ucPromoGenel : UserControl
         silButonu.Margin = new Thickness(0, 0, 3, 0);
         silButonu.VerticalAlignment = VerticalAlignment.Center;
         silButonu.Classes.Add("stilButtonDelete");
-        silButonu.Bind(AvaCommon.TagReplacement.TagProperty, new Binding());
+        silButonu.Bind(Control.TagProperty, new Binding());
         silButonu.Click += Tiklandi_Sil_UrunBirini_Sherti;
 
         var miktarEditoru = new NumberEditor();

@@ -310,7 +310,7 @@ namespace Is3
         }
 
         /// <summary>
-        /// The text comes from the button's attached tag, which is bound to
+        /// The text comes from the button's Tag, which is bound to
         /// NETIJE.OzetNetije_Additional. Nothing is shown when it equals OrtElz.BOSH.
         /// </summary>
         private async void TiklandiAdditionalNetijeInfo(object sender, RoutedEventArgs e)

@@ -100,7 +100,7 @@ namespace Is3
             var aDataContext = isArrived.DataContext;
             var aLeft = Canvas.GetLeft(isArrived);
             var aTop = Canvas.GetTop(isArrived);
-            // The clicked point comes from the attached tag bound in the item template.
+            // The clicked point comes from the Tag bound in the item template.
             var uno = OrtElz.FromAttachedTag<TekNoktaHaritada>(sender);
             await OrtElz.OnZalsafenPlatform.MsgBox_Basit(uno.ToGostermekIcinInfo());
         }

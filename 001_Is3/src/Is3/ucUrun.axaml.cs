@@ -148,7 +148,7 @@ public partial class ucUrun : UserControl
 
     private void Tiklandi_Ayir_EkOlcuyu(object? sender, RoutedEventArgs e)
     {
-        // The row to remove is taken from the sender's attached tag, and nothing happens when
+        // The row to remove is taken from the sender's Tag, and nothing happens when
         // there is no tag.
         OrtElz.DoIfNotNull(OrtElz.FromAttachedTag<EkOlcu>(sender), (olc) =>
         {

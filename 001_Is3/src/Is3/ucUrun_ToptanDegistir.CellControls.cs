@@ -57,7 +57,7 @@ public partial class ucUrun_ToptanDegistir : UserControl
 		dugme.Bind(TemplatedControl.ForegroundProperty, new Binding { Source = renk });
 		// A path-less binding hands the button the row's own data object, so the copy and paste
 		// handlers can read which row was clicked.
-		dugme.Bind(AvaCommon.TagReplacement.TagProperty, new Binding());
+		dugme.Bind(Control.TagProperty, new Binding());
 		dugme.Click += tiklama;
 		return dugme;
 	}

@@ -15,14 +15,14 @@ namespace AvaCommon
     public static class UtilsAvaTorrizo
     {
         /// <summary>
-        /// Reads the TagReplacement tag as T; gives null when the object is not a Control or the
+        /// Reads the control's Tag as T; gives null when the object is not a Control or the
         /// tag is not a T.
         /// </summary>
         public static T FromAttachedTag<T>(this object bundan) where T : class
         {
             if (bundan is Control kontrol)
             {
-                var aranan = TagReplacement.GetTag(kontrol) as T;
+                var aranan = kontrol.Tag as T;
                 if (aranan != null)
                     return aranan;
             }
