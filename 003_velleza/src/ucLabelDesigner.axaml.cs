@@ -271,14 +271,14 @@ namespace velleza
 
         private void Tiklandi_EkleContent(object? sender, RoutedEventArgs e)
         {
-            var grk = UtilsAvaTorrizo.FromAttachedTag<_ContentCommon_Base>(sender);
+            var grk = UtilsAvaTorrizo.FromTag<_ContentCommon_Base>(sender);
 
             modelBu._Cocuk_Ekle_Bosunu(grk.ContentId);
         }
 
         private async void Tiklandi_SelectFromGroup(object? sender, RoutedEventArgs e)
         {
-            var current_tool = UtilsAvaTorrizo.FromAttachedTag<_ContentCommon_Base>(sender);
+            var current_tool = UtilsAvaTorrizo.FromTag<_ContentCommon_Base>(sender);
             if (current_tool.IsToolbarGroupPart == false)
                 return;
 
@@ -359,7 +359,7 @@ namespace velleza
         private async void TiklandiSilBirini(object? sender, RoutedEventArgs e)
         {
             // Hangi nesneyi silmek istiyoruz
-            var grk = UtilsAvaTorrizo.FromAttachedTag<vmSingleContent>(sender);
+            var grk = UtilsAvaTorrizo.FromTag<vmSingleContent>(sender);
 
             // Onun Box'ı (kalıbı) varsa, onu modelden ayır
             if (grk != null && grk.ContainerBox != null)

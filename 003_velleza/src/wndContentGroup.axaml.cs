@@ -31,7 +31,7 @@ namespace velleza
 
         private void Tiklandi_EkleContent(object? sender, RoutedEventArgs e)
         {
-            Visual_Content._ContentCommon_Base secilen = sender.FromAttachedTag<Visual_Content._ContentCommon_Base>();
+            Visual_Content._ContentCommon_Base secilen = sender.FromTag<Visual_Content._ContentCommon_Base>();
             // Closes before invoking, so the caller's handler runs after this dialog is gone and
             // may open another one.
             Close();

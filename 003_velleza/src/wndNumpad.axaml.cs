@@ -509,7 +509,7 @@ namespace velleza
         /// </summary>
         async void ButtonClicked(object sender, RoutedEventArgs e)
         {
-            await fnBilgiGirildi(AvaCommon.UtilsAvaTorrizo.FromAttachedTag<string>(sender).SafeString());
+            await fnBilgiGirildi(AvaCommon.UtilsAvaTorrizo.FromTag<string>(sender).SafeString());
         }
 
         /// <summary>

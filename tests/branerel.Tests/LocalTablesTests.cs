@@ -46,7 +46,7 @@ public class LocalTablesTests : YerliOrtam
         List<Button> Kafeller() => kafeller.GetVisualDescendants().OfType<Button>().ToList();
 
         Assert.True(await Programda.Bekle(() => Kafeller().Count == 2), "tiles: " + Kafeller().Count);
-        Assert.Equal(new[] { cay.Id, suyt.Id }, Kafeller().Select(OrtElz.FromAttachedTag<string>));
+        Assert.Equal(new[] { cay.Id, suyt.Id }, Kafeller().Select(OrtElz.FromTag<string>));
         Kafeller()[1].RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
 
         Assert.True(await Programda.Bekle(() => fatura.gecerliObje.sluj_kalems_normal.Any()));

@@ -34,22 +34,22 @@ public partial class ucPromoGenel : UserControl
     /// </summary>
     private void TiklandiShert(object? sender, RoutedEventArgs e)
     {
-        buModel.kendisi.Formulasy.slujShartGecerli = sender.FromAttachedTag<_PromoHarytSherti>();
+        buModel.kendisi.Formulasy.slujShartGecerli = sender.FromTag<_PromoHarytSherti>();
     }
 
     private void TiklandiShert_Ayir(object? sender, RoutedEventArgs e)
     {
-        buModel.kendisi.Formulasy.Remove_Shart(sender.FromAttachedTag<_PromoHarytSherti>());
+        buModel.kendisi.Formulasy.Remove_Shart(sender.FromTag<_PromoHarytSherti>());
     }
 
     private void TiklandiShert_EkleBundanSonraya(object? sender, RoutedEventArgs e)
     {
-        buModel.kendisi.Formulasy.Add_YeniShart(sender.FromAttachedTag<_PromoHarytSherti>());
+        buModel.kendisi.Formulasy.Add_YeniShart(sender.FromTag<_PromoHarytSherti>());
     }
 
     private void TiklandiShert_LogicalOperandSuffix(object? sender, RoutedEventArgs e)
     {
-        var sozlesme = sender.FromAttachedTag<_PromoHarytSherti>();
+        var sozlesme = sender.FromTag<_PromoHarytSherti>();
 
         // Each click flips how this condition links to the next one, so two clicks restore the
         // original operator.
@@ -58,7 +58,7 @@ public partial class ucPromoGenel : UserControl
 
     private void Tiklandi_Sil_UrunBirini_Sherti(object? sender, RoutedEventArgs e)
     {
-        var secili = sender.FromAttachedTag<Ikili<string, decimal>>();
+        var secili = sender.FromTag<Ikili<string, decimal>>();
 
         // Removal is skipped when the clicked row carries no tag or when no condition is currently
         // selected.
@@ -73,7 +73,7 @@ public partial class ucPromoGenel : UserControl
 
     private void Tiklandi_Sil_UrunBirini_Berilyani(object? sender, RoutedEventArgs e)
     {
-        var secili = sender.FromAttachedTag<Ikili<string, decimal>>();
+        var secili = sender.FromTag<Ikili<string, decimal>>();
         if (secili is not null)
         {
             if (buModel?.kendisi?.Formulasy?.VerBunlari is not null)

@@ -40,7 +40,7 @@ namespace Is3
         
         async void TiklandiTekBagIslemleri(object sender, Avalonia.Interactivity.RoutedEventArgs e)
         {
-            var birBag = OrtElz.FromAttachedTag<BagVirtual>(sender);
+            var birBag = OrtElz.FromTag<BagVirtual>(sender);
             List<tbl_ayarRplk> lstRpl = new List<tbl_ayarRplk>();
             // Keys 1, 2 and 3 select the info, delete and compact commands handled below.
             var lstGzlyjy = new List<Ikili<long, string>>()

@@ -37,7 +37,7 @@ namespace Is3
         {
             // The row's product comes from the Tag set in the delete button's template;
             // when there is none, nothing is removed.
-            Obnero.Ortak.OrtElz.DoIfNotNull<Is3.Islemler.Urun>(Obnero.Ortak.OrtElz.FromAttachedTag<Is3.Islemler.Urun>(sender), (urn) =>
+            Obnero.Ortak.OrtElz.DoIfNotNull<Is3.Islemler.Urun>(Obnero.Ortak.OrtElz.FromTag<Is3.Islemler.Urun>(sender), (urn) =>
             {
                 buModel._oc_Urunler.Remove(urn);
             });

@@ -123,7 +123,7 @@ namespace Is3
         {
             // The tag holds the row's own item, so removal works by reference from the list and by
             // Id from the dictionary.
-            var itm = OrtElz.FromAttachedTag<IdToString<string>>(sender);
+            var itm = OrtElz.FromTag<IdToString<string>>(sender);
             ocSimdikiListe.Remove(itm);
             dicIdler.Remove(itm.Id);
         }

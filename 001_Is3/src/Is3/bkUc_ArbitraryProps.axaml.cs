@@ -79,7 +79,7 @@ namespace Is3
             if (modelBu != null)
             {
                 // Tag is bound to the row's own pair, so this removes that exact entry.
-                Ikili<string, string>? ikili = OrtElz.FromAttachedTag<Ikili<string, string>>(sender!);
+                Ikili<string, string>? ikili = OrtElz.FromTag<Ikili<string, string>>(sender!);
                 if (ikili != null)
                     modelBu.lst_arbitraryPros.Remove(ikili);
             }
@@ -87,7 +87,7 @@ namespace Is3
 
         private async void Tiklandi_SearchForValue(object? sender, Avalonia.Interactivity.RoutedEventArgs e)
         {
-            Ikili<string, string>? ikili = OrtElz.FromAttachedTag<Ikili<string, string>>(sender!);
+            Ikili<string, string>? ikili = OrtElz.FromTag<Ikili<string, string>>(sender!);
 
             if (modelBu == null || ikili == null)
                 return;

@@ -92,7 +92,7 @@ public partial class bskUcBarkodlar : UserControl
     private void Tiklandi_Ayir(object? sender, RoutedEventArgs e)
     {
         // The item's barcode comes from the button's Tag bound to the row.
-        string xsAdet = OrtElz.FromAttachedTag<string>(sender).SafeString();
+        string xsAdet = OrtElz.FromTag<string>(sender).SafeString();
 
         if (oc_Barkodlar != null && xsAdet != OrtElz.BOSH)
         {
@@ -105,7 +105,7 @@ public partial class bskUcBarkodlar : UserControl
     }
     private async void Tiklandi_Copy(object? sender, RoutedEventArgs e)
     {
-        string xsAdet = OrtElz.FromAttachedTag<string>(sender).SafeString();
+        string xsAdet = OrtElz.FromTag<string>(sender).SafeString();
          
         if (xsAdet.notBosh())
         {

@@ -23,7 +23,7 @@ public partial class bskUcOzelKodlar : UserControl
 
 	private async void Tiklandi_SecOzelKod(object sender, RoutedEventArgs e)
 	{
-		string sst_tag = sender.FromAttachedTag<string>().SafeString();
+		string sst_tag = sender.FromTag<string>().SafeString();
 		if (sst_tag == OrtElz.BOSH) return;
 		// Every search button sets a tag from 1 to 5; int.Parse throws on any other non-empty tag,
 		// and numbers outside 1..5 are ignored.

@@ -45,7 +45,7 @@ namespace Is3
         private async void Tiklandi_OzelKod(object sender, RoutedEventArgs e)
         {
             // Anything that is not a group tag does nothing.
-            var tag_bu = OrtElz.FromAttachedTag<Ikili<bool, string>>(sender);
+            var tag_bu = OrtElz.FromTag<Ikili<bool, string>>(sender);
             if (tag_bu != null)
             {
                 await buModel?.OnTiklandi_OzelKod(tag_bu);
@@ -58,7 +58,7 @@ namespace Is3
 
         private async void Button_Click(object sender, RoutedEventArgs e)
         {
-            await buModel?.OnTiklandi_Urun(OrtElz.FromAttachedTag<string>(sender));
+            await buModel?.OnTiklandi_Urun(OrtElz.FromTag<string>(sender));
         }
 
     }

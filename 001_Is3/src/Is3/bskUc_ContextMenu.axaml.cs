@@ -16,7 +16,7 @@ public partial class bskUc_ContextMenu : UserControl
     private void Tiklandi_MenuTekItem(object sender, RoutedEventArgs e)
     {
         // Each button's Tag is bound to its menu entry in the item template.
-        var menuMh = OrtElz.FromAttachedTag<ItemTek>(sender);
+        var menuMh = OrtElz.FromTag<ItemTek>(sender);
 
         // Clicks do nothing without an entry or a vmContextMenu DataContext.
         if (menuMh is not null)

@@ -94,7 +94,7 @@ public partial class bskUc_FiletAttachmentsMultiple : UserControl
 		{
             // Each row's buttons carry their own item in the Tag, so the row acts on that
             // item and not on the list selection.
-            Islemler.YekeBerkitme? secilen = OrtElz.FromAttachedTag<Islemler.YekeBerkitme>(sender!);
+            Islemler.YekeBerkitme? secilen = OrtElz.FromTag<Islemler.YekeBerkitme>(sender!);
             if (secilen != null)
                 Kaynak.Remove(secilen);
         }
@@ -105,7 +105,7 @@ public partial class bskUc_FiletAttachmentsMultiple : UserControl
     {
         if (Kaynak != null)
         {
-            Islemler.YekeBerkitme? secilen = OrtElz.FromAttachedTag<Islemler.YekeBerkitme>(sender!);
+            Islemler.YekeBerkitme? secilen = OrtElz.FromTag<Islemler.YekeBerkitme>(sender!);
             if (secilen != null)
                 await Islemler.Helper_File.fnDisplayAttachment(secilen.uploadedFileName);
         }
@@ -115,7 +115,7 @@ public partial class bskUc_FiletAttachmentsMultiple : UserControl
 	{
 		if (Kaynak != null)
 		{
-			Islemler.YekeBerkitme? secilen = OrtElz.FromAttachedTag<Islemler.YekeBerkitme>(sender!);
+			Islemler.YekeBerkitme? secilen = OrtElz.FromTag<Islemler.YekeBerkitme>(sender!);
 			if (secilen != null)
 			{
 				int iKonum = Kaynak.IndexOf(secilen);
@@ -132,7 +132,7 @@ public partial class bskUc_FiletAttachmentsMultiple : UserControl
     {
         if (Kaynak != null)
         {
-            Islemler.YekeBerkitme? secilen = OrtElz.FromAttachedTag<Islemler.YekeBerkitme>(sender!);
+            Islemler.YekeBerkitme? secilen = OrtElz.FromTag<Islemler.YekeBerkitme>(sender!);
             if (secilen != null)
             {
                 int iKonum = Kaynak.IndexOf(secilen);

@@ -33,7 +33,7 @@ namespace Is3
             {
                 return;
             }
-            var bu = sender.FromAttachedTag<FaturaKalemi>();
+            var bu = sender.FromTag<FaturaKalemi>();
             var olculer = bu.slujUrunBu.lstOlculerHepsi;
             if (olculer.isYokElemanBunda()) return;
 

@@ -46,7 +46,7 @@ namespace Is3
                 return;
             }
 
-            FaturaKalemi bu = OrtElz.FromAttachedTag<FaturaKalemi>(sender);
+            FaturaKalemi bu = OrtElz.FromTag<FaturaKalemi>(sender);
 
 
 

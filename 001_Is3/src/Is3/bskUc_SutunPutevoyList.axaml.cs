@@ -16,7 +16,7 @@ public partial class bskUc_SutunPutevoyList : UserControl
 
 	void Image_MouseDown(object sender, global::Avalonia.Input.PointerPressedEventArgs e)
     {
-        vmPutevoyList_Sutun buModelVar = OrtElz.FromAttachedTag<vmPutevoyList_Sutun>(sender);
+        vmPutevoyList_Sutun buModelVar = OrtElz.FromTag<vmPutevoyList_Sutun>(sender);
 
         // The column removes itself through its parent list, keyed by the product id rather than
         // the row number.
@@ -25,7 +25,7 @@ public partial class bskUc_SutunPutevoyList : UserControl
 
     async void Tiklandi_OlcuSec(object sender, Avalonia.Interactivity.RoutedEventArgs e)
     {
-        vmPutevoyList_Sutun buModelVar = OrtElz.FromAttachedTag<vmPutevoyList_Sutun>(sender);
+        vmPutevoyList_Sutun buModelVar = OrtElz.FromTag<vmPutevoyList_Sutun>(sender);
         var lstOlculerVar = buModelVar.sampleUrn.slujUrunBu.lstOlculerHepsi;
         // With no extra units there is nothing to pick, so the search dialog is never opened.
         if (lstOlculerVar.Count == 0) { return; }

@@ -50,7 +50,7 @@ public partial class bskUc_Terminal_Default_HDD : UserControl
    {
       // Each row's delete button carries its identifier through the Tag bound to the
       // item.
-      string x = OrtElz.FromAttachedTag<String>(sender).SafeString();
+      string x = OrtElz.FromTag<String>(sender).SafeString();
 
       if (x != OrtElz.BOSH)
       {

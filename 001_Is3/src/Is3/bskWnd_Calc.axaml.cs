@@ -275,7 +275,7 @@ namespace Is3
         private void ButtonClicked(object sender, Avalonia.Interactivity.RoutedEventArgs e)
         {
 
-            fnBilgiGirildi(OrtElz.FromAttachedTag<string>(sender).SafeString());
+            fnBilgiGirildi(OrtElz.FromTag<string>(sender).SafeString());
         }
     }
 }

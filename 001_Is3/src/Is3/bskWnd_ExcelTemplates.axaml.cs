@@ -35,7 +35,7 @@ namespace Is3
         }
         async void fnTiklandi_Birini_Sil(Object sender, RoutedEventArgs e)
         {
-            string sablon = OrtElz.FromAttachedTag<string>(sender).SafeString();
+            string sablon = OrtElz.FromTag<string>(sender).SafeString();
             if (sablon == OrtElz.BOSH)
                 return;
             string file = System.IO.Path.Combine(Yollar.SablonKlasoruYolu, sablon);
@@ -59,7 +59,7 @@ namespace Is3
         }
         async void fnTiklandi_Birini_Export(Object sender, RoutedEventArgs e)
         {
-            string sablon = OrtElz.FromAttachedTag<string>(sender).SafeString();
+            string sablon = OrtElz.FromTag<string>(sender).SafeString();
             if (sablon == OrtElz.BOSH)
                 return;
             string tmplPath = System.IO.Path.Combine(Yollar.SablonKlasoruYolu, sablon);

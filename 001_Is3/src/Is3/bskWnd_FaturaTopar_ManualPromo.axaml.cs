@@ -163,13 +163,13 @@ namespace Is3
 
         private void TiklandiSilBirini(object sender, Avalonia.Interactivity.RoutedEventArgs e)
         {
-            FaturaKalemi kalem = OrtElz.FromAttachedTag<FaturaKalemi>(sender);
+            FaturaKalemi kalem = OrtElz.FromTag<FaturaKalemi>(sender);
             oc_ozi.Remove(kalem);
         }
 
         private async void OnUrunClick(object sender, Avalonia.Interactivity.RoutedEventArgs e)
         {
-            FaturaKalemi kalem = OrtElz.FromAttachedTag<FaturaKalemi>(sender);
+            FaturaKalemi kalem = OrtElz.FromTag<FaturaKalemi>(sender);
             await _HyperlinkTiklandi.JenerikTiklama(typeof(Urun), kalem.Id_Urun);
         }
 
@@ -210,7 +210,7 @@ namespace Is3
 
         private async void MouseDown_SonKT(object sender, Avalonia.Input.PointerReleasedEventArgs e)
         {
-            FaturaKalemi bu = OrtElz.FromAttachedTag<FaturaKalemi>(sender);
+            FaturaKalemi bu = OrtElz.FromTag<FaturaKalemi>(sender);
             // Only products flagged with an expiry date get the calendar; other rows ignore the
             // click.
             if (bu == null || !bu.slujUrunBu.isYaramlylykBar)

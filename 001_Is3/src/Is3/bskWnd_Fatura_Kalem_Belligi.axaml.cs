@@ -73,7 +73,7 @@ namespace Is3
         {
             // The template binds each delete button's tag to its own string, so Remove drops that
             // one code.
-            var barkod = sender.FromAttachedTag<string>().SafeString();
+            var barkod = sender.FromTag<string>().SafeString();
             if (oc_Barkodlar != null && oc_Barkodlar.Contains(barkod))
                 oc_Barkodlar.Remove(barkod);
         }

@@ -39,7 +39,7 @@ namespace Is3
         {
             // The row comes from the tag bound to the delete button's data context; the checks
             // ignore a missing tag or an item already gone.
-            var prm = ((Button)sender).FromAttachedTag<Aux_Invc_PayBy>();
+            var prm = ((Button)sender).FromTag<Aux_Invc_PayBy>();
             if (prm != null && lstSchedule != null && lstSchedule.Contains(prm))
             {
                 lstSchedule.Remove(prm);

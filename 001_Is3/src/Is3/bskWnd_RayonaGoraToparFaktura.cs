@@ -32,7 +32,7 @@ public partial class bskWnd_RayonaGoraToparFaktura : MyDialogPresenter
 
     private async void TiklandiFatura(object sender, RoutedEventArgs e)
     {
-        var _liste = sender.FromAttachedTag<EkObjeler._RayonaGoraToparFaktura>().lst_fatura;
+        var _liste = sender.FromTag<EkObjeler._RayonaGoraToparFaktura>().lst_fatura;
         var gelen = await Helper_Arama.fnBasitArama_ValsGeneric(_liste, bir => bir.KoduTxt, null, null);
         gelen.DoIfNotNull(async tek => await _HyperlinkTiklandi.JenerikTiklama(typeof(Islemler.Fatura), tek.Id, false));
     }
@@ -48,7 +48,7 @@ public partial class bskWnd_RayonaGoraToparFaktura : MyDialogPresenter
             return;
         }
 
-        var toparFatRayonObje = sender.FromAttachedTag<EkObjeler._RayonaGoraToparFaktura>();
+        var toparFatRayonObje = sender.FromTag<EkObjeler._RayonaGoraToparFaktura>();
 
         try
         {

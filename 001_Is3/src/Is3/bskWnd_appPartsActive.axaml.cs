@@ -59,7 +59,7 @@ public partial class bskWnd_appPartsActive : MyDialogPresenter
 
     void TiklandiKapatBuParcayi(object sender, RoutedEventArgs e)
     {
-        Ikili<string, vmBase> tgVal = sender.FromAttachedTag<Ikili<string, vmBase>>();
+        Ikili<string, vmBase> tgVal = sender.FromTag<Ikili<string, vmBase>>();
         TabItem b = originalList.Cast<TabItem>().FirstOrDefault(uno => (uno.DataContext as vmBase).UniqueId == tgVal.Value.UniqueId);
         if (b == null)
         {
@@ -81,7 +81,7 @@ public partial class bskWnd_appPartsActive : MyDialogPresenter
             Close();
             return;
         }
-        Ikili<string, vmBase> tgVal = sender.FromAttachedTag<Ikili<string, vmBase>>();
+        Ikili<string, vmBase> tgVal = sender.FromTag<Ikili<string, vmBase>>();
         TabItem b = originalList.Cast<TabItem>().FirstOrDefault(uno => (uno.DataContext as vmBase).UniqueId == tgVal.Value.UniqueId);
         if (b == null)
         {

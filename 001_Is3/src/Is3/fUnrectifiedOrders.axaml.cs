@@ -32,7 +32,7 @@ namespace Is3
         {
             // The unlock button in the active-lock template carries its item in
             // Tag, so the lock to lift is read back from the sender's tag.
-            YekeGulp anaGocus = sender.FromAttachedTag<YekeGulp>();
+            YekeGulp anaGocus = sender.FromTag<YekeGulp>();
             // The success message appears only when the result does not ask to halt processing.
             if (!await (await modelBu.fnKiliti_Ac(anaGocus)).isHaltProcessingNeeded(true))
                 await (OrtElz.OnZalsafenPlatform.MsgBox_Basit(klYazi.ToYazi(enYazilar.reviseLock_wasUnlocked, false)));

@@ -22,7 +22,7 @@ public partial class ucAyar_Genel : UserControl
     }
     void btnBarkodTerazi_SilBirini_Click(object sender, RoutedEventArgs e)
     {
-        var s = sender.FromAttachedTag<string>();
+        var s = sender.FromTag<string>();
         if (s.SafeString() == OrtElz.BOSH)
             return;
         if (buModel.gecerliObje.ocTeraziBarkodlari.Contains(s))
@@ -146,7 +146,7 @@ public partial class ucAyar_Genel : UserControl
     }
     void Tiklandi_DevirdeBunlariSil_RemoveSingle(object sender, RoutedEventArgs e)
     {
-        var s = sender.FromAttachedTag<Ikili<neAraniyor, I_Bulunanlar>>();
+        var s = sender.FromTag<Ikili<neAraniyor, I_Bulunanlar>>();
         // A button whose tag is not a pair removes nothing.
         if (s == null)
             return;

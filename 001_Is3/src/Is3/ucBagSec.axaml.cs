@@ -81,7 +81,7 @@ namespace Is3
 
         async void Tiklandi_Basla(object sender, RoutedEventArgs e)
         {
-            var buBag = sender.FromAttachedTag<Is3.Islemler.YerliAyar.kayitli_CouchBag>();
+            var buBag = sender.FromTag<Is3.Islemler.YerliAyar.kayitli_CouchBag>();
 
             // Reset to online before the offline check, so a choice left over from an earlier
             // start does not carry into this one.
@@ -143,7 +143,7 @@ namespace Is3
 
         async void Tiklandi_TekBagIslemleri(object sender, RoutedEventArgs e)
         {
-            var buBag = sender.FromAttachedTag<Is3.Islemler.YerliAyar.kayitli_CouchBag>();
+            var buBag = sender.FromTag<Is3.Islemler.YerliAyar.kayitli_CouchBag>();
 
             List<Ikili<long, string>> liste = new List<Ikili<long, string>>();
             liste.Add(new (1, Is3.Dil.klYazi.ToYazi(enYazilar.tekBag_delete)));

@@ -79,7 +79,7 @@ public partial class ucBuyrukUrunHazirla : UserControl
     /// </summary>
     private async void Tiklandi_Ok(object? sender, RoutedEventArgs e)
     {
-        var sender_Kayit = Obnero.Ortak.OrtElz.FromAttachedTag<Is3.Islemler.YerliDb.KayitliBuyrukUrunHazirla>(sender);
+        var sender_Kayit = Obnero.Ortak.OrtElz.FromTag<Is3.Islemler.YerliDb.KayitliBuyrukUrunHazirla>(sender);
         if (sender_Kayit == null) { return; }
 
         ///

@@ -224,7 +224,7 @@ namespace Is3
             if (!OrtElz.izFat.izin_Degistirebilir_EkOlcuyu) { return; }
             if (buModel.isPreviewMode) { return; }
 
-            var kalemBu = sender.FromAttachedTag<FaturaKalemi>();
+            var kalemBu = sender.FromTag<FaturaKalemi>();
 
             List<EkOlcu> olcuID = kalemBu.slujUrunBu.lstOlculerHepsi;
             // A unit picker is only useful with at least two units, so an empty list or a single
@@ -238,7 +238,7 @@ namespace Is3
         }
         private async void OnUrunClick(object sender, RoutedEventArgs e)
         {
-            var bu = sender.FromAttachedTag<FaturaKalemi>();
+            var bu = sender.FromTag<FaturaKalemi>();
             await _HyperlinkTiklandi.JenerikTiklama(typeof(Urun), bu.Id_Urun, false);
         }
         private void NumberEditor_Iskonto_Loaded(object sender, RoutedEventArgs e)
@@ -286,7 +286,7 @@ namespace Is3
         #region Tiklandi
         private void tiklandi_birini_duplicate(object sender, RoutedEventArgs e)
         {
-            var bu = sender.FromAttachedTag<FaturaKalemi>();
+            var bu = sender.FromTag<FaturaKalemi>();
             buModel.Tiklandi_DuplicateBirini(bu);
         }
         private async void Tiklandi_Open_UrunKartini(object sender, RoutedEventArgs e)
@@ -295,7 +295,7 @@ namespace Is3
             // opens the product without this check.
             if (buModel.isPreviewMode) { return; }
 
-            var kalemBu = sender.FromAttachedTag<FaturaKalemi>();
+            var kalemBu = sender.FromTag<FaturaKalemi>();
             if (kalemBu is null) { return; }
 
             await Helper_Wpf.fnOpenUrunKartini(kalemBu.Id_Urun);
@@ -345,7 +345,7 @@ namespace Is3
         {
             if (buModel.isPreviewMode) { return; }
 
-            var kalemBu = sender.FromAttachedTag<FaturaKalemi>();
+            var kalemBu = sender.FromTag<FaturaKalemi>();
             var _pnc = new bskWnd_Fatura_Kalem_Belligi(kalemBu.Bellik.SafeString(), kalemBu.urun_Adi);
             await _pnc.ShowDialog();
             // Preview mode is checked again because it may have changed while the dialog was open.
@@ -357,43 +357,43 @@ namespace Is3
         }
         private async void Tiklandi_Kalem_Menusu(object sender, RoutedEventArgs e)
         {
-            var kalemBu = sender.FromAttachedTag<FaturaKalemi>();
+            var kalemBu = sender.FromTag<FaturaKalemi>();
             await buModel.Tiklandi_TekKalemMenusu(kalemBu);
         }
         private void Tiklandi_Sil_TekKalemi(object sender, RoutedEventArgs e)
         {
-            buModel.Tiklandi_SilTeKalemi(sender.FromAttachedTag<FaturaKalemi>());
+            buModel.Tiklandi_SilTeKalemi(sender.FromTag<FaturaKalemi>());
         }
         #endregion
 
         #region Tiklandi
         private async void MouseDown_Iskonto(object sender, PointerPressedEventArgs e)
         {
-            await fnGoster_Calc(null, sender.FromAttachedTag<FaturaKalemi>(), "iskonto");
+            await fnGoster_Calc(null, sender.FromTag<FaturaKalemi>(), "iskonto");
         }
         private async void MouseDown_EkOlcuSayisi(object sender, PointerPressedEventArgs e)
         {
-            await fnGoster_Calc(null, sender.FromAttachedTag<FaturaKalemi>(), "ekOlcu_Sayisi");
+            await fnGoster_Calc(null, sender.FromTag<FaturaKalemi>(), "ekOlcu_Sayisi");
         }
         private async void MouseDown_FiyatBiriEkOlc(object sender, PointerPressedEventArgs e)
         {
-            await fnGoster_Calc(null, sender.FromAttachedTag<FaturaKalemi>(), "ekOlcu_FiyatBiri_Iskosuz");
+            await fnGoster_Calc(null, sender.FromTag<FaturaKalemi>(), "ekOlcu_FiyatBiri_Iskosuz");
         }
         private async void MouseDown_FiyatBiriEsasOlc(object sender, PointerPressedEventArgs e)
         {
-            await fnGoster_Calc(null, sender.FromAttachedTag<FaturaKalemi>(), "esasOlc_FiyatBiri_Iskosuz");
+            await fnGoster_Calc(null, sender.FromTag<FaturaKalemi>(), "esasOlc_FiyatBiri_Iskosuz");
         }
         private async void MouseDown_FiyatToplam(object sender, PointerPressedEventArgs e)
         {
-            await fnGoster_Calc(null, sender.FromAttachedTag<FaturaKalemi>(), "Fiyat_Toplam_Iskosuz");
+            await fnGoster_Calc(null, sender.FromTag<FaturaKalemi>(), "Fiyat_Toplam_Iskosuz");
         }
         private async void MouseDown_TemeleOrani(object sender, PointerPressedEventArgs e)
         {
-            await fnGoster_Calc(null, sender.FromAttachedTag<FaturaKalemi>(), "ekOlcu_TemeleOrani");
+            await fnGoster_Calc(null, sender.FromTag<FaturaKalemi>(), "ekOlcu_TemeleOrani");
         }
         private void MouseDown_SonKT(object sender, PointerPressedEventArgs e)
         {
-            fnGoster_Calendar(sender.FromAttachedTag<FaturaKalemi>());
+            fnGoster_Calendar(sender.FromTag<FaturaKalemi>());
         }
         private async Task fnGoster_Calc(Fatura fatBu, FaturaKalemi kalemBu, string degisenNe)
         {

@@ -18,14 +18,14 @@ namespace Is3
     {
       // The button's Tag is bound to the row's line item, so this identifies which line's
       // menu opens.
-      Islemler.FaturaKalemi faturaKalemi = sender.FromAttachedTag<Islemler.FaturaKalemi>();
+      Islemler.FaturaKalemi faturaKalemi = sender.FromTag<Islemler.FaturaKalemi>();
 
       await buModel.Tiklandi_TekKalemMenusu(faturaKalemi);
     }
 
     private async void Tiklandi_UrunAdi(object sender, Avalonia.Input.HoldingRoutedEventArgs e)
     {
-      Islemler.FaturaKalemi kalem = sender.FromAttachedTag<Islemler.FaturaKalemi>();
+      Islemler.FaturaKalemi kalem = sender.FromTag<Islemler.FaturaKalemi>();
 
       // Without a tagged line item there is no product id to open, so the hold is ignored.
       if (kalem == null)

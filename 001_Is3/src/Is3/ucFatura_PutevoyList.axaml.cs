@@ -81,7 +81,7 @@ public partial class ucFatura_PutevoyList : BaseUserControl
         await Is3.Islemler.Kesh.doRefreshCache(false);
     }
     private async void Tiklandi_ManualPromo(object sender, Avalonia.Input.PointerPressedEventArgs e) {
-        var goz = OrtElz.FromAttachedTag<vmPutevoyList_TekMust>(sender);
+        var goz = OrtElz.FromTag<vmPutevoyList_TekMust>(sender);
         var fclz = goz._fnFatura();
         await bskWnd_FaturaTopar_ManualPromo.fnManualPromo(buModel.verDesc.isSonKTelzem, fclz, goz.sluj_Promolar);
         // Setting isVarPromo to null after the promo dialog closes leaves the customer's promo
@@ -89,7 +89,7 @@ public partial class ucFatura_PutevoyList : BaseUserControl
         goz.isVarPromo = null;
     }
     private async void TiklandiTekMustMenusu(object sender, Avalonia.Interactivity.RoutedEventArgs e) {
-        await buModel.fnTiklandiTekMustMenusu(OrtElz.FromAttachedTag<vmPutevoyList_TekMust>(sender));
+        await buModel.fnTiklandiTekMustMenusu(OrtElz.FromTag<vmPutevoyList_TekMust>(sender));
     }
 
     private async void Tiklandi_KursTersine(object sender, Avalonia.Interactivity.RoutedEventArgs e) {
@@ -119,7 +119,7 @@ public partial class ucFatura_PutevoyList : BaseUserControl
     }
 
     private async void Tiklandi_SubType(object sender, Avalonia.Interactivity.RoutedEventArgs e) {
-        var cbz = OrtElz.FromAttachedTag<vmPutevoyList_TekMust>(sender);
+        var cbz = OrtElz.FromTag<vmPutevoyList_TekMust>(sender);
 
         if (cbz != null)
         {

@@ -79,7 +79,7 @@ namespace Is3
 
         private async void OnMusteri_Link(object sender, RoutedEventArgs e)
         {
-            KassaHerekedi krk = OrtElz.FromAttachedTag<KassaHerekedi>(sender);
+            KassaHerekedi krk = OrtElz.FromTag<KassaHerekedi>(sender);
             await _HyperlinkTiklandi.JenerikTiklama(typeof(Kontragent), krk.id_must1);
         }
 
@@ -131,12 +131,12 @@ namespace Is3
 
         private void Tiklandi_Sil_TekMust(object sender, RoutedEventArgs e)
         {
-            this.buModel._ocIslemler.Remove(OrtElz.FromAttachedTag<KassaHerekedi>(sender));
+            this.buModel._ocIslemler.Remove(OrtElz.FromTag<KassaHerekedi>(sender));
         }
 
         private void tiklandi_birini_duplicate(object sender, RoutedEventArgs e)
         {
-            OrtElz.DoIfNotNull(OrtElz.FromAttachedTag<KassaHerekedi>(sender), (grk) =>
+            OrtElz.DoIfNotNull(OrtElz.FromTag<KassaHerekedi>(sender), (grk) =>
             {
                 // The clicked row is passed as the source so the copy is built from its values for
                 // the same customer.
@@ -205,7 +205,7 @@ namespace Is3
 
         private async void Tiklandi_GozleFatura(object sender, RoutedEventArgs e)
         {
-            KassaHerekedi grw = OrtElz.FromAttachedTag<KassaHerekedi>(sender);
+            KassaHerekedi grw = OrtElz.FromTag<KassaHerekedi>(sender);
             if (grw != null)
             {
                 _= await UzantilarOrtak.isHaltProcessingNeeded(await vmKasa.fnGozleFaktura_FakturaTolegiUcin(grw));
@@ -214,7 +214,7 @@ namespace Is3
 
         private void Tiklandi_DeleteFatura(object sender, RoutedEventArgs e)
         {
-            KassaHerekedi grw = OrtElz.FromAttachedTag<KassaHerekedi>(sender);
+            KassaHerekedi grw = OrtElz.FromTag<KassaHerekedi>(sender);
             if (grw != null)
             {
                 vmKasa.fnDeleteFaktura_FakturaTolegiUcin(grw);

@@ -165,7 +165,7 @@ public partial class ucKimlik : UserControl {
   }
 
   private void Tiklandi_EkleContent(object sender, RoutedEventArgs e) {
-    var visual = sender.FromAttachedTag<Kimlik.Visual_Content._Ortak_VisualContent>();
+    var visual = sender.FromTag<Kimlik.Visual_Content._Ortak_VisualContent>();
     EkleContent(visual);
   }
 
@@ -250,7 +250,7 @@ public partial class ucKimlik : UserControl {
   }
 
   private async void TiklandiSilBirini(object sender, RoutedEventArgs e) {
-    if (OrtElz.FromAttachedTag<vmTekIcerik>(sender) is { } tekIcerik &&
+    if (OrtElz.FromTag<vmTekIcerik>(sender) is { } tekIcerik &&
         tekIcerik.sluj_visualHali is { } bu) {
       // The child is removed on the UI thread because it changes the visual tree.
       await OrtElz.OnZalsafenPlatform.InvokeOnMainThread(() => { modelBu._Cocuk_Ayir(bu); });

@@ -68,7 +68,7 @@ public partial class ucMust_ToptanDegistir : UserControl
     }
     async void OnMust_Link(object sender, RoutedEventArgs e)
     {
-        Kontragent _curItm = sender.FromAttachedTag<Kontragent>();
+        Kontragent _curItm = sender.FromTag<Kontragent>();
 
         await _HyperlinkTiklandi.JenerikTiklama(typeof(Kontragent), _curItm.Id, false);
     }
@@ -100,7 +100,7 @@ public partial class ucMust_ToptanDegistir : UserControl
     /// </summary>
     void Tiklandi_CopyPaste_Copy(object sender, RoutedEventArgs e)
     {
-        Kontragent _curItm = sender.FromAttachedTag<Kontragent>();
+        Kontragent _curItm = sender.FromTag<Kontragent>();
         if (_curItm == null) return;
 
         string? _yaziSon = _getToolTip(sender);
@@ -137,7 +137,7 @@ public partial class ucMust_ToptanDegistir : UserControl
         // an unrecognized control, does nothing.
         if (_copiedOzelKod.isBosh(true)) return;
 
-        Kontragent _curItm = sender.FromAttachedTag<Kontragent>();
+        Kontragent _curItm = sender.FromTag<Kontragent>();
         if (_curItm == null) return;
 
         // Paste is skipped when the tooltip is not a whole number. The number picks the target
@@ -149,7 +149,7 @@ public partial class ucMust_ToptanDegistir : UserControl
     }
     void Tiklandi_Sil_TekKalemi(object sender, Avalonia.Interactivity.RoutedEventArgs e)
     {
-        Kontragent _curItm = sender.FromAttachedTag<Kontragent>();
+        Kontragent _curItm = sender.FromTag<Kontragent>();
         // The row is removed from the model collection only when the clicked control carries a
         // customer. The row-number refresh below is attempted either way.
         _curItm.DoIfNotNull(urn =>

@@ -41,7 +41,7 @@ namespace Is3
         private void Tiklandi_Sil_TekKalemi(object? sender, RoutedEventArgs e)
         {
             // Removes the row's own customer, taken from the delete button's tag.
-            sender.FromAttachedTag<Kontragent>().DoIfNotNull(u => buModel._oc_Mustler.Remove(u));
+            sender.FromTag<Kontragent>().DoIfNotNull(u => buModel._oc_Mustler.Remove(u));
 
             if (sender is Control startControl)
             {

@@ -315,7 +315,7 @@ namespace Is3
         /// </summary>
         private async void TiklandiAdditionalNetijeInfo(object sender, RoutedEventArgs e)
         {
-            string moreInfo = Uzantilar_String.SafeString(OrtElz.FromAttachedTag<string>(sender));
+            string moreInfo = Uzantilar_String.SafeString(OrtElz.FromTag<string>(sender));
             if (moreInfo != OrtElz.BOSH)
             {
                 await OrtElz.OnAishPlatform

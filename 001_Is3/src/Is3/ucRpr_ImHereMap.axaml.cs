@@ -101,7 +101,7 @@ namespace Is3
             var aLeft = Canvas.GetLeft(isArrived);
             var aTop = Canvas.GetTop(isArrived);
             // The clicked point comes from the Tag bound in the item template.
-            var uno = OrtElz.FromAttachedTag<TekNoktaHaritada>(sender);
+            var uno = OrtElz.FromTag<TekNoktaHaritada>(sender);
             await OrtElz.OnZalsafenPlatform.MsgBox_Basit(uno.ToGostermekIcinInfo());
         }
         #endregion

@@ -150,7 +150,7 @@ public partial class ucUrun : UserControl
     {
         // The row to remove is taken from the sender's Tag, and nothing happens when
         // there is no tag.
-        OrtElz.DoIfNotNull(OrtElz.FromAttachedTag<EkOlcu>(sender), (olc) =>
+        OrtElz.DoIfNotNull(OrtElz.FromTag<EkOlcu>(sender), (olc) =>
         {
 
             buModel.gecerliObje.lst_EkOlculer.Remove(olc);
@@ -159,7 +159,7 @@ public partial class ucUrun : UserControl
 
     private void Tiklandi_Ayir_Duzumi(object? sender, RoutedEventArgs e)
     {
-        OrtElz.DoIfNotNull(OrtElz.FromAttachedTag<Ikili<string, decimal>>(sender), (dzm) =>
+        OrtElz.DoIfNotNull(OrtElz.FromTag<Ikili<string, decimal>>(sender), (dzm) =>
         {
 
             buModel.gecerliObje.lst_Duzumi.Remove(dzm);

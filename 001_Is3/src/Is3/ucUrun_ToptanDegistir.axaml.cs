@@ -72,7 +72,7 @@ namespace Is3
 
         async void OnUrun_Link(object sender, RoutedEventArgs e)
         {
-            Islemler.Urun kalem = sender.FromAttachedTag<Islemler.Urun>();
+            Islemler.Urun kalem = sender.FromTag<Islemler.Urun>();
             await _HyperlinkTiklandi.JenerikTiklama(typeof(Islemler.Urun), kalem.Id, false);
 
 
@@ -114,7 +114,7 @@ namespace Is3
         void Tiklandi_CopyPaste_Copy(Object sender, RoutedEventArgs e)
         {
 
-            Islemler.Urun kodlar = sender.FromAttachedTag<Islemler.Urun>();
+            Islemler.Urun kodlar = sender.FromTag<Islemler.Urun>();
 
             if (kodlar != null)
             {
@@ -158,7 +158,7 @@ namespace Is3
                 // unchanged.
                 if (Uzantilar_String.isBosh(_copiedOzelKod, true)) return;
 
-                var kalem = sender.FromAttachedTag<Islemler.Urun>();
+                var kalem = sender.FromTag<Islemler.Urun>();
 
                 if (kalem == null) return;
 
@@ -176,7 +176,7 @@ namespace Is3
         {
             // The row is removed from the view model's collection first, so the grid has already
             // dropped it before the row numbers are refreshed.
-            OrtElz.DoIfNotNull<Islemler.Urun>(sender.FromAttachedTag<Islemler.Urun>(), (urn) => { buModel.oc_Urunler.Remove(urn); });
+            OrtElz.DoIfNotNull<Islemler.Urun>(sender.FromTag<Islemler.Urun>(), (urn) => { buModel.oc_Urunler.Remove(urn); });
 
             if (sender is Control ctl)
             {

@@ -18,7 +18,7 @@ namespace AvaCommon
         /// Reads the control's Tag as T; gives null when the object is not a Control or the
         /// tag is not a T.
         /// </summary>
-        public static T FromAttachedTag<T>(this object bundan) where T : class
+        public static T FromTag<T>(this object bundan) where T : class
         {
             if (bundan is Control kontrol)
             {

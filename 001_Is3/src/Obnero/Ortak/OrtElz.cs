@@ -162,7 +162,7 @@ public static partial class OrtElz
     public static string fnCrc32(string str) => str.fnCrc32();
 
     // ---- controls
-    public static T FromAttachedTag<T>(object bundan) where T : class => UtilsAvaTorrizo.FromAttachedTag<T>(bundan);
+    public static T FromTag<T>(object bundan) where T : class => UtilsAvaTorrizo.FromTag<T>(bundan);
     public static T FindParentOfType<T>(Control bundan) where T : class => UtilsAvaTorrizo.FindParentOfType<T>(bundan);
     public static T VerDataContextAsVM<T>(StyledElement eleman) where T : class => UtilsAvaTorrizo.VerDataContextAsVM<T>(eleman);
     public static void fnTextBoxSetFocus(TextBox bu, bool selectAll = false) => UtilsAvaTorrizo.fnTextBoxSetFocus(bu, selectAll);
