@@ -288,7 +288,7 @@ namespace velleza
 			int tane = (int)Math.Ceiling(toplam / (biri + marginBiri));
 			// Ceiling can overshoot by one; dropping the trailing gap checks whether the last
 			// label really fits.
-			if (((decimal)tane) * (biri + marginBiri) - marginBiri > toplam)
+			if (tane * (biri + marginBiri) - marginBiri > toplam)
 				tane--;
 			if (tane < 1)
 				tane = 1; // yukarıda zaten iptal 

@@ -71,7 +71,7 @@ namespace cyrivio
 
                     // Editing a channel always rebuilds the color with alpha 255, so any alpha
                     // from a color set earlier is lost.
-                    _SelectedColor = new Color(a: (byte)255, r: (byte)_R, g: (byte)_G, b: (byte)_B);
+                    _SelectedColor = new Color(a: 255, r: (byte)_R, g: (byte)_G, b: (byte)_B);
                     OnPropertyChanged(nameof(SelectedColor));
                 }
             }
@@ -88,7 +88,7 @@ namespace cyrivio
                     _G = value;
                     OnPropertyChanged(nameof(G));
 
-                    _SelectedColor = new Color(a: (byte)255, r: (byte)_R, g: (byte)_G, b: (byte)_B);
+                    _SelectedColor = new Color(a: 255, r: (byte)_R, g: (byte)_G, b: (byte)_B);
                     OnPropertyChanged(nameof(SelectedColor));
                 }
             }
@@ -105,7 +105,7 @@ namespace cyrivio
                     _B = value;
                     OnPropertyChanged(nameof(B));
 
-                    _SelectedColor = new Color(a: (byte)255, r: (byte)_R, g: (byte)_G, b: (byte)_B);
+                    _SelectedColor = new Color(a: 255, r: (byte)_R, g: (byte)_G, b: (byte)_B);
                     OnPropertyChanged(nameof(SelectedColor));
                 }
             }

@@ -128,7 +128,7 @@ namespace Is3
                                  {
                                      // Each batch the query hands back is appended, so the full
                                      // result sits in memory before the file is written.
-                                     netije.AddRange((IEnumerable<AramaNetije_TekSatir>)desc.fnAramaNetije_fromListe(lst));
+                                     netije.AddRange(desc.fnAramaNetije_fromListe(lst));
                                  }
                                 );
 

@@ -67,8 +67,8 @@ public static class ResimIsle
     {
         // Scale factor that brings the longer side to max_side_length, e.g. 400x200 with max 100
         // gives 4, so 100x50. Images smaller than the limit are enlarged.
-        double deductor = (double)bunu.Size().Width / (double)max_side_length;
-        if (bunu.Size().Height > bunu.Size().Width) deductor = (double)bunu.Size().Height / (double)max_side_length;
+        double deductor = bunu.Size().Width / (double)max_side_length;
+        if (bunu.Size().Height > bunu.Size().Width) deductor = bunu.Size().Height / (double)max_side_length;
         int new_width = (int)(bunu.Size().Width / deductor);
         int new_height = (int)(bunu.Size().Height / deductor);
         bunu.Mutate(i => i.Resize(new_width, new_height));
@@ -98,8 +98,8 @@ public static class ResimIsle
         if (bitmap.Width <= (max_side_length) && bitmap.Height <= (max_side_length)) {
             msTurn = new MemoryStream(stream.toByteArrayYen());
         } else {
-            double deductor = (double)bitmap.Width / (double)max_side_length;
-            if (bitmap.Height > bitmap.Width) deductor = (double)bitmap.Height / (double)max_side_length;
+            double deductor = bitmap.Width / (double)max_side_length;
+            if (bitmap.Height > bitmap.Width) deductor = bitmap.Height / (double)max_side_length;
             int new_width = (int)(bitmap.Width / deductor);
             int new_height = (int)(bitmap.Height / deductor);
             SKFilterQuality dekho = SKFilterQuality.Medium;

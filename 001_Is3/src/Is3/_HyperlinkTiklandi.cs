@@ -707,7 +707,7 @@ namespace Is3
 		private static Avalonia.Controls.Grid verPencereIcerigini(Avalonia.Controls.UserControl uc, enYazilar title = enYazilar.other_category_qstMarksUnknown)
 		{
 			if (title == enYazilar.other_category_qstMarksUnknown)
-				return verPencereIcerigini(uc, (string)null);
+				return verPencereIcerigini(uc, null);
 			else
 				return verPencereIcerigini(uc, klYazi.ToYazi(title));
 		}

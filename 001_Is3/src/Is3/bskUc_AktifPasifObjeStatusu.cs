@@ -26,11 +26,11 @@ namespace Is3 {
 				// Set after the brush lookup above it, so if the colour cannot be read the
 				// placeholder text stays.
 				yaziGt = DAHA.Yazisi;
-				((UserControl)this).Background = RenkCevirici.VerBrush(brString);
+				Background = RenkCevirici.VerBrush(brString);
 
 			} catch (Exception)
 			{
-				((UserControl)this).Background = RenkCevirici.BrWhite;
+				Background = RenkCevirici.BrWhite;
 			}
 
 			_tb.Text = yaziGt;

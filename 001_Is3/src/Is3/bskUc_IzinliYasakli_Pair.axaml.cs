@@ -122,7 +122,7 @@ namespace Is3
         {
             // The cast to long requires _ArananShey to be boxed as a long-convertible value; zero
             // is treated as undefined.
-            if ((long)bunu._ArananShey == 0)
+            if (bunu._ArananShey == 0)
                 return Obnero.Ortak._IslemSonucu.fnCiktiHata("_ArananShey is BELIRSIZ!");
             return Obnero.Ortak._IslemSonucu.verOlumluCevap();
         }

@@ -37,12 +37,12 @@ namespace Is3
             // column after it makes fnManualPromo hide the wrong column for non-incoming invoices.
             cl_SonKT = grdBu.Columns.Last();
 
-            if (((Layoutable)UiUtils.fnGet_TopmostGrid()).Width > 480)
+            if (UiUtils.fnGet_TopmostGrid().Width > 480)
             {
                 Width = 480;
             }
 
-            if (((Layoutable)UiUtils.fnGet_TopmostGrid()).Height > 480)
+            if (UiUtils.fnGet_TopmostGrid().Height > 480)
             {
                 Height = 480;
             }

@@ -84,7 +84,7 @@ namespace Is3
 
                 grdBu.BeginningEdit += (d_s, d_e) => 
                 {
-                    var bu = ((DataGridRow)d_e.Row)?.DataContext as FaturaKalemi;
+                    var bu = d_e.Row?.DataContext as FaturaKalemi;
                     if (!_isThisFieldEditable(bu, d_e.Column))
                     {
                         // Cancelling here stops the grid from switching to the

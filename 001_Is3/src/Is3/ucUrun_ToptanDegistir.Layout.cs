@@ -271,7 +271,7 @@ namespace Is3
             grdBu.Bind(DataGrid.ItemsSourceProperty, new Binding("oc_Urunler"));
             icerik.Children.Add(grdBu);
 
-            grdBu.Columns.Add(TemplateColumn((string?)null, LeadingCell));
+            grdBu.Columns.Add(TemplateColumn(null, LeadingCell));
 
             var rowNumber = new DataGridTextColumn { IsReadOnly = true };
             Translate(rowNumber, DataGridColumn.HeaderProperty, enYazilar.common_rowNumber_generally);

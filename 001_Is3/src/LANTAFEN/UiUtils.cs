@@ -143,7 +143,7 @@ public static class UiUtils
 					if(await Obnero.Ortak.OrtElz.OnZalsafenPlatform.MsgBox_WasYesClicked(klYazi.Anx_CLN(enYazilar.other_timeZone_bilgisayardakiBudur) + klYazi.Anx_NL(klYazi.Anx_NL(TimeZoneInfo.Local.DisplayName)) + klYazi.ToYazi(enYazilar.other_timeZone_buInfoDogrumu)) == false)
 						await Obnero.Ortak.OrtElz.OnZalsafenPlatform.fnForceCloseTheApp();
 					else{
-							OrtElzNonStatic.Instance.utcOffsetInMinutes = (int)utcOffsetDakikada;
+							OrtElzNonStatic.Instance.utcOffsetInMinutes = utcOffsetDakikada;
 							OrtElzNonStatic.fn_sluj_doSerialize();
 					}
 				}

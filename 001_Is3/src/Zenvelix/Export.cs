@@ -322,7 +322,7 @@ namespace Zenvelix {
         dicSinifs.Values.OrderBy(bir => bir.sira_no).ToList()
           .ForEach(grk => {
             var SRN = grk.sira_no;
-            var SRNL = (long)grk.sira_no;
+            var SRNL = grk.sira_no;
             var CL_NAME = grk.sinif;
             var CL_NAME1 = grk.sinif_alt;
             var CL_NAME2 = grk.sinif_alt_alt;

@@ -186,7 +186,7 @@ public class Content_Shape_PathPreset : _ContentCommon_Base
         if (holder != null && holder.ContentAsAvaControl is Shape temel_thesis)
             corlu_hselam = temel_thesis;
 
-        var ushak_baran = ((Control)object_itself) as Shape;
+        var ushak_baran = object_itself as Shape;
         if (corlu_hselam == null && ushak_baran != null)
             corlu_hselam = ushak_baran;
 

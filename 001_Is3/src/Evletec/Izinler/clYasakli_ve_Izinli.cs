@@ -170,7 +170,7 @@ namespace Is3.Izinler
         public async Task fnSearchYap(bool toIzinli)
         {
             // A search kind of zero means nothing to search, so the lists stay unchanged.
-            if ((long)_ArananShey == 0L)
+            if (_ArananShey == 0L)
             {
                 return;
             }

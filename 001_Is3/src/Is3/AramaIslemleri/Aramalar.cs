@@ -53,7 +53,7 @@ public static class Aramalar {
 
       // A status value of zero means both correct and wrong records are shown, so no status filter
       // is added.
-      if ( (long)_gostYanl != 0 ) {
+      if ( _gostYanl != 0 ) {
         long buStatuslar = YrdStrFormat.Degeri( enStatusFatKasa.Dogry );
         if ( _gostYanl == enYanlisDogru.sadeceYanlislar ) {
           buStatuslar = YrdStrFormat.Degeri( enStatusFatKasa.Yalnys );
@@ -385,7 +385,7 @@ public static class Aramalar {
       // The payment-type filter is used only for outgoing types and type 200; a zero payment type
       // leaves it off.
       if ( Isl_Fatura.lstTipler_Cikan.Contains( par.fatKasaTipi ) || par.fatKasaTipi == 200 ) {
-        if ( ( long )_fatTipi_Odemenin != 0 ) {
+        if ( _fatTipi_Odemenin != 0 ) {
           var _parOdemeTipi = YrdStrFormat.Degeri( _fatTipi_Odemenin );
           _where_txFatt = _where_txFatt.Where
           (
@@ -427,7 +427,7 @@ public static class Aramalar {
 
       // Zero for the status value leaves the status unfiltered; otherwise only correct, or only
       // wrong, invoices remain.
-      if ( (long)_gostYanl != 0 ) {
+      if ( _gostYanl != 0 ) {
         long statusSorguIcin = YrdStrFormat.Degeri( enStatusFatKasa.Dogry );
         if ( _gostYanl == enYanlisDogru.sadeceYanlislar ) {
           statusSorguIcin = YrdStrFormat.Degeri( enStatusFatKasa.Yalnys );
@@ -975,7 +975,7 @@ public static class Aramalar {
     // list, and only customer also excludes workers.
     if (
         aramaKon.agentTipi == enAgentTipi.Musteri ||
-        ( long )aramaKon.agentTipi == 0
+        aramaKon.agentTipi == 0
     ) {
 
 
@@ -1161,7 +1161,7 @@ public static class Aramalar {
     }
 
     // if filtre is 0 => hersey
-    if ( ( long )filtre == 0 ) {
+    if ( filtre == 0 ) {
       return true;
     }
 

@@ -418,7 +418,7 @@ public static partial class klYazi
         // fraction because it is taken from the original value.
         var gram = (long)weightInGrams;
         var ton = (decimal)(int)(gram / 1000000);
-        var kg = (decimal)(int)(((decimal)gram - (ton * 1000000)) / 1000);
+        var kg = (decimal)(int)((gram - (ton * 1000000)) / 1000);
         var grm = weightInGrams - (ton * 1000000) - (kg * 1000);
 
         var hepsi = new List<string>();

@@ -79,7 +79,7 @@ namespace Is3
             }
             if (!bu.IsComparableFilter || deger == null) return true;
             var bu_deger = (IComparable)(bu.IsDateFilter ? (deger is DateTimeOffset dto ? dto.DateTime : deger) : Convert.ToDecimal(deger));
-            object bas = bu.IsDateFilter ? (object)bu.Value_Date_From : bu.Value_Number_From, son = bu.IsDateFilter ? (object)bu.Value_Date_To : bu.Value_Number_To;
+            object bas = bu.IsDateFilter ? bu.Value_Date_From : bu.Value_Number_From, son = bu.IsDateFilter ? bu.Value_Date_To : bu.Value_Number_To;
             return (!bu.HasGreaterThanFilter || bas == null || bu_deger.CompareTo(bas) > 0)
                 && (!bu.HasLessThanFilter || bas == null || bu_deger.CompareTo(bas) < 0)
                 && (!bu.HasBetweenFilter || ((bas == null || bu_deger.CompareTo(bas) >= 0) && (son == null || bu_deger.CompareTo(son) <= 0)));

@@ -57,7 +57,7 @@ namespace Is3.Islemler
                     var _d = x.sluj_fnVerStokDurumunu_YeniUsul(depoId);
                     // When the remainder is 0, the cell is left blank instead of showing 0. Column
                     // d uses the same test, so both columns stay blank together.
-                    return _d.TamCarpanVeModulaKalintisi.Item2 != 0 ? (object)_d.TamCarpanVeModulaKalintisi.Item2 : OrtElz.BOSH;
+                    return _d.TamCarpanVeModulaKalintisi.Item2 != 0 ? _d.TamCarpanVeModulaKalintisi.Item2 : OrtElz.BOSH;
                 }, _enCellDataFormat._Belirsiz)
                 .DoIfNotNull(x => x.DoHideThisColumn = true);
 
@@ -480,19 +480,19 @@ namespace Is3.Islemler
             ws.fnEkleBilgiOkuyucu(enYazilar.UI_Frm_Fat_AlinanPara, nameof(enYazilar.UI_Frm_Fat_AlinanPara),
                 setir =>
                 {
-                    return setir.Tipi == YrdStrFormat.Degeri(enFatTipi.CIKAN_SATILAN) ? (object)setir.sluj_AlinanPara : OrtElz.MINUS;
+                    return setir.Tipi == YrdStrFormat.Degeri(enFatTipi.CIKAN_SATILAN) ? setir.sluj_AlinanPara : OrtElz.MINUS;
                 }, _enCellDataFormat.Decimal_2decimals);
 
             ws.fnEkleBilgiOkuyucu(enYazilar.UI_Frm_Fat_Gaytargy_Uzun, nameof(enYazilar.UI_Frm_Fat_Gaytargy_Uzun),
                 setir =>
                 {
-                    return setir.Tipi == YrdStrFormat.Degeri(enFatTipi.CIKAN_SATILAN) ? (object)setir.gaytargy : OrtElz.MINUS;
+                    return setir.Tipi == YrdStrFormat.Degeri(enFatTipi.CIKAN_SATILAN) ? setir.gaytargy : OrtElz.MINUS;
                 }, _enCellDataFormat.Decimal_2decimals);
 
             ws.fnEkleBilgiOkuyucu(klYazi.Anx_SPC(enYazilar.vat_generally) + klYazi.inBrackets(enYazilar.common_percent_lowercase), enYazilar.vat_generally + enYazilar.common_percent_lowercase.ToString(),
                 setir =>
                 {
-                    return setir.Tipi == YrdStrFormat.Degeri(enFatTipi.CIKAN_SATILAN) ? (object)setir.dowletTutumy : OrtElz.MINUS;
+                    return setir.Tipi == YrdStrFormat.Degeri(enFatTipi.CIKAN_SATILAN) ? setir.dowletTutumy : OrtElz.MINUS;
                 }, _enCellDataFormat.Decimal_2decimals)
                 .HideColumn();
 
@@ -507,7 +507,7 @@ namespace Is3.Islemler
             if (isYanlisInfoEklensin)
             {
                 ws.fnEkleBilgiOkuyucu(enYazilar.yalnysBellemek_senesi, nameof(enYazilar.yalnysBellemek_senesi)
-                , setir => setir.isYanlis != YrdStrFormat.Degeri(enStatusFatKasa.Dogry) ? (object)setir.ylnTarihi : OrtElz.MINUS, _enCellDataFormat.Date_dd_MM_yyyy_HH_mm);
+                , setir => setir.isYanlis != YrdStrFormat.Degeri(enStatusFatKasa.Dogry) ? setir.ylnTarihi : OrtElz.MINUS, _enCellDataFormat.Date_dd_MM_yyyy_HH_mm);
                 ws.fnEkleBilgiOkuyucu(enYazilar.UI_Frm_FatKasa_BellikYanlisIse, "UI_Frm_FatKasa_BellikYanlisIse", setir => setir.ylnBellik.SafeString(), _enCellDataFormat._Belirsiz);
                 ws.fnEkleBilgiOkuyucu(enYazilar.yalnysBellan_terminal, nameof(enYazilar.yalnysBellan_terminal), setir => Kesh.Get._iSlujAdi<Terminal>(setir.yln_terminal.SafeString()), _enCellDataFormat._Belirsiz);
                 ws.fnEkleBilgiOkuyucu(enYazilar.yalnysBellenen_deviceFrom, nameof(enYazilar.yalnysBellenen_deviceFrom), setir => setir.uytgeme_device.SafeString(), _enCellDataFormat._Belirsiz);
@@ -555,7 +555,7 @@ namespace Is3.Islemler
             if (isYanlisInfoEklensin)
             {
                 ws.fnEkleBilgiOkuyucu(enYazilar.yalnysBellemek_senesi, nameof(enYazilar.yalnysBellemek_senesi)
-                , setir => setir.isYanlis != YrdStrFormat.Degeri(enStatusFatKasa.Dogry) ? (object)setir.ylnTarihi : OrtElz.MINUS, _enCellDataFormat.Date_dd_MM_yyyy_HH_mm);
+                , setir => setir.isYanlis != YrdStrFormat.Degeri(enStatusFatKasa.Dogry) ? setir.ylnTarihi : OrtElz.MINUS, _enCellDataFormat.Date_dd_MM_yyyy_HH_mm);
                 ws.fnEkleBilgiOkuyucu(enYazilar.UI_Frm_FatKasa_BellikYanlisIse, "UI_Frm_FatKasa_BellikYanlisIse", setir => setir.ylnBellik.SafeString(), _enCellDataFormat._Belirsiz);
                 ws.fnEkleBilgiOkuyucu(enYazilar.yalnysBellan_terminal, nameof(enYazilar.yalnysBellan_terminal), setir => Kesh.Get._iSlujAdi<Terminal>(setir.yln_terminal.SafeString()), _enCellDataFormat._Belirsiz);
                 ws.fnEkleBilgiOkuyucu(enYazilar.yalnysBellenen_deviceFrom, nameof(enYazilar.yalnysBellenen_deviceFrom), setir => setir.uytgeme_device.SafeString(), _enCellDataFormat._Belirsiz);

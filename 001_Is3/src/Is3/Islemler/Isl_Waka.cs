@@ -36,7 +36,7 @@ namespace Is3.Islemler
                             }
                             else
                             {
-                                ret = ((JToken)yezedu.docDecrypto).ToObject(_desc.NetijeTipAramanin) as _TemelObje_02_Id;
+                                ret = yezedu.docDecrypto.ToObject(_desc.NetijeTipAramanin) as _TemelObje_02_Id;
                             }
                         }
                     }

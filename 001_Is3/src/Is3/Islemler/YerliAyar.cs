@@ -473,7 +473,7 @@ namespace Is3.Islemler
             public static YerliAyar.kayitli_sizesWndArama getRazmer_AramaWnd(neAraniyor arananShey)
             {
                 // Zero is not a valid key here and yields null.
-                if ((long)arananShey == 0L)
+                if (arananShey == 0L)
                 {
                     return null;
                 }
@@ -491,7 +491,7 @@ namespace Is3.Islemler
             }
             public static void setRazmer_AramaWnd(neAraniyor arananShey, kayitli_sizesWndArama buRazmer)
             {
-                if ((long)arananShey == 0L)
+                if (arananShey == 0L)
                 {
                     return;
                 }

@@ -146,7 +146,7 @@ namespace Is3.Islemler
         /// true on the first document whose type passes the filter for the event kind.
         /// </summary>
         public bool sluj_isUyuyorFiltreye(Waka_Parsed parsed) {
-            if ((long)wakaNeyin == 0) { return false; }
+            if (wakaNeyin == 0) { return false; }
             if (wakaNeyin == neAraniyor.Fatura || wakaNeyin == neAraniyor.Kasa) {
                 if (parsed.aramasi_neyin == neAraniyor.Fatura || parsed.aramasi_neyin == neAraniyor.Fatura_Topar || parsed.aramasi_neyin == neAraniyor.Kasa) {
                     y_Zarf z = parsed.obje_after as y_Zarf;

@@ -577,7 +577,7 @@ namespace Is3.POS
 
       foreach (var bytes in lstGonderIcinBytes)
       {
-        var qwe = NetworkPrinter.Print(bytes, ayr.printerNameOrIp, (int)ayr.port);
+        var qwe = NetworkPrinter.Print(bytes, ayr.printerNameOrIp, ayr.port);
         if (qwe == false)
         {
           break;

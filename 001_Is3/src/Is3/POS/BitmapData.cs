@@ -176,7 +176,7 @@ namespace Is3.POS
       if (bits.Get(0)) b += 128;
       return b;
     }
-    public byte ConvertToByte(IEnumerable<bool> diz) => ConvertToByte((bool[])diz.ToArray());
+    public byte ConvertToByte(IEnumerable<bool> diz) => ConvertToByte(diz.ToArray());
     /// <summary>
     /// BitArray puts index 0 in the lowest bit, so after the reversal done by the caller the
     /// topmost dot of a group lands in the high bit.

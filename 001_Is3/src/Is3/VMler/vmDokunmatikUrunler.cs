@@ -127,23 +127,23 @@ namespace Is3.VMler
 
             if (hierarchy.isYokElemanBunda())
             {
-                hs = new HashSet<string>(urunler.Select(bir => (string)bir.ozelKod1));
+                hs = new HashSet<string>(urunler.Select(bir => bir.ozelKod1));
             }
             else if (hierarchy.Count == 1)
             {
-                hs = new HashSet<string>(urunler.Select(bir => (string)bir.ozelKod2));
+                hs = new HashSet<string>(urunler.Select(bir => bir.ozelKod2));
             }
             else if (hierarchy.Count == 2)
             {
-                hs = new HashSet<string>(urunler.Select(bir => (string)bir.ozelKod3));
+                hs = new HashSet<string>(urunler.Select(bir => bir.ozelKod3));
             }
             else if (hierarchy.Count == 3)
             {
-                hs = new HashSet<string>(urunler.Select(bir => (string)bir.ozelKod4));
+                hs = new HashSet<string>(urunler.Select(bir => bir.ozelKod4));
             }
             else if (hierarchy.Count == 4)
             {
-                hs = new HashSet<string>(urunler.Select(bir => (string)bir.ozelKod5));
+                hs = new HashSet<string>(urunler.Select(bir => bir.ozelKod5));
             }
 
             return hs.Where(bir => bir != OrtElz.BOSH).OrderBy(bir => bir).ToList();

@@ -1203,7 +1203,7 @@ namespace Is3.VMler
                         {
                         return sonuc;
                         }
-                    return sonuc.fnSetTag(((object)sonuc.Tag).fnTekObjeListeHalinde());
+                    return sonuc.fnSetTag(sonuc.Tag.fnTekObjeListeHalinde());
                     }
 
                 var gelen = new List<Ikili<long, string>> ();

@@ -43,7 +43,7 @@ public class vmImpExp_Urun : vmBase
 		{
 			if (str.Contains(';'))
 			{
-				List<string> Lista = ((IEnumerable<string>)str.Split(';')).Select((string bir) => SafeString(bir)).Where((string bir) => bir != BOSH).Distinct().ToList();
+				List<string> Lista = str.Split(';').Select((string bir) => SafeString(bir)).Where((string bir) => bir != BOSH).Distinct().ToList();
 				fnAddList(xc, Lista);
 			}
 			else
@@ -346,7 +346,7 @@ public class vmImpExp_Urun : vmBase
 		_IslemSonucu barlag = await fnDo_ReadFromFile_Inner();
 		if (await isHaltProcessingNeeded(barlag, detaylarGosterilsin: true)) { return; }
 
-		_oc_Urunler = new ObservableCollection<Urun>((List<Urun>)barlag.fnGetTag<List<Urun>>());
+		_oc_Urunler = new ObservableCollection<Urun>(barlag.fnGetTag<List<Urun>>());
 	}
 	#endregion ### [ /ImpExp/ Antet Exportu Excele ] ###
 

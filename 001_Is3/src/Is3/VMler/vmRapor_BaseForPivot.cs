@@ -1088,7 +1088,7 @@ public class vmRapor_BaseForPivot:vmBase
             {
                 // Quantities are cast to decimal so the count ranking uses the same sum type as
                 // the money ranking.
-                var topNDictkeys = data.GroupBy(uno => uno.UrunId).OrderByDescending(grp => grp.Sum(uno => (decimal)uno.esasOlcu_SayisiToplam)).Take((int)_par.topHowMany).Select(grp => grp);
+                var topNDictkeys = data.GroupBy(uno => uno.UrunId).OrderByDescending(grp => grp.Sum(uno => uno.esasOlcu_SayisiToplam)).Take((int)_par.topHowMany).Select(grp => grp);
                 data = topNDictkeys.SelectMany(uno => uno).ToList();
             }
             else

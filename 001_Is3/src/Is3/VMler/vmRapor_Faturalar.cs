@@ -225,7 +225,7 @@ namespace Is3.VMler
                     OrtElz.NOKTA + OrtElz.PROBEL
                     + enYazilar.rpr_invoiceList_averageOrderValue.Anx_CLN()
                     + Kesh._Sirala(count_by_currency.Keys, neAraniyor.Walyuta)
-                    .Select(uno => (sums_by_currency[uno] / (decimal)count_by_currency[uno]).WalyutanyFormatla(uno))
+                    .Select(uno => (sums_by_currency[uno] / count_by_currency[uno]).WalyutanyFormatla(uno))
                     .BirlestirToString(OrtElz.VIRGUL)
                     ;
             }

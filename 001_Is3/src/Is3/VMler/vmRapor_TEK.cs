@@ -263,7 +263,7 @@ namespace Is3.VMler
 				_ekleCompanyCode(rprNormal);
 				// The first customer-info column is widened to 64 and wrapped only when exactly
 				// one book is selected.
-				var sut1 = rprNormal.fnEkleSutuns_MustInfo((satirTek) => satirTek.mustId).First() as TekExcelRaporu_Temel.TekExcelSutunu_Temel;
+				var sut1 = rprNormal.fnEkleSutuns_MustInfo((satirTek) => satirTek.mustId).First();
 
 				var lastTagDefter = _is.OrtElz.CouchNoId;
 				if (par_Must_Cok.Depderler != null && par_Must_Cok.Depderler.sonucTipi == enAramaSonucu.tekSecildi) lastTagDefter = par_Must_Cok.Depderler.TekSonuc_Yen;

@@ -153,14 +153,14 @@ namespace Is3.VMler
             // minimum sale price. With any other option, only the stock value the row computes
             // itself is totalled.
             bool isFiyatHesaplanyar = gymmatlygy == enHarytGymmatlygy.EsasyCykysBahaGora ||
-                (long)gymmatlygy == 0L ||
+                gymmatlygy == 0L ||
                 gymmatlygy == enHarytGymmatlygy.MinimumSatysbahaGora
                 ;
 
             // When the terminal may not see the purchase price, the sale price is used instead.
             // isFiyatHesaplanyar is already set from the original option, so the price branch
             // still runs.
-            if ((long)gymmatlygy == 0L && OrtElz.terminalCur.izinler_Genel.izin_Hyperlnik_Urun_GorunsinEsasyAlysBahasy == false)
+            if (gymmatlygy == 0L && OrtElz.terminalCur.izinler_Genel.izin_Hyperlnik_Urun_GorunsinEsasyAlysBahasy == false)
             {
                 gymmatlygy = enHarytGymmatlygy.EsasyCykysBahaGora;
             }
@@ -220,7 +220,7 @@ namespace Is3.VMler
                                 hbyt = 0M;
 
                                 if (gymmatlygy == enHarytGymmatlygy.EsasyCykysBahaGora) hbyt = urunKesh.temelSatisFiyati;
-                                else if ((long)gymmatlygy == 0L) hbyt = urunKesh.temelAlisFiyati;
+                                else if (gymmatlygy == 0L) hbyt = urunKesh.temelAlisFiyati;
                                 else if (gymmatlygy == enHarytGymmatlygy.MinimumSatysbahaGora) hbyt = urunKesh.minimumSatisFiyati;
                                 // The per-unit price is multiplied by the signed quantity, so a
                                 // shortage gives a negative value and goes into the minus

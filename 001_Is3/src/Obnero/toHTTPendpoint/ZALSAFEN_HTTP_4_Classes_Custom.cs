@@ -171,7 +171,7 @@ namespace Obnero.toHTTPendpoint
 
             // The body is deserialized only after the _id lookup, so an unknown _id fails before
             // any body validation.
-            var bu = ((JToken)bundan).ToObject<httpUrun>();
+            var bu = bundan.ToObject<httpUrun>();
 
             if (bu == null)
             {
@@ -581,7 +581,7 @@ namespace Obnero.toHTTPendpoint
                 };
             };
 
-            var bu = ((JToken)bundan).ToObject<httpKAgent>();
+            var bu = bundan.ToObject<httpKAgent>();
 
             if (bu == null)
             {

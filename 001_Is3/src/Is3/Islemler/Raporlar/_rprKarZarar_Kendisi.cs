@@ -235,7 +235,7 @@ namespace Is3.Islemler.Raporlar
                         // A start date that is not a min or max date makes these earlier sales
                         // count toward the first in-range sale's running total. The matching
                         // against purchases then skips stock those sales already used.
-                        _dic_RunTotalsBeforeTarihBas.Add(tek.Key, (decimal)tek.Value * decimal.One / new decimal(10000));
+                        _dic_RunTotalsBeforeTarihBas.Add(tek.Key, tek.Value * decimal.One / new decimal(10000));
                     });
                     qryCik = qryCik.Where(bir => bir.FaturaTarihi >= bas_tarih);
                     #endregion

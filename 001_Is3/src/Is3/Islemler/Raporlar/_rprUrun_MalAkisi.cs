@@ -1115,11 +1115,11 @@ namespace Is3.Islemler.Raporlar
                         _buRapor.fnEkleBilgiOkuyucu(enYazilar.UI_Frm_Agent_SynpyKlasy, "UI_Frm_Agent_SynpyKlasy", (vwHarytHereketi tekAkish) => Kesh.Get.Tek<Kontragent>(tekAkish.MustId).customer_class.SafeString()).formatAsText();
                         // Sale and promo quantities sit in separate columns, and each gives 0 for
                         // the other kind. This lets the pivot sum them independently.
-                        var thu_02 = _buRapor.fnEkleBilgiOkuyucu(enYazilar.UI_Rpr_MalAkisi_hakykySatys_satyshSany, "UI_Rpr_MalAkisi_hakykySatys_satyshSany", (vwHarytHereketi tekAkis) => tekAkis.IsPromo == false ? (Object)tekAkis.sluj_raporActualMiktar : 0.M());
-                        var thu_03 = _buRapor.fnEkleBilgiOkuyucu(enYazilar.UI_Rpr_MalAkisi_hakykySatys_promoSany, "UI_Rpr_MalAkisi_hakykySatys_promoSany", (vwHarytHereketi tekAkis) => tekAkis.IsPromo == true ? (Object)tekAkis.sluj_raporActualMiktar : 0.M());
+                        var thu_02 = _buRapor.fnEkleBilgiOkuyucu(enYazilar.UI_Rpr_MalAkisi_hakykySatys_satyshSany, "UI_Rpr_MalAkisi_hakykySatys_satyshSany", (vwHarytHereketi tekAkis) => tekAkis.IsPromo == false ? tekAkis.sluj_raporActualMiktar : 0.M());
+                        var thu_03 = _buRapor.fnEkleBilgiOkuyucu(enYazilar.UI_Rpr_MalAkisi_hakykySatys_promoSany, "UI_Rpr_MalAkisi_hakykySatys_promoSany", (vwHarytHereketi tekAkis) => tekAkis.IsPromo == true ? tekAkis.sluj_raporActualMiktar : 0.M());
                         _buRapor.fnEkleBilgiOkuyucu(enYazilar.common_measureUnitOf, "common_measureUnitOf", (vwHarytHereketi tekAkis) => Kesh.Get._name<Olcu_Birimi>(Kesh.Get._anaOlcId(tekAkis.UrunId)));
-                        var thu_04 = _buRapor.fnEkleBilgiOkuyucu(enYazilar.price_priceSingular_unitPrice, "price_priceSingular_unitPrice", (vwHarytHereketi tekAkis) => (Object)tekAkis.esasOlcu_FiyatBiri);
-                        _buRapor.fnEkleBilgiOkuyucu(enYazilar.price_totalPrice_generally, "price_totalPrice_generally", (vwHarytHereketi tekAkis) => tekAkis.IsPromo == false ? (Object)(tekAkis.esasOlcu_FiyatBiri * tekAkis.sluj_raporActualMiktar) : 0.M());
+                        var thu_04 = _buRapor.fnEkleBilgiOkuyucu(enYazilar.price_priceSingular_unitPrice, "price_priceSingular_unitPrice", (vwHarytHereketi tekAkis) => tekAkis.esasOlcu_FiyatBiri);
+                        _buRapor.fnEkleBilgiOkuyucu(enYazilar.price_totalPrice_generally, "price_totalPrice_generally", (vwHarytHereketi tekAkis) => tekAkis.IsPromo == false ? tekAkis.esasOlcu_FiyatBiri * tekAkis.sluj_raporActualMiktar : 0.M());
 
                         #region ikili info
                         _buRapor.fnEkleBilgiOkuyucu(OrtElz.paraAdi + OrtElz.Baska.sutunParaAdi, "paraAdisutunParaAdi", (vwHarytHereketi tekAkis) => OrtElz.paraAdi.SafeString());
@@ -1216,11 +1216,11 @@ namespace Is3.Islemler.Raporlar
                                 _logrv.fnEkleBilgiOkuyucu(enYazilar.UI_Rpr_MalAkisi_hakykySatys_harytKody, "UI_Rpr_MalAkisi_hakykySatys_harytKody", (_DefterBazliHakikiSatis x) => Kesh.Get._code<Urun>(x.urunId));
                                 _logrv.fnEkleBilgiOkuyucu(enYazilar.UI_Rpr_MalAkisi_hakykySatys_harytBarkody, "UI_Rpr_MalAkisi_hakykySatys_harytBarkody", (_DefterBazliHakikiSatis x) => Kesh.Get._barcode(x.urunId)).formatAsText();
                                 _logrv.fnEkleBilgiOkuyucu(enYazilar.UI_Rpr_MalAkisi_hakykySatys_harytAdy, "UI_Rpr_MalAkisi_hakykySatys_harytAdy", (_DefterBazliHakikiSatis x) => Kesh.Get._name<Urun>(x.urunId));
-                                _logrv.fnEkleBilgiOkuyucu(enYazilar.common_quantity_generally, "common_quantity_generally", (_DefterBazliHakikiSatis x) => (Object)x.toplamSayisi);
+                                _logrv.fnEkleBilgiOkuyucu(enYazilar.common_quantity_generally, "common_quantity_generally", (_DefterBazliHakikiSatis x) => x.toplamSayisi);
                                 _logrv.fnEkleBilgiOkuyucu(enYazilar.common_measureUnitOf, "common_measureUnitOf", (_DefterBazliHakikiSatis x) => Kesh.Get._name<Olcu_Birimi>(Kesh.Get._anaOlcId(x.urunId)));
-                                _logrv.fnEkleBilgiOkuyucu(enYazilar.price_priceSingular_unitPrice, "price_priceSingular_unitPrice", (_DefterBazliHakikiSatis x) => (Object)x.birimFiyati);
+                                _logrv.fnEkleBilgiOkuyucu(enYazilar.price_priceSingular_unitPrice, "price_priceSingular_unitPrice", (_DefterBazliHakikiSatis x) => x.birimFiyati);
                                 TekExcelRaporu_Temel.TekExcelSutunu_Temel mogs = _logrv.fnEkleBilgiOkuyucu(
-                                    enYazilar.price_totalPrice_generally, "price_totalPrice_generally", (_DefterBazliHakikiSatis x) => (Object)x.toplamTutar);
+                                    enYazilar.price_totalPrice_generally, "price_totalPrice_generally", (_DefterBazliHakikiSatis x) => x.toplamTutar);
                                 _logrv.fnEkleBilgiOkuyucu(enYazilar.common_money_generally, "common_money_generally", (_DefterBazliHakikiSatis x) => OrtElz.paraAdi);
 
                                 IRange rogs = Helper_ExportExcel.fnJenerikExcelRaporu_YazBilgileri_SyncFusion(_logrv, jhpma, dff, true, true, true);
@@ -1244,11 +1244,11 @@ namespace Is3.Islemler.Raporlar
                             _logrv.fnEkleBilgiOkuyucu(enYazilar.UI_Rpr_MalAkisi_hakykySatys_harytKody, "UI_Rpr_MalAkisi_hakykySatys_harytKody", (_DefterBazliHakikiSatis x) => Kesh.Get._code<Urun>(x.urunId));
                             _logrv.fnEkleBilgiOkuyucu(enYazilar.UI_Rpr_MalAkisi_hakykySatys_harytBarkody, "UI_Rpr_MalAkisi_hakykySatys_harytBarkody", (_DefterBazliHakikiSatis x) => Kesh.Get._barcode(x.urunId)).formatAsText();
                             _logrv.fnEkleBilgiOkuyucu(enYazilar.UI_Rpr_MalAkisi_hakykySatys_harytAdy, "UI_Rpr_MalAkisi_hakykySatys_harytAdy", (_DefterBazliHakikiSatis x) => Kesh.Get._name<Urun>(x.urunId));
-                            _logrv.fnEkleBilgiOkuyucu(enYazilar.common_quantity_generally, "common_quantity_generally", (_DefterBazliHakikiSatis x) => (Object)x.toplamSayisi);
+                            _logrv.fnEkleBilgiOkuyucu(enYazilar.common_quantity_generally, "common_quantity_generally", (_DefterBazliHakikiSatis x) => x.toplamSayisi);
                             _logrv.fnEkleBilgiOkuyucu(enYazilar.common_measureUnitOf, "common_measureUnitOf", (_DefterBazliHakikiSatis x) => Kesh.Get._name<Olcu_Birimi>(Kesh.Get._anaOlcId(x.urunId)));
-                            _logrv.fnEkleBilgiOkuyucu(enYazilar.price_priceSingular_unitPrice, "price_priceSingular_unitPrice", (_DefterBazliHakikiSatis x) => (Object)x.birimFiyati);
+                            _logrv.fnEkleBilgiOkuyucu(enYazilar.price_priceSingular_unitPrice, "price_priceSingular_unitPrice", (_DefterBazliHakikiSatis x) => x.birimFiyati);
                             TekExcelRaporu_Temel.TekExcelSutunu_Temel jewq = _logrv.fnEkleBilgiOkuyucu(
-                                enYazilar.price_totalPrice_generally, "price_totalPrice_generally", (_DefterBazliHakikiSatis x) => (Object)x.toplamTutar);
+                                enYazilar.price_totalPrice_generally, "price_totalPrice_generally", (_DefterBazliHakikiSatis x) => x.toplamTutar);
                             _logrv.fnEkleBilgiOkuyucu(enYazilar.common_money_generally, "common_money_generally", (_DefterBazliHakikiSatis x) => OrtElz.paraAdi);
 
                             IRange rng4 = Helper_ExportExcel.fnJenerikExcelRaporu_YazBilgileri_SyncFusion(_logrv, jogab_jemleme, dff, true, true, true);

@@ -35,7 +35,7 @@ namespace Is3.Islemler.Raporlar
         /// Both row kinds are read through the common _OrtakFatKasa base so terminal, mark and date
         /// need no per-type branch.
         /// </summary>
-        public _OrtakFatKasa sluj_kendisiYanlisin => isFaturaYanlisi ? fatBu : (kasaBu as _OrtakFatKasa);
+        public _OrtakFatKasa sluj_kendisiYanlisin => isFaturaYanlisi ? fatBu : kasaBu;
         /// <summary>
         /// Invoices report their total, cash movements their amount.
         /// </summary>

@@ -150,7 +150,7 @@ namespace Is3.Kimlik.Visual_Content
             // The fallback icon is drawn at the requested width and height so the placeholder
             // fills the item's area.
             if (o_suret == null)
-                o_suret = ResimIsle.ver_BmpImg((Control)Helper_Wpf._Olustur_MenuItem_FontIkonunu("fas_question_circle", IkonFont.fas_question_circle), width, height);
+                o_suret = ResimIsle.ver_BmpImg(Helper_Wpf._Olustur_MenuItem_FontIkonunu("fas_question_circle", IkonFont.fas_question_circle), width, height);
 
             var o_suretBox = new Image
             {

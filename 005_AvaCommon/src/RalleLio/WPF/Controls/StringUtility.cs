@@ -48,9 +48,9 @@ namespace RalleLio.WPF.Controls
         public static string GetCharToInsert(KeyEventArgs e)
         {
             if (e.Key >= Key.D0 && e.Key <= Key.D9)
-                return ((int)(e.Key - Key.D0)).ToString();
+                return (e.Key - Key.D0).ToString();
             if (e.Key >= Key.NumPad0 && e.Key <= Key.NumPad9)
-                return ((int)(e.Key - Key.NumPad0)).ToString();
+                return (e.Key - Key.NumPad0).ToString();
             return null;
         }
 
