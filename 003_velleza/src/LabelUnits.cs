@@ -100,8 +100,7 @@ namespace velleza
             var inch = mm / 25.4m;
             // Midpoints round away from zero. For example, 0.0125 in rounds to 0.013 at 3
             // decimals.
-            var rounded = Math.Round(inch, decimals, MidpointRounding.AwayFromZero);
-            return rounded;
+            return Math.Round(inch, decimals, MidpointRounding.AwayFromZero);
         }
 
         /// <summary>
@@ -123,8 +122,7 @@ namespace velleza
         {
             // For example, 10 mm gives 28.346..., which rounds to 28.35 pt.
             var pt = mm * 72m / 25.4m;
-            var rounded = Math.Round(pt, decimals, MidpointRounding.AwayFromZero);
-            return rounded;
+            return Math.Round(pt, decimals, MidpointRounding.AwayFromZero);
         }
 
         /// <summary>

@@ -304,8 +304,7 @@ public static partial class ExtensionsTorrizo
     {
         SHA256 sha256 = SHA256.Create();
         byte[] sourceBytes = Encoding.UTF8.GetBytes(girdi);
-        var hash = sha256.ComputeHash(sourceBytes);
-        return hash;
+        return sha256.ComputeHash(sourceBytes);
     }
 
 
@@ -320,8 +319,7 @@ public static partial class ExtensionsTorrizo
     {
         using (SHA256 sha384 = SHA256.Create())
         {
-            var byteArray = sha384.ComputeHash(input);
-            return byteArray;
+            return sha384.ComputeHash(input);
         }
     }
 

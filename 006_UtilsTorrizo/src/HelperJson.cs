@@ -129,8 +129,7 @@ namespace UtilsTorrizo
             this T obje) where T : class
         {
             var yazi = HelperJson.Serialize(obje);
-            var retVal = System.Text.Json.Nodes.JsonNode.Parse(yazi).AsObject();
-            return retVal;
+            return System.Text.Json.Nodes.JsonNode.Parse(yazi).AsObject();
         }
 
         /// <summary>
@@ -141,16 +140,14 @@ namespace UtilsTorrizo
         {
             var yazilar = SerializeToPagedList(liste, page_size);
 
-            var retVal = DeSerializeFromPagedList<T>(yazilar);
-            return retVal;
+            return DeSerializeFromPagedList<T>(yazilar);
         }
 
         public static List<T> DeepCopyJson_PagedListMethod<T>(this ObservableCollection<T> liste, int page_size = 300)
         {
             var yazilar = SerializeToPagedList(liste, page_size);
 
-            var retVal = DeSerializeFromPagedList<T>(yazilar);
-            return retVal;
+            return DeSerializeFromPagedList<T>(yazilar);
         }
 
 

@@ -179,8 +179,7 @@ namespace Is3
             {
                 try
                 {
-                    var baytlar = File.ReadAllBytes(yol_bu);
-                    return baytlar;
+                    return File.ReadAllBytes(yol_bu);
                 }
                 catch (Exception exh)
                 {

@@ -162,8 +162,7 @@ public static class UiUtils
             // Only a MyDialogPresenter_Inner as the last child of the top grid counts as a dialog,
             // so any other element added last hides an open dialog.
             var lastChild = topGrid?.Children.LastOrDefault() as MyDialogPresenter_Inner;
-            var dialog = lastChild?.Content as MyDialogPresenter;
-            return dialog;                
+            return lastChild?.Content as MyDialogPresenter;
         }
     }
 

@@ -116,11 +116,10 @@ namespace velleza.Thumbs
         /// Standard 2D rotation by rad radians. For example, (1, 0) rotated by π/2 gives (0, 1).
         /// </summary>
         static Point RotateVector2d(double x0, double y0, double rad) {
-            var returned = new Point(
+            return new Point(
                 x0 * Math.Cos(rad) - y0 * Math.Sin(rad),
                 x0 * Math.Sin(rad) + y0 * Math.Cos(rad)
                 );
-            return returned;
         }
 
         /// <summary>
@@ -129,8 +128,7 @@ namespace velleza.Thumbs
         /// </summary>
         static double D2R(double degree) {
             double value = degree % 360;
-            var rad = (value * Math.PI) / 180.0;
-            return rad;
+            return (value * Math.PI) / 180.0;
         }
 
     }

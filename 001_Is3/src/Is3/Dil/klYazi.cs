@@ -697,8 +697,7 @@ public static partial class klYazi
 
     public static string friendlyTypeName(this neAraniyor buTip)
     {
-        var res = BazDbInfo.verDescNeAraniyor(buTip).FriendlyTypeName();
-        return res;
+        return BazDbInfo.verDescNeAraniyor(buTip).FriendlyTypeName();
     }
 
     public static string formatla(this enYazilar yaziBu, object arg)

@@ -68,8 +68,7 @@ public static class MyRefl
     public static List<PropertyInfo> GetStaticPublicProperties(Type tip)
     {
 
-        var properties = tip.GetProperties(BindingFlags.Static | BindingFlags.Public).ToList();
-        return properties;
+        return tip.GetProperties(BindingFlags.Static | BindingFlags.Public).ToList();
     }
     public static List<PropertyInfo> GetStaticPublicProperties<T>()
     {
@@ -78,10 +77,9 @@ public static class MyRefl
 
     public static List<PropertyInfo> GetJsonPropertyAttributedFields(Type tip)
     {
-        var sonuc = GetAllPublicProperties(tip).Where(tek => (JsonPropertyAttribute)Attribute.GetCustomAttribute(tip.GetMember(tek.Name)[0], typeof(JsonPropertyAttribute))
+        return GetAllPublicProperties(tip).Where(tek => (JsonPropertyAttribute)Attribute.GetCustomAttribute(tip.GetMember(tek.Name)[0], typeof(JsonPropertyAttribute))
         != null && true)
        .ToList();
-        return sonuc;
     }
 
     #endregion

@@ -661,8 +661,7 @@ namespace Is3.Islemler
             async public static Task<Fatura> Id_Zarfdan_Faturayi( string idFat)
             {
                 var zarfy = await FaturaId_Zarfi(idFat);
-                var kefty = zarfy?.sluj_fatlar?.Where(bir => bir.Id == idFat).FirstOrDefault();
-                return kefty;
+                return zarfy?.sluj_fatlar?.Where(bir => bir.Id == idFat).FirstOrDefault();
             }
         }
 
@@ -723,8 +722,7 @@ namespace Is3.Islemler
             public static TableQuery<CouchdbObjeKayitli> constructCacheQuery(SQLiteConnection dCon)
             {
                 var tipler_cache = BazDbInfo.lstCachedTypes;
-                var guzetleme = dCon.Table<CouchdbObjeKayitli>().Where(bir => tipler_cache.Contains(bir.tip_ana)).OrderBy(uno=>uno.Id);
-                return guzetleme;
+                return dCon.Table<CouchdbObjeKayitli>().Where(bir => tipler_cache.Contains(bir.tip_ana)).OrderBy(uno=>uno.Id);
             }
             /// <summary>
             /// Draft mode uses its own file, so draft data never mixes with the normal cache. For
@@ -739,8 +737,7 @@ namespace Is3.Islemler
                 }
                 // Changing this name points the app at a new file and leaves the old cache behind.
                 var sorag = "zzz_branerel_" + uniqueDbId + "_v258" + ".cachedb";
-                var stPath = Path.Combine(OrtElz.YolDataStorage, sorag);
-                return stPath;
+                return Path.Combine(OrtElz.YolDataStorage, sorag);
             }
 
             /// <summary>

@@ -62,10 +62,9 @@ namespace Is3.Islemler
 
                 #endregion
 
-                var pat = System.IO.Path.Combine(
+                return System.IO.Path.Combine(
                     Yollar.CacheSqlite,
                     sipop);
-                return pat;
             }
 
             public static bool isVarDb(string db_unique_id)

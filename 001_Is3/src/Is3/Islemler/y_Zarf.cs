@@ -163,8 +163,7 @@ namespace Is3.Islemler {
 					// Each row is turned back into an envelope through the change-feed wrapper, so
 					// stored rows and feed rows are rebuilt the same way.
 					_YekeChangeFeed yek = _YekeChangeFeed.from_CouchdbObjeKayitli(uno, false);
-					var zarf = yek.slujReel_Zarf;
-					return zarf;
+					return yek.slujReel_Zarf;
 				}).ToList();
 
 				return lstYapZarf;

@@ -341,7 +341,7 @@ namespace Is3.POS
     /// </summary>
     public static Ayar_ReceiptPrinter fnAyarForSms()
     {
-      var ayr = new Ayar_ReceiptPrinter
+      return new Ayar_ReceiptPrinter
       {
         EnjamynGornusi = YrdStrFormat.Degeri(enTip_ReceiptPrinter.GenericText),
         HarfCasing = YrdStrFormat.Degeri(Is3.Tipler.enTip_CharacterCasing.AsIs),
@@ -349,7 +349,6 @@ namespace Is3.POS
         inineHarpSany_Jemi = 128,
         inineHarpSany_Haryt = 72
       };
-      return ayr;
     }
 
     /// <summary>

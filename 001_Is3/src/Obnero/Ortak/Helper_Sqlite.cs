@@ -672,50 +672,42 @@ namespace Obnero.Ortak
             string tablename = SqlMap.fnTableName<T>();
             string stn_alias = "Yazi";
             string preQuery = $"SELECT DISTINCT {distinctByColumn} AS {stn_alias} FROM {tablename}";
-            List<IdToString<string>> qwe1 = dCon.CreateCommand(preQuery).ExecuteQuery<IdToString<string>>();
-            return qwe1;
+            return dCon.CreateCommand(preQuery).ExecuteQuery<IdToString<string>>();
         }
         public static SQLiteCommand Query_BabaZarfId_fat_dan(this TableQuery<Is3.Islemler.Fatura> srg)
         {
             string stn_alias = "Yazi";
-            var qwt = srg.GenerateCommand($"{SqlMap.Fat.sluj_babaZarfId} as {stn_alias}");
-            return qwt;
+            return srg.GenerateCommand($"{SqlMap.Fat.sluj_babaZarfId} as {stn_alias}");
         }
         public static SQLiteCommand Query_BabaZarfId_kasa_dan(this TableQuery<Is3.Islemler.KassaHerekedi> srg)
         {
             string stn_alias = "Yazi";
-            var qwt = srg.GenerateCommand($"{SqlMap.Fat.sluj_babaZarfId} as {stn_alias}");
-            return qwt;
+            return srg.GenerateCommand($"{SqlMap.Fat.sluj_babaZarfId} as {stn_alias}");
         }
         public static SQLiteCommand Query_ForFatKodlarTxt(TableQuery<Is3.Islemler.Fatura> srg)
         {
             string stn_alias = "Yazi";
-            var qwt = srg.GenerateCommand($"{SqlMap.Fat.sluj_fat_kodutxt_lowered} as {stn_alias}");
-            return qwt;
+            return srg.GenerateCommand($"{SqlMap.Fat.sluj_fat_kodutxt_lowered} as {stn_alias}");
         }
         public static SQLiteCommand Query_Aramalar_Idler_Waka(TableQuery<Is3.Islemler.YerliDb.KayitliWaka> srg, string id_property_name)
         {
             string stn_alias = "Yazi";
-            var qwt = srg.GenerateCommand($"{SqlMap.fnStnAdi<Is3.Islemler.YerliDb.KayitliWaka>(id_property_name)} as {stn_alias}");
-            return qwt;
+            return srg.GenerateCommand($"{SqlMap.fnStnAdi<Is3.Islemler.YerliDb.KayitliWaka>(id_property_name)} as {stn_alias}");
         }
         public static SQLiteCommand Query_Aramalar_Idler_Fat(TableQuery<Is3.Islemler.Fatura> srg, string id_property_name)
         {
             string stn_alias = "Yazi";
-            var qwt = srg.GenerateCommand($"{SqlMap.Fat.fnStnAdi(id_property_name)} as {stn_alias}");
-            return qwt;
+            return srg.GenerateCommand($"{SqlMap.Fat.fnStnAdi(id_property_name)} as {stn_alias}");
         }
         public static SQLiteCommand Query_Aramalar_Idler_Kasa(TableQuery<Is3.Islemler.KassaHerekedi> srg, string id_property_name)
         {
             string stn_alias = "Yazi";
-            var qwt = srg.GenerateCommand($"{SqlMap.Kasa.fnStnAdi(id_property_name)} as {stn_alias}");
-            return qwt;
+            return srg.GenerateCommand($"{SqlMap.Kasa.fnStnAdi(id_property_name)} as {stn_alias}");
         }
         public static SQLiteCommand Query_Aramalar_Idler_GaralamaFaktura(TableQuery<Is3.Islemler.YerliDb.KayitliGaralama> srg, string id_property_name)
         {
             string stn_alias = "Yazi";
-            var qwt = srg.GenerateCommand($"{SqlMap.fnStnAdi<Is3.Islemler.YerliDb.KayitliGaralama>(id_property_name)} as {stn_alias}");
-            return qwt;
+            return srg.GenerateCommand($"{SqlMap.fnStnAdi<Is3.Islemler.YerliDb.KayitliGaralama>(id_property_name)} as {stn_alias}");
         }
         /// <summary>
         /// These are SELECT and GROUP BY fragments for a customer balance report. The SUMs are in

@@ -109,8 +109,7 @@ namespace Obnero.Ortak
         public static List<Obnero.Ortak.Arama.AramaNetije_TekSatir> fnServerSearch(Obnero.Ortak.Arama.serverSearch_qry qry_par)
         {
             // Always returns an empty list; the query argument is not read.
-            var netije = new List<Arama.AramaNetije_TekSatir>();
-            return netije;
+            return new List<Arama.AramaNetije_TekSatir>();
         }
     }
 }

@@ -82,8 +82,7 @@ namespace Is3.Kimlik.Visual_Content
         {
             var ayrWnd = new bskWnd_Kimlik_YaziAyarlari(bunun);
             await ayrWnd.ShowDialog();
-            var buEdited_Props_json = ayrWnd.NetijeJson.SafeString();
-            return buEdited_Props_json;
+            return ayrWnd.NetijeJson.SafeString();
         }
 
         public override void do_set_properties(I_IcerikGorselTutucu buna, string propsJson)
