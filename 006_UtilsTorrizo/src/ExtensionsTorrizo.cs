@@ -317,9 +317,9 @@ public static partial class ExtensionsTorrizo
 
     public static byte[] fnSha256Hash(this byte[] input)
     {
-        using (SHA256 sha384 = SHA256.Create())
+        using (SHA256 sha256 = SHA256.Create())
         {
-            return sha384.ComputeHash(input);
+            return sha256.ComputeHash(input);
         }
     }
 

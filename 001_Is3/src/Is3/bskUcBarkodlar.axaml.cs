@@ -53,11 +53,11 @@ public partial class bskUcBarkodlar : UserControl
                 string davranis = pBarkod.Substring(0, pBarkod.Length - 1);
                 if (davranis.fnAreNumbersOnly())
                 {
-                    var xyz = UzantilarOrtak.fnBarkodWithChecksum_EAN_8_13(davranis);
+                    var tamamlanan = UzantilarOrtak.fnBarkodWithChecksum_EAN_8_13(davranis);
                     // If completion fails, the starred text is kept as typed and added unchanged.
-                    if (xyz.Item1)
+                    if (tamamlanan.Item1)
                     {
-                        pBarkod = xyz.Item2;
+                        pBarkod = tamamlanan.Item2;
                     }
                 }
             }

@@ -94,10 +94,10 @@ namespace Is3
                 // The login event is written before the session is marked open; if it fails the
                 // session stays closed and the generic error is returned.
                 Waka __waka = birTer.fnOlusturWaka_SessionOpenClose(Tipler.enWakaTipi.logged_in);
-                _IslemSonucu xx = await Ekle<Waka>(enAppPart.__ENUST, __waka, false, null);
-                if (xx.IsFailure)
+                _IslemSonucu sonuc = await Ekle<Waka>(enAppPart.__ENUST, __waka, false, null);
+                if (sonuc.IsFailure)
                 {
-                    OrtElz.fnOutputToHataBelirsiz(xx);
+                    OrtElz.fnOutputToHataBelirsiz(sonuc);
                     return __netije;
                 }
 

@@ -133,25 +133,25 @@ namespace YerliServer
 
       if (target.isSqliteServer)
       {
-        var jgp__ = await Read.tryGetRefsDiff(target.dbSqliteServerName, hayd);
-        if (jgp__.IsFailure)
+        var revsDiff = await Read.tryGetRefsDiff(target.dbSqliteServerName, hayd);
+        if (revsDiff.IsFailure)
         {
-          return _IslemSonucu.fnCiktiHata(klYazi.Anx_CLN(ForCouchDb.URL._revs_diff) + jgp__.fnVerHataMesajini());
+          return _IslemSonucu.fnCiktiHata(klYazi.Anx_CLN(ForCouchDb.URL._revs_diff) + revsDiff.fnVerHataMesajini());
         }
 
-        jogap = jgp__.fnGetTag<string>();
+        jogap = revsDiff.fnGetTag<string>();
       }
       else
       {
         var revsDiffRequest = Helper_Couch._fnRequest_Post(ForCouchDb.URL._revs_diff);
         revsDiffRequest.SetJsonContent(hayd);
-        var jgp__ = await target.ses.Connection.SendAsync(revsDiffRequest);
-        if (!jgp__.IsSuccessStatusCode)
+        var revsDiff = await target.ses.Connection.SendAsync(revsDiffRequest);
+        if (!revsDiff.IsSuccessStatusCode)
         {
-          return _IslemSonucu.fnCiktiHata(klYazi.Anx_CLN(ForCouchDb.URL._revs_diff) + jgp__.StatusCode + OrtElz.VIRGUL + jgp__.ReasonPhrase.SafeString());
+          return _IslemSonucu.fnCiktiHata(klYazi.Anx_CLN(ForCouchDb.URL._revs_diff) + revsDiff.StatusCode + OrtElz.VIRGUL + revsDiff.ReasonPhrase.SafeString());
         }
 
-        jogap = await jgp__.Content.ReadAsStringAsync();
+        jogap = await revsDiff.Content.ReadAsStringAsync();
       }
 
       List<HelperDocs.IdRevPair> parsed = new List<HelperDocs.IdRevPair>();

@@ -100,8 +100,8 @@ namespace velleza.Visual_Content
                 // the control's current margin, flip and opacity, so doSetProperties reads
                 // complete defaults.
                 model!.arbitrary_props = new Dictionary<string, string>();
-                var zeds = new vmConfigContent_Text();
-                vmConfigContent_Text.toDictionary(zeds, model.arbitrary_props);
+                var config = new vmConfigContent_Text();
+                vmConfigContent_Text.toDictionary(config, model.arbitrary_props);
                 Helper_Content.toBag_commonProps(ctrl, model.arbitrary_props);
 
                 doSetProperties(model!, null, ctrl);
@@ -136,8 +136,8 @@ namespace velleza.Visual_Content
 
             if (ctrl != null)
             {
-                var zeds = new vmConfigContent_Text();
-                vmConfigContent_Text.fromDictionary(parent.arbitrary_props, zeds);
+                var config = new vmConfigContent_Text();
+                vmConfigContent_Text.fromDictionary(parent.arbitrary_props, config);
 
                 // The collection may be null on a fresh control, and the Any/Add calls below need
                 // an instance.
@@ -147,7 +147,7 @@ namespace velleza.Visual_Content
                 }
 
                 // Adding only when absent keeps repeated calls from stacking duplicate underlines.
-                if (zeds.isAltCizgili)
+                if (config.isAltCizgili)
                 {
                     if (!ctrl.TextDecorations.Any(uno => uno.Location == TextDecorationLocation.Underline))
                     {
@@ -179,7 +179,7 @@ namespace velleza.Visual_Content
                     ctrl.TextDecorations = new TextDecorationCollection();
                 }
 
-                if (zeds.isCizgili)
+                if (config.isCizgili)
                 {
                     if (!ctrl.TextDecorations.Any(uno => uno.Location == TextDecorationLocation.Strikethrough))
                     {
@@ -205,7 +205,7 @@ namespace velleza.Visual_Content
                 // font family.
                 try
                 {
-                    ctrl.FontFamily = velleza.Fonts.LabelFontManager.Current.ResolveFont(zeds.FontAilesi, zeds.font_source);
+                    ctrl.FontFamily = velleza.Fonts.LabelFontManager.Current.ResolveFont(config.FontAilesi, config.font_source);
                 }
                 catch (System.Exception)
                 {
@@ -214,14 +214,14 @@ namespace velleza.Visual_Content
 
                 // The stored size is in points and is converted to device-independent pixels, then
                 // rounded to two decimals.
-                ctrl.TargetFontSize = System.Math.Round(LabelUnits.PtToDip(zeds.FontBoyutu), 2);
+                ctrl.TargetFontSize = System.Math.Round(LabelUnits.PtToDip(config.FontBoyutu), 2);
 
 
                 // A direct cast, so the stored text_align numbers must match the Avalonia
                 // TextAlignment values.
-                ctrl.TextAlignment = (Avalonia.Media.TextAlignment)zeds.text_align;
+                ctrl.TextAlignment = (Avalonia.Media.TextAlignment)config.text_align;
 
-                if (zeds.isItalik)
+                if (config.isItalik)
                 {
                     ctrl.FontStyle = Avalonia.Media.FontStyle.Italic;
                 }
@@ -230,7 +230,7 @@ namespace velleza.Visual_Content
                     ctrl.FontStyle = Avalonia.Media.FontStyle.Normal;
                 }
 
-                if (zeds.isKoyu)
+                if (config.isKoyu)
                 {
                     ctrl.FontWeight = FontWeight.Bold;
                 } else
@@ -242,14 +242,14 @@ namespace velleza.Visual_Content
 
                 // Black is used when the stored colour is empty or is not 3- or 6-digit hex.
                 var col = Colors.Black;
-                var procHtmlCol=Helper_Content.TryParseHtmlColor(zeds.ReelRenk);
+                var procHtmlCol=Helper_Content.TryParseHtmlColor(config.ReelRenk);
                 if (procHtmlCol.IsSuccess)
                 {
                     col=procHtmlCol.doGet_Tag<Color>(); 
                 }
                 ctrl.Foreground = AvaCommon.ExtnAva.Color2Brush(col);
 
-                if (zeds.is_wrap_text)
+                if (config.is_wrap_text)
                 {
                     ctrl.TextWrapping = TextWrapping.Wrap;
                 } else
@@ -257,9 +257,9 @@ namespace velleza.Visual_Content
                     ctrl.TextWrapping = TextWrapping.NoWrap;
 
                 }
-                ctrl.ShrinkToFit = zeds.is_shrink_to_fit;
+                ctrl.ShrinkToFit = config.is_shrink_to_fit;
 
-                if (zeds.is_trim_text)
+                if (config.is_trim_text)
                 {
                     ctrl.TextTrimming = Avalonia.Media.TextTrimming.CharacterEllipsis;
                 }

@@ -42,7 +42,7 @@ namespace Is3.Islemler
 			ForSyncfusionExel _log = new ForSyncfusionExel();
 			// The new workbook is saved to a temp .xlsx file and reopened from a read-write stream
 			// held in FsSource, so the stream stays open until Dispose.
-			if (doCreateNewWorksheet) { _log.workbook = _log.application.Workbooks.Create(klYazi.ToYazi(enYazilar.sahypa_01nji).fnTekObjeListeHalinde().ToArray()); _log.worksheet = _log.workbook.Worksheets[klYazi.ToYazi(enYazilar.sahypa_01nji)]; var xyz = _log.workbook.GetAsByteArray(); var fileName = Helper_File.fnGetTempFileNameAndPath(OrtElz.EXTEN_XLSX); if (File.Exists(fileName)) { Helper_File.fnTryToDeleteFile(fileName); }; File.WriteAllBytes(fileName, xyz); _log.FsSource = new FileStream(fileName, FileMode.Open, FileAccess.ReadWrite); _log.workbook = _log.application.Workbooks.Open(_log.FsSource); _log.worksheet = _log.workbook.Worksheets[0]; }
+			if (doCreateNewWorksheet) { _log.workbook = _log.application.Workbooks.Create(klYazi.ToYazi(enYazilar.sahypa_01nji).fnTekObjeListeHalinde().ToArray()); _log.worksheet = _log.workbook.Worksheets[klYazi.ToYazi(enYazilar.sahypa_01nji)]; var baytlar = _log.workbook.GetAsByteArray(); var fileName = Helper_File.fnGetTempFileNameAndPath(OrtElz.EXTEN_XLSX); if (File.Exists(fileName)) { Helper_File.fnTryToDeleteFile(fileName); }; File.WriteAllBytes(fileName, baytlar); _log.FsSource = new FileStream(fileName, FileMode.Open, FileAccess.ReadWrite); _log.workbook = _log.application.Workbooks.Open(_log.FsSource); _log.worksheet = _log.workbook.Worksheets[0]; }
 
 			return _log;
 		}

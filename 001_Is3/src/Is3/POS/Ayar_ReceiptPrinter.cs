@@ -576,8 +576,8 @@ namespace Is3.POS
 
       foreach (var bytes in lstGonderIcinBytes)
       {
-        var qwe = NetworkPrinter.Print(bytes, ayr.printerNameOrIp, ayr.port);
-        if (qwe == false)
+        var printed = NetworkPrinter.Print(bytes, ayr.printerNameOrIp, ayr.port);
+        if (printed == false)
         {
           break;
         }

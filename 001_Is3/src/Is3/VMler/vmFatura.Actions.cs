@@ -117,15 +117,15 @@ public partial class vmFatura : vmBase
     /// </summary>
     public static (string sLab, string sRet) fnKalemAdetleri(IEnumerable<FaturaKalemi> normaller, IEnumerable<FaturaKalemi> promolar, bool anaOlcuyeGore)
     {
-        var ddd = myPosYrd.CekIcin_Fatura_WeightAndCount.fnCalculate(normaller, promolar);
+        var weightAndCount = myPosYrd.CekIcin_Fatura_WeightAndCount.fnCalculate(normaller, promolar);
         string sLab = enYazilar.UI_Frm_Fat_tooltipHarytSanyJemi.ToYazi();
-        string sRet = ddd.sluj_countBy_SecondaryMeasure;
+        string sRet = weightAndCount.sluj_countBy_SecondaryMeasure;
         if (anaOlcuyeGore)
         {
             sLab = sLab.Anx_SPC() + enYazilar.UI_Frm_Urun_OlcuBirimi_EsasOlcuBirimi.inBrackets();
-            sRet = ddd.sluj_countBy_MainMeasure;
+            sRet = weightAndCount.sluj_countBy_MainMeasure;
         }
-        sRet = sRet.Anx_NL().Anx_NL() + enYazilar.common_weight_totalWeight.Anx_CLN() + ddd.sluj_totalWeight.inProbel().inSqBrackets();
+        sRet = sRet.Anx_NL().Anx_NL() + enYazilar.common_weight_totalWeight.Anx_CLN() + weightAndCount.sluj_totalWeight.inProbel().inSqBrackets();
         return (sLab, sRet);
     }
     public async Task Tiklandi_GozleDepder()

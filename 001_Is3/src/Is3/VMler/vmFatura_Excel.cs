@@ -440,7 +440,7 @@ namespace Is3.VMler
 
             if (true)
             {
-                _BilgiExport<FaturaKalemi> xx =
+                _BilgiExport<FaturaKalemi> bilgiExport =
 
                     new _BilgiExport<FaturaKalemi>()
                     .EkleConverter("No", (syc, klm) => (syc + 1))
@@ -613,7 +613,7 @@ namespace Is3.VMler
                     ;
                 // The converter names become the column names the template's line-item band uses.
                 // Renaming one breaks templates that refer to it.
-                return OrtRpr.fnExportToDataTable(xx, buFat.lstKalems);
+                return OrtRpr.fnExportToDataTable(bilgiExport, buFat.lstKalems);
             }
 
             

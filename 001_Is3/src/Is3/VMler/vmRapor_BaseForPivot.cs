@@ -296,15 +296,15 @@ public class vmRapor_BaseForPivot:vmBase
             var lstBooks = Terminal.fnVer_izinliListeyi(neAraniyor.Hesap, _par.parDefter);
             if(lstBooks.isVarElemanBunda())
             {
-                var uNEWq = YerliDb.tbl_IdlerTmp.fnCustomWhereInClause(trans,lstBooks,SqlMap.Kasa.id_defter1.fnTekObjeListeHalinde());
-                q = q._fnCustomWhere(uNEWq);
+                var whereIn = YerliDb.tbl_IdlerTmp.fnCustomWhereInClause(trans,lstBooks,SqlMap.Kasa.id_defter1.fnTekObjeListeHalinde());
+                q = q._fnCustomWhere(whereIn);
             }
             // The customer filter follows the same rule as the book filter.
             var lstMusts = Terminal.fnVer_izinliListeyi(neAraniyor.Musteri, _par.parMust);
             if (lstMusts.isVarElemanBunda())
             {
-                var uNEWq = YerliDb.tbl_IdlerTmp.fnCustomWhereInClause(trans, lstMusts, SqlMap.Kasa.id_must1.fnTekObjeListeHalinde());
-                q = q._fnCustomWhere(uNEWq);
+                var whereIn = YerliDb.tbl_IdlerTmp.fnCustomWhereInClause(trans, lstMusts, SqlMap.Kasa.id_must1.fnTekObjeListeHalinde());
+                q = q._fnCustomWhere(whereIn);
             }
             data = q.ToList();
             // Top-N step. Groups are ranked by the sum of Miktari / Conversion_Rate, the first

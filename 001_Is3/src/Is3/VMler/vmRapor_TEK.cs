@@ -859,8 +859,8 @@ namespace Is3.VMler
 					var m = await _rprMust_DurumForKartocka.fnHesapla_Locally(par.Id_Must);
 					if (m.IsSuccess) durumuTermIzneGore = m.fnGetTag<_rprMust_DurumForKartocka>().mustDurumu_TerminaleGore.toplamDurum;
 
-					var iddd = lcvNetije.Cast<_rprMust_HareketTek>();
-					var probel = _is.OrtElz.inProbel(_is.OrtElz.inSqBrackets(_is.OrtElz.inProbel(_rprMust_HareketTek.fnJemSetiri(iddd))));
+					var setirler = lcvNetije.Cast<_rprMust_HareketTek>();
+					var probel = _is.OrtElz.inProbel(_is.OrtElz.inSqBrackets(_is.OrtElz.inProbel(_rprMust_HareketTek.fnJemSetiri(setirler))));
 					if (Kesh.CompanyCode.isNotBoshOrMinus()) probel = Kesh.CompanyCode.Anx_SPC() + probel;
 					var lastStickerBalance = durumuTermIzneGore.toKAgDurumuYaziyla(_is.OrtElz.CouchNoId, true);
 
@@ -880,13 +880,13 @@ namespace Is3.VMler
 					rprNormal.fnEkleStatikBilgi(Dil.klYazi.colonEkle(enYazilar.rpr_raporTarihi) + UzantilarOrtak.FormatlaTarihi(DateTime.Now, true), 3, 1, true, true);
 					rprNormal.fnEkleStatikBilgi(Dil.klYazi.colonEkle(enYazilar.common_customerSingular) + Kesh.Get._iSlujKAg(par.Id_Must), 4, 1, true, true);
 					if (lastStickerBalance != _is.OrtElz.BOSH) rprNormal.fnEkleStatikBilgi(Dil.klYazi.colonEkle(enYazilar.customersBalance_currentBalance) + lastStickerBalance, 5, 1, true, true);
-					Helper_ExportExcel.fnJenerikExcelRaporu_YazBilgileri_SyncFusion(rprNormal, sahypa, iddd);
+					Helper_ExportExcel.fnJenerikExcelRaporu_YazBilgileri_SyncFusion(rprNormal, sahypa, setirler);
 				}
 
 				if (TipRaporun == enAppPart.Hasabat_Musderi_KopMusderininYagdaylary)
 				{
 					var par = _jenerikPar.verAs<vmRapor_TEK_Par_Must_Cok>();
-					var iddd = (from bir in lcvNetije.Cast<_rprMust_Kop>() select bir);
+					var setirler = (from bir in lcvNetije.Cast<_rprMust_Kop>() select bir);
 					var rprNormal = rprJenerik;
 					// Per-customer sheets and links are made only for file export, never for
 					// printing.
@@ -902,7 +902,7 @@ namespace Is3.VMler
 							// those without movements. Names can therefore have gaps: if customer
 							// 2 has none, the sheets are "1" and "3".
 							var indexAyrySay = 0;
-							foreach (var bir in iddd)
+							foreach (var bir in setirler)
 							{
 								indexAyrySay++;
 								var mustId = bir.mustId;
@@ -953,14 +953,14 @@ namespace Is3.VMler
 
 						}
 					}
-					Helper_ExportExcel.fnJenerikExcelRaporu_YazBilgileri_SyncFusion(rprNormal, sahypa, iddd);
+					Helper_ExportExcel.fnJenerikExcelRaporu_YazBilgileri_SyncFusion(rprNormal, sahypa, setirler);
 				}
 
 				if (TipRaporun == enAppPart.Hasabat_Musderi_WagtyGecenTolegler)
 				{
 					var rprNormal = rprJenerik as TekExcelRaporu<_rprMust_WagtyGecenTolegler>;
-					var iddd = (from bir in lcvNetije.Cast<_rprMust_WagtyGecenTolegler>() select bir); ;
-					Helper_ExportExcel.fnJenerikExcelRaporu_YazBilgileri_SyncFusion(rprNormal, sahypa, iddd);
+					var setirler = (from bir in lcvNetije.Cast<_rprMust_WagtyGecenTolegler>() select bir); ;
+					Helper_ExportExcel.fnJenerikExcelRaporu_YazBilgileri_SyncFusion(rprNormal, sahypa, setirler);
 				}
 
 				if (TipRaporun == enAppPart.Hasabat_Musderi_DoglanGunler)
@@ -968,8 +968,8 @@ namespace Is3.VMler
 					if (rprJenerik != null)
 					{
 						var rprNormal = rprJenerik as TekExcelRaporu<_rprMust_DogumGunuTek>;
-						var iddd = lcvNetije as IEnumerable<_rprMust_DogumGunuTek>;
-						Helper_ExportExcel.fnJenerikExcelRaporu_YazBilgileri_SyncFusion(rprNormal, sahypa, iddd);
+						var setirler = lcvNetije as IEnumerable<_rprMust_DogumGunuTek>;
+						Helper_ExportExcel.fnJenerikExcelRaporu_YazBilgileri_SyncFusion(rprNormal, sahypa, setirler);
 					}
 				}
 
@@ -985,26 +985,26 @@ namespace Is3.VMler
 				if (TipRaporun == enAppPart.Hasabat_Haryt_OstatokDenesdir)
 				{
 					var rprNormal = rprJenerik as TekExcelRaporu<_rprUrun_OstatokKarsilastirTekUrun>;
-					var iddd = (from bir in lcvNetije.Cast<_rprUrun_OstatokKarsilastirTekUrun>() select bir);
+					var setirler = (from bir in lcvNetije.Cast<_rprUrun_OstatokKarsilastirTekUrun>() select bir);
 					// The summed price difference goes in row 1, before the rows are written.
-					rprNormal.fnEkleStatikBilgi(Dil.klYazi.colonEkle(enYazilar.difference_total_generally) + UzantilarOrtak.ParayiTmParayaCevir(iddd.Sum(bir => bir.FiyatFark)), 1, 1, true, true);
-					Helper_ExportExcel.fnJenerikExcelRaporu_YazBilgileri_SyncFusion(rprNormal, sahypa, iddd);
+					rprNormal.fnEkleStatikBilgi(Dil.klYazi.colonEkle(enYazilar.difference_total_generally) + UzantilarOrtak.ParayiTmParayaCevir(setirler.Sum(bir => bir.FiyatFark)), 1, 1, true, true);
+					Helper_ExportExcel.fnJenerikExcelRaporu_YazBilgileri_SyncFusion(rprNormal, sahypa, setirler);
 				}
 				if (TipRaporun == enAppPart.Hasabat_Haryt_HarytlarynHereketi)
 				{
 					var rprNormal = rprJenerik as TekExcelRaporu<_rprUrun_MalAkisi>;
-					var iddd = (from bir in lcvNetije.Cast<_rprUrun_MalAkisi>() select bir); ;
+					var setirler = (from bir in lcvNetije.Cast<_rprUrun_MalAkisi>() select bir); ;
 
 					if (!wereResultsFiltered)
 					{
 						var surer = _jenerikPar.verAs<vmRapor_TEK_Par_Urun_MalAkisi>();
-						var netije = vmRapor_TEK_Par_Urun_MalAkisi.fnJemSetiriHasapla(iddd, surer);
+						var netije = vmRapor_TEK_Par_Urun_MalAkisi.fnJemSetiriHasapla(setirler, surer);
 						rprNormal.fnEkleStatikBilgi(Kesh.AyarBu.sirketAdi.SafeString(), 1, 1, true, true);
 						// The summary text wraps and spans 12 columns, so the long line stays
 						// readable.
 						var tegme = rprNormal.fnEkleStatikBilgi(Dil.klYazi.colonEkle(enYazilar.UI_EnUst_Raporlar_Urun_MalAkisi) + netije, 2, 1, true, true); tegme.doWrapText = true; tegme.span_columns = 12;
 					}
-					Helper_ExportExcel.fnJenerikExcelRaporu_YazBilgileri_SyncFusion(rprNormal, sahypa, iddd);
+					Helper_ExportExcel.fnJenerikExcelRaporu_YazBilgileri_SyncFusion(rprNormal, sahypa, setirler);
 				}
 				if (TipRaporun == enAppPart.Hasabat_Haryt_1HarydynHereketleri)
 				{
@@ -1046,12 +1046,12 @@ namespace Is3.VMler
 				if (TipRaporun == enAppPart.Hasabat_Haryt_AzalanHarytlar)
 				{
 					var rprNormal = rprJenerik as TekExcelRaporu<_rprUrun_AzalanUrunler>;
-					var iddd = (from bir in lcvNetije.Cast<_rprUrun_AzalanUrunler>() select bir);
+					var setirler = (from bir in lcvNetije.Cast<_rprUrun_AzalanUrunler>() select bir);
 					// The warehouse name is read from the first row, so this branch needs at least
 					// one row.
-					var ambaryAtlary = Kesh.Get._iSlujAdi<Depo>(iddd.First().Id_Depo);
+					var ambaryAtlary = Kesh.Get._iSlujAdi<Depo>(setirler.First().Id_Depo);
 					rprNormal.fnEkleStatikBilgi(Dil.klYazi.colonEkle(enYazilar.common_warehouseSingular) + ambaryAtlary, 4, 1, true, true);
-					Helper_ExportExcel.fnJenerikExcelRaporu_YazBilgileri_SyncFusion(rprNormal, sahypa, iddd);
+					Helper_ExportExcel.fnJenerikExcelRaporu_YazBilgileri_SyncFusion(rprNormal, sahypa, setirler);
 				}
 				if (TipRaporun == enAppPart.Hasabat_Haryt_GaralamaFakturalarynSanawy)
 				{
@@ -1073,11 +1073,11 @@ namespace Is3.VMler
 				if (TipRaporun == enAppPart.Hasabat_GirdejiCykdajy_FakturaGora || TipRaporun == enAppPart.Hasabat_GirdejiCykdajy_HarydaGora)
 				{
 					var rprNormal = rprJenerik as TekExcelRaporu<_rprKarZarar_CikisTek>;
-					var iddd = (from bir in lcvNetije.Cast<_rprKarZarar_CikisTek>() select bir);
+					var setirler = (from bir in lcvNetije.Cast<_rprKarZarar_CikisTek>() select bir);
 					rprNormal.fnEkleStatikBilgi(enYazilar.rpr_raporTarihi.ToYazi().Anx_CLN() + UzantilarOrtak.FormatlaTarihi(DateTime.Now, true), 3, 1, true, true);
 					// The sign of the sum picks the wording. Example: −50 is written as "50 loss",
 					// +50 as "50 profit", and 0 as the no-profit text.
-					var cemiKG = iddd.Sum(bir => bir.toplamFiyat_Cikan - bir.toplamFiyat_Gelen);
+					var cemiKG = setirler.Sum(bir => bir.toplamFiyat_Cikan - bir.toplamFiyat_Gelen);
 					var cemiKG_str = enYazilar.profitloss_noLossOrProfit.ToYazi();
 					if (cemiKG < 0) cemiKG_str = YrdStrFormat.ParayiFormatla(Math.Abs(cemiKG)).Anx_SPC() + enYazilar.profitloss_loss.ToYazi();
 					else if (cemiKG > 0) cemiKG_str = YrdStrFormat.ParayiFormatla(cemiKG).Anx_SPC() + enYazilar.profitloss_profit.ToYazi();

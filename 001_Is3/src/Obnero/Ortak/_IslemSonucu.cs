@@ -190,11 +190,11 @@ namespace Obnero.Ortak
         /// </summary>
         public static _IslemSonucu fnCiktiHata(Exception exc)
         {
-            var xxx = exc.InnerException;
+            var icHata = exc.InnerException;
             var cevap = _IslemSonucu.fnCiktiHata(exc.Message);
-            if (xxx != null)
+            if (icHata != null)
             {
-                cevap = _IslemSonucu.fnCiktiHata(exc.Message, OrtElz.NEWLINE_DOUBLE, xxx.Message.SafeString());
+                cevap = _IslemSonucu.fnCiktiHata(exc.Message, OrtElz.NEWLINE_DOUBLE, icHata.Message.SafeString());
             }
             return cevap;
         }

@@ -1219,14 +1219,14 @@ namespace Is3.Islemler.Raporlar
                                 _logrv.fnEkleBilgiOkuyucu(enYazilar.common_quantity_generally, "common_quantity_generally", (_DefterBazliHakikiSatis x) => x.toplamSayisi);
                                 _logrv.fnEkleBilgiOkuyucu(enYazilar.common_measureUnitOf, "common_measureUnitOf", (_DefterBazliHakikiSatis x) => Kesh.Get._name<Olcu_Birimi>(Kesh.Get._anaOlcId(x.urunId)));
                                 _logrv.fnEkleBilgiOkuyucu(enYazilar.price_priceSingular_unitPrice, "price_priceSingular_unitPrice", (_DefterBazliHakikiSatis x) => x.birimFiyati);
-                                TekExcelRaporu_Temel.TekExcelSutunu_Temel mogs = _logrv.fnEkleBilgiOkuyucu(
+                                TekExcelRaporu_Temel.TekExcelSutunu_Temel toplamTutarSutunu = _logrv.fnEkleBilgiOkuyucu(
                                     enYazilar.price_totalPrice_generally, "price_totalPrice_generally", (_DefterBazliHakikiSatis x) => x.toplamTutar);
                                 _logrv.fnEkleBilgiOkuyucu(enYazilar.common_money_generally, "common_money_generally", (_DefterBazliHakikiSatis x) => OrtElz.paraAdi);
 
                                 IRange rogs = Helper_ExportExcel.fnJenerikExcelRaporu_YazBilgileri_SyncFusion(_logrv, jhpma, dff, true, true, true);
                                 // The total is written in the cell under the total column, one row
                                 // below the table. The next table starts two rows after that.
-                                jhpma[rogs.End.Row + 1, mogs.sutun_bunun].Value2 = dff.Sum(bir => bir.toplamTutar);
+                                jhpma[rogs.End.Row + 1, toplamTutarSutunu.sutun_bunun].Value2 = dff.Sum(bir => bir.toplamTutar);
                                 SAHY = rogs.End.Row + 3;
                             }
                         }
@@ -1247,12 +1247,12 @@ namespace Is3.Islemler.Raporlar
                             _logrv.fnEkleBilgiOkuyucu(enYazilar.common_quantity_generally, "common_quantity_generally", (_DefterBazliHakikiSatis x) => x.toplamSayisi);
                             _logrv.fnEkleBilgiOkuyucu(enYazilar.common_measureUnitOf, "common_measureUnitOf", (_DefterBazliHakikiSatis x) => Kesh.Get._name<Olcu_Birimi>(Kesh.Get._anaOlcId(x.urunId)));
                             _logrv.fnEkleBilgiOkuyucu(enYazilar.price_priceSingular_unitPrice, "price_priceSingular_unitPrice", (_DefterBazliHakikiSatis x) => x.birimFiyati);
-                            TekExcelRaporu_Temel.TekExcelSutunu_Temel jewq = _logrv.fnEkleBilgiOkuyucu(
+                            TekExcelRaporu_Temel.TekExcelSutunu_Temel toplamTutarSutunu = _logrv.fnEkleBilgiOkuyucu(
                                 enYazilar.price_totalPrice_generally, "price_totalPrice_generally", (_DefterBazliHakikiSatis x) => x.toplamTutar);
                             _logrv.fnEkleBilgiOkuyucu(enYazilar.common_money_generally, "common_money_generally", (_DefterBazliHakikiSatis x) => OrtElz.paraAdi);
 
                             IRange rng4 = Helper_ExportExcel.fnJenerikExcelRaporu_YazBilgileri_SyncFusion(_logrv, jogab_jemleme, dff, true, true, true);
-                            jogab_jemleme[rng4.End.Row + 1, jewq.sutun_bunun].Value2 = dff.Sum(bir => bir.toplamTutar);
+                            jogab_jemleme[rng4.End.Row + 1, toplamTutarSutunu.sutun_bunun].Value2 = dff.Sum(bir => bir.toplamTutar);
                             SAHY = rng4.End.Row + 3;
                         }
 

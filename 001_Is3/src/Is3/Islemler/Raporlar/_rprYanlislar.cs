@@ -61,7 +61,7 @@ namespace Is3.Islemler.Raporlar
             if (par.TarihSon.Year < 1980 || par.TarihSon.Year > 9000) par.TarihSon = DateTime.Today;
             // Reversed bounds are swapped rather than rejected, so the query always has TarihBas
             // <= TarihSon.
-            if (par.TarihBas > par.TarihSon) { var xx = par.TarihBas; par.TarihBas = par.TarihSon; par.TarihSon = xx; }
+            if (par.TarihBas > par.TarihSon) { var tarih = par.TarihBas; par.TarihBas = par.TarihSon; par.TarihSon = tarih; }
             // Widening to day start and day end must follow the swap; otherwise the end bound
             // could be truncated to the start of its day.
             par.TarihBas = par.TarihBas.toTarihBas();
