@@ -88,24 +88,24 @@ namespace Is3.Dil
                         String s = Obnero.Ortak.OrtElz.BOSH;
                         if (i < 100)
                         {
-                            // Despite its name this holds the units digit, e.g. 47 gives 7, so the
-                            // lookup is 40 and the result is "forty" + space + "seven".
-                            var tens = i % 10;
-                            s = _dicSayi2Yazi[i - tens];
-                            if (tens != 0)
+                            // This holds the units digit, e.g. 47 gives 7, so the lookup is 40
+                            // and the result is "forty" + space + "seven".
+                            var units = i % 10;
+                            s = _dicSayi2Yazi[i - units];
+                            if (units != 0)
                             {
-                                s = klYazi.Anx_SPC(s) + _dicSayi2Yazi[tens];
+                                s = klYazi.Anx_SPC(s) + _dicSayi2Yazi[units];
                             }
                         }
                         else
                         {
                             // This holds the last two digits, e.g. 347 gives 47, composed from 300
                             // and 47, which were filled earlier in this loop because i ascends.
-                            var hundreds = i % 100;
-                            s = _dicSayi2Yazi[i - hundreds];
-                            if (hundreds != 0)
+                            var lastTwoDigits = i % 100;
+                            s = _dicSayi2Yazi[i - lastTwoDigits];
+                            if (lastTwoDigits != 0)
                             {
-                                s = klYazi.Anx_SPC(s) + _dicSayi2Yazi[hundreds];
+                                s = klYazi.Anx_SPC(s) + _dicSayi2Yazi[lastTwoDigits];
                             };
                         }
                         _dicSayi2Yazi.Add(i, s);

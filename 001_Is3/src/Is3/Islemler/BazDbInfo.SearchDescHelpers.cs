@@ -309,9 +309,8 @@ namespace Is3.Islemler
                 return this;
             }
 
-            private neAraniyorDesc set_aksiyonBeforeAramaToNull()
+            private neAraniyorDesc set_noCacheRefreshBeforeArama()
             {
-                // Despite the method name, this turns off the cache refresh before a search.
                 this.doRefreshCacheBeforeArama = false;
                 return this;
             }

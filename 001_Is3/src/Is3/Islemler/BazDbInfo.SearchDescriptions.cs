@@ -1749,7 +1749,7 @@ namespace Is3.Islemler
                         {
                             // Fixed enum lists have constant row counts, may be prohibited as a
                             // whole, and need no cache refresh.
-                            tek.fn_ilk_ayar<enFatTipi>(enYazilar.common_invoiceTypeTitle).set_canMarkAll().set_isHepsiYasaklanabilir().set_aksiyonBeforeAramaToNull();
+                            tek.fn_ilk_ayar<enFatTipi>(enYazilar.common_invoiceTypeTitle).set_canMarkAll().set_isHepsiYasaklanabilir().set_noCacheRefreshBeforeArama();
                             tek.IsLongIdType = true;
                             tek.IsAlwaysConstantRowCount = true;
                             tek.doRefreshCacheBeforeArama = false;
@@ -1792,7 +1792,7 @@ namespace Is3.Islemler
                         }
                         else if ((_gornusBir is neAraniyor.xSLuj_kasaTipleri))
                         {
-                            tek.fn_ilk_ayar<enKasIslTipi>(enYazilar.common_cashtxTypeTitle).set_canMarkAll().set_isHepsiYasaklanabilir().set_aksiyonBeforeAramaToNull();
+                            tek.fn_ilk_ayar<enKasIslTipi>(enYazilar.common_cashtxTypeTitle).set_canMarkAll().set_isHepsiYasaklanabilir().set_noCacheRefreshBeforeArama();
                             tek.IsLongIdType = true;
                             tek.IsAlwaysConstantRowCount = true;
                             tek.doRefreshCacheBeforeArama = false;
@@ -1831,7 +1831,7 @@ namespace Is3.Islemler
                         }
                         else if ((_gornusBir is neAraniyor.xSluj_odemeTipleri))
                         {
-                            tek.fn_ilk_ayar<enFatTipi_Odemenin>(enYazilar.common_invoicePaymentTypeTitle).set_canMarkAll().set_isHepsiYasaklanabilir().set_aksiyonBeforeAramaToNull();
+                            tek.fn_ilk_ayar<enFatTipi_Odemenin>(enYazilar.common_invoicePaymentTypeTitle).set_canMarkAll().set_isHepsiYasaklanabilir().set_noCacheRefreshBeforeArama();
                             tek.IsLongIdType = true;
                             tek.IsAlwaysConstantRowCount = true;
                             tek.doRefreshCacheBeforeArama = false;
@@ -1852,7 +1852,7 @@ namespace Is3.Islemler
                         }
                         else if ((_gornusBir is neAraniyor.xSluj_olcuSiraNo))
                         {
-                            tek.fn_ilk_ayar<enOlcuTipleri>(enYazilar.common_measureUnitOf).set_canMarkAll().set_aksiyonBeforeAramaToNull();
+                            tek.fn_ilk_ayar<enOlcuTipleri>(enYazilar.common_measureUnitOf).set_canMarkAll().set_noCacheRefreshBeforeArama();
                             tek.IsLongIdType = true;
                             tek.IsAlwaysConstantRowCount = true;
                             tek.doRefreshCacheBeforeArama = false;
@@ -1872,7 +1872,7 @@ namespace Is3.Islemler
                         }
                         else if ((_gornusBir is neAraniyor.xSluj_terminalNerelerdeAcilabilir))
                         {
-                            tek.fn_ilk_ayar<_enAcilabilenYerler>(enYazilar.common_qstFromWhereCanLogIntoApp).set_canMarkAll().set_isHepsiYasaklanabilir().set_aksiyonBeforeAramaToNull();
+                            tek.fn_ilk_ayar<_enAcilabilenYerler>(enYazilar.common_qstFromWhereCanLogIntoApp).set_canMarkAll().set_isHepsiYasaklanabilir().set_noCacheRefreshBeforeArama();
                             tek.IsLongIdType = true;
                             tek.IsAlwaysConstantRowCount = true;
                             tek.doRefreshCacheBeforeArama = false;
@@ -1894,7 +1894,7 @@ namespace Is3.Islemler
                         }
                         else if ((_gornusBir is neAraniyor.xSluj_bindAddress))
                         {
-                            tek.fn_ilk_ayar<string>(enYazilar.common_label_httpBindAddress).set_aksiyonBeforeAramaToNull();
+                            tek.fn_ilk_ayar<string>(enYazilar.common_label_httpBindAddress).set_noCacheRefreshBeforeArama();
                             tek.IsAlwaysConstantRowCount = true;
                             tek.doRefreshCacheBeforeArama = false;
                             tek.fn_arama_adi_from_id = (idBu) =>
@@ -1913,7 +1913,7 @@ namespace Is3.Islemler
                         }
                         else if ((_gornusBir is neAraniyor.xSluj_waka_tipleri))
                         {
-                            tek.fn_ilk_ayar<enWakaTipi>(enYazilar.waka_haysyWaka).set_canMarkAll().set_isHepsiYasaklanabilir().set_aksiyonBeforeAramaToNull();
+                            tek.fn_ilk_ayar<enWakaTipi>(enYazilar.waka_haysyWaka).set_canMarkAll().set_isHepsiYasaklanabilir().set_noCacheRefreshBeforeArama();
                             tek.IsLongIdType = true;
                             tek.IsAlwaysConstantRowCount = true;
                             tek.doRefreshCacheBeforeArama = false;
@@ -1936,7 +1936,7 @@ namespace Is3.Islemler
                         }
                         else if ((_gornusBir is neAraniyor.xSluj_waka_obje_tipleri || _gornusBir is neAraniyor.xSluj_waka_obje_tipleri_gyzykly))
                         {
-                            tek.fn_ilk_ayar<neAraniyor>(enYazilar.waka_namaninWakasy).set_canMarkAll().set_isHepsiYasaklanabilir().set_aksiyonBeforeAramaToNull();
+                            tek.fn_ilk_ayar<neAraniyor>(enYazilar.waka_namaninWakasy).set_canMarkAll().set_isHepsiYasaklanabilir().set_noCacheRefreshBeforeArama();
                             tek.IsLongIdType = true;
                             tek.IsAlwaysConstantRowCount = true;
                             tek.doRefreshCacheBeforeArama = false;
