@@ -39,40 +39,40 @@ public static partial class BazDbInfo
             _items_01(container_report_product, container_report_customer);
 
 
-            var ap_yzBarkody = (enAppPart)6002;
+            var ap_yzBarkody = enAppPart.Basga_KodyUytgetmek;
             ret = Dil.klYazi.ToYazi(enYazilar.UI_EnUst_SifreDegistirmek, false);
             var itemk = _Ekle(ap_yzBarkody, ret);
             itemk.vmTypeToUniquelyIdentify = typeof(vmSifreDegistir);
             itemk.FontIconName = "fas_key";
             itemk.FontIconValue = IkonFont.fas_key;
 
-            var ap_RestoreBackupAllDatabases = (enAppPart)6004;
+            var ap_RestoreBackupAllDatabases = enAppPart.Basga_YDK_Backup;
             ret = Dil.klYazi.ToYazi(enYazilar.UI_EnUst_Baska_RestoreBackup_Backup, false);
             var itemkBackup = _Ekle(ap_RestoreBackupAllDatabases, ret);
             itemkBackup.FontIconName = "fas_save_1";
             itemkBackup.FontIconValue = IkonFont.fas_save_1;
 
-            var ap_HttpServer = (enAppPart)6007;
+            var ap_HttpServer = enAppPart.Basga_HttpServer;
             ret = Dil.klYazi.ToYazi(enYazilar.UI_EnUst_Baska_HttpServer, false);
             var itemkHttpServer = _Ekle(ap_HttpServer, ret);
             itemkHttpServer.vmTypeToUniquelyIdentify = typeof(vmHttpServer);
             itemkHttpServer.FontIconName = "fas_server";
             itemkHttpServer.FontIconValue = IkonFont.fas_server;
 
-            var ap_Buyruk_UrunHazirla = (enAppPart)6005;
+            var ap_Buyruk_UrunHazirla = enAppPart.Basga_BuyrukUrunHazirla;
             ret = Dil.klYazi.ToYazi(enYazilar.UI_EnUst_Baska_BuyrukUrunHazirla, false);
             var itemkBuyrukUrunHazirla = _Ekle(ap_Buyruk_UrunHazirla, ret);
             itemkBuyrukUrunHazirla.vmTypeToUniquelyIdentify = typeof(vmBuyrukUrunHazirla);
             itemkBuyrukUrunHazirla.FontIconName = "fas_bullhorn";
             itemkBuyrukUrunHazirla.FontIconValue = IkonFont.fas_bullhorn;
 
-            var ap_Achar = (enAppPart)6006;
+            var ap_Achar = enAppPart.Basga_AylikAchar;
             ret = Dil.klYazi.ToYazi(enYazilar.UI_EnUst_Baska_AylikAchar, false);
             var itemkAchar = _Ekle(ap_Achar, ret);
             itemkAchar.FontIconName = "mdi_key_change";
             itemkAchar.FontIconValue = IkonFont.mdi_key_change;
 
-            var ap_reports_db_export = (enAppPart)6301;
+            var ap_reports_db_export = enAppPart.Basga_ExternalReportsDbExport;
             ret = Dil.klYazi.ToYazi(enYazilar.UI_EnUst_Baska_ExternalReportsDbExport, false);
             var itemkDbExport = _Ekle(ap_reports_db_export, ret);
             itemkDbExport.FontIconName = "mdi_database_export";
@@ -91,14 +91,14 @@ public static partial class BazDbInfo
 
 
 
-            var ap_fakturaSanawy = (enAppPart)4205;
+            var ap_fakturaSanawy = enAppPart.Hasabat_Haryt_FakturalarynSanawy;
             ret = Dil.klYazi.ToYazi(enYazilar.UI_EnUst_Raporlar_Urun_FaturaListesi, false);
             var item = _Ekle(ap_fakturaSanawy, ret);
             item.FontIconName = "fas_receipt";
             item.FontIconValue = IkonFont.fas_receipt;
 
 
-            var apRprWalyuta = (enAppPart)4403;
+            var apRprWalyuta = enAppPart.Hasabat_Pul_WalyutaKurslarynUytgemegi;
             ret = Dil.klYazi.ToYazi(enYazilar.UI_EnUst_Raporlar_Walyuta_KursUytgemegi, false);
             var itemWalyuta = _Ekle(apRprWalyuta, ret);
             itemWalyuta.RaporJenerik_fnDefaultParams = () => new vmRapor_TEK_Par_PulWalyutaKursTarihi();
@@ -108,7 +108,7 @@ public static partial class BazDbInfo
             itemWalyuta.FontIconValue = $"{IkonFont.fas_euro_sign.Anx_SPC()}{IkonFont.fas_pound_sign}";
 
 
-            var apRprAkishlary = (enAppPart)4411;
+            var apRprAkishlary = enAppPart.Hasabat_Pul_Top10hereketler;
             // The caption is assembled from three localized pieces: a top-10 title, the flow
             // title, and then a comma followed by the general money text.
             ret = $"{Dil.klYazi.Anx_SPC(enYazilar.UI_Rpr_Top10title).Anx(enYazilar.rpr_flowTitle)}{OrtElz.VIRGUL}{Dil.klYazi.ToYazi(enYazilar.common_money_generally, false)}";
@@ -119,7 +119,7 @@ public static partial class BazDbInfo
             itemAkishlary.FontIconValue = IkonFont.mdi_playlist_star;
 
 
-            var apRprSalesAndExpenses = (enAppPart)4005;
+            var apRprSalesAndExpenses = enAppPart.Hasabat_SalesAndExpenses;
             ret = Dil.klYazi.ToYazi(enYazilar.UI_EnUst_Raporlar_SalesAndExpenses, false);
             var itemRprSalesAndExpenses = _Ekle(apRprSalesAndExpenses, ret);
             itemRprSalesAndExpenses.RaporJenerik_fnDefaultParams = () => new vmRapor_TEK_Par_SalesAndExpenses();
@@ -128,7 +128,7 @@ public static partial class BazDbInfo
             itemRprSalesAndExpenses.FontIconValue = IkonFont.mdi_arrow_decision;
 
 
-            var apRprImHereOnMap = (enAppPart)4004;
+            var apRprImHereOnMap = enAppPart.Hasabat_ImHereOnMap;
             ret = Dil.klYazi.ToYazi(enYazilar.UI_EnUst_Raporlar_ImHereOnMap, false);
             var itemImHereOnMap = _Ekle(apRprImHereOnMap, ret);
             itemImHereOnMap.RaporJenerik_fnDefaultParams = () => new vmRapor_TEK_Par_ImHereMap();
@@ -136,7 +136,7 @@ public static partial class BazDbInfo
             itemImHereOnMap.FontIconValue = IkonFont.fas_map_marker_alt;
 
 
-            var apRpr_Yanlislar = (enAppPart)4501;
+            var apRpr_Yanlislar = enAppPart.Hasabat_Yalnyslar;
             ret = Dil.klYazi.ToYazi(enYazilar.UI_EnUst_Raporlar_Yanlislar, false);
             var itemk_Yanlislar = _Ekle(apRpr_Yanlislar, ret);
             itemk_Yanlislar.RaporJenerik_fnDefaultParams = () => new vmRapor_TEK_Par_Yanlislar();
@@ -145,20 +145,20 @@ public static partial class BazDbInfo
             itemk_Yanlislar.FontIconName = container_report_invalids.FontIconName;
             itemk_Yanlislar.FontIconValue = container_report_invalids.FontIconValue;
 
-            var ap_hasabatAudit = (enAppPart)4002;
+            var ap_hasabatAudit = enAppPart.Hasabat_Audit;
             ret = Dil.klYazi.ToYazi(enYazilar.UI_EnUst_Raporlar_Audit, false);
             var itemkaudit = _Ekle(ap_hasabatAudit, ret);
             itemkaudit.RaporJenerik_fnDefaultParams = () => new vmRapor_TEK_Par_Waka();
             itemkaudit.FontIconName = "fas_search_dollar";
             itemkaudit.FontIconValue = IkonFont.fas_search_dollar;
 
-            var apRpr_yanlisExcele_faturalari = (enAppPart)4502;
+            var apRpr_yanlisExcele_faturalari = enAppPart.Hasabat_Yalnyslar_Excele_Faktura;
             ret = Dil.klYazi.ToYazi(enYazilar.UI_EnUst_Raporlar_Yanlislar_ExceleFaturalari, false);
             var itemk_yanlisExcele_faturalari = _Ekle(apRpr_yanlisExcele_faturalari, ret);
             itemk_yanlisExcele_faturalari.FontIconName = "fas_file_excel_1";
             itemk_yanlisExcele_faturalari.FontIconValue = IkonFont.fas_file_excel_1;
 
-            var apRpr_yanlisExcele_kassa = (enAppPart)4503;
+            var apRpr_yanlisExcele_kassa = enAppPart.Hasabat_Yalnyslar_Excele_Kassa;
             ret = Dil.klYazi.ToYazi(enYazilar.UI_EnUst_Raporlar_Yanlislar_ExceleKasaIslemlerini, false);
             var itemk_yanlisExcele_kassa = _Ekle(apRpr_yanlisExcele_kassa, ret);
             itemk_yanlisExcele_kassa.FontIconName = "fas_file_excel_1";
@@ -166,42 +166,42 @@ public static partial class BazDbInfo
 
 
 
-            var ap_depolar = (enAppPart)3007;
+            var ap_depolar = enAppPart.Kart_Ambar;
             ret = Dil.klYazi.ToYazi(enYazilar.UI_EnUst_Kartlar_Depolar, false);
             var item_depolar = _Ekle(ap_depolar, ret);
             item_depolar.vmTypeToUniquelyIdentify = typeof(vmDepo);
             item_depolar.FontIconName = "fas_warehouse";
             item_depolar.FontIconValue = IkonFont.fas_warehouse;
 
-            var ap_harytlar = (enAppPart)3001;
+            var ap_harytlar = enAppPart.Kart_Haryt;
             ret = Dil.klYazi.ToYazi(enYazilar.common_skuProductsPlural, false);
             var item_harytlar = _Ekle(ap_harytlar, ret);
             item_harytlar.vmTypeToUniquelyIdentify = typeof(vmUrun);
             item_harytlar.FontIconName = container_report_product.FontIconName;
             item_harytlar.FontIconValue = container_report_product.FontIconValue;
 
-            var ap_iscilar = (enAppPart)3005;
+            var ap_iscilar = enAppPart.Kart_Isgar;
             ret = Dil.klYazi.ToYazi(enYazilar.UI_EnUst_Kartlar_Isciler, false);
             var item_iscilar = _Ekle(ap_iscilar, ret);
             // The worker card and the customer card open the same view-model type. This means
             // vmTypeToUniquelyIdentify is not unique between these two entries.
             item_iscilar.vmTypeToUniquelyIdentify = typeof(vmKAgent);
 
-            var ap_musderiler = (enAppPart)3002;
+            var ap_musderiler = enAppPart.Kart_Musderi;
             ret = Dil.klYazi.ToYazi(enYazilar.UI_EnUst_Kartlar_Musteriler, false);
             var item_musderiler = _Ekle(ap_musderiler, ret);
             item_musderiler.vmTypeToUniquelyIdentify = typeof(vmKAgent);
             item_musderiler.FontIconName = container_report_customer.FontIconName;
             item_musderiler.FontIconValue = container_report_customer.FontIconValue;
 
-            var ap_terminaller = (enAppPart)3006;
+            var ap_terminaller = enAppPart.Kart_Terminal;
             ret = Dil.klYazi.ToYazi(enYazilar.UI_EnUst_Kartlar_Terminaller, false);
             var item_terminaller = _Ekle(ap_terminaller, ret);
             item_terminaller.vmTypeToUniquelyIdentify = typeof(vmTerminal);
             item_terminaller.FontIconName = "fas_desktop";
             item_terminaller.FontIconValue = IkonFont.fas_desktop;
 
-            var ap_DefterlerMazmuny = (enAppPart)3003;
+            var ap_DefterlerMazmuny = enAppPart.Kart_Defter;
             ret = Dil.klYazi.ToYazi(enYazilar.UI_EnUst_Kartlar_Defterler, false);
             var itemkDefterlerMazmuny = _Ekle(ap_DefterlerMazmuny, ret);
             itemkDefterlerMazmuny.vmTypeToUniquelyIdentify = typeof(vmHesap);
@@ -209,14 +209,14 @@ public static partial class BazDbInfo
             itemkDefterlerMazmuny.FontIconValue = IkonFont.fas_book;
 
 
-            var apOlculer = (enAppPart)3004;
+            var apOlculer = enAppPart.Kart_OlcuGenel;
             ret = Dil.klYazi.ToYazi(enYazilar.UI_EnUst_Kartlar_OlculerGenel, false);
             var item_olculer = _Ekle(apOlculer, ret);
             item_olculer.vmTypeToUniquelyIdentify = typeof(vmOlcuGenel);
             item_olculer.FontIconName = "fas_balance_scale";
             item_olculer.FontIconValue = IkonFont.fas_balance_scale;
 
-            var ap_irzdkiler = (enAppPart)3008;
+            var ap_irzdkiler = enAppPart.Kart_IskoGenel;
             ret = Dil.klYazi.ToYazi(enYazilar.UI_EnUst_Kartlar_IskolarGenel, false);
             var itemk_irzdkiler = _Ekle(ap_irzdkiler, ret);
             itemk_irzdkiler.vmTypeToUniquelyIdentify = typeof(vmUrun_IskolarGenel);
@@ -225,7 +225,7 @@ public static partial class BazDbInfo
 
 
 
-            var ap_printer = (enAppPart)3009;
+            var ap_printer = enAppPart.Kart_PrinterGenel;
             ret = Dil.klYazi.ToYazi(enYazilar.UI_EnUst_Kartlar_PrinterGenel, false);
             var itemk_printer = _Ekle(ap_printer, ret);
             itemk_printer.vmTypeToUniquelyIdentify = typeof(vmPrinterUmumy);
@@ -234,14 +234,14 @@ public static partial class BazDbInfo
 
 
 
-            var ap_promowesh = (enAppPart)3010;
+            var ap_promowesh = enAppPart.Kart_PromoGenel;
             ret = Dil.klYazi.ToYazi(enYazilar.UI_EnUst_Kartlar_PromoGenel, false);
             var itemk_promowesh = _Ekle(ap_promowesh, ret);
             itemk_promowesh.vmTypeToUniquelyIdentify = typeof(vmUrun_Promo);
             itemk_promowesh.FontIconName = "fas_gift";
             itemk_promowesh.FontIconValue = IkonFont.fas_gift;
 
-            var ap_edara = (enAppPart)3011;
+            var ap_edara = enAppPart.Kart_Edara;
             ret = Dil.klYazi.ToYazi(enYazilar.UI_EnUst_Kartlar_Edara, false);
             var itemk_edara = _Ekle(ap_edara, ret);
             itemk_edara.vmTypeToUniquelyIdentify = typeof(vmEdara);
@@ -249,7 +249,7 @@ public static partial class BazDbInfo
             itemk_edara.FontIconValue = IkonFont.fas_network_wired;
 
 
-            var ap_walyuta = (enAppPart)3012;
+            var ap_walyuta = enAppPart.Kart_Walyuta;
             ret = Dil.klYazi.ToYazi(enYazilar.UI_EnUst_Kartlar_Walyuta, false);
             var itemk_walyuta = _Ekle(ap_walyuta, ret);
             itemk_walyuta.vmTypeToUniquelyIdentify = typeof(vmWalyuta);
@@ -257,7 +257,7 @@ public static partial class BazDbInfo
             itemk_walyuta.FontIconValue = $"{IkonFont.fas_euro_sign.Anx_SPC()}{IkonFont.fas_pound_sign}";
 
 
-            var apWalyuta_Kurs = (enAppPart)3015;
+            var apWalyuta_Kurs = enAppPart.Kart_Walyuta_Kurs;
             ret = Dil.klYazi.ToYazi(enYazilar.UI_Frm_Walyuta_KurslaryWalyutanyn, false);
             var itemk_walyuta_Kurs = _Ekle(apWalyuta_Kurs, ret);
             itemk_walyuta_Kurs.FontIconColor = enRenk.Red;
@@ -268,7 +268,7 @@ public static partial class BazDbInfo
 
 
 
-            var apKassa = (enAppPart)2001;
+            var apKassa = enAppPart.KassaHereketi_Normal;
             // The caption has the form "cash - type" with a spaced minus between the parts. The
             // captions of the following cash and settings entries are built the same way.
             ret = $"{Dil.klYazi.ToYazi(enYazilar.UI_EnUst_Kasa, false)}{OrtElz.inProbel(OrtElz.MINUS)}{Dil.klYazi.ToYazi(enYazilar.UI_Frm_Fat_tip_adaty, false)}";
@@ -277,7 +277,7 @@ public static partial class BazDbInfo
             itemkKasa.FontIconName = container_report_money.FontIconName;
             itemkKasa.FontIconValue = container_report_money.FontIconValue;
 
-            var apKassaTopar = (enAppPart)2002;
+            var apKassaTopar = enAppPart.KassaHereketi_Topar;
             ret = $"{Dil.klYazi.ToYazi(enYazilar.UI_EnUst_Kasa, false)}{OrtElz.inProbel(OrtElz.MINUS)}{Dil.klYazi.ToYazi(enYazilar.common_group_generally, false)}";
             var itemkKassaTopar = _Ekle(apKassaTopar, ret);
             itemkKassaTopar.vmTypeToUniquelyIdentify = typeof(vmKasa_Topar);
@@ -285,7 +285,7 @@ public static partial class BazDbInfo
             itemkKassaTopar.FontIconValue = IkonFont.fas_table;
 
 
-            var apAyarlar_Genel = (enAppPart)5001;
+            var apAyarlar_Genel = enAppPart.Sazlayys_Global;
             ret = $"{Dil.klYazi.ToYazi(enYazilar.UI_EnUst_Ayarlar, false)}{OrtElz.inProbel(OrtElz.MINUS)}{Dil.klYazi.ToYazi(enYazilar.UI_EnUst_Ayarlar_Genel, false)}";
             var itemkAyarlarGenel = _Ekle(apAyarlar_Genel, ret);
             itemkAyarlarGenel.vmTypeToUniquelyIdentify = typeof(vmAyarlar_Genel);
@@ -293,7 +293,7 @@ public static partial class BazDbInfo
             itemkAyarlarGenel.FontIconValue = IkonFont.ep_globe;
 
 
-            var apAyarlar_Local = (enAppPart)5002;
+            var apAyarlar_Local = enAppPart.Sazlayys_Local;
             ret = $"{Dil.klYazi.ToYazi(enYazilar.UI_EnUst_Ayarlar, false)}{OrtElz.inProbel(OrtElz.MINUS)}{Dil.klYazi.ToYazi(enYazilar.UI_EnUst_Ayarlar_Yerel, false)}";
             var itemkAyarlarLokal = _Ekle(apAyarlar_Local, ret);
             itemkAyarlarLokal.vmTypeToUniquelyIdentify = typeof(vmAyarlar_Yerel);
@@ -301,7 +301,7 @@ public static partial class BazDbInfo
             itemkAyarlarLokal.FontIconValue = IkonFont.fas_desktop;
 
 
-            var apTerminalenGiregi = (enAppPart)998;
+            var apTerminalenGiregi = enAppPart.TerminalBasgaGec;
             ret = Dil.klYazi.ToYazi(enYazilar.UI_EnUst_basgaUlanyjaGec, false);
             var itemkTerminalenGiregi = _Ekle(apTerminalenGiregi, ret);
             itemkTerminalenGiregi.FontIconName = "mdi_account_switch";
@@ -309,7 +309,7 @@ public static partial class BazDbInfo
 
 
 
-            var apExit = (enAppPart)999;
+            var apExit = enAppPart.CikProgramdan;
             ret = Dil.klYazi.ToYazi(enYazilar.UI_EnUst_exitApp, false);
             var itemkExit = _Ekle(apExit, ret);
             itemkExit.FontIconName = "mdi_logout";
@@ -567,7 +567,7 @@ public static partial class BazDbInfo
         /// </summary>
         static descParcaProgramin _container_report_customer()
         {
-            var ap_iscilar = (enAppPart)41;
+            var ap_iscilar = enAppPart.Hasabat_Musderi__CONTAINER;
             var ret = Dil.klYazi.ToYazi(enYazilar.UI_EnUst_Kartlar_Musteriler, false);
             var item_musderiler = _Ekle(ap_iscilar, ret);
             item_musderiler.FontIconName = "fas_users";
