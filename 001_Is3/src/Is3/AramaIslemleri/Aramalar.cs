@@ -382,9 +382,9 @@ public static class Aramalar {
 
       #region Fatura Odeme Turu
 
-      // The payment-type filter is used only for outgoing types and type 200; a zero payment type
+      // The payment-type filter is used only for outgoing types and CIKAN_HEPSI; a zero payment type
       // leaves it off.
-      if ( Isl_Fatura.lstTipler_Cikan.Contains( par.fatKasaTipi ) || par.fatKasaTipi == 200 ) {
+      if ( Isl_Fatura.lstTipler_Cikan.Contains( par.fatKasaTipi ) || par.fatKasaTipi == YrdStrFormat.Degeri( enFatTipi.CIKAN_HEPSI ) ) {
         if ( _fatTipi_Odemenin != 0 ) {
           var _parOdemeTipi = YrdStrFormat.Degeri( _fatTipi_Odemenin );
           _where_txFatt = _where_txFatt.Where

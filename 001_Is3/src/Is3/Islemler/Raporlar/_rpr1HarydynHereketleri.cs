@@ -106,7 +106,7 @@ namespace Is3.Islemler.Raporlar
            // Transfers (type 601) also count when only their receiving warehouse is among those
            // chosen.
            if (depolar.isVarElemanBunda())
-               v_ = v_.Where(bir => depolar.Contains(bir.depoDAN) || (bir.FaturaTipi==601 && depolar.Contains(bir.depoYA)));
+               v_ = v_.Where(bir => depolar.Contains(bir.depoDAN) || (bir.FaturaTipi==(long)enFatTipi.DEPOLARARASI && depolar.Contains(bir.depoYA)));
 
                // With a date range, the opening balance is the stock at the start of the first
                // day, and the end bound is the start of the day after the last date, so the whole

@@ -129,7 +129,7 @@ namespace Is3.Islemler.Raporlar
 
                     var qFat = Helper_Sqlite._fn_fatura_TemelQuery(con, par.lst_must, par.lst_defter)
                         .Where(bir => (Isl_Fatura.lstTipler_Giren.Contains(bir.Tipi) || Isl_Fatura.lstTipler_Cikan.Contains(bir.Tipi)))
-                        .Where(bir => bir.Tipi != 203);
+                        .Where(bir => bir.Tipi != (long)enFatTipi.CIKAN_MASRAF);
                     var qKs = Helper_Sqlite._fn_kassa_TemelQuery(con, par.lst_must);
                     if (!par.buTarihSonunda.isMaxOrMinDateTime())
                     {
