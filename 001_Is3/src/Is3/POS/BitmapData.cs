@@ -37,7 +37,7 @@ namespace Is3.POS
         // The low and high width bytes. These serve as the nL nH after the bit-image command.
         byte[] _width_Hi_Lo = new byte[] { (byte)(_blk.Width & 0xFF), (byte)((_blk.Width >> 8) & 0xFF) };
 
-        diz.AddRange(KomutlarPOS.InitializeOrResetPrinter);
+        diz.AddRange(KomutlarPOS.SetDefaultLineSpacing);
         diz.AddRange(KomutlarPOS.LineSpacing_Narrow_24);
         diz.AddRange(KomutlarPOS.Align_Center);
 

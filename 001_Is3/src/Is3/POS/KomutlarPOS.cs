@@ -18,7 +18,7 @@ namespace Is3.POS
     // LF
     public static byte[] NewLine { get; private set; }
     // ESC 2
-    public static byte[] InitializeOrResetPrinter { get; private set; }
+    public static byte[] SetDefaultLineSpacing { get; private set; }
     /// <summary>
     /// ESC d n feeds n lines forward; ESC e n feeds n lines in reverse.
     /// </summary>
@@ -38,9 +38,8 @@ namespace Is3.POS
       Align_Right = new byte[] { 27, 'a'.fnToByte(), 02 };
       Select_BitImageMode_24dotsDoubleDensity = new byte[] { 27, '*'.fnToByte(), 33 };
       NewLine = new byte[] { '\n'.fnToByte() };
-      // The name says reset, but the bytes are ESC 2, which sets the default line spacing and does
-      // not initialize the printer.
-      InitializeOrResetPrinter = new byte[] { 27, '2'.fnToByte() };
+      // ESC 2 sets the default line spacing.
+      SetDefaultLineSpacing = new byte[] { 27, '2'.fnToByte() };
 
       FeedLines = new byte[] { 27, 'd'.fnToByte() };
       FeedLinesBack = new byte[] { 27, 'e'.fnToByte() };
