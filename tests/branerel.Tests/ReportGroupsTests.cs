@@ -95,7 +95,7 @@ public class ReportGroupsTests : YerliOrtam
 
         // Newest first. Owed to the customer: the purchase (10 x 10) and their payment of 50; owed by
         // them: the sale (3 x 12.5) and the 20 paid back to them (the cash type's description lowers
-        // the customer; the report's mapping of cash rows missed that, mended in Cevir2hareketTek).
+        // the customer, as Cevir2hareketTek maps cash rows).
         Assert.Equal(new[] { 92.5m, 112.5m, 62.5m, 100m }, satirlar.Select(bir => bir.DurumHarekettenSonra));
     }
 
