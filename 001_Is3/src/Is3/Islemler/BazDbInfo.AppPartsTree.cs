@@ -567,9 +567,9 @@ public static partial class BazDbInfo
         /// </summary>
         static descParcaProgramin _container_report_customer()
         {
-            var ap_iscilar = enAppPart.Hasabat_Musderi__CONTAINER;
+            var ap_musderiHasabatlary = enAppPart.Hasabat_Musderi__CONTAINER;
             var ret = Dil.klYazi.ToYazi(enYazilar.UI_EnUst_Kartlar_Musteriler, false);
-            var item_musderiler = _Ekle(ap_iscilar, ret);
+            var item_musderiler = _Ekle(ap_musderiHasabatlary, ret);
             item_musderiler.FontIconName = "fas_users";
             item_musderiler.FontIconValue = IkonFont.fas_users;
             return item_musderiler;
