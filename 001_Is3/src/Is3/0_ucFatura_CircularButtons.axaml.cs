@@ -1,8 +1,0 @@
-using Avalonia.Controls;
-
-namespace Is3
-{
-    public partial class ucFatura_CircularButtons : UserControl
-    {
-    }
-}

@@ -1,4 +1,0 @@
-using Avalonia.Controls;
-using Avalonia.Input;
-
-namespace Is3;
