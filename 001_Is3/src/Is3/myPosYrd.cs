@@ -1216,7 +1216,7 @@ namespace Is3
 
 
 
-                // Takes the element at index 1 of the barcode list, not the first one. It is
+                // Takes the first barcode of the list (tryGetAt counts from one). It is
                 // compared with the empty string to decide whether a barcode is shown.
                 string barcodeBirici = _tutulanKlm.slujUrunBu.lst_Barkodlar.tryGetAt(1);
 

@@ -101,8 +101,8 @@ namespace Is3.VMler
                     fatCekIcin = await CekIcin_Fatura.fnHesapla(buObje, true);
                 }
             });
-            // The busy window is stopped on both paths; the cache-refresh halt above returns
-            // without stopping it.
+            // The busy window is stopped on both paths; on the cache-refresh halt above,
+            // isHaltProcessingNeeded stops it.
             if (buObje == null)
             {
                 HataBelirsiz.fnMesajEkle(klYazi.dbDenOkunamadi(enYazilar.UI_Frm_Fat_exceleExportEtmeliFakturany));
@@ -294,7 +294,8 @@ namespace Is3.VMler
                 try
                 {
                     icerikDosyanin = await Helper_File.fnReadAllText(dosya_adi);
-                    // The busy window is stopped only on a successful read.
+                    // The busy window is stopped here on a successful read; on a failed one the
+                    // error's isHaltProcessingNeeded stops it.
                     await OrtElz.OnZalsafenPlatform.fnBeklePenceresi_Stop();
                 }
                 catch (Exception ex)

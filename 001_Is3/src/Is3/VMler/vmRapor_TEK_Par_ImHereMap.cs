@@ -230,8 +230,8 @@ public class vmRapor_TEK_Par_ImHereMap : vmRapor_Base
                 }
             });
         });
-        // If anything inside Task.Run throws, this stop call is not reached and the wait window
-        // stays open.
+        // If anything inside Task.Run throws, this stop call is not reached; the licence check's
+        // isHaltProcessingNeeded above has already stopped the wait window.
         await OrtElz.OnZalsafenPlatform.fnBeklePenceresi_Stop();
 
         lstNodes = _nodesYen;

@@ -257,7 +257,7 @@ namespace Obnero.ExternalReporting
             this.address_city = Uzantilar_String.SafeString(fromThis.zenvelix_adres_shaher);
             this.address_village = Uzantilar_String.SafeString(fromThis.zenvelix_adres_oba);
             this.customer_class = Uzantilar_String.SafeString(fromThis.customer_class);
-            // Only the barcode at index 1 of the list is kept, through tryGetAt; if the list has
+            // Only the first barcode of the list is kept (tryGetAt counts from one); if the list has
             // no such element the helper's result goes through SafeString.
             this.barcode_first = Uzantilar_String.SafeString(Uzantilar_String.tryGetAt(fromThis.lst_Barkodlar, 1));
             this.custom_sort_order = Math.Abs(fromThis.toparFakturaSiraNo);
