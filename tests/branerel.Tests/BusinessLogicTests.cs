@@ -16,7 +16,7 @@ using Xunit;
 namespace branerel.Tests;
 
 /// <summary>
-/// Storage and business logic of 001_Is3's Islemler, on data each test makes in a fresh local
+/// Storage and business logic of Is3's Islemler, on data each test makes in a fresh local
 /// database.
 /// </summary>
 public class BusinessLogicTests : YerliOrtam

@@ -121,7 +121,7 @@ public class YerliOrtam : IDisposable
 }
 
 /// <summary>
-/// 001_Is3's core: the local database, the local replication server and the receipt printer.
+/// Is3's core: the local database, the local replication server and the receipt printer.
 /// </summary>
 public class LocalDataTests : YerliOrtam
 {
