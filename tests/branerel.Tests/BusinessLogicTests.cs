@@ -170,6 +170,17 @@ public class BusinessLogicTests : YerliOrtam
     }
 
     [AvaloniaFact]
+    public async Task The_envelopes_funds_check_refuses_paying_out_more_than_the_book_holds()
+    {
+        await Kartlar();
+        Basarili(await Ekle(Kasasi(enKasIslTipi.giren_Tolegden, 50)));
+
+        Basarili(clsYeterliVarmiZarf.fnHesapdaPara(clsPreCheckZarf.fnConstructEnvelope(Kasasi(enKasIslTipi.giren_Tolegden, 10)), false));
+        Assert.Contains(enYazilar.zarf_kasaYetersizPara.ToYazi(),
+            clsYeterliVarmiZarf.fnHesapdaPara(clsPreCheckZarf.fnConstructEnvelope(Kasasi(enKasIslTipi.cikan_Tolege, 80)), false).fnVerHataMesajini());
+    }
+
+    [AvaloniaFact]
     public async Task A_cash_type_the_terminals_permissions_forbid_is_stopped_and_the_others_go_through()
     {
         await Kartlar();

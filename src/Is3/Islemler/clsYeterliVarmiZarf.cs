@@ -265,9 +265,9 @@ namespace Is3.Islemler
             //COUNTER İSLEM
             foreach (var tekKasaHarekedi in lstEsasKasaHarekedi)
             {
-                // An effect of yok counts as money leaving the account and Add as money arriving;
-                // any other effect leaves the running total unchanged.
-                if (depoDaEtki == Desc.enEtki.NoChange)
+                // Subtract counts as money leaving the account and Add as money arriving; any
+                // other effect leaves the running total unchanged.
+                if (depoDaEtki == Desc.enEtki.Subtract)
                 {
                     defter1.Value -= tekKasaHarekedi.Miktari;
                 }
@@ -276,7 +276,7 @@ namespace Is3.Islemler
                     defter1.Value += tekKasaHarekedi.Miktari;
                 }
 
-                if (depoYaEtki == Desc.enEtki.NoChange)
+                if (depoYaEtki == Desc.enEtki.Subtract)
                 {
                     defter2.Value -= tekKasaHarekedi.Miktar_VaranHesabA;
                 }
