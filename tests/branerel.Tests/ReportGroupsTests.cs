@@ -99,6 +99,15 @@ public class ReportGroupsTests : YerliOrtam
         Assert.Equal(new[] { 92.5m, 112.5m, 62.5m, 100m }, satirlar.Select(bir => bir.DurumHarekettenSonra));
     }
 
+    [Fact]
+    public void An_operational_expense_split_off_a_customers_cash_leaves_the_customers_balance()
+    {
+        // As Isl_Zrf.Ekle splits it off: an expense with the customer on both sides, which changes no customer.
+        var gider = new KassaHerekedi { Tipi = enKasIslTipi.cikan_Cykdajy.Degeri(), id_must1 = "m1", id_must2 = "m1", Miktari = 5m };
+
+        Assert.Equal(Is3.Desc.enEtki.NoChange, gider.Cevir2hareketTek("m1", OrtElz.CouchNoId).etkisiMuste);
+    }
+
     [AvaloniaFact]
     public async Task Income_and_expense_by_invoice_gives_a_sales_profit_over_its_purchase_price()
     {

@@ -253,7 +253,7 @@ namespace Is3.Islemler.Raporlar
                 yeni.etkisiMuste = enEtki.Subtract;
             if (oFat.sluj_Etkisi_MustDEN is enEtki.Add && kagentId == yeni.buKasaIslemi.id_must1)
                 yeni.etkisiMuste = enEtki.Add;
-            if (oFat.sluj_Etkisi_MustYE is enEtki.NoChange && kagentId == yeni.buKasaIslemi.id_must2)
+            if (oFat.sluj_Etkisi_MustYE is enEtki.Subtract && kagentId == yeni.buKasaIslemi.id_must2)
                 yeni.etkisiMuste = enEtki.Subtract;
 
             // A move between customers overrides the rules above, since both sides may be the same
