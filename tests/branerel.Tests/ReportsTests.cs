@@ -65,6 +65,16 @@ public class ReportsTests : YerliOrtam
     }
 
     [AvaloniaFact]
+    public async Task A_template_that_does_not_open_ends_the_reports_file_save_with_its_error()
+    {
+        await Programda.GirisYap(this);
+        _IslemSonucu netije = null;
+
+        Assert.NotNull(await Programda.Mesaji(async () => netije = await OrtRpr.fnDosyayiKaydet(OrtRpr.verNewTemplate(), new byte[] { 1, 2, 3 }, new MemoryStream())));
+        Assert.True(netije.IsFailure);
+    }
+
+    [AvaloniaFact]
     public async Task The_rate_history_report_run_twice_gives_the_rate_and_its_history_once_each_time()
     {
         await Programda.GirisYap(this);

@@ -165,10 +165,10 @@ namespace Is3.Islemler.Raporlar
             }
             catch (Exception exc)
             {
-                await _IslemSonucu.fnCiktiHata(exc.Message).isHaltProcessingNeeded();
+                var hata = _IslemSonucu.fnCiktiHata(exc.Message);
+                await hata.isHaltProcessingNeeded();
+                return hata;
             }
-            // An error that does not halt processing still ends with a success result.
-            return _IslemSonucu.verOlumluCevap();
         }
 
 
