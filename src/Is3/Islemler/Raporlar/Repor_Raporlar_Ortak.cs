@@ -165,10 +165,10 @@ namespace Is3.Islemler.Raporlar
             }
             catch (Exception exc)
             {
-                await _IslemSonucu.fnCiktiHata(exc.Message).isHaltProcessingNeeded();
+                var hata = _IslemSonucu.fnCiktiHata(exc.Message);
+                await hata.isHaltProcessingNeeded();
+                return hata;
             }
-            // An error that does not halt processing still ends with a success result.
-            return _IslemSonucu.verOlumluCevap();
         }
 
 
@@ -253,7 +253,7 @@ namespace Is3.Islemler.Raporlar
                 yeni.etkisiMuste = enEtki.Subtract;
             if (oFat.sluj_Etkisi_MustDEN is enEtki.Add && kagentId == yeni.buKasaIslemi.id_must1)
                 yeni.etkisiMuste = enEtki.Add;
-            if (oFat.sluj_Etkisi_MustYE is enEtki.NoChange && kagentId == yeni.buKasaIslemi.id_must2)
+            if (oFat.sluj_Etkisi_MustYE is enEtki.Subtract && kagentId == yeni.buKasaIslemi.id_must2)
                 yeni.etkisiMuste = enEtki.Subtract;
 
             // A move between customers overrides the rules above, since both sides may be the same
