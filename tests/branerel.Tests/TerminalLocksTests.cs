@@ -253,6 +253,25 @@ public class TerminalLocksTests : YerliOrtam
     }
 
     [AvaloniaFact]
+    public async Task A_revise_lock_on_a_record_changed_since_it_was_read_reports_the_failed_save()
+    {
+        await Programda.GirisYap(this);
+        var kilit = await Programda.MenudenAc<vmKilit>(enAppPart.M06_Basga__CONTAINER, enAppPart.Basga_Gulplar);
+        await kilit.fnSecildiSwerka(OrtElz.CouchNoId);
+        (kilit.sluj_kilit_kapat_tarih, kilit.sluj_kilit_kapat_bellik) = (System.DateTime.Today.AddDays(-3), "bir");
+        Assert.True((await kilit.fnKilit_Kapat()).IsSuccess);
+        // A second screen reads the record, then the first one changes it.
+        var ikinji = new vmKilit { isPreviewMode = false };
+        await ikinji.fnSecildiSwerka(OrtElz.CouchNoId);
+        (kilit.sluj_kilit_kapat_tarih, kilit.sluj_kilit_kapat_bellik) = (System.DateTime.Today.AddDays(-2), "iki");
+        Assert.True((await kilit.fnKilit_Kapat()).IsSuccess);
+
+        (ikinji.sluj_kilit_kapat_tarih, ikinji.sluj_kilit_kapat_bellik) = (System.DateTime.Today.AddDays(-1), "uc");
+        Assert.True((await ikinji.fnKilit_Kapat()).IsFailure);
+        Assert.Equal(2, ikinji.gecerliObje.lstGulplar_Yapyk.Count);
+    }
+
+    [AvaloniaFact]
     public async Task The_bulk_product_change_opens_and_raises_the_prices_of_the_two_products_chosen_in_the_search()
     {
         await Programda.GirisYap(this);

@@ -150,7 +150,7 @@ namespace Is3.VMler
 
             await onIdSecilince(gecerliObje.Id);
             sluj_kilit_kapat_tarih = DateTime.Now;
-            return _IslemSonucu.verOlumluCevap();
+            return snc;
         }
     }
 
