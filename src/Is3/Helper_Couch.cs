@@ -475,12 +475,12 @@ namespace Is3
                 if (uri.Segments.Length > 2)
                 {
                     ciktiBag.DbName = SafeString(uri.Segments[2]);
-                    ciktiBag.HostComputer = uri.Scheme + "://" + uri.Host + uri.Segments[0] + uri.Segments[1];
+                    ciktiBag.HostComputer = uri.Scheme + "://" + uri.Authority + uri.Segments[0] + uri.Segments[1];
                 }
                 else
                 {
                     ciktiBag.DbName = SafeString(uri.Segments.Last());
-                    ciktiBag.HostComputer = uri.Scheme + "://" + uri.Host + uri.Segments[0];
+                    ciktiBag.HostComputer = uri.Scheme + "://" + uri.Authority + uri.Segments[0];
                 };
 
                 // A URL without a user-info colon leaves kisimlar with one element, so reading

@@ -189,6 +189,14 @@ public class LocalDataTests : YerliOrtam
         Assert.Equal("Ambar 2", Kesh.Get.Tek<Depo>(ambar.Id)?.Adi);
     }
 
+    [Fact]
+    public void A_connection_read_from_a_URL_keeps_the_servers_port_in_its_address()
+    {
+        var bag = Helper_Couch.verBag_FromURL("http://admin:secret1@127.0.0.1:5984/kassa");
+
+        Assert.Equal(("http://127.0.0.1:5984/", "kassa", "admin", "secret1"), (bag.HostComputer, bag.DbName, bag.sluj_User, bag.sluj_Password));
+    }
+
     class Ilerleme(Action<_IslemSonucu> bunu) : IProgress<_IslemSonucu>
     {
         public void Report(_IslemSonucu bu) => bunu(bu);
