@@ -137,6 +137,22 @@ public class LocalDataTests : YerliOrtam
         Assert.Equal(OrtElz.YolDataStorage, Path.GetDirectoryName(YerliDb.Misc.getDbFullPath(Kesh.nfoDbUniqueId.dbIdentity)));
     }
 
+    [Fact]
+    public async Task Deleting_the_local_database_waits_for_the_database_job_running_on_it()
+    {
+        using var girdi = new ManualResetEventSlim();
+        using var bitsin = new ManualResetEventSlim();
+        var isi = Task.Run(() => YerliDb.DoDatabaseJob(dCon => { girdi.Set(); bitsin.Wait(); dCon.ExecuteScalar<int>("SELECT 1"); }));
+        girdi.Wait();
+        var sil = Task.Run(() => YerliDb.Misc.deleteTheLocalDatabase(Kesh.nfoDbUniqueId.dbIdentity));
+        await Task.Delay(200);
+        bitsin.Set();
+
+        await isi;
+        Assert.True((await sil).IsSuccess);
+        Assert.False(File.Exists(YerliDb.Misc.getDbFullPath(Kesh.nfoDbUniqueId.dbIdentity)));
+    }
+
     // On the UI thread: the database's start shows the program's wait indicator through it.
     [AvaloniaFact]
     public async Task One_replication_round_pushes_the_local_servers_documents_to_a_couch_server_on_loopback_and_the_next_starts_at_its_checkpoint()

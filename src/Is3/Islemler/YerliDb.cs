@@ -754,17 +754,21 @@ namespace Is3.Islemler
                 }
                 try
                 {
-                    // The connection dictionary is changed here without taking padlock.
-                    if (_dic_dcons != null)
+                    // Under padlock, so no database job is using the connection while it is
+                    // closed and its file deleted.
+                    lock (padlock)
                     {
-                        if (_dic_dcons.ContainsKey(id_guid_dbnin))
+                        if (_dic_dcons != null)
                         {
-                            _dic_dcons[id_guid_dbnin].Close();
-                            _dic_dcons.Remove(id_guid_dbnin);
+                            if (_dic_dcons.ContainsKey(id_guid_dbnin))
+                            {
+                                _dic_dcons[id_guid_dbnin].Close();
+                                _dic_dcons.Remove(id_guid_dbnin);
+                            }
                         }
+
+                        return Helper_File.fnDeleteSqliteDatabase(getDbFullPath(id_guid_dbnin));
                     }
-                    
-                    return Helper_File.fnDeleteSqliteDatabase(getDbFullPath(id_guid_dbnin));
                 }
                 catch (Exception ex)
                 {
