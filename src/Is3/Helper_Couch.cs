@@ -142,9 +142,9 @@ namespace Is3
                     else
                         _gelenTxt = await response.Content.ReadAsStringAsync();
 
-                    // bool.ToString() yields "True", so only a body exactly equal to that text
-                    // counts as the server already requiring valid users.
-                    if (_gelenTxt == true.ToString())
+                    // CouchDB answers with a JSON string, "true" in quotes, so the quotes and
+                    // case are set aside before the body is taken as already requiring valid users.
+                    if (_gelenTxt.Trim().Trim('"').Equals(true.ToString(), StringComparison.OrdinalIgnoreCase))
                         return _IslemSonucu.verOlumluCevap();
                 }
 
