@@ -142,9 +142,9 @@ namespace Is3
                     else
                         _gelenTxt = await response.Content.ReadAsStringAsync();
 
-                    // bool.ToString() yields "True", so only a body exactly equal to that text
-                    // counts as the server already requiring valid users.
-                    if (_gelenTxt == true.ToString())
+                    // CouchDB answers with a JSON string, "true" in quotes, so the quotes and
+                    // case are set aside before the body is taken as already requiring valid users.
+                    if (_gelenTxt.Trim().Trim('"').Equals(true.ToString(), StringComparison.OrdinalIgnoreCase))
                         return _IslemSonucu.verOlumluCevap();
                 }
 
@@ -475,12 +475,12 @@ namespace Is3
                 if (uri.Segments.Length > 2)
                 {
                     ciktiBag.DbName = SafeString(uri.Segments[2]);
-                    ciktiBag.HostComputer = uri.Scheme + "://" + uri.Host + uri.Segments[0] + uri.Segments[1];
+                    ciktiBag.HostComputer = uri.Scheme + "://" + uri.Authority + uri.Segments[0] + uri.Segments[1];
                 }
                 else
                 {
                     ciktiBag.DbName = SafeString(uri.Segments.Last());
-                    ciktiBag.HostComputer = uri.Scheme + "://" + uri.Host + uri.Segments[0];
+                    ciktiBag.HostComputer = uri.Scheme + "://" + uri.Authority + uri.Segments[0];
                 };
 
                 // A URL without a user-info colon leaves kisimlar with one element, so reading
