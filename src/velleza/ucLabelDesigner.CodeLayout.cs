@@ -272,8 +272,8 @@ public partial class ucLabelDesigner : UserControl
                     Margin = new Thickness(0, 0, 0, 3),
                     Children =
                     {
-                        CreateUndoRedoButton(new Thickness(3, 3, 5, 3), 182, "Ctrl+Z", "M9 14L4 9l5-5", "M4 9h10.5a5.5 5.5 0 0 1 5.5 5.5v0a5.5 5.5 0 0 1-5.5 5.5H11"),
-                        CreateUndoRedoButton(new Thickness(12, 3, 5, 3), 181, "Ctrl+Y", "M21 7v6h-6", "M3 17a9 9 0 0 1 9-9 9 9 0 0 1 6 2.3l3 2.7"),
+                        CreateUndoRedoButton(new Thickness(3, 3, 5, 3), 182, "Ctrl+Z", "UndoCommand", "M9 14L4 9l5-5", "M4 9h10.5a5.5 5.5 0 0 1 5.5 5.5v0a5.5 5.5 0 0 1-5.5 5.5H11"),
+                        CreateUndoRedoButton(new Thickness(12, 3, 5, 3), 181, "Ctrl+Y", "RedoCommand", "M21 7v6h-6", "M3 17a9 9 0 0 1 9-9 9 9 0 0 1 6 2.3l3 2.7"),
                     }
                 },
             }
@@ -458,10 +458,10 @@ public partial class ucLabelDesigner : UserControl
     }
 
     /// <summary>
-    /// Both buttons bind to the same UndoRedoCommand and differ only in hotkey, icon and tooltip.
-    /// The surrounding border is visible only when DesignerOptions.ShowUndoRedo is set.
+    /// Each button binds to its own command (UndoCommand or RedoCommand) and has its own hotkey,
+    /// icon and tooltip. The surrounding border is visible only when DesignerOptions.ShowUndoRedo is set.
     /// </summary>
-    static Border CreateUndoRedoButton(Thickness margin, int toolTipId, string hotKey, string firstPath, string secondPath)
+    static Border CreateUndoRedoButton(Thickness margin, int toolTipId, string hotKey, string commandPath, string firstPath, string secondPath)
     {
         var canvas = new Canvas { Width = 24, Height = 24 };
         foreach (var data in new[] { firstPath, secondPath })
@@ -477,7 +477,7 @@ public partial class ucLabelDesigner : UserControl
         var button = new Button
         {
             HotKey = KeyGesture.Parse(hotKey),
-            [!Button.CommandProperty] = new Binding("UndoRedoCommand"),
+            [!Button.CommandProperty] = new Binding(commandPath),
             Content = new Viewbox
             {
                 VerticalAlignment = VerticalAlignment.Stretch,
