@@ -25,7 +25,7 @@ namespace velleza
         /// Reads the value that the delete button's Tag binding supplied, so one handler serves
         /// every card.
         /// </summary>
-        void TiklandiSilBirini(object sender, RoutedEventArgs e)
+        void TiklandiSilBirini_Kart(object sender, RoutedEventArgs e)
         {
             var me = (Control)sender;
             DeleteLabelObject((string)me.GetValue(Control.TagProperty)!);
@@ -71,7 +71,7 @@ namespace velleza
                 {
                     // The handler sits on the button itself, so Direct and Bubble both take its
                     // own Click.
-                    deleteButton.AddHandler(Button.ClickEvent, designer.TiklandiSilBirini, RoutingStrategies.Direct | RoutingStrategies.Bubble);
+                    deleteButton.AddHandler(Button.ClickEvent, designer.TiklandiSilBirini_Kart, RoutingStrategies.Direct | RoutingStrategies.Bubble);
                 }
                 header.Children.Add(deleteButton);
 
