@@ -35,8 +35,8 @@ public partial class ucAyar_Genel : UserControl
         grid.Children.Add(secici);
         secici.Margin = new Thickness(3, 3, 3, 3);
         Grid.SetColumn(secici, 1);
-        // Both properties read the item's GuiID one way; the picker never writes a selection back
-        // to the item.
+        // The pair's Key gives the search kind and its Value the found records, both one way; the
+        // picker never writes a selection back to the item.
         secici.Bind(bskUc_SelectMultipleIds.ArananSheyProperty,
                     new Binding("Key") { Mode = BindingMode.OneWay });
         secici.Bind(bskUc_SelectMultipleIds.TapylanlarProperty,
