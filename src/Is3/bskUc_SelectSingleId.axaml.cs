@@ -439,10 +439,8 @@ public partial class bskUc_SelectSingleId : UserControl
             return;
         }
 
-        // For long-id types nothing is assigned here, so clearing without a parent id leaves the
-        // current value as it is.
-        if (desc.IsLongIdType == false)
-            _fnsluj_set_tapylan(CouchNoId);
+        // Long-id types are cleared to the no-id value too, which verIdyi and fnSetYazi read as no id.
+        _fnsluj_set_tapylan(CouchNoId);
     }
 
     private void _fnsluj_set_tapylan(string yeni_id)

@@ -379,4 +379,12 @@ public class SearchWindowTests : YerliOrtam
             await Sec(fatura.I_KomutIslet_Islet(enKomutIslet.Ara_Urun), urun.Id);
         Assert.Equal(new[] { suyt.Id, cay.Id }, fatura.gecerliObje.sluj_kalems_normal.Select(k => k.Id_Urun));
     }
+
+    [AvaloniaFact]
+    public void The_clear_button_of_an_invoice_type_chooser_clears_the_type_chosen()
+    {
+        var secici = new bskUc_SelectSingleId { ArananShey = neAraniyor.xSluj_fatTipleri, Tapylan = enFatTipi.CIKAN_SATILAN.Degeri().ToString() };
+        secici.GetLogicalDescendants().OfType<Button>().Single(b => b.Classes.Contains("stilButtonDelete")).RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
+        Assert.Equal(OrtElz.CouchNoId, secici.Tapylan);
+    }
 }
