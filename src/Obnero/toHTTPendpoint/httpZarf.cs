@@ -43,12 +43,10 @@ public class httpZarf : _innerHttpClass
         if (bundan.sluj_kasalar.isVarElemanBunda())
         {
             bundan.sluj_kasalar.ForEach(kasa=>lst_cashtransactions.Add(new httpKassaHerekedi(kasa)));
-            // The customer order is copied only when the envelope also has cash transactions;
-            // without them it stays empty even if the record holds one.
-            if (bundan.toparFat_sira_must.isVarElemanBunda())
-            {
-                bundan.toparFat_sira_must.ForEach(must=>lst_orderofcustomers_ingroupinvoice.Add(toHttpId<Kontragent>(must!)));
-            }
+        }
+        if (bundan.toparFat_sira_must.isVarElemanBunda())
+        {
+            bundan.toparFat_sira_must.ForEach(must=>lst_orderofcustomers_ingroupinvoice.Add(toHttpId<Kontragent>(must!)));
         }
         markedasinvalid_bywhom = bundan.yln_terminal.toHttpId();
         // The date is filled in only for envelopes not in the Dogry status, but the by-whom and
