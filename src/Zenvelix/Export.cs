@@ -286,10 +286,10 @@ namespace Zenvelix {
           string CUST_CODE = srs.KoduTxt.uniTemizle();
           int CUST_CREGIONS = 0;
           string CUST_NAME = srs.Adi.uniTemizle();
-          int CUST_BLOCKED = 1;
-          // Active customers get CUST_BLOCKED 1 and all others 0.
+          int CUST_BLOCKED = 0;
+          // Active customers get CUST_BLOCKED 0 and all others 1.
           if (srs.StatusIsAktif != Is3.YrdStrFormat.Degeri(Is3.Tipler.enObjeStatusu.Aktif)) {
-            CUST_BLOCKED = 0;
+            CUST_BLOCKED = 1;
           }
           int CUST_REGION = 1;
           var myRegionShaher = srs.zenvelix_adres_shaher.SafeString();

@@ -60,4 +60,27 @@ public class ExternalReportingTests : YerliOrtam
         using var okay = new StreamReader(zip.GetEntry("ZENVELIX_AB_REGIONS.TXT")!.Open());
         Assert.Equal(2, okay.ReadToEnd().Split('\n').Length);
     }
+
+    [AvaloniaFact]
+    public async Task The_distributor_export_writes_an_active_customer_of_a_sale_as_not_blocked()
+    {
+        await YerliServerDb();
+        await AdminGirsin();
+        var (defter, ambar, aman) = (new Hesap { Adi = "Kassa" }, new Depo { Adi = "Ambar 1" }, new Kontragent { Adi = "Aman", KoduTxt = "M1" });
+        var suyt = new Urun { Adi = "Suyt 1L", KoduTxt = "S1", temelSatisFiyati = 12.5m, lst_Barkodlar = ["4894220019272"] };
+        await Kaydet(defter); await Kaydet(ambar); await Kaydet(aman); await Kaydet(suyt);
+        var edara = new Edara { Adi = "Bolum", izinli_hesap = new Is3.Bulunanlar<Is3.AraPar_Depder>().fnSetTekSecim(defter.Id), izinli_depo = new Is3.Bulunanlar<Is3.AraPar_Ambar>().fnSetTekSecim(ambar.Id) };
+        await Kaydet(edara);
+        await LocalDataTests.FaturaKaydet(enFatTipi.CIKAN_SATILAN, defter, aman, ambar, suyt, 2m);
+
+        var netije = Zenvelix.Export.DoExport(new Is3.VMler.vmRapor_TEK_Par_Urun_MalAkisi { par_Zenvelix_Edara = edara.Id, par_Zenvelix_FileNameCode = "AB" });
+
+        Assert.True(netije.IsSuccess, netije.ErrorMessage);
+        var akim = (Stream)netije.Tag;
+        akim.Position = 0;
+        using var zip = new ZipArchive(akim);
+        using var okay = new StreamReader(zip.GetEntry("ZENVELIX_AB_CUSTOMERS.TXT")!.Open());
+        // CUST_BLOCKED, the seventh field.
+        Assert.Equal("0", okay.ReadToEnd().Split('~')[6]);
+    }
 }
