@@ -108,6 +108,17 @@ public class CardsSettingsTests : YerliOrtam
         }
     }
 
+    [AvaloniaFact]
+    public async Task The_http_form_of_a_group_invoice_envelope_without_cash_keeps_its_order_of_customers()
+    {
+        await Programda.GirisYap(this);
+        var zarf = new y_Zarf { toparFat_sira_must = { OrtElz.IdSluj.Kontragent } };
+
+        var http = new Obnero.toHTTPendpoint.httpZarf(zarf, new());
+
+        Assert.Equal(new[] { OrtElz.IdSluj.Kontragent }, http.lst_orderofcustomers_ingroupinvoice);
+    }
+
     /// <summary>The barcodes listed by the view's barcodes panel; with yeni, first typed there and added with its + button.</summary>
     static string[] Barkodlari(Control gorunus, string yeni = null)
     {

@@ -89,6 +89,11 @@ namespace Is3.Islemler
             { typeof(Kontragent), "customer" },
             { typeof(Fatura), "invoice" },
             { typeof(KassaHerekedi), "cashtransaction" },
+            { typeof(y_Zarf), "transaction" },
+            { typeof(Kurs_Walyuta), "currency_rate" },
+            { typeof(Edara), "department" },
+            { typeof(Terminal), "terminal" },
+            { typeof(AyarUmum), "settings" },
         };
 
         public static Dictionary<string, Type> dic_http_object_types_reversed => dic_http_object_types.ToDictionary(bir => bir.Value, bir => bir.Key);
