@@ -51,14 +51,7 @@ public class ExternalReportingTests : YerliOrtam
         await Kaydet(new Kontragent { Adi = "Aman", KoduTxt = "M1", zenvelix_adres_shaher = "Mary" });
         await Kaydet(new Kontragent { Adi = "Batyr", KoduTxt = "M2", zenvelix_adres_shaher = "MARY" });
 
-        var netije = Zenvelix.Export.DoExport(new Is3.VMler.vmRapor_TEK_Par_Urun_MalAkisi { par_Zenvelix_Edara = edara.Id, par_Zenvelix_FileNameCode = "AB" });
-
-        Assert.True(netije.IsSuccess, netije.ErrorMessage);
-        var akim = (Stream)netije.Tag;
-        akim.Position = 0;
-        using var zip = new ZipArchive(akim);
-        using var okay = new StreamReader(zip.GetEntry("ZENVELIX_AB_REGIONS.TXT")!.Open());
-        Assert.Equal(2, okay.ReadToEnd().Split('\n').Length);
+        Assert.Equal(2, Eksport(edara, "REGIONS").Split('\n').Length);
     }
 
     [AvaloniaFact]
@@ -73,14 +66,20 @@ public class ExternalReportingTests : YerliOrtam
         await Kaydet(edara);
         await LocalDataTests.FaturaKaydet(enFatTipi.CIKAN_SATILAN, defter, aman, ambar, suyt, 2m);
 
+        // CUST_BLOCKED, the seventh field.
+        Assert.Equal("0", Eksport(edara, "CUSTOMERS").Split('~')[6]);
+    }
+
+    /// <summary>The text of the file named dosya in the distributor export for the department edara.</summary>
+    static string Eksport(Edara edara, string dosya)
+    {
         var netije = Zenvelix.Export.DoExport(new Is3.VMler.vmRapor_TEK_Par_Urun_MalAkisi { par_Zenvelix_Edara = edara.Id, par_Zenvelix_FileNameCode = "AB" });
 
         Assert.True(netije.IsSuccess, netije.ErrorMessage);
         var akim = (Stream)netije.Tag;
         akim.Position = 0;
         using var zip = new ZipArchive(akim);
-        using var okay = new StreamReader(zip.GetEntry("ZENVELIX_AB_CUSTOMERS.TXT")!.Open());
-        // CUST_BLOCKED, the seventh field.
-        Assert.Equal("0", okay.ReadToEnd().Split('~')[6]);
+        using var okay = new StreamReader(zip.GetEntry($"ZENVELIX_AB_{dosya}.TXT")!.Open());
+        return okay.ReadToEnd();
     }
 }
